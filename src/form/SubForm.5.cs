@@ -1,0 +1,1229 @@
+using bririlin.unity.surface;
+using bririlin.unity.ui;
+
+namespace form
+{
+	public partial class SubForm : MyFormBase
+	{
+        private void _draw2(Graphics g)
+        {
+            Font mt = g.GetFont(null);
+            if (this.type_ == TYPE_MENUSTREN_UP)
+            {
+                if (MyFormBase.Jp())
+                {
+                    this.apdat_.DrawWindow(g, 222, 183, 0, "メニュー");
+                }
+                else
+                {
+                    this.apdat_.DrawWindow(g, 222, 183, 0, MyFormBase.LT("\uff92\uff86\uff6d\uff70"));
+                }
+                data.Food food = this.apdat_.food_[data.Menu.menuStren_foodId];
+                data.Menu m = null;
+                int n = this.p_data.now_store[data.Menu.menuSet_storeIndex].menu_set[data.Menu.menuSet_index];
+                if (n != MENUSET_TOPINDEX)
+                {
+                    m = this.apdat_.menu_[n];
+                }
+                int price_diff = data.PlayerData.menu_stren.GetMenuPrice() - m.GetMenuPrice();
+                int taste_diff = (data.PlayerData.menu_stren.menu_taste_ / 1000) - (m.menu_taste_ / 1000);
+                int charm_diff = (data.PlayerData.menu_stren.menu_charm_ / 1000) - (m.menu_charm_ / 1000);
+                int compat = data.Menu.COMPATIBILITY_MENUFOOD[m.id_][food.id_];
+                if (this.page_ == 0)
+                {
+                    this.apdat_.DrawBox(g, 15, TYPE_AREA_START, 224, 194);
+                }
+                int ox = 0;
+                int oy = 0;
+                if (this.page_ == 0)
+                {
+                    g.DrawImage(this.apdat_.resCom_.img[TYPE_STORE_NEWOPEN], 73f, 65f);
+                    if (this.frame_ < MyFormBase.anime_strenFinish[0])
+                    {
+                        g.DrawImage(this.apdat_.resCom_.img[112], 112f, 80f, m.icon_ % 15 * 16, m.icon_ / 15 * 16, 16, 16);
+                        this.Draw_star(g, 131, TYPE_RECIPE_DICTIONARY, m.rank_, 6);
+                        if (this.frame_ < 5)
+                        {
+                        }
+                        else if (this.frame_ < TYPE_GUEST_INFO_FROM_G)
+                        {
+                            int seek = this.frame_ - 5;
+                            int food_y = game.GameUtil.RateConvert(seek, 0, 19, TYPE_GET_GUEST, 96, true);
+                            g.DrawImage(this.apdat_.resCom_.img[111], 112f, (float)(food_y - 16), food.icon_ % 15 * 16, food.icon_ / 15 * 16, 16, 16);
+                        }
+                        else if (this.frame_ < TYPE_STORE_START)
+                        {
+                            int seek2 = (this.frame_ - 5 + 20) % 8 * 3 / 8;
+                            this.apdat_.DrawSeb(g, 120, TYPE_NEWGAME, this.apdat_.resCom_.seb[TYPE_JOB_CHANGE], this.apdat_.resCom_.img[TYPE_STORE_INFO_TOP], seek2);
+                        }
+                    }
+                    else
+                    {
+                        g.DrawImage(this.apdat_.resCom_.img[112], 112f, 80f, m.icon_ % 15 * 16, m.icon_ / 15 * 16, 16, 16);
+                        this.Draw_star(g, 131, TYPE_RECIPE_DICTIONARY, m.rank_, 6);
+                    }
+                    g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                    if (MyFormBase.Jp())
+                    {
+                        g.DrawString(m.name_, 119f, 101f, 2);
+                    }
+                    else
+                    {
+                        MyFormBase.PushFontSize(g, 10);
+                        g.DrawString(m.name_, 119f, 101f, 2);
+                        MyFormBase.BackFontSize(g);
+                    }
+                    bool change_vp = true;
+                    if ((compat == 0) || (compat == 1))
+                    {
+                        change_vp = false;
+                    }
+                    else if ((price_diff == 0) && (taste_diff == 0) && (charm_diff == 0))
+                    {
+                        change_vp = false;
+                    }
+                    int ofs = 132;
+                    int[] taste_charm = new int[]
+                    {
+                        TYPE_TABLE_CHANGE,
+                        192
+                    };
+                    for (int i2 = 0; i2 < taste_charm.Length; i2++)
+                    {
+                        int di = 0;
+                        if (this.frame_ < MyFormBase.anime_strenFinish[6])
+                        {
+                            this.p_data.Draw_miniChara(g, taste_charm[i2], ofs, -1, i2 % 2, true);
+                        }
+                        else if (!change_vp || ((price_diff == 0) && (taste_diff == 0) && (charm_diff == 0)))
+                        {
+                            this.p_data.Draw_miniChara(g, taste_charm[i2], ofs, this.frame_ - MyFormBase.anime_strenFinish[6], i2 % 2, change_vp);
+                        }
+                        else
+                        {
+                            this.p_data.Draw_miniChara(g, taste_charm[i2], ofs, this.frame_ - MyFormBase.anime_strenFinish[6] - di, i2 % 2, change_vp);
+                        }
+                    }
+                    if (this.frame_ >= MyFormBase.anime_strenFinish[6])
+                    {
+                        if ((compat == 4) || (compat == 0))
+                        {
+                            int setPlus = 1;
+                            if (compat == 4)
+                            {
+                                setPlus = 0;
+                            }
+                            int tmpFrame = this.frame_ % 19;
+                            if (tmpFrame < 4)
+                            {
+                                ofs = 2;
+                            }
+                            else
+                            {
+                                ofs = 0;
+                            }
+                            this.apdat_.DrawSeb(g, 120, TYPE_STORE_NEWOPEN + ofs, this.apdat_.resCom_.seb[TYPE_JOB_MASTER], this.apdat_.resCom_.img[TYPE_MENUPROVIDE], setPlus);
+                        }
+                    }
+                    for (int i2 = 0; i2 < 3; i2++)
+                    {
+                        int so = TYPE_CLERK_INFO;
+                        ofs = 142 + i2 * 19;
+                        g.SetColor(Graphics.GetColorOfRGB(233, 233, 232));
+                        g.DrawRect(so, ofs, 187f, 16f);
+                        g.SetColor(Graphics.GetColorOfRGB(191, 239, 243));
+                        g.FillRect(so + 1, ofs + 1, 56f, 15f);
+                        g.SetColor(Graphics.GetColorOfRGB(233, 233, 232));
+                        g.DrawLine(so + 1 + TYPE_FOODSEARCH_PLACE, ofs, so + 1 + TYPE_FOODSEARCH_PLACE, ofs + 15, 1f);
+                        g.SetColor(Graphics.GetColorOfRGB(233, 233, 232));
+                        g.DrawLine(so + 1 + 128, ofs, so + 1 + 128, ofs + 15, 1f);
+                        g.SetColor(Graphics.GetColorOfRGB(238, 172, TYPE_JOB_CHANGE_SETSKILL));
+                        g.FillRect(so + 1 + 128 + 1, ofs + 1, 57f, 15f);
+                        g.SetColor(MyFormBase.SC_WINDOW_BLUE);
+                        if (MyFormBase.Jp())
+                        {
+                            if (i2 == 0)
+                            {
+                                g.DrawString("販売価格", (float)(so + 30), (float)(ofs + 3), 2);
+                            }
+                            else if (i2 == 1)
+                            {
+                                g.DrawString("味", (float)(so + 30), (float)(ofs + 3), 2);
+                            }
+                            else if (i2 == 2)
+                            {
+                                g.DrawString("魅力", (float)(so + 30), (float)(ofs + 3), 2);
+                            }
+                        }
+                        else
+                        {
+                            int stepjp = 1;
+                            MyFormBase.PushFontSize(g, 10);
+                            if (i2 == 0)
+                            {
+                                g.DrawString("販売価格", (float)(so + 30), (float)(ofs + 3 + stepjp), 2);
+                            }
+                            else if (i2 == 1)
+                            {
+                                g.DrawString("味", (float)(so + 30), (float)(ofs + 3 + stepjp), 2);
+                            }
+                            else if (i2 == 2)
+                            {
+                                g.DrawString("魅力", (float)(so + 30), (float)(ofs + 3 + stepjp), 2);
+                            }
+                            MyFormBase.BackFontSize(g);
+                        }
+                    }
+                    ox = 0;
+                    oy = 0;
+                    int base_x = TYPE_AREA_START;
+                    int base_y = 145;
+                    ox = base_x + 136;
+                    oy = base_y;
+                    int graph_r = 0;
+                    if (this.frame_ < MyFormBase.anime_strenFinish[5])
+                    {
+                        graph_r = data.Menu.GetPriceGrade(m.GetMenuPrice());
+                        this.apdat_.DrawSeb(g, ox, oy + 12, this.apdat_.resCom_.seb[TYPE_MENUSTREN_FOODSELECT], this.apdat_.resCom_.img[TYPE_PAYSALARY_LIST], graph_r);
+                        graph_r = data.Menu.GetMenuPGrade(m.menu_taste_);
+                        this.apdat_.DrawSeb(g, ox, oy + 12 + 19, this.apdat_.resCom_.seb[TYPE_MENUSTREN_FOODSELECT], this.apdat_.resCom_.img[TYPE_PAYSALARY_LIST], graph_r);
+                        graph_r = data.Menu.GetMenuPGrade(m.menu_charm_);
+                        this.apdat_.DrawSeb(g, ox, oy + 12 + TYPE_MDEV_MENU_SELECT, this.apdat_.resCom_.seb[TYPE_MENUSTREN_FOODSELECT], this.apdat_.resCom_.img[TYPE_PAYSALARY_LIST], graph_r);
+                    }
+                    else if (this.frame_ < MyFormBase.anime_strenFinish[6])
+                    {
+                        int plus = game.GameUtil.RateConvert(this.frame_, MyFormBase.anime_strenFinish[5], MyFormBase.anime_strenFinish[6] - 15, TYPE_GUEST_INFO, 12, true);
+                        g.ClipRect(ox - 10, oy, 20f, 12f, true);
+                        graph_r = data.Menu.GetPriceGrade(m.GetMenuPrice() + price_diff);
+                        if (graph_r != data.Menu.GetPriceGrade(m.GetMenuPrice()))
+                        {
+                            this.apdat_.DrawSeb(g, ox, oy + plus, this.apdat_.resCom_.seb[TYPE_MENUSTREN_FOODSELECT], this.apdat_.resCom_.img[TYPE_PAYSALARY_LIST], graph_r);
+                        }
+                        else
+                        {
+                            this.apdat_.DrawSeb(g, ox, oy + 12, this.apdat_.resCom_.seb[TYPE_MENUSTREN_FOODSELECT], this.apdat_.resCom_.img[TYPE_PAYSALARY_LIST], graph_r);
+                        }
+                        g.PopClip();
+                        g.ClipRect(ox - 10, oy + 19, 20f, 12f, true);
+                        graph_r = data.Menu.GetMenuPGrade(m.menu_taste_ + taste_diff * 1000);
+                        if (graph_r != data.Menu.GetMenuPGrade(m.menu_taste_))
+                        {
+                            this.apdat_.DrawSeb(g, ox, oy + 19 + plus, this.apdat_.resCom_.seb[TYPE_MENUSTREN_FOODSELECT], this.apdat_.resCom_.img[TYPE_PAYSALARY_LIST], graph_r);
+                        }
+                        else
+                        {
+                            this.apdat_.DrawSeb(g, ox, oy + 19 + 12, this.apdat_.resCom_.seb[TYPE_MENUSTREN_FOODSELECT], this.apdat_.resCom_.img[TYPE_PAYSALARY_LIST], graph_r);
+                        }
+                        g.PopClip();
+                        g.ClipRect(ox - 10, oy + TYPE_MDEV_MENU_SELECT, 20f, 12f, true);
+                        graph_r = data.Menu.GetMenuPGrade(m.menu_charm_ + charm_diff * 1000);
+                        if (graph_r != data.Menu.GetMenuPGrade(m.menu_charm_))
+                        {
+                            this.apdat_.DrawSeb(g, ox, oy + TYPE_MDEV_MENU_SELECT + plus, this.apdat_.resCom_.seb[TYPE_MENUSTREN_FOODSELECT], this.apdat_.resCom_.img[TYPE_PAYSALARY_LIST], graph_r);
+                        }
+                        else
+                        {
+                            this.apdat_.DrawSeb(g, ox, oy + TYPE_MDEV_MENU_SELECT + 12, this.apdat_.resCom_.seb[TYPE_MENUSTREN_FOODSELECT], this.apdat_.resCom_.img[TYPE_PAYSALARY_LIST], graph_r);
+                        }
+                        g.PopClip();
+                    }
+                    else
+                    {
+                        graph_r = data.Menu.GetPriceGrade(m.GetMenuPrice() + price_diff);
+                        this.apdat_.DrawSeb(g, ox, oy + 12, this.apdat_.resCom_.seb[TYPE_MENUSTREN_FOODSELECT], this.apdat_.resCom_.img[TYPE_PAYSALARY_LIST], graph_r);
+                        graph_r = data.Menu.GetMenuPGrade(m.menu_taste_ + taste_diff * 1000);
+                        this.apdat_.DrawSeb(g, ox, oy + 12 + 19, this.apdat_.resCom_.seb[TYPE_MENUSTREN_FOODSELECT], this.apdat_.resCom_.img[TYPE_PAYSALARY_LIST], graph_r);
+                        graph_r = data.Menu.GetMenuPGrade(m.menu_charm_ + charm_diff * 1000);
+                        this.apdat_.DrawSeb(g, ox, oy + 12 + TYPE_MDEV_MENU_SELECT, this.apdat_.resCom_.seb[TYPE_MENUSTREN_FOODSELECT], this.apdat_.resCom_.img[TYPE_PAYSALARY_LIST], graph_r);
+                    }
+                    ox = base_x + 95;
+                    oy = base_y + 19;
+                    if (this.frame_ < MyFormBase.anime_strenFinish[2])
+                    {
+                        this.apdat_.DrawNumImage(g, 6, (long)(m.menu_taste_ / 1000), ox, oy, 0, 4);
+                        this.apdat_.DrawNumImage(g, 6, (long)(m.menu_charm_ / 1000), ox, oy + 19, 0, 4);
+                    }
+                    else if (this.frame_ < MyFormBase.anime_strenFinish[3])
+                    {
+                        int taste = game.GameUtil.RateConvert(this.frame_, MyFormBase.anime_strenFinish[2], MyFormBase.anime_strenFinish[3] - 10, m.menu_taste_ / 1000, m.menu_taste_ / 1000 + taste_diff, true);
+                        int charm = game.GameUtil.RateConvert(this.frame_, MyFormBase.anime_strenFinish[2], MyFormBase.anime_strenFinish[3] - 10, m.menu_charm_ / 1000, m.menu_charm_ / 1000 + charm_diff, true);
+                        this.apdat_.DrawNumImage(g, 6, (long)taste, ox, oy, 0, 4);
+                        this.apdat_.DrawNumImage(g, 6, (long)charm, ox, oy + 19, 0, 4);
+                    }
+                    else
+                    {
+                        this.apdat_.DrawNumImage(g, 6, (long)(m.menu_taste_ / 1000 + taste_diff), ox, oy, 0, 4);
+                        this.apdat_.DrawNumImage(g, 6, (long)(m.menu_charm_ / 1000 + charm_diff), ox, oy + 19, 0, 4);
+                    }
+                    ox = base_x + 96;
+                    oy = base_y;
+                    if (MyFormBase.Jp())
+                    {
+                        if (this.frame_ < MyFormBase.anime_strenFinish[2])
+                        {
+                            this.apdat_.DrawNumImageComma(g, 6, m.GetMenuPrice(), ox - 9, oy, 0, 1, 4);
+                        }
+                        else if (this.frame_ < MyFormBase.anime_strenFinish[3])
+                        {
+                            int menuPrice = game.GameUtil.RateConvert(this.frame_, MyFormBase.anime_strenFinish[2], MyFormBase.anime_strenFinish[3] - 10, m.GetMenuPrice(), data.PlayerData.menu_stren.GetMenuPrice(), true);
+                            this.apdat_.DrawNumImageComma(g, 6, menuPrice, ox - 9, oy, 0, 1, 4);
+                        }
+                        else
+                        {
+                            this.apdat_.DrawNumImageComma(g, 6, data.PlayerData.menu_stren.GetMenuPrice(), ox - 9, oy, 0, 1, 4);
+                        }
+                        this.apdat_.DrawSeb(g, ox - 9, oy, this.apdat_.resCom_.seb[6], this.apdat_.resCom_.img[13], 12);
+                    }
+                    else if (this.frame_ < MyFormBase.anime_strenFinish[2])
+                    {
+                        this.apdat_.DrawMoney_en(g, 6, (long)m.GetMenuPrice(), ox - 9 + 8, oy, 0, 0, 4);
+                    }
+                    else if (this.frame_ < MyFormBase.anime_strenFinish[3])
+                    {
+                        int menuPrice = game.GameUtil.RateConvert(this.frame_, MyFormBase.anime_strenFinish[2], MyFormBase.anime_strenFinish[3] - 10, m.GetMenuPrice(), data.PlayerData.menu_stren.GetMenuPrice(), true);
+                        this.apdat_.DrawMoney_en(g, 6, (long)menuPrice, ox - 9 + 8, oy, 0, 0, 4);
+                    }
+                    else
+                    {
+                        this.apdat_.DrawMoney_en(g, 6, (long)data.PlayerData.menu_stren.GetMenuPrice(), ox - 9 + 8, oy, 0, 0, 4);
+                    }
+                    if (this.frame_ >= MyFormBase.anime_strenFinish[0])
+                    {
+                        int tmpx = 0;
+                        int endframe = 12;
+                        int ax = (int)game.GameUtil.SetVStop(-5000f, endframe / 2);
+                        int ay = (int)game.GameUtil.SetAStop(-5000f, endframe / 2);
+                        ox = 163;
+                        int tmp_frame = this.frame_ - MyFormBase.anime_strenFinish[0];
+                        if (tmp_frame >= endframe)
+                        {
+                            tmp_frame = 0;
+                        }
+                        int d;
+                        if (tmp_frame >= 0)
+                        {
+                            d = ax * tmp_frame + ay * tmp_frame * (tmp_frame + 1) / 2;
+                            tmpx = mt.StringWidth(java.lang.JString.ValueOf(price_diff)) + 9;
+                            if (price_diff < 0)
+                            {
+                                tmpx = tmpx - 8;
+                            }
+                            if (MyFormBase.Jp())
+                            {
+                                if (price_diff >= 0)
+                                {
+                                    this.apdat_.DrawNumImage(g, 6, (long)price_diff, ox - tmpx / 2 + 10, 145 + d / 1000, 0, 1);
+                                    this.apdat_.DrawSeb(g, ox - tmpx / 2, 145 + d / 1000, this.apdat_.resCom_.seb[6], this.apdat_.resCom_.img[13], 14);
+                                }
+                                else
+                                {
+                                    this.apdat_.DrawNumImage(g, 12, (long)(-price_diff), ox - tmpx / 2 + 10, 145 + d / 1000, 0, 1);
+                                    this.apdat_.DrawSeb(g, ox - tmpx / 2, 145 + d / 1000, this.apdat_.resCom_.seb[12], this.apdat_.resCom_.img[18], 11);
+                                }
+                            }
+                            else
+                            {
+                                int cost_temp = price_diff;
+                                bool div100 = main.AppData.GetInstance().sysSave_.ints[14] == 1;
+                                if (div100)
+                                {
+                                    cost_temp = cost_temp / 100;
+                                }
+                                tmpx = 10 + java.lang.StringEx.Length(java.lang.JString.ValueOf(cost_temp)) * 8;
+                                int hmargin = 2;
+                                if (price_diff >= 0)
+                                {
+                                    this.apdat_.DrawMoney_en(g, 6, (long)price_diff, ox - tmpx / 2 + 10 + hmargin, 145 + d / 1000, 0, 0, 1, false);
+                                    this.apdat_.DrawSeb(g, ox - tmpx / 2 + hmargin, 145 + d / 1000, this.apdat_.resCom_.seb[6], this.apdat_.resCom_.img[13], 14);
+                                }
+                                else
+                                {
+                                    this.apdat_.DrawMoney_en(g, 15, (long)(-price_diff), ox - tmpx / 2 + 10 + hmargin, 145 + d / 1000, 0, 0, 1, false);
+                                    this.apdat_.DrawSeb(g, ox - tmpx / 2 + hmargin, 145 + d / 1000, this.apdat_.resCom_.seb[15], this.apdat_.resCom_.img[21], 15);
+                                }
+                            }
+                        }
+                        tmp_frame = this.frame_ - MyFormBase.anime_strenFinish[0] - 10;
+                        if (tmp_frame >= endframe)
+                        {
+                            tmp_frame = 0;
+                        }
+                        if (tmp_frame >= 0)
+                        {
+                            d = ax * tmp_frame + ay * tmp_frame * (tmp_frame + 1) / 2;
+                            tmpx = mt.StringWidth(java.lang.JString.ValueOf(taste_diff)) + 9;
+                            if (taste_diff < 0)
+                            {
+                                tmpx = tmpx - 8;
+                            }
+                            if (taste_diff >= 0)
+                            {
+                                this.apdat_.DrawNumImage(g, 6, (long)taste_diff, ox - tmpx / 2 + 10, 164 + d / 1000, 0, 1);
+                                this.apdat_.DrawSeb(g, ox - tmpx / 2, 164 + d / 1000, this.apdat_.resCom_.seb[6], this.apdat_.resCom_.img[13], 14);
+                            }
+                            else
+                            {
+                                this.apdat_.DrawNumImage(g, 12, (long)(-taste_diff), ox - tmpx / 2 + 10, 164 + d / 1000, 0, 1);
+                                this.apdat_.DrawSeb(g, ox - tmpx / 2, 164 + d / 1000, this.apdat_.resCom_.seb[12], this.apdat_.resCom_.img[18], 11);
+                            }
+                        }
+                        tmp_frame = this.frame_ - MyFormBase.anime_strenFinish[0] - 20;
+                        if (tmp_frame >= endframe)
+                        {
+                            tmp_frame = 0;
+                        }
+                        if (tmp_frame >= 0)
+                        {
+                            d = ax * tmp_frame + ay * tmp_frame * (tmp_frame + 1) / 2;
+                            tmpx = mt.StringWidth(java.lang.JString.ValueOf(charm_diff)) + 9;
+                            if (charm_diff < 0)
+                            {
+                                tmpx = tmpx - 8;
+                            }
+                            if (charm_diff >= 0)
+                            {
+                                this.apdat_.DrawNumImage(g, 6, (long)charm_diff, ox - tmpx / 2 + 10, 183 + d / 1000, 0, 1);
+                                this.apdat_.DrawSeb(g, ox - tmpx / 2, 183 + d / 1000, this.apdat_.resCom_.seb[6], this.apdat_.resCom_.img[13], 14);
+                            }
+                            else
+                            {
+                                this.apdat_.DrawNumImage(g, 12, (long)(-charm_diff), ox - tmpx / 2 + 10, 183 + d / 1000, 0, 1);
+                                this.apdat_.DrawSeb(g, ox - tmpx / 2, 183 + d / 1000, this.apdat_.resCom_.seb[12], this.apdat_.resCom_.img[18], 11);
+                            }
+                        }
+                    }
+                }
+                else if (this.page_ == 1)
+                {
+                    this.apdat_.DrawBox(g, 14, TYPE_CLERK_LIST, 134, 186);
+                    ox = -2;
+                    oy = 11;
+                    this.DrawGraph_menuElement(g, ox, oy, data.PlayerData.mdev_graphParam1, data.PlayerData.mdev_graphParam2, this.frame2_);
+                    surface.GameView.AddTouch(g, TYPE_CLERK_SKILL_SELECT, 19, 129, this.apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 3, 851968, TouchOption.Create().Margin(TYPE_AREA_START, 30, 30, 30));
+                    this.apdat_.DrawBox(g, 136, TYPE_CLERK_LIST, 227, 186);
+                    ox = 144;
+                    oy = TYPE_CHANGE_NOWSTOREINDEX;
+                    int[] graph_value = data.PlayerData.menu_stren.v_param_;
+                    int i3 = 0;
+                    while (i3 < 8)
+                    {
+                        int sepposy = oy + 14 * i3;
+                        this.apdat_.DrawSeb(g, ox - 2, sepposy, this.apdat_.resCom_.seb[TYPE_FOODSEARCH_MAIN], this.apdat_.resCom_.img[TYPE_RECIPE_DICTIONARY], i3);
+                        g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                        int graph_c = 0;
+                        if (data.PlayerData.mdev_graphParam2[i3] > data.PlayerData.mdev_graphParam1[i3])
+                        {
+                            graph_c = 6;
+                        }
+                        else if (data.PlayerData.mdev_graphParam2[i3] == data.PlayerData.mdev_graphParam1[i3])
+                        {
+                            graph_c = 14;
+                        }
+                        else
+                        {
+                            graph_c = 12;
+                        }
+                        this.apdat_.DrawNumImage(g, graph_c, (long)graph_value[i3], ox + TYPE_MEDAL_GET, sepposy + 1, 0, 4);
+                        g.SetColor(Graphics.GetColorOfRGB(225, 222, 255));
+                        g.DrawRect(ox - 6, sepposy - 1, 85f, 13f);
+                        i3 = i3 + 1;
+                    }
+                }
+                ox = 209;
+                bool btm_active = false;
+                if (this.frame_ >= MyFormBase.anime_strenFinish[6])
+                {
+                    btm_active = true;
+                }
+                this.Draw_btmMsg(g, "了解", ox - 2, btm_active, btm_active);
+                this.apdat_.DrawEffectSubWin(g);
+            }
+            else if ((this.type_ == TYPE_MDEV_FOOD_SELECT) || (this.type_ == TYPE_MENUSTREN_FOODSELECT))
+            {
+                int padding_y = 1;
+                this.apdat_.DrawWindow(g, 217, 160 + padding_y, 0, MyFormBase.LT("食材 <0>/<1>", (this.page_ + 1) + "\t" + data.Menu.subwin_disp.Length));
+                surface.GameView.AddTouch(g, 1, TYPE_STORE_START - this.frame_ % 20 / 5, 8 + (240 - (160 + padding_y)) / 2 + 12, this.apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 3, 16);
+                surface.GameView.AddTouch(g, 1, 188 + this.frame_ % 20 / 5, 8 + (240 - (160 + padding_y)) / 2 + 12, this.apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 0, 18);
+                this.apdat_.DrawBox(g, 20, TYPE_STORE_EXTEND - padding_y / 2, 221, TYPE_STORE_EXTEND - padding_y / 2 + 106);
+                int plus_y = TYPE_STORE_MOVE - padding_y / 2;
+                g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                g.DrawString(data.Menu.CATEGORY_F_NAME[data.Menu.subwin_categoryId[this.page_]], 30f, (float)plus_y, 1);
+                g.SetColor(Graphics.GetColorOfRGB(203, 172, 127));
+                g.DrawString(MyFormBase.LT("全 <0>種", (long)data.Menu.subwin_disp[this.page_].Size()), 173f, (float)plus_y);
+                plus_y = 196 - padding_y / 2;
+                data.Menu explan_menu = null;
+                if (this.type_ == TYPE_MDEV_FOOD_SELECT)
+                {
+                    explan_menu = data.PlayerData.menuDev_selectMenu;
+                }
+                else if (this.type_ == TYPE_MENUSTREN_FOODSELECT)
+                {
+                    int nm = this.p_data.now_store[data.Menu.menuSet_storeIndex].menu_set[data.Menu.menuSet_index];
+                    if (nm != MENUSET_TOPINDEX)
+                    {
+                        explan_menu = this.apdat_.menu_[nm];
+                    }
+                }
+                if (explan_menu == null)
+                {
+                    return;
+                }
+                int fi = ((java.lang.JInteger)data.Menu.subwin_disp[this.page_].ElementAt(this.select_)).IntValue();
+                if (fi == -1)
+                {
+                }
+                else if (MyFormBase.Jp())
+                {
+                    data.Food food = this.apdat_.food_[fi];
+                    g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                    string draw_text = MyFormBase.LT("<0>との相性：", explan_menu.name_);
+                    if (data.Menu.COMPATIBILITY_MENUFOOD[explan_menu.id_][food.id_] <= 1)
+                    {
+                        draw_text = draw_text + "<co=FF6419>" + data.Menu.MATCH_STR[data.Menu.COMPATIBILITY_MENUFOOD[explan_menu.id_][food.id_]] + "</co>";
+                    }
+                    else if (data.Menu.COMPATIBILITY_MENUFOOD[explan_menu.id_][food.id_] == 2)
+                    {
+                        draw_text = draw_text + "<co=5C331F>" + data.Menu.MATCH_STR[data.Menu.COMPATIBILITY_MENUFOOD[explan_menu.id_][food.id_]] + "</co>";
+                    }
+                    else
+                    {
+                        draw_text = draw_text + "<co=0064FF>" + data.Menu.MATCH_STR[data.Menu.COMPATIBILITY_MENUFOOD[explan_menu.id_][food.id_]] + "</co>";
+                    }
+                    g.DrawString2(draw_text, 120f, (float)plus_y, 2);
+                }
+                else
+                {
+                    MyFormBase.PushFontSize(g, 10);
+                    int stepjp = 1;
+                    data.Food food = this.apdat_.food_[fi];
+                    g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                    string draw_text = MyFormBase.LT("<0>との相性：", explan_menu.name_);
+                    int w1 = mt.StringWidth(draw_text);
+                    string w2 = string.Empty;
+                    if (data.Menu.COMPATIBILITY_MENUFOOD[explan_menu.id_][food.id_] <= 1)
+                    {
+                        w2 = "<co=FF6419>" + MyFormBase.LT(data.Menu.MATCH_STR[data.Menu.COMPATIBILITY_MENUFOOD[explan_menu.id_][food.id_]]) + "</co>";
+                    }
+                    else if (data.Menu.COMPATIBILITY_MENUFOOD[explan_menu.id_][food.id_] == 2)
+                    {
+                        w2 = "<co=5C331F>" + MyFormBase.LT(data.Menu.MATCH_STR[data.Menu.COMPATIBILITY_MENUFOOD[explan_menu.id_][food.id_]]) + "</co>";
+                    }
+                    else
+                    {
+                        w2 = "<co=0064FF>" + MyFormBase.LT(data.Menu.MATCH_STR[data.Menu.COMPATIBILITY_MENUFOOD[explan_menu.id_][food.id_]]) + "</co>";
+                    }
+                    int w3 = mt.StringWidth(w2) - mt.StringWidth("<co=FF6419></co>");
+                    int tmp_ox = w1 + w3;
+                    g.DrawString2(draw_text, (float)(120 - tmp_ox / 2), (float)(plus_y + stepjp), 1);
+                    g.DrawString2(w2, (float)(120 + tmp_ox / 2), (float)(plus_y + stepjp), 4);
+                    MyFormBase.BackFontSize(g);
+                }
+                int ox = 30;
+                plus_y = TYPE_GET_MONEY - padding_y / 2;
+                int i4 = 0;
+                for (; i4 < data.Menu.subwin_disp[this.page_].Size(); i4++)
+                {
+                    int tmp_i = i4 - this.scrollValue_;
+                    if (tmp_i < 0)
+                    {
+                        continue;
+                    }
+                    if (tmp_i >= 6)
+                    {
+                        break;
+                    }
+                    int oy2 = plus_y + 16 * tmp_i;
+                    int c = ((java.lang.JInteger)data.Menu.subwin_disp[this.page_].ElementAt(i4)).IntValue();
+                    if (c == -1)
+                    {
+                        if (i4 == this.select_)
+                        {
+                            g.SetColor(MyFormBase.SC_WINDOW_SELECT);
+                            g.FillRect(ox + 19, oy2 + 1, 163f, 16f);
+                        }
+                        g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                        if (MyFormBase.Jp())
+                        {
+                            g.DrawString("食材を外す", (float)(ox + TYPE_MAPCHANGE), (float)(oy2 + 3));
+                        }
+                        else
+                        {
+                            MyFormBase.PushFontSize(g, 10);
+                            g.DrawString("食材を外す", (float)(ox + TYPE_MAPCHANGE), (float)(oy2 + 3 + 1));
+                            MyFormBase.BackFontSize(g);
+                        }
+                    }
+                    else
+                    {
+                        data.Food food = this.apdat_.food_[c];
+                        g.DrawImage(this.apdat_.resCom_.img[111], (float)ox, (float)oy2, food.icon_ % 15 * 16, food.icon_ / 15 * 16, 16, 16);
+                        if (i4 == this.select_)
+                        {
+                            g.SetColor(MyFormBase.SC_WINDOW_SELECT);
+                            g.FillRect(ox + 19, oy2 + 1, 163f, 16f);
+                        }
+                        g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                        if (food.haveNum_ <= 0)
+                        {
+                            g.SetColor(MyFormBase.SC_WINDOW_GRAY);
+                        }
+                        if (MyFormBase.Jp())
+                        {
+                            g.DrawString(food.name_, (float)(ox + TYPE_MAPCHANGE), (float)(oy2 + 3));
+                        }
+                        else
+                        {
+                            MyFormBase.PushFontSize(g, 10);
+                            g.DrawString(food.name_, (float)(ox + TYPE_MAPCHANGE), (float)(oy2 + 3 + 1));
+                            MyFormBase.BackFontSize(g);
+                        }
+                        this.Draw_star(g, ox + 109, oy2 + 3, food.star_, 6);
+                        g.DrawString(MyFormBase.LT("<0>個", (long)food.haveNum_), (float)(ox + 178), (float)(oy2 + 3), 4);
+                        if (food.new_)
+                        {
+                            g.DrawImage(this.apdat_.resCom_.img[TYPE_GET_MONEY], (float)(ox - 4), (float)(oy2 + 8));
+                        }
+                    }
+                    surface.GameView.AddTouch(g, 11, ox + 19, oy2 + 1, 163, 16, 131072 | i4, TouchOption.Create(16).Margin(TYPE_CLERK_MANAGER, TYPE_CLERK_MANAGER, 0, 0));
+                }
+                ox = 30;
+                plus_y = TYPE_GET_MONEY - padding_y / 2;
+                this.apdat_.DrawVerticalScroll2(g, ox + 192, plus_y - 3, 4, 105, this.scrollValue_, data.Menu.subwin_disp[this.page_].Size() - 1, 6);
+                ox = 120;
+                plus_y = TYPE_TVNEWS - padding_y / 2;
+                int upArrowHei = 169;
+                if (this.udArrowCnt == 0)
+                {
+                    TouchOption go = TouchOption.Create();
+                    TouchOption go2 = TouchOption.Create();
+                    surface.GameView.AddTouch(g, 2, ox - TYPE_GUEST_INFO_FROM_G - 5, plus_y, TYPE_NEW_DISH_INFO, 30, 1376456, go);
+                    surface.GameView.AddTouch(g, 2, ox - TYPE_GUEST_INFO_FROM_G - 5, plus_y + upArrowHei, TYPE_NEW_DISH_INFO, 30, 1376456, go2);
+                }
+                else
+                {
+                    TouchOption go3 = TouchOption.Create();
+                    TouchOption go4 = TouchOption.Create();
+                    surface.GameView.AddTouch(g, TYPE_CLERK_ALL, ox, plus_y + TYPE_MENU_DEVELOP_FINISH, this.apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 0, 17, go3.Margin(TYPE_MDEV_CLERK_SELECT, TYPE_MDEV_CLERK_SELECT, TYPE_LEADER_STUDY, 0));
+                    surface.GameView.AddTouch(g, TYPE_CLERK_ALL, ox, plus_y + upArrowHei - TYPE_MAPCHANGE, this.apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 1, 19, go4.Margin(TYPE_MDEV_CLERK_SELECT, TYPE_MDEV_CLERK_SELECT, -15, 60));
+                }
+                int fi2 = ((java.lang.JInteger)data.Menu.subwin_disp[this.page_].ElementAt(this.select_)).IntValue();
+                if (fi2 != -1)
+                {
+                    data.Food food = this.apdat_.food_[fi2];
+                    this.DrawEnExplainNotes(g, null, food);
+                }
+            }
+            else if (this.type_ == TYPE_MDEV_CLERK_SELECT)
+            {
+                this.apdat_.DrawWindow(g, 217, 185, 0, "シェフ選択");
+                this.apdat_.DrawBox(g, 20, TYPE_SETLAYOUT, 221, 168);
+                this.apdat_.DrawBox(g, 20, 170, 221, 211);
+                int ox;
+                int oy = 60;
+                g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                if (MyFormBase.Jp())
+                {
+                    g.DrawString("料理人", 54f, (float)oy);
+                    g.DrawString("回数", 132f, (float)oy);
+                    g.DrawString("研究", 181f, (float)oy);
+                }
+                else
+                {
+                    int stepjp = 0;
+                    MyFormBase.PushFontSize(g, 11);
+                    g.DrawString("料理人", 54f, (float)(oy + stepjp));
+                    g.DrawString("回数", 129f, (float)(oy + stepjp));
+                    g.DrawString("研究", 172f, (float)(oy + stepjp));
+                    MyFormBase.BackFontSize(g);
+                }
+                int clerk_id = ((java.lang.JInteger)data.Menu.subwin_disp[0].ElementAt(this.select_)).IntValue();
+                data.ClerkData clerk = this.apdat_.clerkData_[clerk_id];
+                oy = 187;
+                g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                g.DrawString(clerk.job_.name_, 64f, (float)oy);
+                int margin = 0;
+                if (bririlin.unity.util.Language.GetLanguageCode() == "zh-CN")
+                {
+                    margin = UPARROW_ADDH;
+                }
+                g.DrawString("Lv", (float)(159 + margin), (float)oy);
+                this.apdat_.DrawNumImage(g, 3, (long)clerk.job_lv_[clerk.job_.id_], 174, oy, 0, 1);
+                int[] clerk_v = clerk.disp_v;
+                for (int i6 = 0; i6 < 2; i6++)
+                {
+                    int sox = TYPE_CLERK_INFO + i6 % 2 * 98;
+                    int soy = 202 + i6 / 2 * 21;
+                    g.SetColor(Graphics.GetColorOfRGB(233, 233, 232));
+                    g.DrawRect(sox, soy, 91f, 16f);
+                    g.SetColor(Graphics.GetColorOfRGB(191, 239, 243));
+                    g.FillRect(sox + 1, soy + 1, 40f, 15f);
+                    g.SetColor(Graphics.GetColorOfRGB(233, 233, 232));
+                    g.DrawLine(sox + 1 + TYPE_MDEV_CLERK_SELECT, soy, sox + 1 + TYPE_MDEV_CLERK_SELECT, soy + 15, 1f);
+                    g.SetColor(MyFormBase.SC_WINDOW_BLUE);
+                    if (MyFormBase.Jp())
+                    {
+                        g.DrawString(data.ClerkData.PARAM_STR[i6 + 2], (float)(sox + 1 + 20), (float)(soy + 3), 2);
+                    }
+                    else
+                    {
+                        MyFormBase.PushFontSize(g, 10);
+                        g.DrawString(data.ClerkData.PARAM_STR[i6 + 2], (float)(sox + 1 + 20), (float)(soy + 3 + 1), 2);
+                        MyFormBase.BackFontSize(g);
+                    }
+                    int xx = 0;
+                    if (i6 == 1)
+                    {
+                        xx = game.GameUtil.RateConvert(clerk_v[3], 3, MENUSET_TOPINDEX, 0, TYPE_STORE_START, true);
+                    }
+                    else
+                    {
+                        xx = game.GameUtil.RateConvert(clerk_v[2], 0, 999, 0, TYPE_STORE_START, true);
+                    }
+                    g.SetColor(Graphics.GetColorOfRGB(133, 214, TYPE_RECIPE_GET));
+                    g.FillRect(sox + TYPE_MENU_SELECT, soy + 1, xx, 15f);
+                    g.SetColor(Graphics.GetColorOfRGB(TYPE_MENU_EXPLAIN, TYPE_TVNEWS, TYPE_TVNEWS));
+                    g.DrawString(string.Empty + clerk_v[i6 + 2], (float)(sox + TYPE_JOB_MASTER), (float)(soy + 3), 2);
+                }
+                ox = TYPE_GUEST_INFO;
+                oy = TYPE_CLERK_JOBOFFER;
+                for (int i8 = 0; i8 < data.Menu.subwin_disp[0].Size(); i8 = i8 + 1)
+                {
+                    int ty = i8 - this.scrollValue_;
+                    if (ty < 0)
+                    {
+                        continue;
+                    }
+                    if (ty >= 6)
+                    {
+                        break;
+                    }
+                    int row_y = oy + 17 * ty;
+                    if (i8 == this.select_)
+                    {
+                        g.SetColor(MyFormBase.SC_WINDOW_SELECT);
+                        g.FillRect(ox, row_y, 190f, 16f);
+                    }
+                    surface.GameView.AddTouch(g, 11, ox, row_y, 190, 16, 131072 | i8, TouchOption.Create(16).Margin(TYPE_CLERK_MANAGER, TYPE_CLERK_MANAGER, 0, 0));
+                    int clerk_temp_id = ((java.lang.JInteger)data.Menu.subwin_disp[0].ElementAt(i8)).IntValue();
+                    data.ClerkData temp_clerk = this.apdat_.clerkData_[clerk_temp_id];
+                    g.ClipRect(ox + 3, row_y, 16f, 16f, true);
+                    game.HumanManager.Draw_clerk(g, this.tempDisp_human, ox + 11, row_y + TYPE_CLERK_INFO_FROM_MAIN, temp_clerk.id_, 13, 1, temp_clerk.jobInfo_, false, temp_clerk.job_);
+                    g.PopClip();
+                    g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                    if (MyFormBase.Jp())
+                    {
+                        g.DrawString(temp_clerk.name_, (float)(ox + TYPE_GUEST_INFO_FROM_G), (float)(row_y + 2));
+                    }
+                    else
+                    {
+                        MyFormBase.PushFontSize(g, 10);
+                        g.DrawString(temp_clerk.name_, (float)(ox + TYPE_GUEST_INFO_FROM_G - 2), (float)(row_y + 2 + 1));
+                        MyFormBase.BackFontSize(g);
+                    }
+                    this.apdat_.DrawNumImage(g, 6, (long)temp_clerk.study_num_, ox + 125, row_y + 5, 0, 4);
+                    int study = temp_clerk.disp_v[3];
+                    this.apdat_.DrawNumImage(g, 3, (long)study, ox + 178, row_y + 2, 0, 4);
+                }
+                g.SetColor(Graphics.GetColorOfRGB(234, 207, 188));
+                g.DrawLine(123f, 75f, 123f, 177f, 1f);
+                g.DrawLine(165f, 75f, 165f, 177f, 1f);
+                ox = TYPE_GUEST_INFO;
+                oy = TYPE_CLERK_JOBOFFER;
+                this.apdat_.DrawVerticalScroll2(g, ox + 198, oy - 3, 4, 105, this.scrollValue_, data.Menu.subwin_disp[0].Size() - 1, 6);
+                ox = 120;
+                oy = TYPE_MENU_DEVELOP_FINISH;
+                int upArrowHei = 192;
+                if (this.udArrowCnt == 0)
+                {
+                    TouchOption t1 = TouchOption.Create(2);
+                    TouchOption t2 = TouchOption.Create(2);
+                    surface.GameView.AddTouch(g, 2, ox - TYPE_GUEST_INFO_FROM_G - 5, oy, TYPE_NEW_DISH_INFO, 30, 1376456, t1);
+                    surface.GameView.AddTouch(g, 2, ox - TYPE_GUEST_INFO_FROM_G - 5, oy + upArrowHei - 30, TYPE_NEW_DISH_INFO, 60, 1376456, t2);
+                }
+                else
+                {
+                    TouchOption t1 = TouchOption.Create(2);
+                    TouchOption t2 = TouchOption.Create(2);
+                    surface.GameView.AddTouch(g, TYPE_CLERK_ALL, ox, oy + TYPE_MENU_DEVELOP_FINISH, this.apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 0, 17, t1.Margin(TYPE_MDEV_CLERK_SELECT, TYPE_MDEV_CLERK_SELECT, TYPE_LEADER_STUDY, 0));
+                    surface.GameView.AddTouch(g, TYPE_CLERK_ALL, ox, oy + upArrowHei - TYPE_MAPCHANGE, this.apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 1, 19, t2.Margin(TYPE_MDEV_CLERK_SELECT, TYPE_MDEV_CLERK_SELECT, 15, 60));
+                }
+            }
+            else if ((this.type_ == TYPE_MENU_SET) || (this.type_ == TYPE_GUESTOLDER_MENUSELECT))
+            {
+                this.apdat_.DrawWindow(g, 228, 200, 0, "店内メニュー");
+                this.apdat_.DrawBox(g, 9, TYPE_PAYSALARY_LIST, 231, 174);
+                this.apdat_.DrawBox(g, 9, 176, 231, 217);
+                int base_x;
+                int base_y = TYPE_TVNEWS;
+                if (data.Menu.menuSet_index == MENUSET_TOPINDEX)
+                {
+                    g.SetColor(MyFormBase.SC_WINDOW_SELECT);
+                    g.FillRect(60f, base_y, 120f, 16f);
+                }
+                else if (this.page_ == 0)
+                {
+                    surface.GameView.AddTouch(g, 10, TYPE_AREA_START, base_y, 140, 16, 917603);
+                }
+                int cell_x;
+                int cell_y;
+                if ((this.p_data.nowStoreNum >= 2) && (this.page_ == 0))
+                {
+                    int margin2 = this.p_data.nowStoreNum;
+                    surface.GameView.AddTouch(g, TYPE_CLERK_SKILL_SELECT, TYPE_MDEV_MENU_SELECT, TYPE_FOODSEARCH_MAIN, this.apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 3, 1310720 | (data.Menu.menuSet_storeIndex - 1 + margin2) % margin2, TouchOption.Create().Margin(TYPE_AREA_START, 30, 30, 30));
+                    surface.GameView.AddTouch(g, TYPE_CLERK_SKILL_SELECT, 199, TYPE_FOODSEARCH_MAIN, this.apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 0, 1310720 | (data.Menu.menuSet_storeIndex + 1 + margin2) % margin2, TouchOption.Create().Margin(30, TYPE_AREA_START, 30, 30));
+                }
+                g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                if (MyFormBase.Jp())
+                {
+                    g.DrawString(MyFormBase.LT("<0>号店", (long)(data.Menu.menuSet_storeIndex + 1)) + this.p_data.now_store[data.Menu.menuSet_storeIndex].name_, 120f, (float)(base_y + 2), 2);
+                }
+                else
+                {
+                    int stepjp = 1;
+                    MyFormBase.PushFontSize(g, 10);
+                    g.DrawString(MyFormBase.LT("<0>号店", (long)(data.Menu.menuSet_storeIndex + 1)) + " " + this.p_data.now_store[data.Menu.menuSet_storeIndex].name_, 120f, (float)(base_y + 2 + stepjp), 2);
+                    MyFormBase.BackFontSize(g);
+                }
+                base_x = 20;
+                base_y = TYPE_NEW_DISH;
+                int num = this.p_data.now_store[data.Menu.menuSet_storeIndex].menu_set.Length;
+                int[] menu_set = this.p_data.now_store[data.Menu.menuSet_storeIndex].menu_set;
+                int i9 = 0;
+                while (i9 < num)
+                {
+                    cell_x = base_x + TYPE_JOB_MASTER * (i9 % 3);
+                    cell_y = base_y + TYPE_CLERK_MANAGER * (i9 / 3);
+                    g.SetColor(Graphics.GetColorOfRGB(236, 211, 206));
+                    g.DrawRect(cell_x, cell_y, 65f, 27f);
+                    if (this.page_ == 0)
+                    {
+                        if (menu_set[i9] == MENUSET_TOPINDEX)
+                        {
+                            int menu_set_margin_r = 10;
+                            int menu_set_margin_b = 10;
+                            surface.GameView.AddTouch(g, TYPE_CLERK_INFO_FROM_MAIN, cell_x - menu_set_margin_r / 2, cell_y - menu_set_margin_b / 2, TYPE_GET_NEWMENU + menu_set_margin_r, TYPE_CLERK_INFO_FROM_MAIN + menu_set_margin_b, 917504 | i9);
+                        }
+                        else
+                        {
+                            surface.GameView.AddTouch(g, 10, cell_x, cell_y, TYPE_GET_NEWMENU, TYPE_CLERK_INFO_FROM_MAIN, 917504 | i9, TouchOption.Create(16).Margin(10, 10, 0, 0));
+                        }
+                    }
+                    if (menu_set[i9] == MENUSET_TOPINDEX)
+                    {
+                        g.SetColor(Graphics.GetColorOfRGB(220, 225, 228));
+                        g.FillRect(cell_x + 1, cell_y + 1, 64f, 26f);
+                        g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
+                        g.DrawString("設定なし", (float)(cell_x + 11), (float)(cell_y + 8));
+                    }
+                    else
+                    {
+                        data.Menu menu = this.apdat_.menu_[menu_set[i9]];
+                        if (i9 == data.Menu.menuSet_index)
+                        {
+                            g.SetColor(MyFormBase.SC_WINDOW_SELECT);
+                            g.FillRect(cell_x, cell_y, 66f, 28f);
+                        }
+                        g.DrawImage(this.apdat_.resCom_.img[112], (float)(cell_x + 7), (float)(cell_y + 1), menu.icon_ % 15 * 16, menu.icon_ / 15 * 16, 16, 16);
+                        this.Draw_star(g, cell_x + TYPE_CLERK_INFO_FROM_MAIN, cell_y + 3, menu.rank_, 6);
+                        if (MyFormBase.Jp())
+                        {
+                            this.apdat_.DrawNumImageComma(g, 14, menu.GetMenuPrice(), cell_x + TYPE_PAYSALARY, cell_y + 17, 0, 0, 4);
+                            this.apdat_.DrawSeb(g, cell_x + TYPE_PAYSALARY, cell_y + 17, this.apdat_.resCom_.seb[14], this.apdat_.resCom_.img[20], 12);
+                        }
+                        else
+                        {
+                            this.apdat_.DrawMoney_en(g, 14, (long)menu.GetMenuPrice(), cell_x + TYPE_PAYSALARY + 8, cell_y + 17, 0, 0, 4);
+                        }
+                        if (menu.new_)
+                        {
+                            g.DrawImage(this.apdat_.resCom_.img[TYPE_GET_MONEY], (float)(cell_x + 3), (float)(cell_y + 13));
+                        }
+                    }
+                    i9 = i9 + 1;
+                }
+                if (this.page_ == 0)
+                {
+                    if (data.Menu.menuSet_index == MENUSET_TOPINDEX)
+                    {
+                        cell_x = base_x + TYPE_NEW_DISH_INFO;
+                        cell_y = base_y - 21;
+                        this.apdat_.resCom_.seb[30].Draw(g, (float)(cell_x + TYPE_JOB_CHANGE + TYPE_CLERK_INFO_FROM_ALL), (float)(cell_y + 11), this.apdat_.resCom_.img, -1);
+                    }
+                    else
+                    {
+                        cell_x = base_x + TYPE_JOB_MASTER * (data.Menu.menuSet_index % 3);
+                        cell_y = base_y + TYPE_CLERK_MANAGER * (data.Menu.menuSet_index / 3);
+                        this.apdat_.resCom_.seb[30].Draw(g, (float)(cell_x + TYPE_JOB_CHANGE), (float)(cell_y + 11), this.apdat_.resCom_.img, -1);
+                    }
+                }
+                if (data.Menu.menuSet_index != MENUSET_TOPINDEX)
+                {
+                    int[] cur_set = this.p_data.now_store[data.Menu.menuSet_storeIndex].menu_set;
+                    if (cur_set[data.Menu.menuSet_index] != MENUSET_TOPINDEX)
+                    {
+                        data.Menu menu = this.apdat_.menu_[cur_set[data.Menu.menuSet_index]];
+                        base_x = TYPE_CLERK_INFO;
+                        base_y = 193;
+                        g.DrawImage(this.apdat_.resCom_.img[112], (float)base_x, (float)base_y, menu.icon_ % 15 * 16, menu.icon_ / 15 * 16, 16, 16);
+                        g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                        g.DrawString(menu.name_, (float)(base_x + TYPE_GUEST_INFO), (float)(base_y + 2));
+                        g.SetColor(MyFormBase.SC_WINDOW_BLUE);
+                        if (MyFormBase.Jp())
+                        {
+                            g.DrawString("味", 72f, 211f);
+                            g.DrawString("魅力", 153f, 211f);
+                        }
+                        else
+                        {
+                            int stepjp = 1;
+                            MyFormBase.PushFontSize(g, 10);
+                            g.DrawString("味", 66f, (float)(211 + stepjp));
+                            g.DrawString("魅力", 147f, (float)(211 + stepjp));
+                            MyFormBase.BackFontSize(g);
+                        }
+                        int get_taste_charm = data.Menu.GetMenuPGrade(menu.menu_taste_);
+                        this.apdat_.DrawSeb(g, 110, 223, this.apdat_.resCom_.seb[TYPE_MENUSTREN_FOODSELECT], this.apdat_.resCom_.img[TYPE_PAYSALARY_LIST], get_taste_charm);
+                        get_taste_charm = data.Menu.GetMenuPGrade(menu.menu_charm_);
+                        this.apdat_.DrawSeb(g, 197, 223, this.apdat_.resCom_.seb[TYPE_MENUSTREN_FOODSELECT], this.apdat_.resCom_.img[TYPE_PAYSALARY_LIST], get_taste_charm);
+                    }
+                }
+                if (this.page_ == 1)
+                {
+                    int posx = 17 + TYPE_JOB_MASTER * (data.Menu.menuSet_index % 3);
+                    int posy = 98 + TYPE_CLERK_MANAGER * (data.Menu.menuSet_index / 3);
+                    int h = TYPE_STORE_EXTEND;
+                    int plus = TYPE_CLERK_INFO;
+                    int ex = g.GetOriginY() + posy + plus * 3 - (GameForm.VIEW_Y + GameForm.VIEW_H);
+                    if (ex > 0)
+                    {
+                        posy = posy - ex;
+                    }
+                    int o_x = posx;
+                    int o_y = posy;
+                    string[] str = new string[]
+                    {
+                        "強化する",
+                        "入れ替え",
+                        "能力を見る"
+                    };
+                    g.SetColor(Graphics.GetColorOfRGB(122, 104, TYPE_MENU_EXPLAIN));
+                    g.DrawRect(o_x, o_y, h, plus * 3 + 1);
+                    int i10 = 0;
+                    while (i10 < str.Length)
+                    {
+                        int st_y = o_y + plus * i10;
+                        g.SetColor(Graphics.GetColorOfRGB(97, TYPE_MENUSTREN_UP, 12));
+                        g.DrawRect(o_x + 1, st_y + 1, h - 2, plus - 1);
+                        if (i10 == this.select_)
+                        {
+                            g.SetColor(Graphics.GetColorOfRGB(255, TYPE_JOB_CHANGE_SETSKILL, 120));
+                        }
+                        else
+                        {
+                            g.SetColor(Graphics.GetColorOfRGB(127, TYPE_FOODSEARCH_PLACE, TYPE_LEADER_STUDY2));
+                        }
+                        g.FillRect(o_x + 2, st_y + 2, h - 3, plus - 2);
+                        int stepnowarea = TYPE_PUMPKIN;
+                        int stepv2 = TYPE_MDEV_CLERK_SELECT;
+                        surface.GameView.AddTouch(g, TYPE_CLERK_INFO_FROM_MAIN, o_x + 2 - stepnowarea / 2, st_y + 2 - stepv2 / 2, h - 3 + stepnowarea, plus - 2 + stepv2, 131072 | i10);
+                        g.SetColor(MyFormBase.SC_WINDOW_WHITE);
+                        g.DrawString(str[i10], (float)(o_x + (h / 2 + 1)), (float)(st_y + (plus - 12) / 2 + 1), 2);
+                        if (i10 == this.select_)
+                        {
+                            this.apdat_.resCom_.seb[30].Draw(g, (float)(o_x + h + 3), (float)(st_y + plus / 2 - 1), this.apdat_.resCom_.img, -1);
+                        }
+                        i10 = i10 + 1;
+                    }
+                    surface.GameView.AddTouch(4, 22, TouchOption.Create(2));
+                }
+            }
+            else if (this.type_ == TYPE_LEADER_STUDY)
+            {
+                this.apdat_.DrawWindow(g, 228, 200, 0, "経営計画");
+                this.apdat_.DrawBox(g, 9, TYPE_FOODSEARCH_PLACE, 227, 217);
+                g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                g.DrawString("経営計画を指示", 120f, 53f, 2);
+                int ofsx = 20;
+                int ofsy = TYPE_REFORM;
+                for (int i11 = 0; i11 < this.p_data.now_store.Length; i11++)
+                {
+                    data.Store st = this.p_data.now_store[i11];
+                    if (st == null)
+                    {
+                        continue;
+                    }
+                    data.ManagePlan m2 = null;
+                    if (st.acting_leaderInstructId_ != -1)
+                    {
+                        m2 = this.apdat_.mplan_[st.acting_leaderInstructId_];
+                    }
+                    int px = ofsx;
+                    int py = ofsy + TYPE_TVNEWS * i11;
+                    if (m2 != null)
+                    {
+                        g.DrawImage(this.apdat_.resCom_.img[TYPE_GUESTOLDER_MENUSELECT], (float)(px + 14), (float)(py + 14), m2.icon_ % 6 * 20, m2.icon_ / 6 * 20, 20, 20);
+                    }
+                    g.SetColor(Graphics.GetColorOfRGB(242, 221, 225));
+                    g.DrawLine(12f, py + TYPE_STORE_START, 225f, py + TYPE_STORE_START, 1f);
+                    g.SetColor(Graphics.GetColorOfRGB(242, 221, 225));
+                    if (m2 != null)
+                    {
+                        g.DrawString(m2.name_, (float)(px + TYPE_GUEST_INFO), (float)(py + TYPE_MENU_INFO), 2);
+                    }
+                    else
+                    {
+                        g.DrawString("設定なし", (float)(px + TYPE_GUEST_INFO), (float)(py + TYPE_MENU_INFO), 2);
+                    }
+                    if (i11 == this.select_)
+                    {
+                        g.SetColor(MyFormBase.SC_WINDOW_SELECT);
+                        g.FillRect(px + TYPE_FOODSEARCH_LIST, py, 143f, 17f);
+                    }
+                    if (m2 != null)
+                    {
+                        g.SetColor(MyFormBase.SC_WINDOW_BLUE);
+                        g.DrawString(m2.name_, (float)(px + 132), (float)(py + 3), 2);
+                    }
+                    else
+                    {
+                        g.SetColor(MyFormBase.SC_WINDOW_GRAY);
+                        g.DrawString("設定なし", (float)(px + 132), (float)(py + 3), 2);
+                    }
+                    g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                    if (m2 != null)
+                    {
+                        g.DrawString("実施中のこり", (float)(px + TYPE_MEDAL_GET), (float)(py + 19));
+                        int tmp_hour = m2.acting_cnt / 10800 + 1;
+                        g.DrawString(MyFormBase.LT("<0><1>", (long)tmp_hour), (float)(px + 191), (float)(py + 19), 4);
+                    }
+                    g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                    g.DrawString("担当", (float)(px + TYPE_MEDAL_GET), (float)(py + TYPE_MENU_GRAPH));
+                    g.DrawString(MyFormBase.LT("<0>号店", (long)(i11 + 1)), (float)(px + 119), (float)(py + TYPE_MENU_GRAPH));
+                }
+            }
+            else if (this.type_ == TYPE_LEADER_STUDY2)
+            {
+                this.apdat_.DrawWindow(g, 228, 200, 0, "経営計画");
+                this.apdat_.DrawBox(g, 9, TYPE_PAYSALARY, 227, 176);
+                this.apdat_.DrawBox(g, 9, 178, 227, 216);
+                if (this.ary1.Size() == 0)
+                {
+                    return;
+                }
+                int tmp_space;
+                int tmp_y = TYPE_AREA_INFO;
+                g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                g.DrawString("内容", 48f, (float)tmp_y);
+                tmp_space = 13;
+                tmp_y = TYPE_STORE_NEWOPEN;
+                int i12 = this.scrollValue_;
+                for (; i12 < this.ary1.Size(); i12++)
+                {
+                    int tmpi = i12 - this.scrollValue_;
+                    if (tmpi >= 5)
+                    {
+                        break;
+                    }
+                    data.ManagePlan m3 = (data.ManagePlan)this.ary1.ElementAt(i12);
+                    int tmp_x = tmp_space;
+                    int tmp_y2 = tmp_y + 22 * tmpi;
+                    g.DrawImage(this.apdat_.resCom_.img[TYPE_GUESTOLDER_MENUSELECT], (float)tmp_space, (float)tmp_y2, m3.icon_ % 6 * 20, m3.icon_ / 6 * 20, 20, 20);
+                    if (this.select_ == i12)
+                    {
+                        g.SetColor(MyFormBase.SC_WINDOW_SELECT);
+                        g.FillRect(tmp_space + 20, tmp_y2 + 2, 191f, 16f);
+                    }
+                    surface.GameView.AddTouch(g, 11, tmp_space + 20, tmp_y2 + 2, 191, 16, 131072 | i12, TouchOption.Create(16).Margin(10, 10, 0, 0));
+                    MyFormBase.PushFontSize(g, 11);
+                    if (m3.task_ == 12)
+                    {
+                        g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                        g.DrawString(MyFormBase.LT("<0> <1>回", m3.name_ + "\t" + this.p_data.extendable_num_), (float)(tmp_space + 20 + 2), (float)(tmp_y2 + 2 + 2));
+                    }
+                    else
+                    {
+                        g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                        g.DrawString(m3.name_, (float)(tmp_space + 20 + 2), (float)(tmp_y2 + 2 + 2));
+                    }
+                    MyFormBase.BackFontSize(g);
+                    MyFormBase.PushFontSize(g, 11);
+                    if (m3.task_ == 11)
+                    {
+                        if (this.apdat_.save_.lngs[0] >= m3.temp_minCost_)
+                        {
+                            g.SetColor(MyFormBase.SC_WINDOW_BLUE);
+                        }
+                        else
+                        {
+                            g.SetColor(MyFormBase.SC_WINDOW_RED);
+                        }
+                        g.DrawString(MyFormBase.YEN("円", (long)m3.temp_minCost_) + "〜", (float)(tmp_space + 204), (float)(tmp_y2 + 2 + 2), 4);
+                    }
+                    else if (m3.task_ == 12)
+                    {
+                        if (this.apdat_.save_.lngs[0] >= m3.temp_minCost_)
+                        {
+                            g.SetColor(MyFormBase.SC_WINDOW_BLUE);
+                        }
+                        else
+                        {
+                            g.SetColor(MyFormBase.SC_WINDOW_RED);
+                        }
+                        g.DrawString(MyFormBase.YEN("円", (long)m3.temp_minCost_) + "〜", (float)(tmp_space + 204), (float)(tmp_y2 + 2 + 2), 4);
+                    }
+                    else if ((m3.task_ == 2) || (m3.task_ == 4) || (m3.task_ == 3) || (m3.task_ == 12))
+                    {
+                        if (this.apdat_.save_.lngs[0] >= m3.temp_minCost_)
+                        {
+                            g.SetColor(MyFormBase.SC_WINDOW_BLUE);
+                        }
+                        else
+                        {
+                            g.SetColor(MyFormBase.SC_WINDOW_RED);
+                        }
+                        g.DrawString(MyFormBase.YEN("円", (long)m3.temp_minCost_) + "〜", (float)(tmp_space + 204), (float)(tmp_y2 + 2 + 2), 4);
+                    }
+                    else
+                    {
+                        if (this.apdat_.save_.lngs[0] >= m3.cost_)
+                        {
+                            g.SetColor(MyFormBase.SC_WINDOW_BLUE);
+                        }
+                        else
+                        {
+                            g.SetColor(MyFormBase.SC_WINDOW_RED);
+                        }
+                        g.DrawString(MyFormBase.YEN("円", (long)m3.cost_), (float)(tmp_space + 204), (float)(tmp_y2 + 2 + 2), 4);
+                    }
+                    MyFormBase.BackFontSize(g);
+                    if (m3.new_)
+                    {
+                        g.DrawImage(this.apdat_.resCom_.img[TYPE_GET_MONEY], (float)(tmp_x - 2), (float)(tmp_y2 + 9));
+                    }
+                }
+                this.apdat_.DrawVerticalScroll2(g, 228, TYPE_JOB_CHANGE_SETSKILL, 4, 121, this.scrollValue_, this.ary1.Size() - 1, 5);
+                g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                if (MyFormBase.Jp())
+                {
+                    this.textLay_.Draw(g, 9f, 190f);
+                }
+                else
+                {
+                    this.textLay_.SetAnchor(TYPE_MENU_INFO);
+                    this.textLay_.Draw(g, 9f, 190f);
+                }
+            }
+            else if (this.type_ == TYPE_TABLE_INFO)
+            {
+                this.apdat_.DrawWindow(g, 216, 160, 0, "テーブル情報");
+                int ox = TYPE_LEADER_STUDY2;
+                int oy = TYPE_STORE_MOVE;
+                this.apdat_.DrawBox(g, 19, oy, 116, 157);
+                this.apdat_.DrawBox(g, 19, 158, 221, 181);
+                this.apdat_.DrawBox(g, 119, oy, 221, 157);
+                game.SetMath s = this.apdat_.GetMaps()[this.apdat_.GetNowStoreIndex()].setmath_node[this.setMath_index];
+                data.FurnitureSet fs = s.furniture_set;
+                if (fs == null)
+                {
+                    return;
+                }
+                oy = TYPE_STORE_NEWOPEN;
+                g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                g.DrawString(fs.name_, 120f, (float)oy, 2);
+                oy = 196;
+                g.SetColor(MyFormBase.SC_WINDOW_BLUE);
+                g.DrawString("タッチで入れ替えができます", 120f, (float)oy, 2);
+                ox = TYPE_MEDAL_GET;
+                oy = 101;
+                g.ClipRect(22f, 89f, 91f, 62f, true);
+                if (fs.setSize_ == 1)
+                {
+                    oy = oy + 12;
+                }
+                else if (fs.setSize_ == 2)
+                {
+                    ox = ox + 6;
+                    oy = oy + 4;
+                }
+                else if (fs.setSize_ == 4)
+                {
+                    ox = ox - 7;
+                    oy = oy - 2;
+                }
+                this.Draw_furnitureSet(g, ox, oy, fs, s);
+                g.PopClip();
+                ox = TYPE_GUEST_INFO_FROM_G;
+                oy = 153;
+                g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                if (MyFormBase.Jp())
+                {
+                    g.DrawString("ﾗﾝｸ", (float)ox, (float)oy);
+                    this.Draw_star(g, ox + 21, oy - 1, fs.rank_, 13);
+                }
+                else
+                {
+                    int stepjp = -2;
+                    MyFormBase.PushFontSize(g, 10);
+                    g.DrawString("ﾗﾝｸ", (float)(ox + stepjp), (float)(oy + 1));
+                    this.Draw_star(g, ox + 21 + 2, oy - 1, fs.rank_, 13);
+                    MyFormBase.BackFontSize(g);
+                }
+                ox = 159;
+                oy = TYPE_FOOD_EXPLAIN;
+                g.SetColor(MyFormBase.SC_WINDOW_BLUE);
+                if (MyFormBase.Jp())
+                {
+                    g.DrawString("人気", (float)ox, (float)oy);
+                }
+                else
+                {
+                    g.DrawString("人気", (float)(ox + 12), (float)oy, 2);
+                }
+                int[] gen_ary = data.FurnitureSet.GetGenerationAry(fs);
+                for (int i13 = 0; i13 < 3; i13 = i13 + 1)
+                {
+                    if (gen_ary[i13] == -1)
+                    {
+                        continue;
+                    }
+                    int tmpy2 = 107 + 17 * i13;
+                    g.SetColor(Graphics.GetColorOfRGB(242, 221, 225));
+                    g.DrawLine(121f, tmpy2, 218f, tmpy2, 1f);
+                    g.DrawLine(121f, tmpy2 + 17, 218f, tmpy2 + 17, 1f);
+                    g.DrawLine(180f, tmpy2, 180f, tmpy2 + 17 - 1, 1f);
+                    this.apdat_.DrawSeb(g, 124, tmpy2 + 1, this.apdat_.resCom_.seb[TYPE_GET_TABLE], this.apdat_.resCom_.img[TYPE_MEDAL_GET], gen_ary[i13]);
+                    g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                    if (MyFormBase.Jp())
+                    {
+                        g.DrawString(data.Generation.NAME[gen_ary[i13]], 141f, (float)(tmpy2 + 3));
+                    }
+                    else
+                    {
+                        MyFormBase.PushFontSize(g, 10);
+                        g.DrawString(data.Generation.NAME[gen_ary[i13]], 141f, (float)(tmpy2 + 3 + 1));
+                        MyFormBase.BackFontSize(g);
+                    }
+                    this.Draw_heart(g, 183, tmpy2 + 5, fs.popular_[gen_ary[i13]]);
+                }
+                g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                ox = 30;
+                oy = 176;
+                if (MyFormBase.Jp())
+                {
+                    g.DrawString(fs.explain_, (float)ox, (float)oy);
+                }
+                else
+                {
+                    MyFormBase.PushFontSize(g, 11);
+                    g.DrawString(fs.explain_, (float)ox, (float)oy);
+                    MyFormBase.BackFontSize(g);
+                }
+                surface.GameView.AddTouch(2, TouchOption.Create(2));
+            }
+            else
+            {
+                this._draw2_1(g);
+            }
+        }
+    }
+}

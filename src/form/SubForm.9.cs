@@ -1,0 +1,642 @@
+namespace form {
+	using java.lang;
+
+	using bririlin.unity.ui;
+	using bririlin.unity.util;
+	using bririlin.unity.surface;
+
+	using game;
+	using data;
+
+	using main;
+
+	public partial class SubForm : MyFormBase {
+
+		public void Draw_storePopularBar ( Graphics g, int nowStore_index ) {
+			int ui, anc, ys;
+			Store s = p_data.now_store [nowStore_index];
+
+			anc = TYPE_GET_GUEST;
+			g.SetColor ( SC_WINDOW_BLACK );
+			if ( Jp () ) {
+				g.DrawString ( LT ( "<0>号店 <1>", nowStore_index + 1 + "\t" + s.name_ ), ui = 120, anc, 2 );
+			} else {
+				PushFontSize ( g, 10 );
+				g.DrawString ( LT ( "<0>号店 <1>", nowStore_index + 1 + "\t" + s.name_ ), ui = 120, anc + 1, 2 );
+				BackFontSize ( g );
+			}
+
+			// 在籍(仮)
+			ClerkData cd, cd2;
+			cd = apdat_.clerkData_ [ ( ( JInteger )p_data.clerks.ElementAt ( p_data.subWin_topClerkId ) ).IntValue () ];
+			cd2 = apdat_.clerkData_ [ ( ( JInteger )p_data.clerks.ElementAt ( p_data.subWin_topClerkId + 1 ) ).IntValue () ];
+
+			g.ClipRect ( 0, anc - 5, 240, 20 );
+			if ( Jp () ) {
+				HumanManager.Draw_clerk ( g, tempDisp_human, 42, anc + 26, cd.id_, 13, 1, cd.jobInfo_, false, cd.job_ );
+				HumanManager.Draw_clerk ( g, tempDisp_human, 198, anc + 26, cd2.id_, 13, 2, cd2.jobInfo_, false, cd2.job_ );
+			} else {
+				HumanManager.Draw_clerk ( g, tempDisp_human, 36, anc + 26, cd.id_, 13, 1, cd.jobInfo_, false, cd.job_ );
+				HumanManager.Draw_clerk ( g, tempDisp_human, 204, anc + 26, cd2.id_, 13, 2, cd2.jobInfo_, false, cd2.job_ );
+			}
+			g.PopClip ();
+
+			//お客さんの人気
+			anc = 82;
+			g.SetColor ( SC_WINDOW_BLUE );
+			g.DrawString ( "お客さんの人気", ui = 120, anc, 2 );
+			anc = 95;
+
+			for ( int i = 0 ; i < 6 ; i++ ) {
+				ys = anc + 1 + i * ( 6 + 5 + 6 );
+				ui = 22;
+				apdat_.DrawSeb ( g, ui, ys, apdat_.resCom_.seb [ ( int )COMCOM.SEB.BIGNUM ], apdat_.resCom_.img [ 77 ],
+				           i );
+				//横線
+				g.SetColor ( Graphics.GetColorOfRGB ( 221, 190, 195 ) );
+				g.DrawLine ( ui, ys + 16, ui + 194, ys + 16, 1 );
+
+				ui = ui + 17;
+				g.SetColor ( SC_WINDOW_BLACK );
+				// 世代名
+				if ( Jp () ) {
+					g.DrawString ( Generation.NAME [ i ], ui, ys + 2 );
+				} else {
+					PushFontSize ( g, 10 );
+					g.DrawString ( Generation.NAME [ i ], ui, ys + 2 );
+					BackFontSize ( g );
+				}
+				ui = ui + TYPE_MENU_SET;
+				// ﾊｰﾄｱｲｺﾝ(地域人口)
+				Draw_heart ( g, ui, ys + 1, 2, true );
+
+				// ﾊｰﾄｱｲｺﾝ(店舗人気)
+				Draw_heart ( g, ui + 4, ys + 1 + 7, 2, false );
+
+				ui = ui + 14;
+				g.SetColor ( Graphics.GetColorOfRGB ( 104, TYPE_MAPCHANGE, TYPE_MDEV_CLERK_SELECT ) );
+				//比率ｹﾞｰｼﾞ
+				g.DrawRect ( ui, ys + 5, 91, 5 );
+
+				//地域人口
+				g.SetColor ( Graphics.GetColorOfRGB ( TYPE_LEADER_STUDY2, TYPE_GET_NEWMENU, TYPE_LEADER_STUDY2 ) );
+				g.FillRect ( ui + 2 - 1, ys + 5 + 1, 90, 4 );
+
+				//店舗人気
+				g.SetColor ( Graphics.GetColorOfRGB ( 170, 239, 170 ) );
+				int tp = GameUtil.RateConvert ( Store.generation_eva [ i ] [ 0 ], 0, 100, 0, 90, true );
+				g.FillRect ( ui + 2 - 1, ys + 5 + 1, tp, 4 );
+
+				//残り
+				g.SetColor ( Graphics.GetColorOfRGB ( 255, 154, 255 ) );
+				int no = GameUtil.RateConvert ( Store.generation_eva [ i ] [ 1 ], 0, 100, 0, 90, true );
+				//合計が90を超える場合のｵｰﾊﾞｰ吸収
+				if ( ( tp + no ) > 90 )
+					no = 90 - tp;
+				g.FillRect ( ui + 2 - 1 + tp, ys + 5 + 1, no, 4 );
+
+				ui += 115 + 4;
+				//ユーザ数
+				apdat_.DrawNumImage ( g, 6, Store.generation_eva [ i ] [ 0 ] + Store.generation_eva [ i ] [ 1 ], ui, ys + 4 );
+			}
+
+			//表枠
+			ui = 21;
+			ys = anc;
+			g.SetColor ( Graphics.GetColorOfRGB ( 221, 190, 195 ) );
+			g.DrawRect ( ui, ys, 195, 102 );
+			g.DrawLine ( ui + TYPE_FOODSEARCH_MAIN, ys, ui + TYPE_FOODSEARCH_MAIN, ys + 102 - 1, 1 );
+
+			//地域人口と店舗人気
+			if ( Jp () ) {
+				ui = TYPE_CLERK_ALL;
+				ys = 202;
+				g.SetColor ( Graphics.GetColorOfRGB ( 242, 221, 225 ) );
+				g.DrawRect ( ui, ys, 109 - 35, 16 - 1 );
+				g.FillRect ( ui + 1, ys + 1, 18, 16 - 2 );
+				g.SetColor ( Graphics.GetColorOfRGB ( 255, 255, 255 ) );
+				g.FillRect ( ui + 20 - 1, ys + 1, 55, 16 - 2 );
+
+				// ﾊｰﾄｱｲｺﾝ(地域人口)
+				Draw_heart ( g, ui + 5, ys + 4, 2, true );
+
+				//テキスト描画
+				g.SetColor ( SC_WINDOW_BLACK );
+				g.DrawString ( "地域人口", ui + 22, ys + 2 );
+
+				ui = 134;
+				ys = 202;
+
+				g.SetColor ( Graphics.GetColorOfRGB ( 242, 221, 225 ) );
+				g.DrawRect ( ui, ys, 109 - 35, 16 - 1 );
+				g.FillRect ( ui + 1, ys + 1, 18, 16 - 2 );
+				g.SetColor ( Graphics.GetColorOfRGB ( 255, 255, 255 ) );
+				g.FillRect ( ui + 20 - 1, ys + 1, 55, 16 - 2 );
+
+				// ﾊｰﾄｱｲｺﾝ(店舗人気)
+				Draw_heart ( g, ui + 5, ys + 4, 2, false );
+
+				//テキスト描画
+				g.SetColor ( SC_WINDOW_BLACK );
+				g.DrawString ( "店舗人気", ui + 22, ys + 2 );
+			} else {
+				int ui2 = 2;
+				PushFontSize ( g, 8 );
+				string t1 = "地域人口";
+				string t2 = "店舗人気";
+				int w1 = 20 + g.GetFont ().StringWidth ( t1 ) + 2 * 2;
+				int w2 = 20 + g.GetFont ().StringWidth ( t2 ) + 2 * 2;
+				int w1b = w1;
+				int w2b = w2;
+				int wi3 = 15;
+				ui = 120 - ( w1 + w2 + 12 ) / 2;
+				ys = 202;
+				g.SetColor ( Graphics.GetColorOfRGB ( 242, 221, 225 ) );
+				g.DrawRect ( ui, ys, w1b, wi3 );
+				g.FillRect ( ui + 1, ys + 1, 18, wi3 - 1 );
+				g.SetColor ( Graphics.GetColorOfRGB ( 255, 255, 255 ) );
+				g.FillRect ( ui + 20, ys + 1, w1b - 19, wi3 - 1 );
+
+				// ﾊｰﾄｱｲｺﾝ(地域人口)
+				Draw_heart ( g, ui + 5, ys + 4, 2, true );
+
+				//テキスト描画
+				g.SetColor ( SC_WINDOW_BLACK );
+				g.DrawString ( t1, ui + 22, ys + 2 + ui2 );
+
+				ui = 120 + ( w1 + w2 + 12 ) / 2 - w2;
+				ys = 202;
+
+				g.SetColor ( Graphics.GetColorOfRGB ( 242, 221, 225 ) );
+				g.DrawRect ( ui, ys, w2b, wi3 );
+				g.FillRect ( ui + 1, ys + 1, 18, wi3 - 1 );
+				g.SetColor ( Graphics.GetColorOfRGB ( 255, 255, 255 ) );
+				g.FillRect ( ui + 20, ys + 1, w2b - 19, wi3 - 1 );
+
+				// ﾊｰﾄｱｲｺﾝ(店舗人気)
+				Draw_heart ( g, ui + 5, ys + 4, 2, false );
+
+				//テキスト描画
+				g.SetColor ( SC_WINDOW_BLACK );
+				g.DrawString ( t2, ui + 22, ys + 2 + ui2 );
+
+				BackFontSize ( g );
+			}
+		}
+
+		private string GetGuestMessage ( Guest guest ) {
+			int generation = guest.generation_ / 2;
+			if ( generation > 2 ) {
+				generation = 2;
+			}
+			int i, eleIndex = 0, eleData = 0;
+			for ( i = 0 ; i < guest.w_element_.Length ; i++ ) {
+				if ( eleData < guest.w_element_ [ i ] ) {
+					eleData = guest.w_element_ [ i ];
+					eleIndex = i;
+				}
+			}
+			return GUESTINFO_EVA_MEM [ eleIndex ] [ generation ];
+		}
+		private string GetGuestEatMem ( Guest guest ) {
+			int index = GameUtil.RateConvert ( guest.appetite_, 0, 100, 0, GUESTINFO_EAT_MEM.Length - 1, true );
+			return GUESTINFO_EAT_MEM [ index ];
+		}
+		private string GetGuestFriendMem ( Guest guest ) {
+			int index = GameUtil.RateConvert ( guest.friend_, 0, 100, 0, GUESTINFO_FRIEND_MEM.Length - 1, true );
+			return GUESTINFO_FRIEND_MEM [ index ];
+		}
+
+		public void UpdateFSetNewMark () {
+			for ( int i = 0 ; i < ary1.Size () ; i++ ) {
+				int fsId = ( ( JInteger )ary1.ElementAt ( i ) ).IntValue ();
+				if ( fsId == -1 ) {
+					continue;
+				}
+				apdat_.furnitureSet_ [ fsId ].new_ = false;
+			}
+		}
+
+		//ｸﾘｱﾎﾟｲﾝﾄ
+		public void Update_clearPoint () {
+			frame_ = ( frame_ + 1 ) % int.MaxValue;
+
+			if ( clearPoint_cnt < CLEARPOINT_ANIMETIME [ clearPoint_mode ] ) {
+				clearPoint_cnt++;
+
+				if ( bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState ( 64 ) ) {
+					clearPoint_cnt = CLEARPOINT_ANIMETIME [ clearPoint_mode ];
+				}
+
+				if ( clearPoint_cnt == CLEARPOINT_ANIMETIME [ clearPoint_mode ] ) {
+					if ( clearPoint_mode == 3 ) {
+						if ( clearPoint_index == 0 ) {
+							clearPoint_score += p_data.clear_point [ 0 ] [ 1 ];
+						} else if ( clearPoint_index == 1 ) {
+							clearPoint_score += p_data.clear_point [ 1 ] [ 1 ];
+						} else if ( clearPoint_index == 2 ) {
+							clearPoint_score += p_data.clear_point [ 2 ] [ 1 ];
+						} else if ( clearPoint_index == 3 ) {
+							clearPoint_score += p_data.clear_point [ 3 ] [ 1 ];
+						} else if ( clearPoint_index == 4 ) {
+							clearPoint_score += p_data.clear_point [ 4 ] [ 1 ];
+						} else if ( clearPoint_index == 5 ) {
+							clearPoint_score += p_data.clear_point [ 5 ] [ 1 ];
+						}
+					}
+				}
+			}
+
+			if ( clearPoint_cnt >= CLEARPOINT_ANIMETIME [ clearPoint_mode ] ) {
+				if ( clearPoint_mode == 0 ) {
+					if ( canvas_.CheckKeyPulse ( 1024 * 1024 ) ) {
+						clearPoint_cnt = 0;
+						clearPoint_mode = 1;
+					}
+				} else if ( clearPoint_mode == 1 ) {
+					clearPoint_cnt = 0;
+					clearPoint_mode = 2;
+				} else if ( clearPoint_mode == 2 ) {
+					clearPoint_cnt = 0;
+					clearPoint_mode = 3;
+				} else if ( clearPoint_mode == 3 ) {
+					if ( canvas_.CheckKeyPulse ( 1024 * 1024 ) ) {
+						clearPoint_cnt = 0;
+						clearPoint_index++;
+						clearPoint_mode = 5;
+						if ( clearPoint_index < 6 ) {
+							clearPoint_mode = 5;
+						} else {
+							if ( clearPoint_score > clearPoint_highScore ) {
+								clearPoint_mode = 4;
+							} else {
+								clearPoint_mode = 6;
+							}
+						}
+					}
+				} else if ( clearPoint_mode == 4 ) {
+					clearPoint_cnt = 0;
+					clearPoint_mode = 6;
+
+				} else if ( clearPoint_mode == 5 ) {
+					clearPoint_cnt = 0;
+					clearPoint_mode = 1;
+
+				} else if ( clearPoint_mode == 6 ) {
+					formMan_.Pop ();
+					apdat_.PlayBgm ( 1 );
+
+					apdat_.ExecEvent ( 22, null, null );
+					if ( clearPoint_score > clearPoint_highScore ) {
+						if ( clearPoint_score >= 100000 ) {
+							apdat_.sysSave_.ints [ 10 ] = 4;
+						} else if ( clearPoint_score >= 75000 ) {
+							apdat_.sysSave_.ints [ 10 ] = 3;
+						} else if ( clearPoint_score >= 50000 ) {
+							apdat_.sysSave_.ints [ 10 ] = 2;
+						} else {
+							apdat_.sysSave_.ints [ 10 ] = 1;
+						}
+						apdat_.ExecEvent ( 20, AppData.CommaSeparate ( clearPoint_score ) + "\t" + LT ( TROPHY_NAME [ apdat_.sysSave_.ints [ 10 ] ] ), null );
+						apdat_.sysSave_.lngs [ 0 ] = clearPoint_score;
+						apdat_.sysSave_.strs [ 0 ] = apdat_.save_.strs [ 0 ];
+					} else {
+						apdat_.ExecEvent ( 21, AppData.CommaSeparate ( clearPoint_score ), null );
+					}
+					clearPoint_cnt = 0;
+					clearPoint_mode = 7;
+
+					try {
+						apdat_.SaveSystem ();
+					} catch ( System.Exception e ) {
+						bririlin.unity.util.Log.Info ( e );
+					}
+				}
+			}
+
+		}
+
+		//ｸﾘｱﾎﾟｲﾝﾄ
+		public void Draw_clearPoint ( Graphics g ) {
+			Font tf = g.GetFont ();
+
+			apdat_.DrawWindow ( g, 222, 155, 0, "ｸﾘｱﾎﾟｲﾝﾄ発表" );
+
+			//窓の描画
+			apdat_.DrawBox ( g, 17, 81, 224, 177 );
+
+			// 人の絵
+			int xx, yy;
+			yy = 105;
+			g.DrawImage ( apdat_.resCom_.img [ 130 ], 30, yy );
+
+			//矢印
+			apdat_.DrawBox ( g, 21, 97, 218, 149, -12 );
+
+			//下矢印
+			yy = 181;
+			if ( clearPoint_mode == 4 ) {
+				int cnt = 0;
+				if ( ( ( frame_ % 6 ) * 2 ) < 6 ) {
+					cnt = 1;
+				}
+				apdat_.DrawSeb ( g, 190, yy, apdat_.resCom_.seb [ ( int )COMCOM.SEB.SYMBOL ], apdat_.resCom_.img [ 200 ], cnt + 3 );
+				apdat_.DrawSeb ( g, 51, yy, apdat_.resCom_.seb [ ( int )COMCOM.SEB.SYMBOL2 ], apdat_.resCom_.img [ 199 ], cnt + 3 );
+			} else {
+				apdat_.DrawSeb ( g, 190, yy, apdat_.resCom_.seb [ ( int )COMCOM.SEB.SYMBOL ], apdat_.resCom_.img [ 200 ], 0 );
+				apdat_.DrawSeb ( g, 51, yy, apdat_.resCom_.seb [ ( int )COMCOM.SEB.SYMBOL2 ], apdat_.resCom_.img [ 199 ], 1 );
+			}
+
+			//人のセリフ
+			if ( clearPoint_mode == 0 ) {
+				if ( clearPoint_cnt >= 15 ) {
+					yy = 105;
+					g.SetColor ( SC_WINDOW_BLACK );
+					g.DrawString ( LT ( "それではさっそく" ), 120, yy, 2 );
+
+					if ( clearPoint_cnt >= ( CLEARPOINT_ANIMETIME [ clearPoint_mode ] + 15 ) / 2 ) {
+						yy += 22;
+						g.DrawString ( LT ( "ｸﾘｱﾎﾟｲﾝﾄの計算に入ります。" ), 120, yy, 2 );
+					}
+				}
+
+				if ( clearPoint_cnt == CLEARPOINT_ANIMETIME [ clearPoint_mode ] && ( frame_ % 40 ) > 20 ) {
+					apdat_.DrawSeb ( g, 213, 179, apdat_.resCom_.seb [ ( int )COMCOM.SEB.CLERK_HELPER_ICON ], apdat_.resCom_.img [ 43 ], 0 );
+				}
+			} else if ( clearPoint_mode == 1 ) {
+				if ( clearPoint_cnt >= 15 ) {
+					yy = 105;
+					g.SetColor ( SC_WINDOW_BLACK );
+					g.DrawString ( PlayerData.CPOINT_STR [ clearPoint_index ] [ 0 ], 120, yy, 2 );
+
+					if ( clearPoint_cnt >= ( CLEARPOINT_ANIMETIME [ clearPoint_mode ] + 15 ) / 2 ) {
+						yy += 22;
+						if ( clearPoint_index == 0 ) {
+							g.DrawString ( LT ( "<0>", YEN ( "円", p_data.clear_point [ clearPoint_index ] [ 0 ] ) ), 120, yy, 2 );
+						} else {
+							g.DrawString ( LT ( "<0><1>", AppData.CommaSeparate ( p_data.clear_point [ clearPoint_index ] [ 0 ] ) + "\t" + LT ( PlayerData.CPOINT_STR [ clearPoint_index ] [ 1 ] ) ), 120, yy, 2 );
+						}
+					}
+				}
+			} else if ( clearPoint_mode == 2 ) {
+				if ( clearPoint_cnt >= 15 ) {
+					yy = 117;
+					g.SetColor ( SC_WINDOW_BLACK );
+					g.DrawString ( "ｸﾘｱﾎﾟｲﾝﾄに…", 120, yy, 2 );
+				}
+			} else if ( clearPoint_mode == 3 ) {
+				if ( clearPoint_cnt >= 15 ) {
+					string num = string.Empty;
+					if ( clearPoint_index == 0 ) {
+						num = AppData.CommaSeparate ( p_data.clear_point [ 0 ] [ 1 ] );
+					} else if ( clearPoint_index == 1 ) {
+						num = AppData.CommaSeparate ( p_data.clear_point [ 1 ] [ 1 ] );
+					} else if ( clearPoint_index == 2 ) {
+						num = AppData.CommaSeparate ( p_data.clear_point [ 2 ] [ 1 ] );
+					} else if ( clearPoint_index == 3 ) {
+						num = AppData.CommaSeparate ( p_data.clear_point [ 3 ] [ 1 ] );
+					} else if ( clearPoint_index == 4 ) {
+						num = AppData.CommaSeparate ( p_data.clear_point [ 4 ] [ 1 ] );
+					} else if ( clearPoint_index == 5 ) {
+						num = AppData.CommaSeparate ( p_data.clear_point [ 5 ] [ 1 ] );
+					}
+					string tail = LT ( "点追加!!" );
+
+					xx = 120 - ( tf.StringWidth ( num ) + 6 + tf.StringWidth ( tail ) ) / 2;
+					yy = 117;
+					g.SetColor ( SC_WINDOW_BLUE );
+					g.DrawString ( num, xx, yy );
+					xx = xx + tf.StringWidth ( num ) + 6;
+					g.SetColor ( SC_WINDOW_BLACK );
+					g.DrawString ( tail, xx, yy );
+				}
+
+				if ( clearPoint_cnt == CLEARPOINT_ANIMETIME [ clearPoint_mode ] && ( frame_ % 40 ) > 20 ) {
+					apdat_.DrawSeb ( g, 213, 179, apdat_.resCom_.seb [ ( int )COMCOM.SEB.CLERK_HELPER_ICON ], apdat_.resCom_.img [ 43 ], 0 );
+				}
+			} else if ( clearPoint_mode == 5 ) {
+				if ( clearPoint_cnt >= 15 ) {
+					yy = 117;
+					g.SetColor ( SC_WINDOW_BLACK );
+					g.DrawString ( "つづきまして…", 120, yy, 2 );
+				}
+			} else if ( clearPoint_mode == 6 ) {
+				if ( clearPoint_cnt >= 15 ) {
+					yy = 105;
+					g.SetColor ( SC_WINDOW_BLACK );
+					g.DrawString ( "ｸﾘｱﾎﾟｲﾝﾄの計算は", 120, yy, 2 );
+
+					if ( clearPoint_cnt >= ( CLEARPOINT_ANIMETIME [ clearPoint_mode ] + 15 ) / 2 ) {
+						yy += 22;
+						g.DrawString ( "以上となります。", 120, yy, 2 );
+					}
+				}
+
+				if ( clearPoint_cnt == CLEARPOINT_ANIMETIME [ clearPoint_mode ] && ( frame_ % 40 ) > 20 ) {
+					apdat_.DrawSeb ( g, 213, 167, apdat_.resCom_.seb [ ( int )COMCOM.SEB.CLERK_HELPER_ICON ], apdat_.resCom_.img [ 43 ], 0 );
+				}
+			}
+
+			//現在ﾎﾟｲﾝﾄ
+			yy = 78;
+			g.SetColor ( SC_WINDOW_BLACK );
+			if ( !En () ) {
+				g.DrawString ( "現在ﾎﾟｲﾝﾄ:", 93, yy, 4 );
+			} else {
+				g.DrawString ( "現在ﾎﾟｲﾝﾄ:", 33, yy, 1 );
+			}
+			g.DrawString ( LT ( "<0>点", AppData.CommaSeparate ( clearPoint_score ) ), 213, yy, 4 );
+
+			//ﾊｲｽｺｱ
+			yy = 192;
+			g.SetColor ( SC_WINDOW_BLUE );
+			g.DrawString ( "ﾊｲｽｺｱ  :", 93, yy, 4 );
+			g.DrawString ( LT ( "<0>点", AppData.CommaSeparate ( clearPoint_highScore ) ), 213, yy, 4 );
+		}
+
+		public void ChGenePopularOver50 ( bool older ) {
+			int index = apdat_.GetNowStoreIndex ();
+			Store.SetPopularEvaFromSubForm ( index );
+			for ( int i = 0 ; i < 6 ; i++ ) {
+				//人気が50%を超えているか判定
+				if ( BitUtil.Check ( p_data.flg_storePopularOver50, 1 << i ) ) {
+					continue;
+				}
+				if ( ( Store.generation_eva [ i ] [ 0 ]
+				       + Store.generation_eva [ i ] [ 1 ] ) >= 50 ) {
+					p_data.flg_storePopularOver50 = BitUtil.On ( p_data.flg_storePopularOver50, 1 << i );
+					//仕様書：最も年代の高い人気からUPした年代順
+					//Executerへの追加は順序が逆転するため、
+					//[利用する側からは]先に実行する側を後に追加
+					if ( older ) {
+						apdat_.ExecEvent ( 188, ( index + 1 ) + "\t" + Generation.NAME [ i ], null );
+						SubForm sub = new SubForm ( TYPE_STORE_POPULAR );
+						sub.nowStore_index = apdat_.GetNowStoreIndex ();
+						apdat_.Push ( sub );
+						apdat_.ExecEvent ( 189, ( index + 1 ) + "\t" + LT ( Generation.NAME [ i ] ), null );
+					} else {
+						apdat_.ExecEvent ( 189, ( index + 1 ) + "\t" + LT ( Generation.NAME [ i ] ), null );
+						SubForm sub = new SubForm ( TYPE_STORE_POPULAR );
+						sub.nowStore_index = apdat_.GetNowStoreIndex ();
+						apdat_.Push ( sub );
+						apdat_.ExecEvent ( 188, ( index + 1 ) + "\t" + Generation.NAME [ i ], null );
+					}
+					break;
+				}
+			}
+		}
+
+		//ｺﾝﾌｨｸﾞ画面
+		private void DrawConfig_jp ( Graphics g ) {
+			int[] ret = DrawWindow ( g, 210, 210, "設定", 4, 4, 
+				TYPE_MDEV_FOOD_SELECT, TYPE_PUMPKIN, WNDFLAG_BOX );
+
+			int x = ret [ WNDRET_BOX_LEFT ] + 10;
+			int y = ret [ WNDRET_BOX_TOP ] + 10;
+
+			// 設定名から設定値までの長さ
+			int setValLeft = x + 65;
+			// 設定値の右端
+			int setValRight = ret [ WNDRET_BOX_RIGHT ] - 15;
+
+			//1行の高さ
+			int gyo_height = TYPE_GUEST_INFO;
+			for ( int i = 0 ; i < CONFIG_NAMES.Length ; i++ ) {
+				int metori = TYPE_MENU_DEVELOP;
+				if ( i == CONFIG_BGM || i == CONFIG_SE ) {
+					metori = TYPE_PAYSALARY;
+				} else if ( i == CONFIG_ORIENTATION ) {
+					metori = 48;
+				} else if ( i == CONFIG_REPORT ) {
+					metori = 48;
+				}
+
+				if ( select_ == i ) {
+					g.SetColor ( 159, 189, 255 );
+					if ( Jp () ) {
+						g.FillRect ( x - 1, y - 1, metori + 2, 14 );
+					} else {
+						g.FillRect ( x - 1, y - 1, 56, 14 );
+					}
+				}
+
+				int i2 = x + 30;
+				surface.GameView.AddTouch ( g, 6, -120, y - 6, 120 + i2, TYPE_GUEST_INFO, ( 1 << 17 ) | i );
+
+				g.SetColor ( 30, 30, 30 );
+				g.DrawString ( CONFIG_NAMES [ i ], x, y );
+				int j = GetTouchValue ( CONFIG_VALUES [ i ], 0 );
+				if ( CONFIG_VALUE_REVERSE [ i ] ) {
+					j = ( j + 1 ) % 2;
+				}
+
+				if ( i == CONFIG_BGM || i == CONFIG_SE ) {
+					g.SetColor ( Graphics.GetColorOfRGB ( 30, 30, 30 ) );
+					g.DrawString ( j, setValLeft - 12, y, 4 );
+
+					// 減らす
+					surface.GameView.AddTouch ( g, 21, i2, y - 6, setValLeft + 20 - i2,
+					                    TYPE_GUEST_INFO, ( 1 << 17 ) | i, TouchOption.Create ().ExtendValues ( 65552 ) );
+					// 増やす
+					surface.GameView.AddTouch ( g, 20, setValRight - 20, y - 6, 240,
+					                    TYPE_GUEST_INFO, ( 1 << 17 ) | i, TouchOption.Create ().ExtendValues ( 65554 ) );
+					// ドラッグ
+					// 小さすぎると、なかなか動かせないので端に
+					surface.GameView.AddTouch ( g, 19, setValLeft + 25, y - 6, setValRight - setValLeft - 50,
+					                    TYPE_GUEST_INFO, CONFIG_VALUES [ i ], TouchOption.Drag ( g.GetOriginX () + setValLeft + 25, g.GetOriginY (), setValRight - setValLeft - 50, 0, 6, 0 ).Flag ( 4 ).ExtendValues ( ( 1 << 17 ) | i ) );
+				} else {
+					for ( int j2 = 0 ; j2 < CONFIG_VALUE_NAMES [ i ].Length ; j2++ ) {
+						int[] range = apdat_.GetEvenlyDivisionArea ( setValLeft, setValRight, 2, j2, 2 );
+						bool slcFlg = false;
+
+						if ( i == CONFIG_ORIENTATION ) {
+							if ( j2 == 0 && j == -1 ) {
+								//　自動
+								slcFlg = true;
+							}
+							if ( j2 == 1 && j != -1 ) {
+								//　横固定
+								slcFlg = true;
+							}
+						} else if ( j == j2 ) {
+							slcFlg = true;
+						}
+						if ( slcFlg ) {
+							g.SetColor ( 159, 189, 255 );
+							g.FillRect ( range [ 0 ] + ( range [ 1 ] - range [ 0 ] ) / 2 - TYPE_CLERK_INFO - 1, y - 1, 54, 14 );
+						}
+						g.SetColor ( 30, 30, 30 );
+						if ( i == CONFIG_SPEED && j2 == 0 && apdat_.sysSave_.ints [ 9 ] == 0 ) {
+							g.SetColor ( 128, 128, 128 );
+						}
+						if ( GameDefines.ADMOB_ENABLE ) {
+							if ( i == CONFIG_ORIENTATION && j2 == 0 ) {
+								g.SetColor ( 128, 128, 128 );
+							}
+						}
+						g.DrawString ( CONFIG_VALUE_NAMES [ i ] [ j2 ], range [ 0 ] + ( range [ 1 ] - range [ 0 ] ) / 2, y, 2 );
+
+						if ( i == CONFIG_SPEED && j2 == 0 && apdat_.sysSave_.ints [ 9 ] == 0 ) {
+							continue;
+						}
+						int tv;
+						if ( i == CONFIG_ORIENTATION ) {
+							if ( j2 == 0 ) {
+								//　自動
+								tv = -1;
+							} else {
+								//　向き固定
+								tv = app_.GetOrientation ();
+							}
+						} else {
+							tv = j2;
+							if ( CONFIG_VALUE_REVERSE [ i ] ) {
+								tv = ( tv + 1 ) % 2;
+							}
+						}
+						if ( j2 == 0 ) {
+							surface.GameView.AddTouch ( g, 6, i2, y - 6, range [ 1 ] + 2 - i2, TYPE_GUEST_INFO,
+							                    Tv ( CONFIG_VALUES [ i ], tv ), TouchOption.Create ().ExtendValues ( ( 1 << 17 ) | i ) );
+						} else {
+							surface.GameView.AddTouch ( g, 6, range [ 0 ] - 2, y - 6, 240, TYPE_GUEST_INFO,
+							                    Tv ( CONFIG_VALUES [ i ], tv ), TouchOption.Create ().ExtendValues ( ( 1 << 17 ) | i ) );
+						}
+					}
+				}
+
+				y += gyo_height;
+			}
+
+			//操作説明
+			y = GetBoxFooterY ( ret [ WNDRET_BOX_BOTTOM ] );
+			if ( select_ == CONFIG_REPORT ) {
+				g.SetColor ( Graphics.GetColorOfRGB ( 30, 30, 30 ) );
+				g.DrawString ( LT ( "ONにすると夜中に収支報告の" ), ret [ WNDRET_BOX_LEFT ] + 15, y, 17 );
+				g.DrawString ( LT ( "表示がされます" ), ret [ WNDRET_BOX_LEFT ] + 15, y + 18, 17 );
+			} else if ( select_ == CONFIG_QUALITY ) {
+				g.SetColor ( Graphics.GetColorOfRGB ( 30, 30, 30 ) );
+				g.DrawString ( "速度優先にすると一部の演出や", ret [ WNDRET_BOX_LEFT ] + 15, y, 17 );
+				g.DrawString ( "表示が削除されます", ret [ WNDRET_BOX_LEFT ] + 15, y + 18, 17 );
+			} else if ( select_ == CONFIG_SPEED ) {
+				g.SetColor ( Graphics.GetColorOfRGB ( 30, 30, 30 ) );
+				g.DrawString ( "ゲームの動作速度を変更します", ret [ WNDRET_BOX_LEFT ] + 15, y, 17 );
+				g.SetColor ( Graphics.GetColorOfRGB ( 200, 0, 0 ) );
+				g.DrawString ( "ｹﾞｰﾑをｸﾘｱすると変更できます", ret [ WNDRET_BOX_LEFT ] + 15, y + 18 );
+			} else if ( select_ == CONFIG_BGM || select_ == CONFIG_SE ) {
+				g.SetColor ( Graphics.GetColorOfRGB ( 30, 30, 30 ) );
+				g.DrawString ( "ゲーム中のボリュームを", ret [ WNDRET_BOX_LEFT ] + 15, y, 17 );
+				g.DrawString ( "設定します", ret [ WNDRET_BOX_LEFT ] + 15, y + 18, 17 );
+			} else if ( select_ == CONFIG_ORIENTATION ) {
+				if ( GameDefines.ADMOB_ENABLE ) {
+					g.SetColor ( Graphics.GetColorOfRGB ( 200, 0, 0 ) );
+					g.DrawString ( "横画面モードは", ret [ WNDRET_BOX_LEFT ] + 15, y, 17 );
+					g.DrawString ( "正式版でご利用頂けます!!", ret [ WNDRET_BOX_LEFT ] + 15, y + 18, 17 );
+				} else {
+					g.SetColor ( Graphics.GetColorOfRGB ( 30, 30, 30 ) );
+					g.DrawString ( "本体の向きに合わせて", ret [ WNDRET_BOX_LEFT ] + 15, y, 17 );
+					g.DrawString ( "画面を回転するか設定します", ret [ WNDRET_BOX_LEFT ] + 15, y + 18, 17 );
+				}
+			}
+		}
+	}
+}
