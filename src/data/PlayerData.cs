@@ -1254,13 +1254,13 @@ namespace data{
 		}
 
 		public int SelectMoveStoreIndex(int select){
-			if(canvas_.CheckKeyPulse(Canvas.UP)){
+			if(canvas_.CheckKeyPulse(MyCanvasBase.KEY_UP)){
 				while(true){
 					select = (select-1+now_store.Length)%now_store.Length;
 					if(now_store[select] != null){break;}
 				}
 			}
-			if( canvas_.CheckKeyPulse(Canvas.DOWN) || apdat_.IsPushSoftLabel(7) ){
+			if( canvas_.CheckKeyPulse(MyCanvasBase.KEY_DOWN) || apdat_.IsPushSoftLabel(7) ){
 				while(true){
 					select = (select+1)%now_store.Length;
 					if(now_store[select] != null){break;}
@@ -1270,13 +1270,13 @@ namespace data{
 		}
 
 		public int SelectMoveStoreIndexUpDown(int select){
-			if(canvas_.CheckKeyPulse(Canvas.RIGHT)){
+			if(canvas_.CheckKeyPulse(MyCanvasBase.KEY_RIGHT)){
 				while(true){
 					select = (select-1+now_store.Length) % now_store.Length;
 					if(now_store[select] != null){break;}
 				}
 			}
-			if(canvas_.CheckKeyPulse(Canvas.LEFT)){
+			if(canvas_.CheckKeyPulse(MyCanvasBase.KEY_LEFT)){
 				while(true){
 					select = (select+1)%now_store.Length;
 					if(now_store[select] != null){break;}
@@ -2441,16 +2441,16 @@ namespace data{
 
 		public void Area_update(SubForm form){
 			if(AREA_MOVE_CNT == 0){
-				if(canvas_.CheckKeyRepeat(Canvas.UP)){
+				if(canvas_.CheckKeyRepeat(MyCanvasBase.KEY_UP)){
 					form.page_ = AppData.ClampMin(form.page_-1 , 0);
 				}
-				if(canvas_.CheckKeyRepeat(Canvas.DOWN)){
+				if(canvas_.CheckKeyRepeat(MyCanvasBase.KEY_DOWN)){
 					form.page_ = AppData.ClampMax(form.page_+1,AREA_POS.Length-1);
 				}
-				if(canvas_.CheckKeyRepeat(Canvas.LEFT)){
+				if(canvas_.CheckKeyRepeat(MyCanvasBase.KEY_LEFT)){
 					form.select_ = AppData.ClampMin(form.select_-1 , 0);
 				}
-				if(canvas_.CheckKeyRepeat(Canvas.RIGHT)){
+				if(canvas_.CheckKeyRepeat(MyCanvasBase.KEY_RIGHT)){
 					form.select_ = AppData.ClampMax(form.select_+1 , 1);
 				}
 			}
@@ -2696,7 +2696,7 @@ namespace data{
 		}
 
 		public void Update_btmBar(){
-			bool isTouch = canvas_.CheckKeyState(Canvas.FIRE) ;
+			bool isTouch = canvas_.CheckKeyState(MyCanvasBase.KEY_SELECT) ;
 			if(IsNightDevel()){
 				btm_dispCnt = 0 ;
 			}else{
@@ -3342,7 +3342,7 @@ namespace data{
 			for( int i = 0 ; i < apdat_.food_.Length ; i++ ){
 				apdat_.food_[i].sellNew_ = false ;
 			}
-			int seasonTwice = apdat_.GetSeason()+1 ;
+			int seasonTwice = apdat_.GetSeason(apdat_.save_.ints[2])+1 ;
 			for( int i = 0 ; i < 8 ; i++ ){
 				if(!BitUtil.Check(pumpkin_releaseFlg, 1<<i)){ continue; }
 				for( int j = 0 ; j < apdat_.food_.Length ; j++ ){

@@ -1,8 +1,6 @@
 using System;
 using System.Text;
 using System.Threading;
-using Assets.Scripts.data;
-using common.cfg;
 using java.io;
 using java.lang;
 using java.util;

@@ -414,7 +414,7 @@ namespace form
 					if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_RIGHT)) { game.Human.DISP_STOREEVA = (game.Human.DISP_STOREEVA + 1 + 2) % 2; }
 				}
 				// Soft key 2 closes the menu. Every page ends with this same check.
-				if (apdat_.IsPushSoftLabel(SOFTKEY_2))
+				if (apdat_.IsPushSoftLabel(2))
 				{
 					return formMan_.Pop();
 				}
@@ -536,7 +536,7 @@ namespace form
 					// that was shown before the press.
 					CH_ID_VIRTUALTIME = (CH_ID_VIRTUALTIME + 1) % 5;
 				}
-				if (apdat_.IsPushSoftLabel(SOFTKEY_2))
+				if (apdat_.IsPushSoftLabel(2))
 				{
 					return formMan_.Pop();
 				}
@@ -573,7 +573,7 @@ namespace form
 					if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_LEFT)) { GameForm.MENU_BACK[3] = AppData.ClampMin(GameForm.MENU_BACK[3] - 1, 0); }
 					if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_RIGHT)) { GameForm.MENU_BACK[3] = AppData.ClampMax(GameForm.MENU_BACK[3] + 1, 255); }
 				}
-				if (apdat_.IsPushSoftLabel(SOFTKEY_2))
+				if (apdat_.IsPushSoftLabel(2))
 				{
 					return formMan_.Pop();
 				}
@@ -614,7 +614,7 @@ namespace form
 					if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_LEFT)) { SetMath.FLG_TABLEOPT = 2 - SetMath.FLG_TABLEOPT; }
 					if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_RIGHT)) { SetMath.FLG_TABLEOPT = 2 - SetMath.FLG_TABLEOPT; }
 				}
-				if (apdat_.IsPushSoftLabel(SOFTKEY_2))
+				if (apdat_.IsPushSoftLabel(2))
 				{
 					return formMan_.Pop();
 				}
@@ -670,7 +670,7 @@ namespace form
 					Push(apdat_.frmMiniGame_);
 					return true;
 				}
-				if (apdat_.IsPushSoftLabel(SOFTKEY_2))
+				if (apdat_.IsPushSoftLabel(2))
 				{
 					return formMan_.Pop();
 				}

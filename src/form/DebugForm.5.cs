@@ -8,7 +8,7 @@ using game;
 
 
 namespace form {
-	public class DebugForm : MyFormBase {
+	public partial class DebugForm : MyFormBase {
 		//---------------------------------------------------------------------------
 		/*
 		 *  描画処理

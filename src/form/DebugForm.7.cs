@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using bririlin.unity.form;
 using UnityEngine.UI;
-using com.elvevex.happyDinner;
 
 namespace form
 {

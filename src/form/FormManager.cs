@@ -1,6 +1,5 @@
 using UnityEngine;
 using bririlin.unity.form;
-using main = com.elvevex.happyDinner.main;
 
 namespace form
 {

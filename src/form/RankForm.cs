@@ -6,7 +6,6 @@ using bririlin.unity;
 using bririlin.unity.ui;
 using bririlin.unity.util;
 using bririlin.unity.surface;
-using common;
 using data;
 using main;
 using game;

@@ -1,7 +1,6 @@
 using System;
 using java.lang;
 using Console = System.Console;
-using javax.microedition.lcdui.game;
 using java.io;
 using java.util;
 using bririlin.unity.form;
@@ -11,10 +10,8 @@ using bririlin.unity.io;
 using bririlin.unity.font;
 using bririlin.common.cfg;
 using data;
-using form.subford;
 using main;
 using surface;
-using stk;
 
 namespace form
 {

@@ -833,7 +833,7 @@ namespace form {
                 }
                 else {
                   int dy=0;
-                  SetFontSize(g, 11);
+                  PushFontSize(g, 11);
                   g.DrawString(str[i], x2+(w/2-1), yoffset_+(h-12)/2+1+dy, Graphics.TOP|Graphics.HCENTER);
                   BackFontSize(g);
                 }

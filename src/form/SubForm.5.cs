@@ -38,7 +38,7 @@ namespace form
                 if (this.page_ == 0)
                 {
                     g.DrawImage(this.apdat_.resCom_.img[TYPE_STORE_NEWOPEN], 73f, 65f);
-                    if (this.frame_ < MyFormBase.anime_strenFinish[0])
+                    if (this.frame_ < anime_strenFinish[0])
                     {
                         g.DrawImage(this.apdat_.resCom_.img[112], 112f, 80f, m.icon_ % 15 * 16, m.icon_ / 15 * 16, 16, 16);
                         this.Draw_star(g, 131, TYPE_RECIPE_DICTIONARY, m.rank_, 6);
@@ -62,7 +62,7 @@ namespace form
                         g.DrawImage(this.apdat_.resCom_.img[112], 112f, 80f, m.icon_ % 15 * 16, m.icon_ / 15 * 16, 16, 16);
                         this.Draw_star(g, 131, TYPE_RECIPE_DICTIONARY, m.rank_, 6);
                     }
-                    g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                    g.SetColor(SC_WINDOW_BLACK);
                     if (MyFormBase.Jp())
                     {
                         g.DrawString(m.name_, 119f, 101f, 2);
@@ -91,20 +91,20 @@ namespace form
                     for (int i2 = 0; i2 < taste_charm.Length; i2++)
                     {
                         int di = 0;
-                        if (this.frame_ < MyFormBase.anime_strenFinish[6])
+                        if (this.frame_ < anime_strenFinish[6])
                         {
                             this.p_data.Draw_miniChara(g, taste_charm[i2], ofs, -1, i2 % 2, true);
                         }
                         else if (!change_vp || ((price_diff == 0) && (taste_diff == 0) && (charm_diff == 0)))
                         {
-                            this.p_data.Draw_miniChara(g, taste_charm[i2], ofs, this.frame_ - MyFormBase.anime_strenFinish[6], i2 % 2, change_vp);
+                            this.p_data.Draw_miniChara(g, taste_charm[i2], ofs, this.frame_ - anime_strenFinish[6], i2 % 2, change_vp);
                         }
                         else
                         {
-                            this.p_data.Draw_miniChara(g, taste_charm[i2], ofs, this.frame_ - MyFormBase.anime_strenFinish[6] - di, i2 % 2, change_vp);
+                            this.p_data.Draw_miniChara(g, taste_charm[i2], ofs, this.frame_ - anime_strenFinish[6] - di, i2 % 2, change_vp);
                         }
                     }
-                    if (this.frame_ >= MyFormBase.anime_strenFinish[6])
+                    if (this.frame_ >= anime_strenFinish[6])
                     {
                         if ((compat == 4) || (compat == 0))
                         {
@@ -139,7 +139,7 @@ namespace form
                         g.DrawLine(so + 1 + 128, ofs, so + 1 + 128, ofs + 15, 1f);
                         g.SetColor(Graphics.GetColorOfRGB(238, 172, TYPE_JOB_CHANGE_SETSKILL));
                         g.FillRect(so + 1 + 128 + 1, ofs + 1, 57f, 15f);
-                        g.SetColor(MyFormBase.SC_WINDOW_BLUE);
+                        g.SetColor(SC_WINDOW_BLUE);
                         if (MyFormBase.Jp())
                         {
                             if (i2 == 0)
@@ -181,7 +181,7 @@ namespace form
                     ox = base_x + 136;
                     oy = base_y;
                     int graph_r = 0;
-                    if (this.frame_ < MyFormBase.anime_strenFinish[5])
+                    if (this.frame_ < anime_strenFinish[5])
                     {
                         graph_r = data.Menu.GetPriceGrade(m.GetMenuPrice());
                         this.apdat_.DrawSeb(g, ox, oy + 12, this.apdat_.resCom_.seb[TYPE_MENUSTREN_FOODSELECT], this.apdat_.resCom_.img[TYPE_PAYSALARY_LIST], graph_r);
@@ -190,9 +190,9 @@ namespace form
                         graph_r = data.Menu.GetMenuPGrade(m.menu_charm_);
                         this.apdat_.DrawSeb(g, ox, oy + 12 + TYPE_MDEV_MENU_SELECT, this.apdat_.resCom_.seb[TYPE_MENUSTREN_FOODSELECT], this.apdat_.resCom_.img[TYPE_PAYSALARY_LIST], graph_r);
                     }
-                    else if (this.frame_ < MyFormBase.anime_strenFinish[6])
+                    else if (this.frame_ < anime_strenFinish[6])
                     {
-                        int plus = game.GameUtil.RateConvert(this.frame_, MyFormBase.anime_strenFinish[5], MyFormBase.anime_strenFinish[6] - 15, TYPE_GUEST_INFO, 12, true);
+                        int plus = game.GameUtil.RateConvert(this.frame_, anime_strenFinish[5], anime_strenFinish[6] - 15, TYPE_GUEST_INFO, 12, true);
                         g.ClipRect(ox - 10, oy, 20f, 12f, true);
                         graph_r = data.Menu.GetPriceGrade(m.GetMenuPrice() + price_diff);
                         if (graph_r != data.Menu.GetPriceGrade(m.GetMenuPrice()))
@@ -238,15 +238,15 @@ namespace form
                     }
                     ox = base_x + 95;
                     oy = base_y + 19;
-                    if (this.frame_ < MyFormBase.anime_strenFinish[2])
+                    if (this.frame_ < anime_strenFinish[2])
                     {
                         this.apdat_.DrawNumImage(g, 6, (long)(m.menu_taste_ / 1000), ox, oy, 0, 4);
                         this.apdat_.DrawNumImage(g, 6, (long)(m.menu_charm_ / 1000), ox, oy + 19, 0, 4);
                     }
-                    else if (this.frame_ < MyFormBase.anime_strenFinish[3])
+                    else if (this.frame_ < anime_strenFinish[3])
                     {
-                        int taste = game.GameUtil.RateConvert(this.frame_, MyFormBase.anime_strenFinish[2], MyFormBase.anime_strenFinish[3] - 10, m.menu_taste_ / 1000, m.menu_taste_ / 1000 + taste_diff, true);
-                        int charm = game.GameUtil.RateConvert(this.frame_, MyFormBase.anime_strenFinish[2], MyFormBase.anime_strenFinish[3] - 10, m.menu_charm_ / 1000, m.menu_charm_ / 1000 + charm_diff, true);
+                        int taste = game.GameUtil.RateConvert(this.frame_, anime_strenFinish[2], anime_strenFinish[3] - 10, m.menu_taste_ / 1000, m.menu_taste_ / 1000 + taste_diff, true);
+                        int charm = game.GameUtil.RateConvert(this.frame_, anime_strenFinish[2], anime_strenFinish[3] - 10, m.menu_charm_ / 1000, m.menu_charm_ / 1000 + charm_diff, true);
                         this.apdat_.DrawNumImage(g, 6, (long)taste, ox, oy, 0, 4);
                         this.apdat_.DrawNumImage(g, 6, (long)charm, ox, oy + 19, 0, 4);
                     }
@@ -259,13 +259,13 @@ namespace form
                     oy = base_y;
                     if (MyFormBase.Jp())
                     {
-                        if (this.frame_ < MyFormBase.anime_strenFinish[2])
+                        if (this.frame_ < anime_strenFinish[2])
                         {
                             this.apdat_.DrawNumImageComma(g, 6, m.GetMenuPrice(), ox - 9, oy, 0, 1, 4);
                         }
-                        else if (this.frame_ < MyFormBase.anime_strenFinish[3])
+                        else if (this.frame_ < anime_strenFinish[3])
                         {
-                            int menuPrice = game.GameUtil.RateConvert(this.frame_, MyFormBase.anime_strenFinish[2], MyFormBase.anime_strenFinish[3] - 10, m.GetMenuPrice(), data.PlayerData.menu_stren.GetMenuPrice(), true);
+                            int menuPrice = game.GameUtil.RateConvert(this.frame_, anime_strenFinish[2], anime_strenFinish[3] - 10, m.GetMenuPrice(), data.PlayerData.menu_stren.GetMenuPrice(), true);
                             this.apdat_.DrawNumImageComma(g, 6, menuPrice, ox - 9, oy, 0, 1, 4);
                         }
                         else
@@ -274,27 +274,27 @@ namespace form
                         }
                         this.apdat_.DrawSeb(g, ox - 9, oy, this.apdat_.resCom_.seb[6], this.apdat_.resCom_.img[13], 12);
                     }
-                    else if (this.frame_ < MyFormBase.anime_strenFinish[2])
+                    else if (this.frame_ < anime_strenFinish[2])
                     {
                         this.apdat_.DrawMoney_en(g, 6, (long)m.GetMenuPrice(), ox - 9 + 8, oy, 0, 0, 4);
                     }
-                    else if (this.frame_ < MyFormBase.anime_strenFinish[3])
+                    else if (this.frame_ < anime_strenFinish[3])
                     {
-                        int menuPrice = game.GameUtil.RateConvert(this.frame_, MyFormBase.anime_strenFinish[2], MyFormBase.anime_strenFinish[3] - 10, m.GetMenuPrice(), data.PlayerData.menu_stren.GetMenuPrice(), true);
+                        int menuPrice = game.GameUtil.RateConvert(this.frame_, anime_strenFinish[2], anime_strenFinish[3] - 10, m.GetMenuPrice(), data.PlayerData.menu_stren.GetMenuPrice(), true);
                         this.apdat_.DrawMoney_en(g, 6, (long)menuPrice, ox - 9 + 8, oy, 0, 0, 4);
                     }
                     else
                     {
                         this.apdat_.DrawMoney_en(g, 6, (long)data.PlayerData.menu_stren.GetMenuPrice(), ox - 9 + 8, oy, 0, 0, 4);
                     }
-                    if (this.frame_ >= MyFormBase.anime_strenFinish[0])
+                    if (this.frame_ >= anime_strenFinish[0])
                     {
                         int tmpx = 0;
                         int endframe = 12;
                         int ax = (int)game.GameUtil.SetVStop(-5000f, endframe / 2);
                         int ay = (int)game.GameUtil.SetAStop(-5000f, endframe / 2);
                         ox = 163;
-                        int tmp_frame = this.frame_ - MyFormBase.anime_strenFinish[0];
+                        int tmp_frame = this.frame_ - anime_strenFinish[0];
                         if (tmp_frame >= endframe)
                         {
                             tmp_frame = 0;
@@ -343,7 +343,7 @@ namespace form
                                 }
                             }
                         }
-                        tmp_frame = this.frame_ - MyFormBase.anime_strenFinish[0] - 10;
+                        tmp_frame = this.frame_ - anime_strenFinish[0] - 10;
                         if (tmp_frame >= endframe)
                         {
                             tmp_frame = 0;
@@ -367,7 +367,7 @@ namespace form
                                 this.apdat_.DrawSeb(g, ox - tmpx / 2, 164 + d / 1000, this.apdat_.resCom_.seb[12], this.apdat_.resCom_.img[18], 11);
                             }
                         }
-                        tmp_frame = this.frame_ - MyFormBase.anime_strenFinish[0] - 20;
+                        tmp_frame = this.frame_ - anime_strenFinish[0] - 20;
                         if (tmp_frame >= endframe)
                         {
                             tmp_frame = 0;
@@ -409,7 +409,7 @@ namespace form
                     {
                         int sepposy = oy + 14 * i3;
                         this.apdat_.DrawSeb(g, ox - 2, sepposy, this.apdat_.resCom_.seb[TYPE_FOODSEARCH_MAIN], this.apdat_.resCom_.img[TYPE_RECIPE_DICTIONARY], i3);
-                        g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                        g.SetColor(SC_WINDOW_BLACK);
                         int graph_c = 0;
                         if (data.PlayerData.mdev_graphParam2[i3] > data.PlayerData.mdev_graphParam1[i3])
                         {
@@ -431,7 +431,7 @@ namespace form
                 }
                 ox = 209;
                 bool btm_active = false;
-                if (this.frame_ >= MyFormBase.anime_strenFinish[6])
+                if (this.frame_ >= anime_strenFinish[6])
                 {
                     btm_active = true;
                 }
@@ -446,7 +446,7 @@ namespace form
                 surface.GameView.AddTouch(g, 1, 188 + this.frame_ % 20 / 5, 8 + (240 - (160 + padding_y)) / 2 + 12, this.apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 0, 18);
                 this.apdat_.DrawBox(g, 20, TYPE_STORE_EXTEND - padding_y / 2, 221, TYPE_STORE_EXTEND - padding_y / 2 + 106);
                 int plus_y = TYPE_STORE_MOVE - padding_y / 2;
-                g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                g.SetColor(SC_WINDOW_BLACK);
                 g.DrawString(data.Menu.CATEGORY_F_NAME[data.Menu.subwin_categoryId[this.page_]], 30f, (float)plus_y, 1);
                 g.SetColor(Graphics.GetColorOfRGB(203, 172, 127));
                 g.DrawString(MyFormBase.LT("全 <0>種", (long)data.Menu.subwin_disp[this.page_].Size()), 173f, (float)plus_y);
@@ -475,7 +475,7 @@ namespace form
                 else if (MyFormBase.Jp())
                 {
                     data.Food food = this.apdat_.food_[fi];
-                    g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                    g.SetColor(SC_WINDOW_BLACK);
                     string draw_text = MyFormBase.LT("<0>との相性：", explan_menu.name_);
                     if (data.Menu.COMPATIBILITY_MENUFOOD[explan_menu.id_][food.id_] <= 1)
                     {
@@ -496,7 +496,7 @@ namespace form
                     MyFormBase.PushFontSize(g, 10);
                     int stepjp = 1;
                     data.Food food = this.apdat_.food_[fi];
-                    g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                    g.SetColor(SC_WINDOW_BLACK);
                     string draw_text = MyFormBase.LT("<0>との相性：", explan_menu.name_);
                     int w1 = mt.StringWidth(draw_text);
                     string w2 = string.Empty;
@@ -538,10 +538,10 @@ namespace form
                     {
                         if (i4 == this.select_)
                         {
-                            g.SetColor(MyFormBase.SC_WINDOW_SELECT);
+                            g.SetColor(SC_WINDOW_SELECT);
                             g.FillRect(ox + 19, oy2 + 1, 163f, 16f);
                         }
-                        g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                        g.SetColor(SC_WINDOW_BLACK);
                         if (MyFormBase.Jp())
                         {
                             g.DrawString("食材を外す", (float)(ox + TYPE_MAPCHANGE), (float)(oy2 + 3));
@@ -559,13 +559,13 @@ namespace form
                         g.DrawImage(this.apdat_.resCom_.img[111], (float)ox, (float)oy2, food.icon_ % 15 * 16, food.icon_ / 15 * 16, 16, 16);
                         if (i4 == this.select_)
                         {
-                            g.SetColor(MyFormBase.SC_WINDOW_SELECT);
+                            g.SetColor(SC_WINDOW_SELECT);
                             g.FillRect(ox + 19, oy2 + 1, 163f, 16f);
                         }
-                        g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                        g.SetColor(SC_WINDOW_BLACK);
                         if (food.haveNum_ <= 0)
                         {
-                            g.SetColor(MyFormBase.SC_WINDOW_GRAY);
+                            g.SetColor(SC_WINDOW_GRAY);
                         }
                         if (MyFormBase.Jp())
                         {
@@ -620,7 +620,7 @@ namespace form
                 this.apdat_.DrawBox(g, 20, 170, 221, 211);
                 int ox;
                 int oy = 60;
-                g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                g.SetColor(SC_WINDOW_BLACK);
                 if (MyFormBase.Jp())
                 {
                     g.DrawString("料理人", 54f, (float)oy);
@@ -639,7 +639,7 @@ namespace form
                 int clerk_id = ((java.lang.JInteger)data.Menu.subwin_disp[0].ElementAt(this.select_)).IntValue();
                 data.ClerkData clerk = this.apdat_.clerkData_[clerk_id];
                 oy = 187;
-                g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                g.SetColor(SC_WINDOW_BLACK);
                 g.DrawString(clerk.job_.name_, 64f, (float)oy);
                 int margin = 0;
                 if (bririlin.unity.util.Language.GetLanguageCode() == "zh-CN")
@@ -659,7 +659,7 @@ namespace form
                     g.FillRect(sox + 1, soy + 1, 40f, 15f);
                     g.SetColor(Graphics.GetColorOfRGB(233, 233, 232));
                     g.DrawLine(sox + 1 + TYPE_MDEV_CLERK_SELECT, soy, sox + 1 + TYPE_MDEV_CLERK_SELECT, soy + 15, 1f);
-                    g.SetColor(MyFormBase.SC_WINDOW_BLUE);
+                    g.SetColor(SC_WINDOW_BLUE);
                     if (MyFormBase.Jp())
                     {
                         g.DrawString(data.ClerkData.PARAM_STR[i6 + 2], (float)(sox + 1 + 20), (float)(soy + 3), 2);
@@ -700,7 +700,7 @@ namespace form
                     int row_y = oy + 17 * ty;
                     if (i8 == this.select_)
                     {
-                        g.SetColor(MyFormBase.SC_WINDOW_SELECT);
+                        g.SetColor(SC_WINDOW_SELECT);
                         g.FillRect(ox, row_y, 190f, 16f);
                     }
                     surface.GameView.AddTouch(g, 11, ox, row_y, 190, 16, 131072 | i8, TouchOption.Create(16).Margin(TYPE_CLERK_MANAGER, TYPE_CLERK_MANAGER, 0, 0));
@@ -709,7 +709,7 @@ namespace form
                     g.ClipRect(ox + 3, row_y, 16f, 16f, true);
                     game.HumanManager.Draw_clerk(g, this.tempDisp_human, ox + 11, row_y + TYPE_CLERK_INFO_FROM_MAIN, temp_clerk.id_, 13, 1, temp_clerk.jobInfo_, false, temp_clerk.job_);
                     g.PopClip();
-                    g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                    g.SetColor(SC_WINDOW_BLACK);
                     if (MyFormBase.Jp())
                     {
                         g.DrawString(temp_clerk.name_, (float)(ox + TYPE_GUEST_INFO_FROM_G), (float)(row_y + 2));
@@ -757,7 +757,7 @@ namespace form
                 int base_y = TYPE_TVNEWS;
                 if (data.Menu.menuSet_index == MENUSET_TOPINDEX)
                 {
-                    g.SetColor(MyFormBase.SC_WINDOW_SELECT);
+                    g.SetColor(SC_WINDOW_SELECT);
                     g.FillRect(60f, base_y, 120f, 16f);
                 }
                 else if (this.page_ == 0)
@@ -772,7 +772,7 @@ namespace form
                     surface.GameView.AddTouch(g, TYPE_CLERK_SKILL_SELECT, TYPE_MDEV_MENU_SELECT, TYPE_FOODSEARCH_MAIN, this.apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 3, 1310720 | (data.Menu.menuSet_storeIndex - 1 + margin2) % margin2, TouchOption.Create().Margin(TYPE_AREA_START, 30, 30, 30));
                     surface.GameView.AddTouch(g, TYPE_CLERK_SKILL_SELECT, 199, TYPE_FOODSEARCH_MAIN, this.apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 0, 1310720 | (data.Menu.menuSet_storeIndex + 1 + margin2) % margin2, TouchOption.Create().Margin(30, TYPE_AREA_START, 30, 30));
                 }
-                g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                g.SetColor(SC_WINDOW_BLACK);
                 if (MyFormBase.Jp())
                 {
                     g.DrawString(MyFormBase.LT("<0>号店", (long)(data.Menu.menuSet_storeIndex + 1)) + this.p_data.now_store[data.Menu.menuSet_storeIndex].name_, 120f, (float)(base_y + 2), 2);
@@ -820,7 +820,7 @@ namespace form
                         data.Menu menu = this.apdat_.menu_[menu_set[i9]];
                         if (i9 == data.Menu.menuSet_index)
                         {
-                            g.SetColor(MyFormBase.SC_WINDOW_SELECT);
+                            g.SetColor(SC_WINDOW_SELECT);
                             g.FillRect(cell_x, cell_y, 66f, 28f);
                         }
                         g.DrawImage(this.apdat_.resCom_.img[112], (float)(cell_x + 7), (float)(cell_y + 1), menu.icon_ % 15 * 16, menu.icon_ / 15 * 16, 16, 16);
@@ -865,9 +865,9 @@ namespace form
                         base_x = TYPE_CLERK_INFO;
                         base_y = 193;
                         g.DrawImage(this.apdat_.resCom_.img[112], (float)base_x, (float)base_y, menu.icon_ % 15 * 16, menu.icon_ / 15 * 16, 16, 16);
-                        g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                        g.SetColor(SC_WINDOW_BLACK);
                         g.DrawString(menu.name_, (float)(base_x + TYPE_GUEST_INFO), (float)(base_y + 2));
-                        g.SetColor(MyFormBase.SC_WINDOW_BLUE);
+                        g.SetColor(SC_WINDOW_BLUE);
                         if (MyFormBase.Jp())
                         {
                             g.DrawString("味", 72f, 211f);
@@ -926,7 +926,7 @@ namespace form
                         int stepnowarea = TYPE_PUMPKIN;
                         int stepv2 = TYPE_MDEV_CLERK_SELECT;
                         surface.GameView.AddTouch(g, TYPE_CLERK_INFO_FROM_MAIN, o_x + 2 - stepnowarea / 2, st_y + 2 - stepv2 / 2, h - 3 + stepnowarea, plus - 2 + stepv2, 131072 | i10);
-                        g.SetColor(MyFormBase.SC_WINDOW_WHITE);
+                        g.SetColor(SC_WINDOW_WHITE);
                         g.DrawString(str[i10], (float)(o_x + (h / 2 + 1)), (float)(st_y + (plus - 12) / 2 + 1), 2);
                         if (i10 == this.select_)
                         {
@@ -941,7 +941,7 @@ namespace form
             {
                 this.apdat_.DrawWindow(g, 228, 200, 0, "経営計画");
                 this.apdat_.DrawBox(g, 9, TYPE_FOODSEARCH_PLACE, 227, 217);
-                g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                g.SetColor(SC_WINDOW_BLACK);
                 g.DrawString("経営計画を指示", 120f, 53f, 2);
                 int ofsx = 20;
                 int ofsy = TYPE_REFORM;
@@ -976,27 +976,27 @@ namespace form
                     }
                     if (i11 == this.select_)
                     {
-                        g.SetColor(MyFormBase.SC_WINDOW_SELECT);
+                        g.SetColor(SC_WINDOW_SELECT);
                         g.FillRect(px + TYPE_FOODSEARCH_LIST, py, 143f, 17f);
                     }
                     if (m2 != null)
                     {
-                        g.SetColor(MyFormBase.SC_WINDOW_BLUE);
+                        g.SetColor(SC_WINDOW_BLUE);
                         g.DrawString(m2.name_, (float)(px + 132), (float)(py + 3), 2);
                     }
                     else
                     {
-                        g.SetColor(MyFormBase.SC_WINDOW_GRAY);
+                        g.SetColor(SC_WINDOW_GRAY);
                         g.DrawString("設定なし", (float)(px + 132), (float)(py + 3), 2);
                     }
-                    g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                    g.SetColor(SC_WINDOW_BLACK);
                     if (m2 != null)
                     {
                         g.DrawString("実施中のこり", (float)(px + TYPE_MEDAL_GET), (float)(py + 19));
                         int tmp_hour = m2.acting_cnt / 10800 + 1;
                         g.DrawString(MyFormBase.LT("<0><1>", (long)tmp_hour), (float)(px + 191), (float)(py + 19), 4);
                     }
-                    g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                    g.SetColor(SC_WINDOW_BLACK);
                     g.DrawString("担当", (float)(px + TYPE_MEDAL_GET), (float)(py + TYPE_MENU_GRAPH));
                     g.DrawString(MyFormBase.LT("<0>号店", (long)(i11 + 1)), (float)(px + 119), (float)(py + TYPE_MENU_GRAPH));
                 }
@@ -1012,7 +1012,7 @@ namespace form
                 }
                 int tmp_space;
                 int tmp_y = TYPE_AREA_INFO;
-                g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                g.SetColor(SC_WINDOW_BLACK);
                 g.DrawString("内容", 48f, (float)tmp_y);
                 tmp_space = 13;
                 tmp_y = TYPE_STORE_NEWOPEN;
@@ -1030,19 +1030,19 @@ namespace form
                     g.DrawImage(this.apdat_.resCom_.img[TYPE_GUESTOLDER_MENUSELECT], (float)tmp_space, (float)tmp_y2, m3.icon_ % 6 * 20, m3.icon_ / 6 * 20, 20, 20);
                     if (this.select_ == i12)
                     {
-                        g.SetColor(MyFormBase.SC_WINDOW_SELECT);
+                        g.SetColor(SC_WINDOW_SELECT);
                         g.FillRect(tmp_space + 20, tmp_y2 + 2, 191f, 16f);
                     }
                     surface.GameView.AddTouch(g, 11, tmp_space + 20, tmp_y2 + 2, 191, 16, 131072 | i12, TouchOption.Create(16).Margin(10, 10, 0, 0));
                     MyFormBase.PushFontSize(g, 11);
                     if (m3.task_ == 12)
                     {
-                        g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                        g.SetColor(SC_WINDOW_BLACK);
                         g.DrawString(MyFormBase.LT("<0> <1>回", m3.name_ + "\t" + this.p_data.extendable_num_), (float)(tmp_space + 20 + 2), (float)(tmp_y2 + 2 + 2));
                     }
                     else
                     {
-                        g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                        g.SetColor(SC_WINDOW_BLACK);
                         g.DrawString(m3.name_, (float)(tmp_space + 20 + 2), (float)(tmp_y2 + 2 + 2));
                     }
                     MyFormBase.BackFontSize(g);
@@ -1051,11 +1051,11 @@ namespace form
                     {
                         if (this.apdat_.save_.lngs[0] >= m3.temp_minCost_)
                         {
-                            g.SetColor(MyFormBase.SC_WINDOW_BLUE);
+                            g.SetColor(SC_WINDOW_BLUE);
                         }
                         else
                         {
-                            g.SetColor(MyFormBase.SC_WINDOW_RED);
+                            g.SetColor(SC_WINDOW_RED);
                         }
                         g.DrawString(MyFormBase.YEN("円", (long)m3.temp_minCost_) + "〜", (float)(tmp_space + 204), (float)(tmp_y2 + 2 + 2), 4);
                     }
@@ -1063,11 +1063,11 @@ namespace form
                     {
                         if (this.apdat_.save_.lngs[0] >= m3.temp_minCost_)
                         {
-                            g.SetColor(MyFormBase.SC_WINDOW_BLUE);
+                            g.SetColor(SC_WINDOW_BLUE);
                         }
                         else
                         {
-                            g.SetColor(MyFormBase.SC_WINDOW_RED);
+                            g.SetColor(SC_WINDOW_RED);
                         }
                         g.DrawString(MyFormBase.YEN("円", (long)m3.temp_minCost_) + "〜", (float)(tmp_space + 204), (float)(tmp_y2 + 2 + 2), 4);
                     }
@@ -1075,11 +1075,11 @@ namespace form
                     {
                         if (this.apdat_.save_.lngs[0] >= m3.temp_minCost_)
                         {
-                            g.SetColor(MyFormBase.SC_WINDOW_BLUE);
+                            g.SetColor(SC_WINDOW_BLUE);
                         }
                         else
                         {
-                            g.SetColor(MyFormBase.SC_WINDOW_RED);
+                            g.SetColor(SC_WINDOW_RED);
                         }
                         g.DrawString(MyFormBase.YEN("円", (long)m3.temp_minCost_) + "〜", (float)(tmp_space + 204), (float)(tmp_y2 + 2 + 2), 4);
                     }
@@ -1087,11 +1087,11 @@ namespace form
                     {
                         if (this.apdat_.save_.lngs[0] >= m3.cost_)
                         {
-                            g.SetColor(MyFormBase.SC_WINDOW_BLUE);
+                            g.SetColor(SC_WINDOW_BLUE);
                         }
                         else
                         {
-                            g.SetColor(MyFormBase.SC_WINDOW_RED);
+                            g.SetColor(SC_WINDOW_RED);
                         }
                         g.DrawString(MyFormBase.YEN("円", (long)m3.cost_), (float)(tmp_space + 204), (float)(tmp_y2 + 2 + 2), 4);
                     }
@@ -1102,7 +1102,7 @@ namespace form
                     }
                 }
                 this.apdat_.DrawVerticalScroll2(g, 228, TYPE_JOB_CHANGE_SETSKILL, 4, 121, this.scrollValue_, this.ary1.Size() - 1, 5);
-                g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                g.SetColor(SC_WINDOW_BLACK);
                 if (MyFormBase.Jp())
                 {
                     this.textLay_.Draw(g, 9f, 190f);
@@ -1128,10 +1128,10 @@ namespace form
                     return;
                 }
                 oy = TYPE_STORE_NEWOPEN;
-                g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                g.SetColor(SC_WINDOW_BLACK);
                 g.DrawString(fs.name_, 120f, (float)oy, 2);
                 oy = 196;
-                g.SetColor(MyFormBase.SC_WINDOW_BLUE);
+                g.SetColor(SC_WINDOW_BLUE);
                 g.DrawString("タッチで入れ替えができます", 120f, (float)oy, 2);
                 ox = TYPE_MEDAL_GET;
                 oy = 101;
@@ -1154,7 +1154,7 @@ namespace form
                 g.PopClip();
                 ox = TYPE_GUEST_INFO_FROM_G;
                 oy = 153;
-                g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                g.SetColor(SC_WINDOW_BLACK);
                 if (MyFormBase.Jp())
                 {
                     g.DrawString("ﾗﾝｸ", (float)ox, (float)oy);
@@ -1170,7 +1170,7 @@ namespace form
                 }
                 ox = 159;
                 oy = TYPE_FOOD_EXPLAIN;
-                g.SetColor(MyFormBase.SC_WINDOW_BLUE);
+                g.SetColor(SC_WINDOW_BLUE);
                 if (MyFormBase.Jp())
                 {
                     g.DrawString("人気", (float)ox, (float)oy);
@@ -1192,7 +1192,7 @@ namespace form
                     g.DrawLine(121f, tmpy2 + 17, 218f, tmpy2 + 17, 1f);
                     g.DrawLine(180f, tmpy2, 180f, tmpy2 + 17 - 1, 1f);
                     this.apdat_.DrawSeb(g, 124, tmpy2 + 1, this.apdat_.resCom_.seb[TYPE_GET_TABLE], this.apdat_.resCom_.img[TYPE_MEDAL_GET], gen_ary[i13]);
-                    g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                    g.SetColor(SC_WINDOW_BLACK);
                     if (MyFormBase.Jp())
                     {
                         g.DrawString(data.Generation.NAME[gen_ary[i13]], 141f, (float)(tmpy2 + 3));
@@ -1205,7 +1205,7 @@ namespace form
                     }
                     this.Draw_heart(g, 183, tmpy2 + 5, fs.popular_[gen_ary[i13]]);
                 }
-                g.SetColor(MyFormBase.SC_WINDOW_BLACK);
+                g.SetColor(SC_WINDOW_BLACK);
                 ox = 30;
                 oy = 176;
                 if (MyFormBase.Jp())

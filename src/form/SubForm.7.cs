@@ -1,7 +1,7 @@
 namespace form {
 public partial class SubForm : MyFormBase {
 bool Update3() {
-  kfw.FormManager formMan = kfw.FormManager.GetInstance();
+  FormManager formMan = FormManager.GetInstance();
   if (type_ == TYPE_PUMPKIN) {
     frame_++;
     int[] item = (int[])p_data.pumpkin_sellItem.ElementAt(select_);
@@ -26,10 +26,10 @@ bool Update3() {
     }
     //
     int num = p_data.pumpkin_sellItem.Size();
-    if (canvas_.CheckKeyRepeat(keycode.Keys.LEFT)) {
+    if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_LEFT)) {
       select_ = (select_ - 1 + num) % num;
     }
-    if (canvas_.CheckKeyRepeat(keycode.Keys.RIGHT)) {
+    if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_RIGHT)) {
       select_ = (select_ + 1) % num;
     }
     const int SHOW_MAX = 6;
@@ -39,9 +39,9 @@ bool Update3() {
     if (scrollValue_ + SHOW_MAX <= select_) {
       scrollValue_ = select_ - SHOW_MAX + 1;            
     }
-    if (canvas_.CheckKeyPulse(keycode.Keys.ENTER) ||
+    if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT) ||
       (bririlin.common.cfg.Config.DEBUG_CMD &&
-      canvas_.CheckKeyState(keycode.Keys.DEBUG_F1))) {//直接買い取り反映		
+      canvas_.CheckKeyState(MyCanvasBase.KEY_DEBUG_F1))) {//直接買い取り反映		
       int price = food.price_;
       if (item[1] == 0) {
         // ここには来ない			
@@ -73,9 +73,9 @@ bool Update3() {
     }
   } else if (type_ == TYPE_RECIPE_GET) {
     frame_++;
-    if (canvas_.CheckKeyPulse(keycode.Keys.ENTER) ||
+    if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT) ||
       (bririlin.common.cfg.Config.DEBUG_CMD &&
-      canvas_.CheckKeyState(keycode.Keys.DEBUG_F1))) {
+      canvas_.CheckKeyState(MyCanvasBase.KEY_DEBUG_F1))) {
       formMan.Pop();
     } else if (apdat_.IsPushSoftLabel(2)) {
       formMan.Pop();
@@ -83,10 +83,10 @@ bool Update3() {
   } else if (type_ == TYPE_RECIPE_DICTIONARY) {
     frame_++;
     int num = ary1.Size();
-    if (canvas_.CheckKeyRepeat(keycode.Keys.UP)) {
+    if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_UP)) {
       p_data.subWindow_recipeSelect_ = (p_data.subWindow_recipeSelect_ - 1 + num) % num;
     }
-    if (canvas_.CheckKeyRepeat(keycode.Keys.DOWN)) {
+    if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_DOWN)) {
       p_data.subWindow_recipeSelect_ = (p_data.subWindow_recipeSelect_ + 1) % num;
     }
     data.Recipe recipe =
@@ -95,9 +95,9 @@ bool Update3() {
     if (DispEnExplain(menu, null)) {
       return false;
     }
-    if (canvas_.CheckKeyPulse(keycode.Keys.ENTER) ||
+    if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT) ||
       (bririlin.common.cfg.Config.DEBUG_CMD &&
-      canvas_.CheckKeyState(keycode.Keys.DEBUG_F1))) {
+      canvas_.CheckKeyState(MyCanvasBase.KEY_DEBUG_F1))) {
       // New済を更新
       formMan.Pop();
       for (int i = 0; i < apdat_.recipe_.Length; i++) {          
@@ -114,9 +114,9 @@ bool Update3() {
     }
   } else if (type_ == TYPE_STORE_REPORT) {
     frame_++;
-    if (canvas_.CheckKeyPulse(keycode.Keys.ENTER) ||
+    if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT) ||
       (bririlin.common.cfg.Config.DEBUG_CMD &&
-      canvas_.CheckKeyState(keycode.Keys.DEBUG_F1))) {
+      canvas_.CheckKeyState(MyCanvasBase.KEY_DEBUG_F1))) {
       formMan.Pop();
     } else if (apdat_.IsPushSoftLabel(2)) {        
       formMan.Pop();
@@ -128,20 +128,20 @@ bool Update3() {
     int savePage = page_;
     int saveSelect = select_;
     int num = p_data.nowStoreNum + 1;
-    if (canvas_.CheckKeyRepeat(keycode.Keys.UP)) {
+    if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_UP)) {
       page_ = (page_ - 1 + num) % num;
     }
-    if (canvas_.CheckKeyRepeat(keycode.Keys.DOWN)) {
+    if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_DOWN)) {
       page_ = (page_ + 1) % num;
     }
 
     int numSelect = 4;
     if (page_ != 0) { numSelect = 2; }
 
-    if (canvas_.CheckKeyRepeat(keycode.Keys.LEFT)) {
+    if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_LEFT)) {
       select_ = (select_ - 1 + numSelect) % numSelect;
     }
-    if (canvas_.CheckKeyRepeat(keycode.Keys.RIGHT)) {
+    if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_RIGHT)) {
       select_ = (select_ + 1) % numSelect;
     }
     if (select_ >= numSelect) {
@@ -154,9 +154,9 @@ bool Update3() {
       }
     }
     scrollValue_ = select_;
-    if (canvas_.CheckKeyPulse(keycode.Keys.ENTER) ||
+    if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT) ||
       (bririlin.common.cfg.Config.DEBUG_CMD &&
-      canvas_.CheckKeyState(keycode.Keys.DEBUG_F1))) {
+      canvas_.CheckKeyState(MyCanvasBase.KEY_DEBUG_F1))) {
       formMan.Pop();
       if (select_ == 1 && page_ != 0) {//店へ        
         apdat_.ChangeMap(page_ - 1);
@@ -167,9 +167,9 @@ bool Update3() {
     }
   } else if (type_ == TYPE_GUEST_STOREEVA) {
     frame_++;
-    if (canvas_.CheckKeyPulse(keycode.Keys.ENTER) ||
+    if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT) ||
       (bririlin.common.cfg.Config.DEBUG_CMD &&
-      canvas_.CheckKeyState(keycode.Keys.DEBUG_F1))) {
+      canvas_.CheckKeyState(MyCanvasBase.KEY_DEBUG_F1))) {
       formMan.Pop();
     } else if (apdat_.IsPushSoftLabel(2)) {
       formMan.Pop();
@@ -185,19 +185,19 @@ bool Update3() {
     frame_++;
     // ページ選択
     int num = 4;
-    if (canvas_.CheckKeyRepeat(keycode.Keys.UP)) {
+    if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_UP)) {
       page_ = (page_ - 1 + num) % num;
     }
-    if (canvas_.CheckKeyRepeat(keycode.Keys.DOWN)) {
+    if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_DOWN)) {
       page_ = (page_ + 1) % num;
     }
     // ここまでページ選択
 
     num = p_data.clerks.Size();
-    if (canvas_.CheckKeyRepeat(keycode.Keys.LEFT)) {
+    if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_LEFT)) {
       select_ = (select_ - 1 + num) % num;
     }
-    if (canvas_.CheckKeyRepeat(keycode.Keys.RIGHT)) {
+    if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_RIGHT)) {
       select_ = (select_ + 1) % num;
     }
     const int SHOW_MAX = 8;            
@@ -207,9 +207,9 @@ bool Update3() {
     if (scrollValue_ + SHOW_MAX <= select_) {
       scrollValue_ = select_ - SHOW_MAX + 1;
     }
-    if (canvas_.CheckKeyPulse(keycode.Keys.ENTER) ||
+    if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT) ||
       (bririlin.common.cfg.Config.DEBUG_CMD &&
-      canvas_.CheckKeyState(keycode.Keys.DEBUG_F1))) {
+      canvas_.CheckKeyState(MyCanvasBase.KEY_DEBUG_F1))) {
       int clerk = ((java.lang.JInteger)p_data.clerks.ElementAt(select_)).IntValue();
       data.ClerkData cd = apdat_.clerkData_[clerk];
       SubForm form = new SubForm(TYPE_CLERK_INFO_FROM_ALL);
@@ -219,9 +219,9 @@ bool Update3() {
       formMan.Pop();
     }
   } else if (type_ == TYPE_STORE_POPULAR) {        
-    if (canvas_.CheckKeyPulse(keycode.Keys.ENTER) ||
+    if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT) ||
       (bririlin.common.cfg.Config.DEBUG_CMD &&
-      canvas_.CheckKeyState(keycode.Keys.DEBUG_F1))) {
+      canvas_.CheckKeyState(MyCanvasBase.KEY_DEBUG_F1))) {
       formMan.Pop();
     } else if (apdat_.IsPushSoftLabel(2)) {
       formMan.Pop();
@@ -237,10 +237,10 @@ bool Update3() {
       }
       keyboard_ = null;
     }
-    if (canvas_.CheckKeyRepeat(keycode.Keys.LEFT)) {
+    if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_LEFT)) {
       select_ = (select_ - 1 + 3) % 3;
     }
-    if (canvas_.CheckKeyRepeat(keycode.Keys.RIGHT)) {
+    if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_RIGHT)) {
       select_ = (select_ + 1) % 3;
     }
     //更新
@@ -248,17 +248,17 @@ bool Update3() {
       value1_--;
     }
     int slot_selent_len = NEWGAME_BFORM_STR.Length;
-    if (canvas_.CheckKeyRepeat(keycode.Keys.UP)) {
+    if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_UP)) {
       p_data.initMenuSelect_ = (p_data.initMenuSelect_ - 1 + slot_selent_len) % slot_selent_len;
       value1_ = p_data.initMenuSelect_ * (100 * 2) + (0 + 3);
     }
-    if (canvas_.CheckKeyRepeat(keycode.Keys.DOWN)) {
+    if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_DOWN)) {
       p_data.initMenuSelect_ = (p_data.initMenuSelect_ + 1 + slot_selent_len) % slot_selent_len;
       value1_ = p_data.initMenuSelect_ * (100 * 2) + (100 + 3);
     }
-    if (canvas_.CheckKeyPulse(keycode.Keys.ENTER) ||
+    if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT) ||
       (bririlin.common.cfg.Config.DEBUG_CMD &&
-      canvas_.CheckKeyState(keycode.Keys.DEBUG_F1))) {
+      canvas_.CheckKeyState(MyCanvasBase.KEY_DEBUG_F1))) {
       if (select_ == 0) {
         panel.MainPanel namePanel = new panel.MainPanel("ﾚｽﾄﾗﾝの名前",
           apdat_.frmTitle_.newGameName_, 7 * 2);
@@ -290,9 +290,9 @@ bool Update3() {
     if (frame_ == TYPE_AREA_START) {
       apdat_.PlaySe(13);
     }
-    if (canvas_.CheckKeyPulse(keycode.Keys.ENTER) ||
+    if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT) ||
       (bririlin.common.cfg.Config.DEBUG_CMD &&
-      canvas_.CheckKeyState(keycode.Keys.DEBUG_F1))) {
+      canvas_.CheckKeyState(MyCanvasBase.KEY_DEBUG_F1))) {
       if (frame_ < anime_menuProvide[anime_menuProvide.Length - 1]) {
         if (frame_ <= TYPE_AREA_START) {
           apdat_.PlaySe(13);
@@ -314,9 +314,9 @@ bool Update3() {
     }
     formMan.Pop();
   } else if (type_ == TYPE_MENU_EXPLAIN || type_ == TYPE_FOOD_EXPLAIN) {
-    if (canvas_.CheckKeyPulse(keycode.Keys.ENTER) ||
+    if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT) ||
     (bririlin.common.cfg.Config.DEBUG_CMD &&
-    canvas_.CheckKeyState(keycode.Keys.DEBUG_F1))) {
+    canvas_.CheckKeyState(MyCanvasBase.KEY_DEBUG_F1))) {
       Pop();
     } else if (apdat_.IsPushSoftLabel(2)) {
       Pop();
@@ -326,9 +326,9 @@ bool Update3() {
 }
 void ScrollControl(int num, int showMax) {
   if (num <= 0) { return; }
-  if (canvas_.CheckKeyRepeat(keycode.Keys.LEFT)) {
+  if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_LEFT)) {
     select_ = (select_ - 1 + num) % num;
-  } else if (canvas_.CheckKeyRepeat(keycode.Keys.RIGHT)) {
+  } else if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_RIGHT)) {
     select_ = (select_ + 1) % num;
   }
   ScrollUpdate(num, showMax);

@@ -8,81 +8,8 @@ using bririlin.unity.util;
 
 namespace form
 {
-    public class SubForm : MyFormBase
+    public partial class SubForm : MyFormBase
     {
-        public const int TYPE_GUEST_INFO_FROM_G = 25;
-
-        public const int TYPE_CLERK_INFO = 26;
-
-        public const int TYPE_CLERK_INFO_FROM_MAIN = 27;
-
-        public const int TYPE_CLERK_INFO_FROM_ALL = 28;
-
-        public const int TYPE_MENU_DEVELOP = 36;
-
-        public const int TYPE_MENU_DEVELOP_FINISH = 37;
-
-        public const int TYPE_MDEV_FOOD_SELECT = 39;
-
-        public const int TYPE_MENU_SELECT = 42;
-
-        public const int TYPE_LEADER_STUDY = 45;
-
-        public const int TYPE_LEADER_STUDY2 = 46;
-
-        public const int TYPE_TABLE_CHANGE = 48;
-
-        public const int TYPE_FOODSEARCH_MAIN = 57;
-
-        public const int TYPE_GET_GUEST = 64;
-
-        public const int TYPE_GET_NEWMENU = 65;
-
-        public const int TYPE_JOB_CHANGE = 66;
-
-        public const int TYPE_CLERK_JOBOFFER = 78;
-
-        public const int TYPE_RECIPE_DICTIONARY = 82;
-
-        public const int TYPE_GUEST_STOREEVA = 85;
-
-        public const int MENUSET_TOPINDEX = 99;
-
-        private data.PlayerData p_data;
-
-        public int type_;
-
-        public int select_;
-
-        private string name_;
-
-        public int page2_;
-
-        private java.util.Vector ary1;
-
-        private java.util.Vector ary2;
-
-        public int clerkData_index;
-
-        public int nowStore_index;
-
-        private int[][] MENUGRAPH_RECTPOS;
-
-        private int[][] MENUGRAPH_POINTPOS;
-
-        internal int[][] MENUGRAPH_OFF;
-
-        public static int SC_WINDOW_BLACK;
-
-        public static int SC_WINDOW_RED;
-
-        public static int SC_WINDOW_BLUE;
-
-        public static int SC_WINDOW_GRAY;
-
-        public static game.Human tempDisp_human;
-
-        private static java.util.Vector[] clerk_r;
 
         public void DrawGraph_menuElement(bririlin.unity.ui.Graphics g, int ox, int oy, int[
             ] param1, int[] param2, int frame)

@@ -12,7 +12,6 @@ using java.lang;
 using java.util;
 using bririlin.unity.ui;
 using bririlin.unity.util;
-using system.form;
 using data;
 using game;
 using main;

@@ -1,13 +1,10 @@
 using System;
 using data;
-using doubutu;
 using game;
-using i_dosu;
 using java.lang;
 using bririlin.unity.ui;
 using bririlin.unity.util;
 using main;
-using Runtime;
 using UnityEngine.UI;
 using Object = System.Object;
 

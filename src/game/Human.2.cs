@@ -640,7 +640,7 @@ namespace game
 							{
 								if (GameUtil.Random(EF_FUKIRATE_MAX) < ef_fukiRate[8])
 								{
-									int season=apdat_.GetSeason();
+									int season=apdat_.GetSeason(apdat_.save_.ints[2]);
 									message_index=GameUtil.Random(ef_fukiMessage[8 + season].Length);
 									Proc_registFukidashi(0,8 + season,message_index);
 								}

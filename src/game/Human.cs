@@ -17,7 +17,6 @@ namespace game
 
 	using java.util;
 
-	using ProtoBuf.game;
 
 	/// <summary>
 	/// お客、店員の動き

@@ -5,11 +5,6 @@ namespace game
 	using Graphics = bririlin.unity.ui.Graphics;
 	using Canvas = bririlin.unity.ui.Canvas;
 	using Seb = bririlin.unity.ui.Seb;
-	using Camera = game.Camera;
-	using Human = game.Human;
-	using MoveNode = game.MoveNode;
-	using RouteSearch = game.RouteSearch;
-	using SetMath = game.SetMath;
 	using GameForm = form.GameForm;
 	using AppData = main.AppData;
 	using Store = data.Store;
@@ -1078,7 +1073,7 @@ namespace game
 			bool ck_not_instore = (!ChCustomerInStore());
 			bool ck_closeShutter = BitUtil.Check(flag_, FLG_SHUTTER);
 			
-			int farm_season = apdat_.GetSeason();
+			int farm_season = apdat_.GetSeason(apdat_.save_.ints[2]);
 			
 			// 範囲調整(必要に応じて、このルーチンを使用する側でオフセットさせておくこと！）
 			SetDispRectAddress();
@@ -1148,7 +1143,7 @@ namespace game
 			bool ck_not_instore = (!ChCustomerInStore());
 			bool ck_closeShutter = BitUtil.Check(flag_, FLG_SHUTTER);
 			
-			int farm_season = apdat_.GetSeason();
+			int farm_season = apdat_.GetSeason(apdat_.save_.ints[2]);
 			
 			if (draw_rect[0] == 0 && draw_rect[1] == 0 && draw_rect[2] == 0 && draw_rect[3] == 0)
 			{
@@ -1270,7 +1265,7 @@ namespace game
             bool ck_not_instore = (!ChCustomerInStore());
             bool ck_closeShutter = BitUtil.Check(flag_, FLG_SHUTTER);
 
-            int farm_season = apdat_.GetSeason();
+            int farm_season = apdat_.GetSeason(apdat_.save_.ints[2]);
 
             int view_bottom = Camera.DRAW_VIEW_Y + Camera.DRAW_VIEW_H;
 

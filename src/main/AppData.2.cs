@@ -8,8 +8,6 @@ using bririlin.unity.res;
 using bririlin.unity.snd;
 using bririlin.unity.ui;
 using bririlin.unity.util;
-using MyConstants;
-using Assets.Scripts.data;
 using game;
 using data;
 

@@ -17,7 +17,7 @@ namespace main
     /// <summary>
     /// 全体情報を持ちます
     /// </summary>
-    public class AppData
+    public partial class AppData
     {
         //===========================================================================================================
         // ネット
