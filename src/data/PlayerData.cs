@@ -926,9 +926,9 @@ namespace data{
 		public void Proc_clerkStock(int page_id , int jobInfo , int aryIndex , int clerk_id){
 			if(page_id >= 0){
 				Store tempStore = now_store[page_id];
-				if(jobInfo == 1){
+				if(jobInfo == 2){
 					tempStore.clerk_kitchen[aryIndex] = ClerkData.CLERK_NONE;
-				}else if(jobInfo == 2){
+				}else if(jobInfo == 1){
 					tempStore.clerk_hall[aryIndex] = ClerkData.CLERK_NONE;
 				}
 			}
@@ -2386,7 +2386,7 @@ namespace data{
 				//最大値
 				int temp_min_max = 2147483647 ;
 				int max_storeIncome = 0 ;
-				for( int i = 0 ; i < storeIncome.Length ; i++ ){
+				{ int i = nowStore_index ;
 					for( int k = 0 ; k < storeIncome[i].Length ; k++){
 						if(JMath.Abs(storeIncome[i][k]) < temp_min_max){
 							temp_min_max = JMath.Abs(storeIncome[i][k]) ;

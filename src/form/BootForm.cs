@@ -134,6 +134,7 @@ namespace form
 			{
 				Config.SHOW_DEBUG = !Config.SHOW_DEBUG;
 			}
+			this.frame_ = (this.frame_ + 1) % 16;
 			this.frame_wait = (this.frame_wait + 1) % 16;
 			this.frame_main = (this.frame_main + 1) % 2147483647;
 
@@ -439,6 +440,10 @@ namespace form
 				{
 					try
 					{
+						if (!BitUtil.Check(this.apdat_.sysSave_.ints[1], 1) || this.apdat_.sysSave_.ints[2] < AppData.strDatFileName_.Length)
+						{
+							this.Download();
+						}
 						this.Load();
 						this.apdat_.SaveSystem();
 					}
@@ -579,7 +584,7 @@ namespace form
 
 		public void Load()
 		{
-			this.loadMax_ = 30;
+			this.loadMax_ = 34;
 			this.loadCnt_ = 0;
 			if (this.apdat_.resCom_ != null)
 			{

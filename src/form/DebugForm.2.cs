@@ -241,10 +241,10 @@ public partial class DebugForm : MyFormBase {
 						for(int i = 0;i < apdat_.clerkData_.Length;++i) {
 							if(0 == apdat_.clerkData_[i].state_) {
 								apdat_.clerkData_[i].ChangeState(1);
-								if(-1 == p_data.clerks.IndexOf(apdat_.clerkData_[i])) {
+								if(-1 == p_data.clerks.IndexOf(new JInteger(i))) {
 									p_data.clerks.AddElement(new java.lang.JInteger(i));
 								}
-								if(-1 == p_data.clerks_stock.IndexOf(apdat_.clerkData_[i])) {
+								if(-1 == p_data.clerks_stock.IndexOf(new JInteger(i))) {
 									p_data.clerks_stock.AddElement(new java.lang.JInteger(i));
 								}
 							}
@@ -1479,44 +1479,42 @@ public partial class DebugForm : MyFormBase {
 			}
 			if(7 == select_) {
 				if(canvas_.CheckKeyRepeat(65536)) {
-					// Rows 7 to 11 write the same static EFF_EXP_* fields as rows 1 to 5 of page
-					// 10, so an edit on either page shows on both.
-					data.PlayerData.EFF_EXP_WAIT = main.AppData.ClampMin(data.PlayerData.EFF_EXP_WAIT - 1, 0);
+					data.PlayerData.EFF_LVUP_WAIT = main.AppData.ClampMin(data.PlayerData.EFF_LVUP_WAIT - 1, 0);
 				}
 				if(canvas_.CheckKeyRepeat(262144)) {
-					data.PlayerData.EFF_EXP_WAIT = main.AppData.ClampMax(data.PlayerData.EFF_EXP_WAIT + 1, 1000);
+					data.PlayerData.EFF_LVUP_WAIT = main.AppData.ClampMax(data.PlayerData.EFF_LVUP_WAIT + 1, 1000);
 				}
 			}
 			if(8 == select_) {
 				if(canvas_.CheckKeyRepeat(65536)) {
-					data.PlayerData.EFF_EXP_TIME1 = main.AppData.ClampMin(data.PlayerData.EFF_EXP_TIME1 - 1, 0);
+					data.PlayerData.EFF_LVUP_TIME1 = main.AppData.ClampMin(data.PlayerData.EFF_LVUP_TIME1 - 1, 0);
 				}
 				if(canvas_.CheckKeyRepeat(262144)) {
-					data.PlayerData.EFF_EXP_TIME1 = main.AppData.ClampMax(data.PlayerData.EFF_EXP_TIME1 + 1, 1000);
+					data.PlayerData.EFF_LVUP_TIME1 = main.AppData.ClampMax(data.PlayerData.EFF_LVUP_TIME1 + 1, 1000);
 				}
 			}
 			if(9 == select_) {
 				if(canvas_.CheckKeyRepeat(65536)) {
-					data.PlayerData.EFF_EXP_TIME2 = main.AppData.ClampMin(data.PlayerData.EFF_EXP_TIME2 - 1, 0);
+					data.PlayerData.EFF_LVUP_TIME2 = main.AppData.ClampMin(data.PlayerData.EFF_LVUP_TIME2 - 1, 0);
 				}
 				if(canvas_.CheckKeyRepeat(262144)) {
-					data.PlayerData.EFF_EXP_TIME2 = main.AppData.ClampMax(data.PlayerData.EFF_EXP_TIME2 + 1, 1000);
+					data.PlayerData.EFF_LVUP_TIME2 = main.AppData.ClampMax(data.PlayerData.EFF_LVUP_TIME2 + 1, 1000);
 				}
 			}
 			if(10 == select_) {
 				if(canvas_.CheckKeyRepeat(65536)) {
-					data.PlayerData.EFF_EXP_INITY = main.AppData.ClampMin(data.PlayerData.EFF_EXP_INITY - 1, 0);
+					data.PlayerData.EFF_LVUP_INITY = main.AppData.ClampMin(data.PlayerData.EFF_LVUP_INITY - 1, 0);
 				}
 				if(canvas_.CheckKeyRepeat(262144)) {
-					data.PlayerData.EFF_EXP_INITY = main.AppData.ClampMax(data.PlayerData.EFF_EXP_INITY + 1, 1000);
+					data.PlayerData.EFF_LVUP_INITY = main.AppData.ClampMax(data.PlayerData.EFF_LVUP_INITY + 1, 1000);
 				}
 			}
 			if(11 == select_) {
 				if(canvas_.CheckKeyRepeat(65536)) {
-					data.PlayerData.EFF_EXP_DIS = main.AppData.ClampMin(data.PlayerData.EFF_EXP_DIS - 1, 0);
+					data.PlayerData.EFF_LVUP_DIS = main.AppData.ClampMin(data.PlayerData.EFF_LVUP_DIS - 1, 0);
 				}
 				if(canvas_.CheckKeyRepeat(262144)) {
-					data.PlayerData.EFF_EXP_DIS = main.AppData.ClampMax(data.PlayerData.EFF_EXP_DIS + 1, 1000);
+					data.PlayerData.EFF_LVUP_DIS = main.AppData.ClampMax(data.PlayerData.EFF_LVUP_DIS + 1, 1000);
 				}
 			}
 			if(apdat_.IsPushSoftLabel(2)) {

@@ -248,8 +248,8 @@ namespace form
 							if (apdat_.clerkData_[i].state_ == 0)
 							{
 								apdat_.clerkData_[i].ChangeState(1);
-								if (p_data.clerks.IndexOf(apdat_.clerkData_[i]) == -1) p_data.clerks.AddElement(new JInteger(i));
-								if (p_data.clerks_stock.IndexOf(apdat_.clerkData_[i]) == -1) p_data.clerks_stock.AddElement(new JInteger(i));
+								if (p_data.clerks.IndexOf(new JInteger(i)) == -1) p_data.clerks.AddElement(new JInteger(i));
+								if (p_data.clerks_stock.IndexOf(new JInteger(i)) == -1) p_data.clerks_stock.AddElement(new JInteger(i));
 							}
 						}
 						CH_ID_ALLFIND_CLERK = 1;

@@ -500,7 +500,7 @@ namespace form {
 				}
 
 				//人を表示する面
-				Draw_chClerkKitchenObj(g, CH_ID_CLERK, CH_ID_MOTION_CK, CH_ID_BACK, CH_ID_OBJECT_C);
+				Draw_chClerkKitchenObj(g, CH_ID_CLERK, CH_ID_MOTION_CK, CH_ID_BACK, CH_ID_OBJECT_CK);
 			} else if (state_ == 19) {
 				string[][] elements = new string[][]{
 					new string[]{"<< 次のページへ" + state_ + " >> ", ""},

@@ -653,10 +653,10 @@ namespace form
             for (int i=0; i<this.apdat_.clerkData_.Length; i++) {
                 if (this.apdat_.clerkData_[i].state_ == 0) {
                     this.apdat_.clerkData_[i].ChangeState(1);
-                    if (this.p_data.clerks.IndexOf(this.apdat_.clerkData_[i]) == -1) {
+                    if (this.p_data.clerks.IndexOf(new JInteger(i)) == -1) {
                         this.p_data.clerks.AddElement(new JInteger(i));
                     }
-                    if (this.p_data.clerks_stock.IndexOf(this.apdat_.clerkData_[i]) == -1) {
+                    if (this.p_data.clerks_stock.IndexOf(new JInteger(i)) == -1) {
                         this.p_data.clerks_stock.AddElement(new JInteger(i));
                     }
                 }

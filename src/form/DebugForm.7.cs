@@ -22,10 +22,10 @@ namespace form
                 {
                     apdat_.clerkData_[i].ChangeState(1);
                     //reflect the clerks list and clerk_stock list
-                    if((p_data.clerks.IndexOf(apdat_.clerkData_[i])) == -1){
+                    if((p_data.clerks.IndexOf(new JInteger(i))) == -1){
                         p_data.clerks.AddElement(new java.lang.JInteger(i));
                     }
-                    if (p_data.clerks_stock.IndexOf(apdat_.clerkData_[i]) == -1)
+                    if (p_data.clerks_stock.IndexOf(new JInteger(i)) == -1)
                     {
                         p_data.clerks_stock.AddElement(new java.lang.JInteger(i));
                     }

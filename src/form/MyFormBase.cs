@@ -99,12 +99,12 @@ namespace form
 
 		public static String Manyen(long value)
 		{
-			return Yen(value, true);
+			return Manyen(value, false, true);
 		}
 
 		public static String Manyen(long value, bool omit)
 		{
-			return Yen(value, true);
+			return Manyen(value, omit, true);
 		}
 		
 		public static String Manyen(long value, bool omit, bool cs)
@@ -225,6 +225,10 @@ namespace form
 		
 		public override int GetTouchValue(int type, int index) {
 			type &= unchecked((int)0xffff0000);
+			// タイトルの設定変更ではゲームのセーブ（収支報告・画面・ｽﾋﾟｰﾄﾞ）がまだない
+			if (apdat_.save_ == null && type >= 0x00060000 && type <= 0x00080000) {
+				return 0;
+			}
 			switch (type)
 			{
 				case 0x00010000: return 0;
@@ -256,6 +260,9 @@ namespace form
 		public override void SetTouchValue(int type, int value) {
 			SoundPlayer snd = SoundPlayer.GetInstance();
 			type &= unchecked((int)0xffff0000);
+			if (apdat_.save_ == null && type >= 0x00060000 && type <= 0x00080000) {
+				return;
+			}
 			switch (type)
 			{
 				case 0x00010000:

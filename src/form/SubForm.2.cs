@@ -490,7 +490,7 @@ namespace form
 						{
 							v.AddElement(apdat_.layout_[j]);
 							
-							if (apdat_.layout_[j].category_ == s.root_floor_)
+							if (apdat_.layout_[j].root_index_ == (i == 0 ? s.root_floor_ : i == 1 ? s.root_wall_ : s.root_regi_))
 								p_data.reform_index[i] = v.Size() - 1;
 						}
 					}

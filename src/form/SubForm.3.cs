@@ -81,7 +81,7 @@ namespace form
                         }
                         g.SetColor(SC_WINDOW_BLACK);
                         g.DrawString(selectButtons_[j], (float)buttonX, 155, 2);
-                        bririlin.unity.surface.GameView.AddTouch(g, 3, (int)(((buttonX - (maxWidth / 2)) - 5) - (touchMarginW / 2)), (152 - (touchMarginH / 2)), (int)((((maxWidth + 10) + touchMarginW))), (17 + touchMarginH), 0x20000 | j);
+                        surface.GameView.AddTouch(g, 3, (int)(((buttonX - (maxWidth / 2)) - 5) - (touchMarginW / 2)), (152 - (touchMarginH / 2)), (int)((((maxWidth + 10) + touchMarginW))), (17 + touchMarginH), 0x20000 | j);
                     }
                 }
                 err_line = 207;
@@ -91,39 +91,39 @@ namespace form
                     return;
                 }else if(type_ == 3){
                     DrawMenu(g, 0);
-                    bririlin.unity.surface.GameView.AddTouch(4, 0x16, bririlin.unity.surface.TouchOption.Create(2));
+                    surface.GameView.AddTouch(4, 0x16, bririlin.unity.surface.TouchOption.Create(2));
                     if(GameDefines.isshowbutton){
                         g.DrawImage(cssReset, (float)sideButtonX, 80f);
-                        bririlin.unity.surface.GameView.AddTouch(g, 4, sideButtonX, TYPE_PUMPKIN, TYPE_MENUSTREN_FOODSELECT, TYPE_MENUSTREN_FOODSELECT, 0x160000);
+                        surface.GameView.AddTouch(g, 4, sideButtonX, TYPE_PUMPKIN, TYPE_MENUSTREN_FOODSELECT, TYPE_MENUSTREN_FOODSELECT, 0x160000);
                     }
                     if(GameDefines.siteArr[1] == "1"){
                         g.DrawImage(deleteMemo, (float)sideButtonX, 130f);
-                        bririlin.unity.surface.GameView.AddTouch(g, 4, sideButtonX, 130, TYPE_MENUSTREN_FOODSELECT, TYPE_MENUSTREN_FOODSELECT, 0x170000);
+                        surface.GameView.AddTouch(g, 4, sideButtonX, 130, TYPE_MENUSTREN_FOODSELECT, TYPE_MENUSTREN_FOODSELECT, 0x170000);
                     }
                 }else if(type_ == 6){
                     DrawMenu(g, 1);
-                    bririlin.unity.surface.GameView.AddTouch(4, 0x16, bririlin.unity.surface.TouchOption.Create(2));
+                    surface.GameView.AddTouch(4, 0x16, bririlin.unity.surface.TouchOption.Create(2));
                 }else if(type_ == 4){
                     DrawMenu(g, 1);
-                    bririlin.unity.surface.GameView.AddTouch(4, 0x16, bririlin.unity.surface.TouchOption.Create(2));
+                    surface.GameView.AddTouch(4, 0x16, bririlin.unity.surface.TouchOption.Create(2));
                 }else if(type_ == 5){
                     DrawMenu(g, 2);
-                    bririlin.unity.surface.GameView.AddTouch(4, 0x16, bririlin.unity.surface.TouchOption.Create(2));
+                    surface.GameView.AddTouch(4, 0x16, bririlin.unity.surface.TouchOption.Create(2));
                 }else if(type_ == 7){
                     DrawMenu(g, 1);
-                    bririlin.unity.surface.GameView.AddTouch(4, 0x16, bririlin.unity.surface.TouchOption.Create(2));
+                    surface.GameView.AddTouch(4, 0x16, bririlin.unity.surface.TouchOption.Create(2));
                 }else if(type_ == 8){
                     DrawMenu(g, 1);
-                    bririlin.unity.surface.GameView.AddTouch(4, 0x16, bririlin.unity.surface.TouchOption.Create(2));
+                    surface.GameView.AddTouch(4, 0x16, bririlin.unity.surface.TouchOption.Create(2));
                 }else if(type_ == 9){
                     DrawMenu(g, 1);
-                    bririlin.unity.surface.GameView.AddTouch(4, 0x16, bririlin.unity.surface.TouchOption.Create(2));
+                    surface.GameView.AddTouch(4, 0x16, bririlin.unity.surface.TouchOption.Create(2));
                 }else if(type_ == 10){
                     DrawMenu(g, 1);
-                    bririlin.unity.surface.GameView.AddTouch(4, 0x16, bririlin.unity.surface.TouchOption.Create(2));
+                    surface.GameView.AddTouch(4, 0x16, bririlin.unity.surface.TouchOption.Create(2));
                 }else if(type_ == 20){
                     DrawMenu(g, 1);
-                    bririlin.unity.surface.GameView.AddTouch(4, 0x16, bririlin.unity.surface.TouchOption.Create(2));
+                    surface.GameView.AddTouch(4, 0x16, bririlin.unity.surface.TouchOption.Create(2));
                 }else if(type_ == 0){
                     apdat_.DrawWindow(g, 0xca, 122, 0, "会話ウィンドウ", -12);
                     apdat_.DrawBox(g, TYPE_CLERK_INFO_FROM_MAIN, TYPE_RECIPE_DICTIONARY, 0xd6, 0x9f, -12);
@@ -155,7 +155,7 @@ namespace form
                     {
                         MyFormBase.BackFontSize(g);
                     }
-                    bririlin.unity.surface.GameView.AddTouch(2);
+                    surface.GameView.AddTouch(2);
                 }else if(type_ == 0xb){
                     int eventId = eventIds_[page_];
                     apdat_.DrawWindow(g, 0xde, 170, 0, "イベント");
@@ -208,7 +208,7 @@ namespace form
                     for(int m = 0; m < 4; m++){
                         p_data.Draw_miniChara(g, charaXs[m], 143, frame_, m / 2, happy);
                     }
-                    bririlin.unity.surface.GameView.AddTouch(2);
+                    surface.GameView.AddTouch(2);
                     g.PopClip();
                 }else if(type_ == 0xc){
                     if(MyFormBase.Jp())
@@ -238,8 +238,8 @@ namespace form
                     {
                         apdat_.DrawWindow(g, 180 + widthExtra, 166, 0, MyFormBase.LT(title) + " " + (this.page_ + 1) + "/" + apdat_.manualTexts_.Length);
                     }
-                    bririlin.unity.surface.GameView.AddTouch(g, 1, (TYPE_MENUSTREN_UP - (((frame_ % 20) / 5)) - (widthExtra/2)), TYPE_FOODSEARCH_PLACE, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 3, 0x10);
-                    bririlin.unity.surface.GameView.AddTouch(g, 1, (0xc1 + (((frame_ % 20) / 5)) + (widthExtra / 2)), TYPE_FOODSEARCH_PLACE, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 0, 0x12);
+                    surface.GameView.AddTouch(g, 1, (TYPE_MENUSTREN_UP - (((frame_ % 20) / 5)) - (widthExtra/2)), TYPE_FOODSEARCH_PLACE, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 3, 0x10);
+                    surface.GameView.AddTouch(g, 1, (0xc1 + (((frame_ % 20) / 5)) + (widthExtra / 2)), TYPE_FOODSEARCH_PLACE, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 0, 0x12);
                     apdat_.DrawBox(g, TYPE_MENU_DEVELOP_FINISH - (widthExtra / 2) , 60, 203 + (widthExtra/2), 197);
                     if(page_ == (apdat_.manualTexts_.Length - 1)){
                         g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
@@ -259,7 +259,7 @@ namespace form
                     }else{
                         textLay_.Draw(g, (float)(TYPE_TABLE_CHANGE - (widthExtra/2)), 80f);
                     }
-                    bririlin.unity.surface.GameView.AddTouch(2, bririlin.unity.surface.TouchOption.Create(2));
+                    surface.GameView.AddTouch(2, bririlin.unity.surface.TouchOption.Create(2));
                 }else if(type_ == 15){
                     if(MyFormBase.Jp())
                     {
@@ -273,17 +273,17 @@ namespace form
                     g.SetColor(SC_WINDOW_BLUE);
                     g.DrawString(name_, 120f, 81f, 2);
                     if(pagesNum_ > 1){
-                        bririlin.unity.surface.GameView.AddTouch(g, 1, (TYPE_MENUSTREN_UP - ((frame_ % 20) / 5)), TYPE_LEADER_STUDY2, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 3, 0x10);
-                        bririlin.unity.surface.GameView.AddTouch(g, 1, (0xc1 + ((frame_ % 20) / 5)), TYPE_LEADER_STUDY2, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 0, 0x12);
+                        surface.GameView.AddTouch(g, 1, (TYPE_MENUSTREN_UP - ((frame_ % 20) / 5)), TYPE_LEADER_STUDY2, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 3, 0x10);
+                        surface.GameView.AddTouch(g, 1, (0xc1 + ((frame_ % 20) / 5)), TYPE_LEADER_STUDY2, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 0, 0x12);
                     }
                     apdat_.DrawBox(g, TYPE_CLERK_JOBSELECT, TYPE_RECIPE_DICTIONARY, 210, 0xd1);
                     textLay_.Draw(g, 41f, 106f, (page_ * 18) * 6);
-                    bririlin.unity.surface.GameView.AddTouch(2, bririlin.unity.surface.TouchOption.Create(2));
+                    surface.GameView.AddTouch(2, bririlin.unity.surface.TouchOption.Create(2));
                 }else if((type_ == 0x10) || (type_ == 0x12)){
                     return;
                 }else if(type_ == 0x11){
                     Draw_clearPoint(g);
-                    bririlin.unity.surface.GameView.AddTouch(2, bririlin.unity.surface.TouchOption.Create(2));
+                    surface.GameView.AddTouch(2, bririlin.unity.surface.TouchOption.Create(2));
                 }else if(type_ == 0x15){
                     int boxX = 4;
                     int top = 108;
@@ -315,7 +315,7 @@ namespace form
                             apdat_.DrawSeb(g, 0xdf, 0x94, apdat_.resCom_.seb[TYPE_CLERK_MANAGER], apdat_.resCom_.img[TYPE_MENUSTREN_FOODSELECT], 0);
                         }
                     }
-                    bririlin.unity.surface.GameView.AddTouch(2, bririlin.unity.surface.TouchOption.Create(2));
+                    surface.GameView.AddTouch(2, bririlin.unity.surface.TouchOption.Create(2));
                 }else if(type_ == 0x16){
                     return;
                 }else if(type_ == TYPE_MAPCHANGE){
@@ -354,7 +354,7 @@ namespace form
                             g.DrawRect((float)((iconX - 0x13) - 1), (float)(iconY - 1), 39f, 39f);
                             g.SetColor(Graphics.GetColorOfRGB(0xf7, 0xc3, 170));
                             g.DrawRect((float)(iconX - 0x13), (float)iconY, 37f, 37f);
-                            bririlin.unity.surface.GameView.AddTouch(g, 3, (iconX - 0x13) - 30, (iconY - 30), 0x62, 0x62, 0xd0000 | storeIndex);
+                            surface.GameView.AddTouch(g, 3, (iconX - 0x13) - 30, (iconY - 30), 0x62, 0x62, 0xd0000 | storeIndex);
                         }else{
                             g.SetColor(Graphics.GetColorOfRGB(240, 0xcf, 0x91));
                             g.FillRect((float)(iconX - 0x13), (float)iconY, 38f, 38f);
@@ -364,7 +364,7 @@ namespace form
                             g.DrawRect((float)((iconX - 0x13) - 1), (float)(iconY - 1), 39f, 39f);
                             g.SetColor(Graphics.GetColorOfRGB(240, 0xcf, 0x91));
                             g.DrawRect((float)(iconX - 0x13), (float)iconY, 37f, 37f);
-                            bririlin.unity.surface.GameView.AddTouch(g, 3, (iconX - 0x13) - 30, (iconY - 30), 0x62, 0x62, 0xd0000 | storeIndex);
+                            surface.GameView.AddTouch(g, 3, (iconX - 0x13) - 30, (iconY - 30), 0x62, 0x62, 0xd0000 | storeIndex);
                         }
                         apdat_.DrawSeb(g, iconX - 7, iconY + 3, apdat_.resCom_.seb[TYPE_PAYSALARY_LIST], apdat_.resCom_.img[TYPE_NEW_DISH_INFO], storeIndex);
                         if(Jp())
@@ -481,7 +481,7 @@ namespace form
                         g.SetColor(SC_WINDOW_BLUE);
                         g.DrawString("タッチすると追跡します", 120f, (float)infoY, 2);
                     }
-                    bririlin.unity.surface.GameView.AddTouch(2);
+                    surface.GameView.AddTouch(2);
                 }else if((type_ == TYPE_CLERK_INFO) || (type_ == TYPE_CLERK_INFO_FROM_MAIN) || (type_ == TYPE_CLERK_INFO_FROM_ALL) || (type_ == 30) || (type_ == TYPE_CLERK_JOBOFFER)){
                     page_ = scrollValue_;
                     data.ClerkData clerk = null;
@@ -492,8 +492,8 @@ namespace form
                         clerk = (data.ClerkData)ary2.ElementAt(page2_);
                         if(ary2.Size() > 1){
                             apdat_.DrawWindow(g, 222, 159, 0, MyFormBase.LT("店員情報 <0>/<1>", (page2_ + 1) + "\t" + ary2.Size()));
-                            bririlin.unity.surface.GameView.AddTouch(g, 1, (TYPE_STORE_START - ((frame_ % 20) / 5)), 60, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 3, 16);
-                            bririlin.unity.surface.GameView.AddTouch(g, 1, (188 + ((frame_ % 20) / 5)), 60, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 0, 18);
+                            surface.GameView.AddTouch(g, 1, (TYPE_STORE_START - ((frame_ % 20) / 5)), 60, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 3, 16);
+                            surface.GameView.AddTouch(g, 1, (188 + ((frame_ % 20) / 5)), 60, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 0, 18);
                         }else{
                             apdat_.DrawWindow(g, 222, 159, 0, "店員情報");
                         }
@@ -504,8 +504,8 @@ namespace form
                             apdat_.DrawWindow(g, 222, 159, 0, "店員情報");
                         }else{
                             apdat_.DrawWindow(g, 222, 159, 0, MyFormBase.LT("店員情報 <0>/<1>", (page2_ + 1) + "\t" + p_data.clerks_stock.Size()));
-                            bririlin.unity.surface.GameView.AddTouch(g, 1, (TYPE_STORE_START - ((frame_ % 20) / 5)), 60, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 3, 16);
-                            bririlin.unity.surface.GameView.AddTouch(g, 1, (188 + ((frame_ % 20) / 5)), 60, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 0, 18);
+                            surface.GameView.AddTouch(g, 1, (TYPE_STORE_START - ((frame_ % 20) / 5)), 60, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 3, 16);
+                            surface.GameView.AddTouch(g, 1, (188 + ((frame_ % 20) / 5)), 60, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 0, 18);
                         }
                     }else if(type_ == TYPE_CLERK_JOBOFFER){
                         clerk = (data.ClerkData)ary2.ElementAt(page2_);
@@ -513,8 +513,8 @@ namespace form
                             apdat_.DrawWindow(g, 222, 159, 0, "求人募集");
                         }else{
                             apdat_.DrawWindow(g, 222, 159, 0, MyFormBase.LT("求人募集 <0>/<1>", (page2_ + 1) + "\t" + ary2.Size()));
-                            bririlin.unity.surface.GameView.AddTouch(g, 1, (TYPE_STORE_START - ((frame_ % 20) / 5)), 60, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 3, 16);
-                            bririlin.unity.surface.GameView.AddTouch(g, 1, (188 + ((frame_ % 20) / 5)), 60, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 0, 18);
+                            surface.GameView.AddTouch(g, 1, (TYPE_STORE_START - ((frame_ % 20) / 5)), 60, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 3, 16);
+                            surface.GameView.AddTouch(g, 1, (188 + ((frame_ % 20) / 5)), 60, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 0, 18);
                         }
                     }
                     apdat_.DrawBox(g, 16, TYPE_GUESTOLDER_MENUSELECT, 224, 177);
@@ -592,12 +592,12 @@ namespace form
                         if(type_ == 30)
                         {
                             Draw_btmMsg(g, "配属する", 181, 191);
-                            bririlin.unity.surface.GameView.AddTouch(g, 4, 145 + DLGSEL_TRECT[0][0], 191 + DLGSEL_TRECT[0][1], TYPE_STORE_NEWOPEN + DLGSEL_TRECT[0][2], 17 + DLGSEL_TRECT[0][3], 20);
+                            surface.GameView.AddTouch(g, 4, 145 + DLGSEL_TRECT[0][0], 191 + DLGSEL_TRECT[0][1], TYPE_STORE_NEWOPEN + DLGSEL_TRECT[0][2], 17 + DLGSEL_TRECT[0][3], 20);
                         }
                         else
                         {
                             Draw_btmMsg(g, "食事支給", 181, 191);
-                            bririlin.unity.surface.GameView.AddTouch(g, 4, 145 + DLGSEL_TRECT[0][0], 191 + DLGSEL_TRECT[0][1], TYPE_STORE_NEWOPEN + DLGSEL_TRECT[0][2], 17 + DLGSEL_TRECT[0][3], 20);
+                            surface.GameView.AddTouch(g, 4, 145 + DLGSEL_TRECT[0][0], 191 + DLGSEL_TRECT[0][1], TYPE_STORE_NEWOPEN + DLGSEL_TRECT[0][2], 17 + DLGSEL_TRECT[0][3], 20);
                         }
                     }else if(page_ == 1){
                         g.SetColor(SC_WINDOW_BLUE);
@@ -717,7 +717,7 @@ namespace form
                             int rowY = 108 + (TYPE_GUEST_INFO_FROM_G * n);
                             g.DrawImage(apdat_.resCom_.img[110], (float)skillX, (float)rowY, TYPE_FOODSEARCH_PLACE, 0, 145, TYPE_CLERK_INFO);
                             int touchMargin = TYPE_MDEV_CLERK_SELECT;
-                            bririlin.unity.surface.GameView.AddTouch(g, TYPE_CLERK_INFO_FROM_MAIN, (skillX - (touchMargin / 2)) - 10, rowY, 145 + touchMargin, TYPE_CLERK_INFO, 0x20000 | n);
+                            surface.GameView.AddTouch(g, TYPE_CLERK_INFO_FROM_MAIN, (skillX - (touchMargin / 2)) - 10, rowY, 145 + touchMargin, TYPE_CLERK_INFO, 0x20000 | n);
                             if((n == 0) && (clerk.job_.learn_skillId[0] != -1))
                             {
                                 g.DrawImage(apdat_.resCom_.img[TYPE_MENUPROVIDE_MAIN], 18f, (float)(rowY + 2));

@@ -1297,12 +1297,12 @@ namespace form {
 
           if(MyFormBase.Jp()==true) {
             g.SetColor(SC_WINDOW_BLUE);
-            g.DrawString(LT("", l), 102, 155, Graphics.TOP|Graphics.RIGHT);
+            g.DrawString(LT("<0>個所持", l), 102, 155, Graphics.TOP|Graphics.RIGHT);
             g.DrawString(LT("/ <0>個提供中", l-menu.haveNum_), 120-4, 155, Graphics.TOP|Graphics.LEFT);
           }
           else {
 
-            string str1=LT("", l);
+            string str1=LT("<0>個所持", l);
             string str2=LT("/ <0>個提供中", l-menu.haveNum_);
             int str1_len=font.StringWidth(str1);
             int str2_len=font.StringWidth(str2);
@@ -1311,7 +1311,7 @@ namespace form {
             int allLength=str1_len+ofsConma+str2_len;
 
             g.SetColor(SC_WINDOW_BLUE);
-            g.DrawString(LT("", l), 120-allLength/2, 155, Graphics.TOP|Graphics.LEFT);
+            g.DrawString(LT("<0>個所持", l), 120-allLength/2, 155, Graphics.TOP|Graphics.LEFT);
             g.DrawString(LT("/ <0>個提供中", l-menu.haveNum_), 120+allLength/2, 155, Graphics.TOP|Graphics.RIGHT);
 
 

@@ -206,7 +206,7 @@ public partial class SubForm : MyFormBase{
             if (new_num > 0)
             {
                 g.SetColor(SC_WINDOW_BLUE);
-                g.DrawString(LT("", new_num), 120, 187, 2);
+                g.DrawString(LT("<0>個所持しています", new_num), 120, 187, 2);
             }
             else
             {
@@ -988,6 +988,114 @@ public partial class SubForm : MyFormBase{
             this.Draw_btmMsg(g, "確認", 185, true, true);
         }
         #endregion
+    }
+
+    // タイトルのメニュー（TitleFormが並べて表示する）
+    internal static readonly int[] TITLE_MENUS = new int[]
+    {
+        MENU_CONTINUE, MENU_NEWGAME, MENU_DELETE, MENU_TUTORIAL, MENU_RANKING, MENU_CONFIG, MENU_EXIT
+    };
+
+    internal static string GetMenuStr(int menuId)
+    {
+        return MENU_STR[menuId];
+    }
+
+    // 名前入力パネルの結果（空なら今の名前のまま）
+    void OnFinishMethod_SetNewGameName(string text)
+    {
+        if (text != null && text.Length > 0)
+        {
+            apdat_.frmTitle_.newGameName_ = text;
+        }
+    }
+
+    // セーブのスロット選択（行は {MENU_SAVE, スロット}）
+    public static SubForm MakeSaveMenu()
+    {
+        SubForm subForm = new SubForm(TYPE_SAVE_MENU);
+        subForm.AddMenu(MENU_SAVE, 0);
+        subForm.AddMenu(MENU_SAVE, 1);
+        return subForm;
+    }
+
+    // セーブ実行の窓（saveState_ 0:表示待ち 1:セーブ 2:結果）
+    static SubForm MakeSave(int slot)
+    {
+        SubForm subForm = new SubForm(TYPE_SAVE, slot);
+        subForm.InitDialog(LT("ｽﾛｯﾄ<0>にセーブしています…", slot + 1), string.Empty);
+        subForm.saveState_ = 0;
+        return subForm;
+    }
+
+    // TYPE_SAVE_MENU と TYPE_SAVE の更新
+    bool UpdateSave()
+    {
+        FormManager formMan = FormManager.GetInstance();
+        if (type_ == TYPE_SAVE_MENU)
+        {
+            if (dialog_ != null)
+            {
+                int result = dialog_.result_;
+                dialog_ = null;
+                if (result == 0)
+                {
+                    return Push(MakeSave(menus_[select_][1]));
+                }
+                return true;
+            }
+            int num = menus_.Length;
+            if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_UP))
+            {
+                select_ = (select_ - 1 + num) % num;
+            }
+            if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_DOWN))
+            {
+                select_ = (select_ + 1) % num;
+            }
+            if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
+            {
+                dialog_ = MakeDialog(LT("ｽﾛｯﾄ<0>にセーブしますか？", menus_[select_][1] + 1), BUTTONSTR_HAI_IIE);
+                return Push(dialog_);
+            }
+            else if (apdat_.IsPushSoftLabel(2))
+            {
+                formMan.Pop();
+            }
+        }
+        else if (type_ == TYPE_SAVE)
+        {
+            frame_++;
+            if (saveState_ == 0)
+            {
+                saveState_ = 1;
+            }
+            else if (saveState_ == 1)
+            {
+                main.AppData.currentSaveSlot_ = value1_;
+                try
+                {
+                    apdat_.SaveGame();
+                    text_ = LT("ｽﾛｯﾄ<0>にセーブしました", value1_ + 1);
+                }
+                catch (System.Exception e)
+                {
+                    if (bririlin.common.cfg.Config.PRINT)
+                    {
+                        Log.Info(e);
+                    }
+                    text_ = "セーブに失敗しました";
+                }
+                saveState_ = 2;
+            }
+            else if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT) || apdat_.IsPushSoftLabel(2))
+            {
+                // セーブの窓とスロット選択を閉じる
+                formMan.Pop();
+                formMan.Pop();
+            }
+        }
+        return true;
     }
 }
 }

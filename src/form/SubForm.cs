@@ -48,12 +48,6 @@ namespace form {
 		public bool untilActiveHide_;
 
 		/// <summary>
-		/// Starts at -1, which differs from any zero-based button index a dialog could hold in
-		/// select_.
-		/// </summary>
-		public int result_ = -1;
-
-		/// <summary>
 		/// Set to 0 by InitDialog. MakeDialog with a default selection overwrites it only after
 		/// InitDialog has run, so that call order must stay.
 		/// </summary>
@@ -112,8 +106,6 @@ namespace form {
 		public int page2_;
 
 		public int humanCharaIndex_;
-
-		private SubForm dialog_;
 
 		private SubForm subForm_;
 

@@ -29,8 +29,8 @@ namespace game
 			// disp_pos holds the screen position used for drawing. The static-render conversion
 			// goes into a shared static buffer whose y becomes the sort layer, so it must be read
 			// before another Human overwrites it.
-			this.Camera.ConvertGlobalToCamera(this.pos, this.disp_pos);
-			this.Camera.ConvertGlobalToCamera_staticRender(this.pos, Human.camera_pos_shadow_staticRender);
+			Camera.ConvertGlobalToCamera(this.pos, this.disp_pos);
+			Camera.ConvertGlobalToCamera_staticRender(this.pos, Human.camera_pos_shadow_staticRender);
 			// Culls against a 20 by 30 box whose bottom centre is the feet, from x-10 to x+10 and
 			// from y-30 to y, so a person partly in view is still queued.
 			if (!GameUtil.ChRectHitRect(this.disp_pos[0] - 10, this.disp_pos[1] - 30, 20, 30, form.GameForm.VIEW_X, form.GameForm.VIEW_Y, form.GameForm.GAME_VIEW_W, form.GameForm.GAME_VIEW_H, false))

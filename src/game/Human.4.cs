@@ -201,7 +201,7 @@ namespace game
 						{
 							for (int i = 0; i < group.sub.Length; i++)
 							{
-								Proc_registSitChair(group.sub[i], (MoveNode)map.node.ElementAt(script[1]));
+								Proc_registSitChair(group.sub[i], map.move_node[script[1]]);
 							}
 						}
 

@@ -222,10 +222,10 @@ namespace game
 					num5 = -Group.INIT_DIS[this.group.dataIndex][this.group.formation][this.group_older - 1].z_;
 					num6 = Group.INIT_DIS[this.group.dataIndex][this.group.formation][this.group_older - 1].x_;
 				}
-				Human.TMEP_GOAL_GSUB.x_ = this.goal_pos.x_ + num5;
-				Human.TMEP_GOAL_GSUB.z_ = this.goal_pos.z_ + num6;
-				Human.MOVE_DIS.x_ = JMath.Abs(Human.TMEP_GOAL_GSUB.x_ - this.pos.x_);
-				Human.MOVE_DIS.z_ = JMath.Abs(Human.TMEP_GOAL_GSUB.z_ - this.pos.z_);
+				this.TMEP_GOAL_GSUB.x_ = this.goal_pos.x_ + num5;
+				this.TMEP_GOAL_GSUB.z_ = this.goal_pos.z_ + num6;
+				Human.MOVE_DIS.x_ = JMath.Abs(this.TMEP_GOAL_GSUB.x_ - this.pos.x_);
+				Human.MOVE_DIS.z_ = JMath.Abs(this.TMEP_GOAL_GSUB.z_ - this.pos.z_);
 				float num7 = Human.HUMAN_V * 115f / 100f;
 				float num8 = Human.MOVE_DIS.x_;
 				if (num8 < Human.MOVE_DIS.z_)
@@ -238,11 +238,11 @@ namespace game
 				}
 				this.v.x_ = GameUtil.RateChA(Human.MOVE_DIS.x_, Human.MOVE_DIS.z_, num7);
 				this.v.z_ = GameUtil.RateChB(Human.MOVE_DIS.x_, Human.MOVE_DIS.z_, num7);
-				if (Human.TMEP_GOAL_GSUB.x_ < this.pos.x_)
+				if (this.TMEP_GOAL_GSUB.x_ < this.pos.x_)
 				{
 					this.v.x_ *= -1f;
 				}
-				if (Human.TMEP_GOAL_GSUB.z_ < this.pos.z_)
+				if (this.TMEP_GOAL_GSUB.z_ < this.pos.z_)
 				{
 					this.v.z_ *= -1f;
 				}

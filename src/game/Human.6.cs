@@ -624,7 +624,7 @@ namespace game {
             for (int i = 0; i < route.Size() - 1; i++) {
                 for (int j = route.Size() - 1; j > i; j--) { //後ろから
                     MoveNode mn1 = (MoveNode)route.ElementAt(i);
-                    MoveNode mn2 = (MoveNode)route.ElementAt(i);
+                    MoveNode mn2 = (MoveNode)route.ElementAt(j);
                     SetMath setMath1 = mn1.belong_setMath;
                     SetMath setMath2 = mn2.belong_setMath;
                     //現在の座席数と次の座席数を比較し小さい側が後に。。。

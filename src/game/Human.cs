@@ -797,10 +797,9 @@ namespace game
 		public int manual_dishIcon;
 
 		/// <summary>
-		/// A static jagged array that is never created in the shown code, so it stays null until
-		/// something assigns it.
+		/// The pixel width of each speech bubble text of ef_fukiMessage, built once from the texts.
 		/// </summary>
-		public static int[][] ef_fukidashiMessageLen;
+		public static int[][] ef_fukidashiMessageLen = MakeFukidashiMessageLen();
 
 
 		// 直前の相手との距離

@@ -37,6 +37,11 @@ namespace game {
 		public const int DISH_STATE_CARRY    = 6;
 		
 		
+		// 店員の担当（Human.job_info）
+		public const int HMCLERK_INDEX_HALL = 1;
+		public const int HMCLERK_INDEX_KITCHEN = 2;
+		public const int HMCLERK_INDEX_KITCHEN_COMMAND = 3;
+		
 		public static int HUMAN_MAX = 50;
 		public static int APPEAR_RATE = 250;
 		public static int APPEAR_RATE_PASSERBY = 25;

@@ -617,7 +617,7 @@ namespace game
 					int[] task = (int[])kitanime_task.ElementAt(wk);
 					task[KITANI_TASK_TIME]++;
 					
-					if (now_sec >= GameForm.CLOSE_TIME)
+					if (now_sec / 6 >= GameForm.CLOSE_TIME)
 					{
 						task[KITANI_TASK_TIME] = KITANI_PANOUT_T;
 					}

@@ -627,7 +627,7 @@ namespace game
 			if (flg_control) {
 				flg_control = false;
 				if (controlObj_id != - 1) {
-					humans.RemoveElementAt(controlObj_id);
+					humans.RemoveElement(apdat_.hm.GetHumanFromId(storeId, controlObj_id));
 					controlObj_id = - 1;
 				}
 			}

@@ -486,5 +486,147 @@ public partial class AppData {
 	public void LoadGame(int slot) {
 		this.LoadGame(slot, false);
 	}
+	//===========================================================================================================
+	// 起動・データ
+	//===========================================================================================================
+	//アプリのバージョン
+	public const int APPLI_VERSION = 100;
+
+	//表データ(BootForm.Load が読む)
+	public data.ChipModel[] commonChipModels_;//マップチップ(共通、ID 順)
+	public data.ChipModel[] changeChipModels_;//マップチップ(内装で変わる、ID 順)
+	public data.ClerkData[] clerkData_;//店員
+	public data.Job[] job_;//職業
+	public data.Skill[] skill_;//スキル
+	public data.Furniture[] furniture_;//家具(ID 順)
+	public data.FurnitureSet[] furnitureSet_;//テーブルセット(ID 順)
+	public data.Guest[] guest_;//お客さん
+	public data.Generation[] generation_;//世代
+	public data.Store[] store_;//店
+	public data.Layout[] layout_;//内装
+	public data.Menu[] menu_;//料理
+	public data.Recipe[] recipe_;//レシピ
+	public data.Food[] food_;//食材
+	public data.FoodSeach[] fs_;//食材探し
+	public data.ManagePlan[] mplan_;//経営案
+	public data.EventData[] eventData_;//イベント(ID 順)
+
+	//サーバー
+	public static readonly string URL = Config.URL_SERVER;
+	public string CGI_COMMON_QUERY {
+		get { return "dev=" + platform_; }
+	}
+
+	//記録の名前 [RS_SYSTEM の RSSYS_*, RS_RESOURCE の RSRES_*]
+	public static readonly string[][] RSFILENAMESS = new string[][] {
+		new string[] {"sys", "save1", "save2", "auto1", "auto2"},
+		new string[] {"test", "human", "xls", "com", "map", "guestbody", "title", "furniture", "commonmapchip", "article", "minigame", "area", "changemapchip", "sound.dat"},
+	};
+	//ダウンロードするファイル(中身は共通リソースの記録を順に並べたもの)
+	public static readonly string[] strDatFileName_ = new string[] {"res1.dat", "res2.dat"};
+	//各ファイルの最初の記録の番号(最後は記録の総数)
+	public static readonly int[] dateFileHead_ = new int[] {0, 5, 13};
+
+	//サウンド
+	public static readonly int[] BGM = new int[] {RESSOUND_SND_BGM_TITLE, RESSOUND_SND_BGM_MAIN1, RESSOUND_SND_BGM_MAIN2, RESSOUND_SND_BGM_KAKUTOKU, RESSOUND_SND_BGM_UKIUKI};
+	public static readonly int[] SE = new int[] {RESSOUND_SND_SE_OPEN, RESSOUND_SND_SE_KANASHIMI, RESSOUND_SND_SE_LVUP, RESSOUND_SND_SE_MONEY1, RESSOUND_SND_SE_MONEY2, RESSOUND_SND_SE_YOROKOBI, RESSOUND_SND_SE_CLOSE, RESSOUND_SND_SE_FANFALE, RESSOUND_SND_00KIRAN1, RESSOUND_SND_03MISS, RESSOUND_SND_06DECIDE, RESSOUND_SND_09BU};
+	//[BGM, SE] の名前(デバッグの再生用)
+	public static readonly string[][] SOUND_FILENAME = new string[][] {
+		new string[] {"bgm_title", "bgm_main1", "bgm_main2", "bgm_kakutoku", "bgm_ukiuki"},
+		new string[] {"se_open", "se_kanashimi", "se_lvup", "se_money1", "se_money2", "se_yorokobi", "se_close", "se_fanfale", "00kiran1", "03miss", "06decide", "09bu"},
+	};
+
+	//システム記録の初期値
+	public static readonly Property[] defSysSaveP_ = new Property[SYSSAVEP_END];
+	public static readonly int[] defSysSaveI_ = new int[] {
+		0,	//SYSSAVEI_VER
+		0,	//SYSSAVEI_FLAG
+		0,	//SYSSAVEI_DLCNT
+		3,	//SYSSAVEI_BGM_LEVEL
+		3,	//SYSSAVEI_SE_LEVEL
+		0,	//SYSSAVEI_REGIST_WAIT(0 なので最初の起動で認証する)
+		0,	//SYSSAVEI_SAVE1_DATE
+		0,	//SYSSAVEI_SAVE2_DATE
+		0,	//SYSSAVEI_CURRENT_SAVE
+		0,	//SYSSAVEI_OPEN_HIGHSPEED
+		0,	//SYSSAVEI_TROPHY
+		0,	//SYSSAVEI_AUTO1_DATE
+		0,	//SYSSAVEI_AUTO2_DATE
+		0,	//SYSSAVEI_SCREEN_ORIENTATION
+		0,	//SYSSAVEI_CURRENCY
+		0,	//SYSSAVEI_PADMODE
+		0,	//SYSSAVEI_RESTORATION_DATA
+	};
+	public static readonly long[] defSysSaveL_ = new long[SYSSAVEL_END];
+	public static readonly string[] defSysSaveS_ = new string[SYSSAVES_END];
+	public static readonly byte[][] defSysSaveB_ = new byte[SYSSAVEB_END][];
+
+	//ゲーム記録の初期値
+	public static readonly Property[] defSaveP_ = new Property[] {
+		new Property(null, new int[0], null, null, null),	//SAVEP_EVENT_NUM
+	};
+	public static readonly int[] defSaveI_ = new int[] {
+		APPLI_VERSION,	//SAVEI_SAVEVER
+		1,	//SAVEI_YEAR
+		0,	//SAVEI_MONTH
+		0,	//SAVEI_WEEK
+		0,	//SAVEI_TIME
+		0,	//SAVEI_TIME_OLD
+		0,	//SAVEI_GAMESEC
+		0,	//SAVEI_CUSTOMER_INSTORE
+		0,	//SAVEI_FLAG
+		0,	//SAVEI_RIDE_TALK_CHARA
+		0,	//SAVEI_MAIN_BGM_GRADE
+		0,	//SAVEI_REPORT
+		0,	//SAVEI_QUALITY
+		0,	//SAVEI_GAME_SPEED
+		0,	//SAVEI_ENDING
+		0,	//SAVEI_SAVEDATA_VERSION
+		0,	//SAVEI_RESTORE_OLD_LOAD
+	};
+	public static readonly long[] defSaveL_ = new long[] {
+		3000000,	//SAVEL_MONEY
+		0,	//SAVEL_PR
+		0,	//SAVEL_VTR
+	};
+	public static readonly string[] defSaveS_ = new string[SAVES_END];
+	public static readonly byte[][] defSaveB_ = new byte[SAVEB_END][];
+
+	public static void LogOut(string str) {
+		if (Config.PRINT) Log.Info(str, null);
+	}
+
+	//旧形式の記録の復元(この版の記録は新形式なので、確かめた印をつけるだけ)
+	public void RestorationData() {
+		if (sysSave_.ints[SYSSAVEI_RESTORATION_DATA] == 0) {
+			sysSave_.ints[SYSSAVEI_RESTORATION_DATA] = 1;
+			SaveSystem();
+		}
+	}
+
+	//ID 順に並べ直す(ID の抜けは null)
+	public data.BaseData[] AdjustDataList(data.BaseData[] list, int kind) {
+		int max = -1;
+		for (int i = 0; i < list.Length; ++i) {
+			if (list[i].id_ > max) max = list[i].id_;
+		}
+		data.BaseData[] ret = (data.BaseData[])Array.CreateInstance(list.GetType().GetElementType(), max + 1);
+		for (int i = 0; i < list.Length; ++i) {
+			if (ret[list[i].id_] != null) LogOut("■AppData.cs adjustDataList() kind = " + kind + ", id重複 = " + list[i].id_);
+			ret[list[i].id_] = list[i];
+		}
+		return ret;
+	}
+
+	//ファイルを落として記録ごとに分ける
+	public byte[][] PhpDlFile(string url, string name) {
+		return frmBoot_.DivServerData(name);
+	}
+
+	//ライセンス認証(応答の 2 行目が最新のバージョン。拒否されたら例外)
+	public byte[] CgiRegist(string uid, string type) {
+		string url = URL + "regist.php?" + CGI_COMMON_QUERY + "&pid=" + PID + "&ver=" + APPLI_VERSION + "&uid=" + uid + "&type=" + type;
+		return Http.Connect(url, null, false);
+	}
 }
 }//namespace

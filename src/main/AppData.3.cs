@@ -23,7 +23,7 @@ namespace main
 				if (bririlin.common.cfg.Config.PRINT) bririlin.unity.util.Log.Info("LoadGame" + (((save_.ints[16] != 1)) ? "[NORMAL]" : "[OLD_LOAD]"), null);
 				//event数の長さに合わせる
 				eventNum_ = new int[eventData_.Length];
-				java.lang.JSystem.Arraycopy(save_.pros[0].ints, 0, eventNum_, 0, save_.pros[0].ints.Length);
+				java.lang.JSystem.Arraycopy(save_.pros[0].ints, 0, eventNum_, 0, System.Math.Min(save_.pros[0].ints.Length, eventNum_.Length));
 
 				delayEvents_ = new java.util.Vector();
 				bais = new java.io.ByteArrayInputStream(save_.bins[18]);
@@ -844,5 +844,19 @@ namespace main
 			tmpInt4_[3] = br[3];
 			return tmpInt4_;
 		}
+
+		//===========================================================================================================
+		// 時間の進み方(ゲーム画面)
+		//===========================================================================================================
+		//体感時間(秒)：1日(WEEK_SECOND)をこの秒数で進めた時の速さ
+		public static int DAY_SECOND1 = 240;//営業中
+		public static int DAY_SECOND2 = 120;//閉店～24:00
+		public static int DAY_SECOND3 = 120;//24:00～6:00
+		public static int DAY_SECOND4 = 120;//6:00～開店
+		//1フレームで進むsave_.ints[SAVEI_TIME]の量(20fps)
+		public static int FRAME_TIME1 = WEEK_SECOND / (DAY_SECOND1 * 20);
+		public static int FRAME_TIME2 = WEEK_SECOND / (DAY_SECOND2 * 20);
+		public static int FRAME_TIME3 = WEEK_SECOND / (DAY_SECOND3 * 20);
+		public static int FRAME_TIME4 = WEEK_SECOND / (DAY_SECOND4 * 20);
 	}
 }

@@ -742,5 +742,208 @@ namespace main
 				} // switch
 			} // for
 		}
+	
+		//===========================================================================================================
+		// シミュレーション・奥行き描画
+		//===========================================================================================================
+
+		/// <summary>店舗ごとのマップ</summary>
+		public static game.Map[] maps_ = new game.Map[3];
+
+		private int nowStoreIndex_ = 0;
+
+		public int[] tmpInt4_ = new int[4];
+		public int[] rotatePoint_tmp = new int[2];
+		/// <summary>上下左右の隣</summary>
+		public static readonly int[][] DIRECT1 = new int[][] { new int[] { 0, -1 }, new int[] { 1, 0 }, new int[] { 0, 1 }, new int[] { -1, 0 } };
+
+		private int[] camera_pos = new int[2];
+		private int[] screen_pos = new int[2];
+
+		public java.util.Vector effect_ = new java.util.Vector();
+		public java.util.Vector effect_subWin_ = new java.util.Vector();
+
+		// エフェクトの時間と位置
+		public const int EFF_INCOME_TIME = 20;
+		public const int EFF_BONUSICON_TIME2 = 24;
+		public const int EFF_HUMANFUKIDASHI_INIY = 40;
+
+		/// <summary>
+		/// エフェクトのフレームごとの位置ずれ [エフェクト種類][フレーム] = {x, y}（スクリーン、上が＋）
+		/// </summary>
+		public static readonly int[][][] EFPOS_DATA = MakeEfPosData();
+
+		private static int[][][] MakeEfPosData()
+		{
+			int[][][] data = new int[14][][];
+			for (int i = 0; i < data.Length; i++)
+			{
+				data[i] = new int[0][];
+			}
+			// 0 金額報告: はじめに浮き上がってから止まる
+			data[0] = new int[EFF_INCOME_TIME][];
+			for (int t = 0; t < EFF_INCOME_TIME; t++)
+			{
+				int rise = (t < 8) ? 20 + t * 2 : 36;
+				data[0][t] = new int[] { 0, rise };
+			}
+			// 13 ボーナスアイコン
+			data[13] = new int[EFF_BONUSICON_TIME2][];
+			for (int t = 0; t < EFF_BONUSICON_TIME2; t++)
+			{
+				data[13][t] = new int[] { 0, t };
+			}
+			return data;
+		}
+
+		/// <summary>吹き出しの文字 [カテゴリ][番号]</summary>
+		public static readonly string[][] fukiMessage = game.Human.ef_fukiMessage;
+
+		public game.Map[] GetMaps()
+		{
+			return maps_;
+		}
+
+		public int GetNowStoreIndex()
+		{
+			return nowStoreIndex_;
+		}
+
+		public void SetNowStoreIndex(int index)
+		{
+			nowStoreIndex_ = index;
+			NOWSTORE_INDEX = index;
+		}
+
+		/// <summary>
+		/// 表示する店舗を変える（カーソルはその店のマップの中央へ）
+		/// </summary>
+		public void ChangeMap(int index)
+		{
+			SetNowStoreIndex(index);
+			game.Map map = maps_[index];
+			if (map == null || camera == null)
+			{
+				return;
+			}
+			camera.cursor_address[0] = map.MAP_WIDTH / 2;
+			camera.cursor_address[1] = map.MAP_HEIGHT / 2;
+			camera.cursor_cell[0] = 0;
+			camera.cursor_cell[1] = 0;
+			game.Camera.ConvertAddressToScreen(index, camera.cursor_address[0], camera.cursor_address[1], screen_pos);
+			game.Camera.pos.x_ = screen_pos[0];
+			game.Camera.pos.y_ = screen_pos[1];
+			game.Camera.old_pos.Set(game.Camera.pos);
+		}
+
+		/// <summary>
+		/// テーブルのない置き場所に持っているテーブルを置く
+		/// </summary>
+		public void ChSetTable()
+		{
+			for (int i = 0; i < maps_.Length; i++)
+			{
+				if (maps_[i] == null) continue;
+				data.PlayerData.GetInstance().SetTable(maps_[i]);
+			}
+		}
+
+		// 描画キュー {種類, id, 奥行き, a, b, フレーム, x, y, 暗い(1/0), パラメータ}
+		private java.util.Vector gameObjects_ = new java.util.Vector();
+
+		public void InsertGameObject(int type, int id, int depth, int a, int b, int frame, int x, int y, bool dark)
+		{
+			InsertGameObject(type, id, depth, a, b, frame, x, y, dark, 0);
+		}
+
+		/// <summary>
+		/// 奥行き順に描くものを積む（奥行きの小さいものから描く、同じなら積んだ順）
+		/// 種類 1 客, 2 店員(id はリストの番号, param はレイヤー), 3 マップチップ(a 画像, b seb),
+		/// 4 家具, 5 自動ドア, 6・9・11 小物(a seb, b 画像), 10 料理アイコン(id), 12 照明
+		/// </summary>
+		public void InsertGameObject(int type, int id, int depth, int a, int b, int frame, int x, int y, bool dark, int param)
+		{
+			int[] obj = new int[] { type, id, depth, a, b, frame, x, y, dark ? 1 : 0, param };
+			int i = gameObjects_.Size();
+			while (i > 0 && ((int[])gameObjects_.ElementAt(i - 1))[2] > depth)
+			{
+				i--;
+			}
+			gameObjects_.InsertElementAt(obj, i);
+		}
+
+		/// <summary>
+		/// 積んだものを奥から描いてキューを空にする
+		/// </summary>
+		public void DrawGameObject(Graphics g)
+		{
+			int nowIndex = GetNowStoreIndex();
+			for (int i = 0; i < gameObjects_.Size(); i++)
+			{
+				int[] obj = (int[])gameObjects_.ElementAt(i);
+				int x = obj[6];
+				int y = obj[7];
+				switch (obj[0])
+				{
+					case 1:
+					case 2:
+					{
+						java.util.Vector v = (obj[0] == 1) ? hm.GetHumans_s(nowIndex) : hm.GetClerks_s(nowIndex);
+						if (obj[1] < 0 || obj[1] >= v.Size()) break;
+						Human human = (Human)v.ElementAt(obj[1]);
+						human.Draw(g, x, y, obj[9], true);
+						break;
+					}
+					case 3:
+					{
+						ResourceManager res = (resChangeMapChip_ != null) ? resChangeMapChip_ : resCommanMapChip_;
+						DrawSeb(g, x, y, ResSeb(res, obj[4]), ResImg(res, obj[3]), obj[5]);
+						break;
+					}
+					case 4:
+					{
+						if (resFurniture_ == null) break;
+						DrawSeb(g, x, y, ResSeb(resFurniture_, 0), ResImg(resFurniture_, obj[1]), obj[5]);
+						break;
+					}
+					case 5:
+					case 6:
+					case 9:
+					case 11:
+					{
+						DrawSeb(g, x, y, ResSeb(resCom_, obj[3]), ResImg(resCom_, obj[4]), obj[5]);
+						break;
+					}
+					case 10:
+					{
+						bririlin.unity.ui.Image img = ResImg(resCom_, RESCOM_IMG_MENUDEV_DISHICON);
+						if (img == null) break;
+						g.DrawImage(img, x - 8, y - 8, obj[1] % 15 * 16, obj[1] / 15 * 16, 16, 16);
+						break;
+					}
+					case 12:
+					{
+						// 照明は夜だけ光る
+						if (frmGame_.ChDaytime()) break;
+						g.SetColor(Graphics.GetColorOfRGB(255, 240, 160));
+						g.FillRect(x - 1, y - 1, 3, 3);
+						break;
+					}
+				}
+			}
+			gameObjects_.RemoveAllElements();
+		}
+
+		private static bririlin.unity.ui.Seb ResSeb(ResourceManager res, int index)
+		{
+			if (res == null || res.seb == null || index < 0 || index >= res.seb.Length) return null;
+			return res.seb[index];
+		}
+
+		private static bririlin.unity.ui.Image ResImg(ResourceManager res, int index)
+		{
+			if (res == null || res.img == null || index < 0 || index >= res.img.Length) return null;
+			return res.img[index];
+		}
 	}
 }

@@ -1082,5 +1082,252 @@ namespace main
 			imgOutline2_.SetTransparentEnabled(true);
 			g.DrawImage(imgOutline2_, x + bnd[0] - lineWidth, y + bnd[1] - lineWidth, 0, 0, width, height);
 		}
+
+		//===========================================================================================================
+		// イベント・スクリプト・ポップアップ
+		//===========================================================================================================
+
+		//ポップアップの文(PUPID_ の順。<0>,<1>… にタブ区切りの引数が入る)
+		public static readonly string[] PUP_STR =
+		{
+			"<0>が<1>のｽｷﾙを覚えました",
+			"<0>号店の<1>がLv<2>になりました",
+			"<0>が<1>号店のｷｯﾁﾝに入りました",
+			"<0>が<1>号店のﾎｰﾙに入りました",
+			"<0>は控え室で待機します",
+			"経営案「<0>」が追加されました",
+			"維持費<0>を支払いました",
+			"<0>が買えるようになりました",
+			"<0>号店のｷｯﾁﾝに店員がいません",
+			"<0>号店のﾎｰﾙに店員がいません",
+			"<0>号店に出せるﾒﾆｭｰがありません",
+			"食材「<0>」を手に入れました",
+			"<0>のﾒﾆｭｰ開発ができるようになりました",
+			"<0>を手に入れました",
+			"内装「<0>」を手に入れました",
+			"食材「<0>」を<1>個手に入れました",
+			"食材「<0>」を1個手に入れました",
+			"<0>の仕入れ先が見つかりました",
+			"増築できる数が<0>増えました",
+			"<0>は開発経験値を<1>得ました",
+		};
+
+		//先頭のポップアップを出している時間
+		public int popupTime_;
+
+		public SubForm ExecEvent(int id)
+		{
+			return ExecEvent(id, null, null);
+		}
+
+		public SubForm ExecEvent(int id, string arg)
+		{
+			return ExecEvent(id, arg, null);
+		}
+
+		/// <summary>
+		/// events.txt のイベント id を起こす。回数を eventNum_ に数え、そのスクリプトを実行して、
+		/// 最初に出る窓を返す(窓を開かないイベントは null)。
+		/// </summary>
+		public SubForm ExecEvent(int id, string arg, int[] values)
+		{
+			eventNum_[id]++;
+			return ExecuteScript(eventData_[id].script_, true, arg, values, 0);
+		}
+
+		//イベント id が一度でも起きたか
+		public bool CheckAlreadyEvent(int id)
+		{
+			return eventNum_[id] > 0;
+		}
+
+		public SubForm ExecuteScript(string script, bool disp, string arg, int[] values, int start)
+		{
+			return ExecuteScript(script, disp, arg, values, start, -1);
+		}
+
+		/*
+		 * スクリプトの書式(events.txt, 客・食材探し・経営案の表のスクリプト欄)
+		 *   コマンドを ";" で区切り、コマンド名と数の引数を半角空白で区切る。空のスクリプトは何もしない。
+		 *   例: "talk 12;money 5000"
+		 *   talk N     会話 talks_[N] を開く(guestId があればその客が話す)
+		 *   event N    イベント窓 eventMsgs_[N] を開く
+		 *   sys N      システムダイアログ systemMsgs_[N] を開く
+		 *   news N     お知らせ N を出す(ShowNews。スクリプトのほかの窓の後に出る)
+		 *   table N    家具セット N を一つ手に入れる(窓 63)
+		 *   guest N    客 N が来店できるようになる(窓 64)
+		 *   menu N     料理 N を手に入れる(窓 65)
+		 *   recipe N   レシピ N を見つける(窓 81)
+		 *   store N    店舗 N(0 から)を表示する(窓 86)
+		 *   money N    N 円もらう、負なら払う(窓 91)
+		 *   delay W E  W 週後にイベント E を起こす(delayEvents_)
+		 * 数の引数 "$n" は values[n] になる。arg(タブ区切り)は窓の文の <0>,<1>… に入る。
+		 * disp が false なら talk, event, sys, news は開かない(呼び出し側が自分の会話を出す)。
+		 * start 番目のコマンドから実行する。窓はコマンドの順に出し、最初に出る窓を返す。
+		 */
+		public SubForm ExecuteScript(string script, bool disp, string arg, int[] values, int start, int guestId)
+		{
+			Vector forms = new Vector();
+			string[] cmds = StringUtil.Split(script, ";");
+			for (int i = start; i < cmds.Length; i++)
+			{
+				if (StringEx.Length(cmds[i]) == 0)
+				{
+					continue;
+				}
+				string[] w = StringUtil.Split(cmds[i], " ");
+				string cmd = w[0];
+				int n = ScriptNum(w[1], values);
+				SubForm form = null;
+				if (cmd == "talk" || cmd == "event" || cmd == "sys" || cmd == "news")
+				{
+					if (!disp)
+					{
+						continue;
+					}
+					if (cmd == "talk")
+					{
+						form = SubForm.MakeTalkForm(n, arg);
+						if (guestId >= 0)
+						{
+							form.humanCharaIndex_ = guestId;
+						}
+					}
+					else if (cmd == "event")
+					{
+						form = SubForm.MakeEvent(eventMsgs_[n], arg, n);
+					}
+					else if (cmd == "sys")
+					{
+						form = SubForm.MakeSystemDialog(n, arg);
+					}
+					else
+					{
+						ShowNews(n, arg);
+						continue;
+					}
+				}
+				else if (cmd == "table")
+				{
+					FurnitureSet fset = furnitureSet_[n];
+					if (fset.state_ == 0)
+					{
+						fset.ChangeState(1);
+					}
+					fset.haveNum_++;
+					form = new SubForm(SubForm.TYPE_GET_TABLE);
+					form.furnitureSet_index = n;
+				}
+				else if (cmd == "guest")
+				{
+					if (guest_[n].state_ == 0)
+					{
+						guest_[n].ChangeState(1);
+					}
+					form = new SubForm(SubForm.TYPE_GET_GUEST);
+					form.guest_index = n;
+				}
+				else if (cmd == "menu")
+				{
+					data.Menu.FindMenu(menu_[n]);
+					form = new SubForm(SubForm.TYPE_GET_NEWMENU);
+					form.menu_index = n;
+				}
+				else if (cmd == "recipe")
+				{
+					if (recipe_[n].state_ == Recipe.STATE_UNFINDED)
+					{
+						recipe_[n].ChangeState(Recipe.STATE_FINDED);
+					}
+					form = new SubForm(SubForm.TYPE_RECIPE_GET);
+					form.recipe_index = n;
+				}
+				else if (cmd == "store")
+				{
+					form = new SubForm(SubForm.TYPE_CHANGE_NOWSTOREINDEX, n);
+				}
+				else if (cmd == "money")
+				{
+					form = new SubForm(SubForm.TYPE_GET_MONEY, n);
+				}
+				else if (cmd == "delay")
+				{
+					delayEvents_.AddElement(new DelayEvent(ScriptNum(w[2], values), DateToDays(save_.ints[1], save_.ints[2], save_.ints[3]) + n * 7));
+					continue;
+				}
+				forms.AddElement(form);
+			}
+			//後から積んだ窓が先に出るので、後ろのコマンドの窓から積む
+			for (int i = forms.Size() - 1; i >= 0; i--)
+			{
+				Push((SubForm)forms.ElementAt(i));
+			}
+			return (forms.Size() > 0) ? (SubForm)forms.ElementAt(0) : null;
+		}
+
+		private static int ScriptNum(string word, int[] values)
+		{
+			if (word[0] == '$')
+			{
+				return values[JInteger.ParseInt(StringEx.SubstringJ(word, 1))];
+			}
+			return JInteger.ParseInt(word);
+		}
+
+		/// <summary>
+		/// 日の来た delayEvents_ を起こす。ゲーム画面が更新ごとに呼ぶ。
+		/// </summary>
+		public void UpdateDelayEvent()
+		{
+			int today = DateToDays(save_.ints[1], save_.ints[2], save_.ints[3]);
+			for (int i = 0; i < delayEvents_.Size(); )
+			{
+				DelayEvent de = (DelayEvent)delayEvents_.ElementAt(i);
+				if (de.day_ > today)
+				{
+					i++;
+					continue;
+				}
+				delayEvents_.RemoveElementAt(i);
+				ExecEvent(de.eventId_);
+			}
+		}
+
+		//ポップアップを積む(args はタブ区切りで PUP_STR[id] の <0>,<1>… に入る)
+		public void AddPopupMessage(int id, string args)
+		{
+			popupMessages_.AddElement(StringUtil.Replace(PUP_STR[id], args));
+		}
+
+		/// <summary>
+		/// ポップアップを先頭から一つずつ POPUP_BASETIME フレーム出して消す。ゲーム画面が更新ごとに呼ぶ。
+		/// </summary>
+		public void UpdatePopup()
+		{
+			if (popupMessages_.Size() == 0)
+			{
+				popupTime_ = 0;
+				return;
+			}
+			popupTime_++;
+			if (popupTime_ >= POPUP_BASETIME)
+			{
+				popupMessages_.RemoveElementAt(0);
+				popupTime_ = 0;
+			}
+		}
+
+		//先頭のポップアップを描く。ゲーム画面が描画ごとに呼ぶ。
+		public void DrawPopup(Graphics g)
+		{
+			if (popupMessages_.Size() == 0)
+			{
+				return;
+			}
+			int y = 30 + GameForm.VIEW_Y / 2;
+			DrawFillArcRect(g, 8, y, 224, 20, 4, 255, 250, 235, 199, 146, 105);
+			g.SetColor(SubForm.SC_WINDOW_BLACK);
+			g.DrawString((string)popupMessages_.ElementAt(0), 120f, (float)(y + 4), 2);
+		}
 	}
 }

@@ -56,7 +56,7 @@ namespace main
         /// Pending popup entries wait in this Vector. The PUPID_ ids and POPUP_BASETIME near the
         /// end of the class are the popup constants that go with it.
         /// </summary>
-        public java.util.Vector popupScriptBuffer_;//ポップアップに溜まっているところ
+        public java.util.Vector popupMessages_;//ポップアップに溜まっているところ
         /// <summary>
         /// Static, unlike the other text arrays here. Every AppData instance shares the one array,
         /// and creating a new instance does not clear it.
@@ -1258,6 +1258,138 @@ namespace main
         /// </summary>
         public const int POPUP_BASETIME = 60;
 
+        //ソフトキーの表示名（SOFT_～の順）
+        public static readonly string[] softLabels_ = new string[]
+        {
+            "",
+            "終了",
+            "戻る",
+            "ｾｰﾌﾞ",
+            "ﾒﾆｭｰ",
+            "ｻｲﾄ",
+            "ﾋﾝﾄ",
+            "切替",
+            "外す",
+            "説明",
+            "移動",
+            "削除",
+            "ｷﾞﾌﾞｱｯﾌﾟ",
+            "ｷｬﾝｾﾙ",
+            "能力",
+            "予想",
+            "購入",
+            "転職",
+            "評価",
+            "ﾚｼﾋﾟ",
+            "在庫",
+        };
 
+        //デバッグ表示用のフキダシ（Human.ef_fukiMessageを一列に並べたもの）
+        public static readonly string[] fukiMessageDebug =
+            System.Linq.Enumerable.ToArray(System.Linq.Enumerable.SelectMany(game.Human.ef_fukiMessage, row => row));
+        public static readonly int FUKIDASHI_MAX = fukiMessageDebug.Length;
+
+        //ロード時に2号店のデータを1号店に作り直したかどうか
+        public bool flg_bugIndex2on1;
+
+        //左右のソフトキーに挟まれた下部の幅が240に足りないかどうか
+        public bool isSoftLabelSpaceShort()
+        {
+            return GetSoftLabelSpaceWidth() < 240;
+        }
+
+        //下部バーを240幅で描くための縮小率
+        public float getSoftLabelSpaceScaleRate()
+        {
+            if (!isSoftLabelSpaceShort())
+            {
+                return 1f;
+            }
+            return GetSoftLabelSpaceWidth() / 240f;
+        }
+
+        private int GetSoftLabelSpaceWidth()
+        {
+            return form.GameForm.VIEW_W - surface.GameView.GetInstance().GetSideSoftWidth() * 2;
+        }
+
+        //円以外の金額表示（ドル表記なら1/100にして、通貨記号を数字の左に付ける）
+        public void DrawMoney_en(Graphics g, int seb, long value, int x, int y, int padding, int comma_padding, int anchor)
+        {
+            DrawMoney_en(g, seb, value, x, y, padding, comma_padding, anchor, true);
+        }
+
+        public void DrawMoney_en(Graphics g, int seb, long value, int x, int y, int padding, int comma_padding, int anchor, bool mark)
+        {
+            bool dollar = (sysSave_.ints[SYSSAVEI_CURRENCY] == 1);
+            if (dollar)
+            {
+                value /= 100;
+            }
+            DrawNumImageComma(g, seb, value, x, y, padding, comma_padding, anchor);
+            if (!mark)
+            {
+                return;
+            }
+            string digits = java.lang.JString.ValueOf(value);
+            int width = java.lang.StringEx.Length(digits) * 8 + (java.lang.StringEx.Length(digits) - 1) / 3 * comma_padding;
+            int left = x;
+            if (anchor == 2)
+            {
+                left -= width / 2;
+            }
+            else if (anchor == 4)
+            {
+                left -= width;
+            }
+            g.DrawString(dollar ? "$" : "¥", left - 1, y - 2, 4);
+        }
+
+        //left～rightをnum等分（間隔space）したindex番目の範囲 {左, 右}
+        public int[] GetEvenlyDivisionArea(int left, int right, int num, int index, int space)
+        {
+            int width = (right - left - space * (num - 1)) / num;
+            int start = left + (width + space) * index;
+            return new int[] { start, start + width };
+        }
+
+        //文字列の長さに合わせたフキダシ（下向き）
+        public void Draw_fukidashi(Graphics g, string str, int x, int y)
+        {
+            int width = g.GetFont(null).StringWidth(str) + 8;
+            int dx = x - width / 2;
+            int rest = width;
+            do
+            {
+                int dw = ClampMax(27, rest);
+                g.DrawImage(resCom_.img[RESCOM_IMG_FUKIDASHI_BACK], dx, y, 6, 0, dw, 21);
+                dx += dw;
+                rest -= dw;
+            }
+            while (rest > 0);
+            g.DrawImage(resCom_.img[RESCOM_IMG_FUKIDASHI_BACK], x - 2, y, 33, 0, 5, 21);
+            DrawSeb(g, x - width / 2 - 6, y, resCom_.seb[RESCOM_SEB_FUKIDASHI_BACK], resCom_.img[RESCOM_IMG_FUKIDASHI_BACK], 0);
+            DrawSeb(g, x + width / 2, y, resCom_.seb[RESCOM_SEB_FUKIDASHI_BACK], resCom_.img[RESCOM_IMG_FUKIDASHI_BACK], 1);
+            g.SetColor(Graphics.GetColorOfRGB(0, 0, 0));
+            g.DrawString(str, x, y + 3, 2);
+        }
+
+        //キー入力と画面
+        public Canvas canvas_ = Canvas.GetInstance();
+
+        //唯一のインスタンス
+        private static AppData instance_;
+
+        /// <summary>
+        /// 全体情報のインスタンスを返す（なければ作る）
+        /// </summary>
+        public static AppData GetInstance()
+        {
+            if (instance_ == null)
+            {
+                instance_ = new AppData();
+            }
+            return instance_;
+        }
     }
 }
