@@ -12,7 +12,7 @@ namespace data
 		public const int KIND_CHANGE = 0;	// 内装で変わるチップ(resChangeMapChip_)
 		public const int KIND_COMMON = 1;	// 共通のチップ(resCommanMapChip_)
 		public const int FLAG_GROUND = (1<<1);	// 床に敷くチップ
-		public int kind_;
+		private int kind_;
 		public string name_;
 		/// <summary>
 		/// 内装の系統(描画の識別に id_ + root_ * 100 を使う)

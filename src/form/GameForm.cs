@@ -294,6 +294,7 @@ namespace form
 				add = AppData.FRAME_TIME4;
 			}
 			apdat_.save_.ints[AppData.SAVEI_TIME] += add;
+			SubForm.Update_managePlan(add);
 			bool nextMonth = false;
 			if (apdat_.save_.ints[AppData.SAVEI_TIME] >= AppData.WEEK_SECOND) {
 				apdat_.save_.ints[AppData.SAVEI_TIME] -= AppData.WEEK_SECOND;

@@ -446,6 +446,7 @@ void AddMenu(int menuId, int state) {
 			p_data.ClearCatchClerk();
 		}
 		InitMenuWindow();
+		InitStoreWindow();
 		InitClerk();
 		return Init2();
 	}
@@ -610,6 +611,10 @@ void AddMenu(int menuId, int state) {
 			{
 				return Pop();
 			}
+		}
+		else if (IsStoreWindow())
+		{
+			return UpdateStoreWindow();
 		}
 		else if (IsMenuWindow())
 		{
@@ -1392,6 +1397,7 @@ void AddMenu(int menuId, int state) {
 		else if (type_ >= TYPE_TABLE_CHANGE && type_ <= TYPE_SETLAYOUT)
 		{
 			DrawPlainWindow(g);
+			DrawStoreWindow(g);
 		}
 		else
 		{

@@ -638,5 +638,604 @@ namespace form {
 				}
 			}
 		}
+		//-----------------------------------------------------
+		// 店・経営計画・テーブル・食材探し・お客さんの窓
+		//-----------------------------------------------------
+		//経営計画の実施期間（1日）
+		public const int MPLAN_ACTING_TIME = AppData.WEEK_SECOND;
+		//実施中の経営計画の状態
+		public const int MPLAN_STATE_ACTING = 5;
+
+		bool IsStoreWindow () {
+			switch ( type_ ) {
+				case TYPE_ENDING:
+				case TYPE_GUEST_INFO:
+				case TYPE_GUEST_INFO_FROM_G:
+				case TYPE_LEADER_STUDY:
+				case TYPE_LEADER_STUDY2:
+				case TYPE_TABLE_INFO:
+				case TYPE_TABLE_CHANGE:
+				case TYPE_STORE_START:
+				case TYPE_AREA_START:
+				case TYPE_TVNEWS:
+				case TYPE_AREA_INFO:
+				case TYPE_FOODSEARCH_PLACE:
+				case TYPE_FOODSEARCH_MAIN:
+				case TYPE_FOODSEARCH_LIST:
+				case TYPE_STORE_INFO:
+				case TYPE_GUEST_INFOALL:
+				case TYPE_SETLAYOUT:
+				case TYPE_GET_TABLE:
+				case TYPE_GET_GUEST:
+				case TYPE_REFORM:
+				case TYPE_STORE_NEWOPEN:
+				case TYPE_STORE_MOVE:
+				case TYPE_STORE_EXTEND:
+				case TYPE_MEDAL_INFO:
+				case TYPE_MEDAL_GET:
+					return true;
+			}
+			return false;
+		}
+
+		void InitStoreWindow () {
+			if ( type_ == TYPE_CLEARPOINT ) {
+				clearPoint_highScore = apdat_.sysSave_.lngs [ 0 ];
+				clearPoint_score = 0;
+			} else if ( type_ == TYPE_AREA_INFO_FROM_M ) {
+				mplan_index = -1;
+			} else if ( type_ == TYPE_LEADER_STUDY ) {
+				select_ = apdat_.GetNowStoreIndex ();
+			} else if ( type_ == TYPE_FOODSEARCH_PLACE ) {
+				page2_ = 0;
+			} else if ( type_ == TYPE_GUEST_INFOALL ) {
+				ary1 = new java.util.Vector ();
+				for ( int i = 0 ; i < apdat_.guest_.Length ; i++ ) {
+					if ( apdat_.guest_ [ i ].state_ != 0 ) {
+						ary1.AddElement ( apdat_.guest_ [ i ] );
+					}
+				}
+			}
+		}
+
+		bool UpdateStoreWindow () {
+			frame_ = ( frame_ + 1 ) % int.MaxValue;
+			bool ok = canvas_.CheckKeyPulse ( MyCanvasBase.KEY_SELECT );
+			bool back = apdat_.IsPushSoftLabel ( 2 );
+			switch ( type_ ) {
+				case TYPE_LEADER_STUDY:
+					return UpdateLeaderStudy ( ok, back );
+				case TYPE_LEADER_STUDY2:
+					return UpdateLeaderStudy2 ( ok, back );
+				case TYPE_AREA_INFO:
+					return UpdateAreaInfo ( ok, back );
+				case TYPE_TABLE_INFO:
+					if ( ok ) {
+						SubForm sub = new SubForm ( TYPE_TABLE_CHANGE );
+						sub.setMath_index = setMath_index;
+						formMan_.Pop ();
+						return apdat_.Push ( sub );
+					}
+					break;
+				case TYPE_TABLE_CHANGE:
+					return UpdateTableChange ( ok, back );
+				case TYPE_FOODSEARCH_PLACE:
+					return UpdateFsPlace ( ok, back );
+				case TYPE_FOODSEARCH_MAIN:
+					p_data.Update_fs ();
+					if ( p_data.fs_end == 2 && ( ok || back ) ) {
+						formMan_.Pop ();
+						return apdat_.Push ( new SubForm ( TYPE_FOODSEARCH_LIST ) );
+					}
+					return true;
+				case TYPE_FOODSEARCH_LIST:
+					if ( ok || back ) {
+						//手に入れた物を反映する
+						formMan_.Pop ();
+						p_data.End_fs ();
+						apdat_.PlayBgm ( 1 );
+					}
+					return true;
+				case TYPE_STORE_INFO:
+					if ( canvas_.CheckKeyPulse ( MyCanvasBase.KEY_LEFT ) || canvas_.CheckKeyPulse ( MyCanvasBase.KEY_RIGHT ) ) {
+						page_ = p_data.SelectMoveStoreIndexUpDown ( page_ );
+						Store.SetPopularEvaFromSubForm ( page_ );
+					}
+					if ( ok || back ) {
+						formMan_.Pop ();
+						ChGenePopularOver50 ( false );
+						return true;
+					}
+					return true;
+				case TYPE_GUEST_INFOALL:
+					return UpdateGuestAll ( ok, back );
+				case TYPE_SETLAYOUT:
+					return UpdateSetLayout ( ok, back );
+				case TYPE_REFORM:
+				case TYPE_STORE_NEWOPEN:
+				case TYPE_STORE_MOVE:
+				case TYPE_STORE_EXTEND:
+					//真っ暗な間に店を作り変える
+					if ( frame_ == FADE_TIME_V + FADE_TIME_WAIT / 2 ) {
+						DoStoreTask ();
+					}
+					if ( frame_ >= FADE_TIME_V + FADE_TIME_WAIT + FADE_TIME_V ) {
+						return formMan_.Pop ();
+					}
+					return true;
+				case TYPE_GET_TABLE:
+				case TYPE_GET_GUEST:
+					if ( frame_ > anime_getTable [ anime_getTable.Length - 1 ] && ( ok || back ) ) {
+						return formMan_.Pop ();
+					}
+					return true;
+				case TYPE_STORE_START:
+				case TYPE_AREA_START:
+				case TYPE_TVNEWS:
+					//窓を出さない演出は少し待って閉じる
+					if ( frame_ >= 40 || ok ) {
+						return formMan_.Pop ();
+					}
+					return true;
+			}
+			if ( ok || back ) {
+				return formMan_.Pop ();
+			}
+			return true;
+		}
+
+		// 店舗ごとの経営計画
+		bool UpdateLeaderStudy ( bool ok, bool back ) {
+			int num = p_data.now_store.Length;
+			if ( canvas_.CheckKeyRepeat ( MyCanvasBase.KEY_UP ) ) {
+				do {
+					select_ = ( select_ - 1 + num ) % num;
+				} while ( p_data.now_store [ select_ ] == null );
+			} else if ( canvas_.CheckKeyRepeat ( MyCanvasBase.KEY_DOWN ) ) {
+				do {
+					select_ = ( select_ + 1 ) % num;
+				} while ( p_data.now_store [ select_ ] == null );
+			} else if ( ok ) {
+				if ( p_data.now_store [ select_ ].acting_leaderInstructId_ != -1 ) {
+					return Push ( MakeDialog ( "実施中の経営計画があります" ) );
+				}
+				SubForm sub = new SubForm ( TYPE_LEADER_STUDY2 );
+				sub.nowStore_index = select_;
+				return Push ( sub );
+			} else if ( back ) {
+				return formMan_.Pop ();
+			}
+			return true;
+		}
+
+		// 経営計画を選ぶ
+		bool UpdateLeaderStudy2 ( bool ok, bool back ) {
+			int num = ary1.Size ();
+			int old = select_;
+			if ( canvas_.CheckKeyRepeat ( MyCanvasBase.KEY_UP ) ) {
+				select_ = ( select_ - 1 + num ) % num;
+			} else if ( canvas_.CheckKeyRepeat ( MyCanvasBase.KEY_DOWN ) ) {
+				select_ = ( select_ + 1 ) % num;
+			} else if ( back ) {
+				return formMan_.Pop ();
+			}
+			if ( old != select_ ) {
+				ScrollUpdate ( num, 5 );
+				textLay_.SetText ( ( ( ManagePlan )ary1.ElementAt ( select_ ) ).explain_ );
+				textLay_.Flush ();
+			}
+			if ( !ok ) {
+				return true;
+			}
+			ManagePlan mplan = ( ManagePlan )ary1.ElementAt ( select_ );
+			mplan.new_ = false;
+			if ( mplan.task_ == 3 || mplan.task_ == 4 || mplan.task_ == 12 ) {
+				//場所を選ぶ
+				SubForm sub = new SubForm ( TYPE_AREA_INFO );
+				sub.mplan_index = mplan.id_;
+				sub.nowStore_index = nowStore_index;
+				return Push ( sub );
+			}
+			int cost = ( mplan.task_ == 2 || mplan.task_ == 11 ) ? mplan.temp_minCost_ : mplan.cost_;
+			if ( apdat_.save_.lngs [ 0 ] < cost ) {
+				return Push ( MakeDialog ( "資金が足りません" ) );
+			}
+			apdat_.SubMoney ( cost, PlayerData.REPORT_MPLAN );
+			StartManagePlan ( mplan, nowStore_index, -1 );
+			return formMan_.Pop ();
+		}
+
+		// 出店・移転・増築の場所
+		bool UpdateAreaInfo ( bool ok, bool back ) {
+			p_data.Area_update ( this );
+			if ( back ) {
+				return formMan_.Pop ();
+			}
+			if ( !ok || select_ != 0 ) {
+				return true;
+			}
+			ManagePlan mplan = apdat_.mplan_ [ mplan_index ];
+			Store st = apdat_.store_ [ page_ ];
+			int slot = -1;
+			for ( int i = 0 ; i < p_data.now_store.Length ; i++ ) {
+				if ( p_data.now_store [ i ] != null && p_data.now_store [ i ].id_ == st.id_ ) {
+					slot = i;
+				}
+			}
+			int cost = st.cost_ [ st.extend_num ];
+			int row = nowStore_index;
+			if ( mplan.task_ == 12 ) {
+				if ( slot == -1 || st.extend_num >= 2 ) {
+					return Push ( MakeDialog ( "ここは増築できません" ) );
+				}
+				cost = st.cost_ [ st.extend_num + 1 ];
+				row = slot;
+			} else {
+				if ( slot != -1 || st.acting_leaderInstructId_ != -1 ) {
+					return Push ( MakeDialog ( "ここには出店できません" ) );
+				}
+				if ( mplan.task_ == 3 && p_data.nowStoreNum >= p_data.now_store.Length ) {
+					return Push ( MakeDialog ( "これ以上出店できません" ) );
+				}
+				if ( mplan.task_ == 4 ) {
+					cost /= 2;
+				}
+			}
+			if ( p_data.now_store [ row ].acting_leaderInstructId_ != -1 ) {
+				return Push ( MakeDialog ( "実施中の経営計画があります" ) );
+			}
+			if ( apdat_.save_.lngs [ 0 ] < cost ) {
+				return Push ( MakeDialog ( "資金が足りません" ) );
+			}
+			apdat_.SubMoney ( cost, PlayerData.REPORT_BUILD );
+			StartManagePlan ( mplan, row, mplan.task_ == 12 ? -1 : page_ );
+			formMan_.Pop ();
+			return formMan_.Pop ();
+		}
+
+		// 経営計画を始める（target: 出店・移転先の店）
+		void StartManagePlan ( ManagePlan mplan, int row, int target ) {
+			mplan.state_ = MPLAN_STATE_ACTING;
+			mplan.acting_cnt = MPLAN_ACTING_TIME;
+			p_data.now_store [ row ].acting_leaderInstructId_ = mplan.id_;
+			if ( target != -1 ) {
+				apdat_.store_ [ target ].acting_leaderInstructId_ = mplan.id_;
+			}
+		}
+
+		// 実施中の経営計画を進める（ゲーム画面から毎フレーム）
+		public static void Update_managePlan ( int add ) {
+			AppData apdat = AppData.GetInstance ();
+			for ( int i = 0 ; i < apdat.mplan_.Length ; i++ ) {
+				ManagePlan mplan = apdat.mplan_ [ i ];
+				if ( mplan.state_ != MPLAN_STATE_ACTING ) {
+					continue;
+				}
+				mplan.acting_cnt -= add;
+				if ( mplan.acting_cnt <= 0 ) {
+					mplan.acting_cnt = 0;
+					EndManagePlan ( mplan );
+				}
+			}
+		}
+
+		// 経営計画が終わって、その仕事をする
+		static void EndManagePlan ( ManagePlan mplan ) {
+			AppData apdat = AppData.GetInstance ();
+			PlayerData pdata = PlayerData.GetInstance ();
+			int row = -1;
+			for ( int i = 0 ; i < pdata.now_store.Length ; i++ ) {
+				if ( pdata.now_store [ i ] != null && pdata.now_store [ i ].acting_leaderInstructId_ == mplan.id_ ) {
+					pdata.now_store [ i ].acting_leaderInstructId_ = -1;
+					row = i;
+				}
+			}
+			int target = -1;
+			for ( int i = 0 ; i < apdat.store_.Length ; i++ ) {
+				if ( apdat.store_ [ i ].acting_leaderInstructId_ == mplan.id_ ) {
+					apdat.store_ [ i ].acting_leaderInstructId_ = -1;
+					target = i;
+				}
+			}
+			//新規出店は済み、他はまた選べる
+			mplan.state_ = ( mplan.task_ == 3 ) ? 2 : 1;
+			if ( row == -1 ) {
+				return;
+			}
+			SubForm sub = null;
+			if ( mplan.task_ == 3 && target != -1 ) {
+				sub = new SubForm ( TYPE_STORE_NEWOPEN, target );
+			} else if ( mplan.task_ == 4 && target != -1 ) {
+				sub = new SubForm ( TYPE_STORE_MOVE, target );
+			} else if ( mplan.task_ == 12 ) {
+				sub = new SubForm ( TYPE_STORE_EXTEND );
+			} else if ( mplan.task_ == 2 ) {
+				//内装を選ぶ店を表示する
+				if ( row != apdat.GetNowStoreIndex () ) {
+					apdat.ChangeMap ( row );
+					apdat.frmGame_.SetAllDraw ();
+				}
+				sub = new SubForm ( TYPE_SETLAYOUT );
+			} else if ( mplan.task_ == 11 ) {
+				//かぼちゃ市場に食材が並ぶ
+				pdata.pumpkin_sellItem.RemoveAllElements ();
+				for ( int i = 0 ; i < apdat.food_.Length ; i++ ) {
+					if ( apdat.food_ [ i ].state_ != 0 ) {
+						pdata.pumpkin_sellItem.AddElement ( new int [] { i, 3 } );
+						apdat.food_ [ i ].sellNew_ = true;
+					}
+				}
+				sub = new SubForm ( TYPE_PUMPKIN );
+			} else if ( StringEx.Length ( mplan.execsScript_ ) > 0 ) {
+				apdat.ExecuteScript ( mplan.execsScript_, true, ( string )null, ( int [] )null, 0 );
+			}
+			if ( sub != null ) {
+				sub.nowStore_index = row;
+				sub.mplan_index = mplan.id_;
+				apdat.Push ( sub );
+			}
+		}
+
+		// 暗転中の店の作り変え
+		void DoStoreTask () {
+			int slot = nowStore_index;
+			if ( type_ == TYPE_REFORM ) {
+				Store s = p_data.now_store [ slot ];
+				for ( int i = 0 ; i < 3 ; i++ ) {
+					java.util.Vector v = ( java.util.Vector )ary1.ElementAt ( i );
+					if ( v.Size () == 0 ) {
+						continue;
+					}
+					Layout layout = ( Layout )v.ElementAt ( p_data.reform_index [ i ] );
+					if ( i == 0 ) {
+						s.root_floor_ = layout.root_index_;
+					} else if ( i == 1 ) {
+						s.root_wall_ = layout.root_index_;
+					} else {
+						s.root_regi_ = layout.root_index_;
+					}
+				}
+			} else if ( type_ == TYPE_STORE_NEWOPEN ) {
+				for ( int i = 0 ; i < p_data.now_store.Length ; i++ ) {
+					if ( p_data.now_store [ i ] == null ) {
+						slot = i;
+						break;
+					}
+				}
+				p_data.AddNewStore ( slot, value1_, apdat_.store_ [ value1_ ].extend_num );
+			} else if ( type_ == TYPE_STORE_MOVE ) {
+				p_data.MoveStore ( slot, value1_ );
+			} else if ( type_ == TYPE_STORE_EXTEND ) {
+				p_data.ExtendStore ( slot );
+			}
+			if ( type_ != TYPE_REFORM ) {
+				p_data.SetHumanAppearData ( slot );
+				p_data.RefreshStoreParam ();
+				apdat_.ChSetTable ();
+			}
+			apdat_.ChangeMap ( slot );
+			apdat_.frmGame_.SetAllDraw ();
+		}
+
+		// テーブルの入れ替え（ary1: -1 片付ける, それ以外 FurnitureSet の番号）
+		bool UpdateTableChange ( bool ok, bool back ) {
+			int num = ary1.Size ();
+			SetMath smath = apdat_.GetMaps () [ apdat_.GetNowStoreIndex () ].setmath_node [ setMath_index ];
+			if ( canvas_.CheckKeyRepeat ( MyCanvasBase.KEY_UP ) ) {
+				select_ = ( select_ - 1 + num ) % num;
+				ScrollUpdate ( num, 5 );
+			} else if ( canvas_.CheckKeyRepeat ( MyCanvasBase.KEY_DOWN ) ) {
+				select_ = ( select_ + 1 ) % num;
+				ScrollUpdate ( num, 5 );
+			} else if ( ok ) {
+				int idx = ( ( JInteger )ary1.ElementAt ( select_ ) ).IntValue ();
+				if ( idx == -1 ) {
+					smath.SetFurnitureSet ( null );
+				} else {
+					FurnitureSet fs = apdat_.furnitureSet_ [ idx ];
+					if ( fs.haveNum_ <= 0 ) {
+						return Push ( MakeDialog ( "在庫がありません" ) );
+					}
+					fs.haveNum_--;
+					smath.SetFurnitureSet ( fs );
+				}
+				UpdateFSetNewMark ();
+				p_data.RefreshStoreParam ();
+				apdat_.frmGame_.SetAllDraw ();
+				return formMan_.Pop ();
+			} else if ( back ) {
+				//置いていたテーブルを戻す
+				if ( smath.furniture_set != null ) {
+					smath.furniture_set.haveNum_--;
+				}
+				UpdateFSetNewMark ();
+				return formMan_.Pop ();
+			}
+			return true;
+		}
+
+		// 食材探しの場所（上下:場所 左右:地点）
+		bool UpdateFsPlace ( bool ok, bool back ) {
+			int num = ary1.Size ();
+			if ( num == 0 ) {
+				return formMan_.Pop ();
+			}
+			FoodSeach fs = ( FoodSeach )ary1.ElementAt ( select_ );
+			int pnum = fs.conquest.Length;
+			if ( canvas_.CheckKeyRepeat ( MyCanvasBase.KEY_UP ) ) {
+				select_ = ( select_ - 1 + num ) % num;
+				page2_ = 0;
+			} else if ( canvas_.CheckKeyRepeat ( MyCanvasBase.KEY_DOWN ) ) {
+				select_ = ( select_ + 1 ) % num;
+				page2_ = 0;
+			} else if ( canvas_.CheckKeyRepeat ( MyCanvasBase.KEY_LEFT ) ) {
+				page2_ = ( page2_ - 1 + pnum ) % pnum;
+			} else if ( canvas_.CheckKeyRepeat ( MyCanvasBase.KEY_RIGHT ) ) {
+				page2_ = ( page2_ + 1 ) % pnum;
+			} else if ( ok ) {
+				p_data.selectFs_index = fs.id_;
+				p_data.selectFs_conquestIndex = page2_;
+				if ( fs.conquest [ page2_ ] [ 0 ] == 0 ) {
+					fs.conquest [ page2_ ] [ 0 ] = 1;
+				}
+				fs.new_ = false;
+				formMan_.Pop ();
+				return apdat_.Push ( new SubForm ( TYPE_FOODSEARCH_MAIN ) );
+			} else if ( back ) {
+				return formMan_.Pop ();
+			}
+			return true;
+		}
+
+		// 客層一覧
+		bool UpdateGuestAll ( bool ok, bool back ) {
+			int num = ary1.Size ();
+			if ( select_ >= num ) {
+				select_ = 0;
+			}
+			if ( num > 0 && canvas_.CheckKeyRepeat ( MyCanvasBase.KEY_UP ) ) {
+				select_ = ( select_ - 1 + num ) % num;
+				ScrollUpdate ( num, 6 );
+			} else if ( num > 0 && canvas_.CheckKeyRepeat ( MyCanvasBase.KEY_DOWN ) ) {
+				select_ = ( select_ + 1 ) % num;
+				ScrollUpdate ( num, 6 );
+			} else if ( num > 0 && ok ) {
+				SubForm sub = new SubForm ( TYPE_GUEST_INFO_FROM_G );
+				sub.guest_index = ( ( Guest )ary1.ElementAt ( select_ ) ).id_;
+				return Push ( sub );
+			} else if ( back ) {
+				return formMan_.Pop ();
+			}
+			return true;
+		}
+
+		// 内装（上下:床・壁・レジ 左右:種類）
+		bool UpdateSetLayout ( bool ok, bool back ) {
+			java.util.Vector v = ( java.util.Vector )ary1.ElementAt ( select_ );
+			int num = v.Size ();
+			if ( canvas_.CheckKeyRepeat ( MyCanvasBase.KEY_UP ) ) {
+				select_ = ( select_ + 2 ) % 3;
+			} else if ( canvas_.CheckKeyRepeat ( MyCanvasBase.KEY_DOWN ) ) {
+				select_ = ( select_ + 1 ) % 3;
+			} else if ( num > 0 && canvas_.CheckKeyRepeat ( MyCanvasBase.KEY_LEFT ) ) {
+				p_data.reform_index [ select_ ] = ( p_data.reform_index [ select_ ] - 1 + num ) % num;
+			} else if ( num > 0 && canvas_.CheckKeyRepeat ( MyCanvasBase.KEY_RIGHT ) ) {
+				p_data.reform_index [ select_ ] = ( p_data.reform_index [ select_ ] + 1 ) % num;
+			} else if ( ok || back ) {
+				//選んだ内装を暗転中に張り替える
+				SubForm sub = new SubForm ( TYPE_REFORM );
+				sub.nowStore_index = apdat_.GetNowStoreIndex ();
+				sub.ary1 = ary1;
+				formMan_.Pop ();
+				return apdat_.Push ( sub );
+			}
+			return true;
+		}
+
+		//-----------------------------------------------------
+		// 題名だけの窓の中身
+		//-----------------------------------------------------
+		void DrawStoreWindow ( Graphics g ) {
+			g.SetColor ( SC_WINDOW_BLACK );
+			if ( type_ == TYPE_TABLE_CHANGE ) {
+				for ( int i = scrollValue_ ; i < ary1.Size () && i < scrollValue_ + 5 ; i++ ) {
+					int y = 66 + ( i - scrollValue_ ) * 26;
+					int idx = ( ( JInteger )ary1.ElementAt ( i ) ).IntValue ();
+					DrawStoreRow ( g, y, i, 24 );
+					g.SetColor ( SC_WINDOW_BLACK );
+					if ( idx == -1 ) {
+						g.DrawString ( "片付ける", 24, y + 6 );
+						continue;
+					}
+					FurnitureSet fs = apdat_.furnitureSet_ [ idx ];
+					g.DrawString ( fs.name_, 24, y + 6 );
+					g.DrawString ( LT ( "<0>人", fs.capacity_ ), 150, y + 6, 4 );
+					g.DrawString ( LT ( "のこり<0>", fs.haveNum_ ), 216, y + 6, 4 );
+					if ( fs.new_ ) {
+						g.DrawImage ( apdat_.resCom_.img [ TYPE_GET_MONEY ], 16, y + 9 );
+					}
+				}
+			} else if ( type_ == TYPE_FOODSEARCH_PLACE ) {
+				for ( int i = 0 ; i < ary1.Size () && i < 4 ; i++ ) {
+					FoodSeach fs = ( FoodSeach )ary1.ElementAt ( i );
+					int y = 66 + i * 26;
+					DrawStoreRow ( g, y, i, 24 );
+					g.SetColor ( SC_WINDOW_BLACK );
+					g.DrawString ( apdat_.store_ [ fs.town_ ].name_, 24, y + 6 );
+					if ( i == select_ ) {
+						int state = fs.conquest [ page2_ ] [ 0 ];
+						g.DrawString ( LT ( "<0>地点 <1>", ( page2_ + 1 ) + "\t" + ( state == 2 ? LT ( "制覇" ) : LT ( "探索中" ) ) ), 216, y + 6, 4 );
+					}
+				}
+				g.SetColor ( SC_WINDOW_BLUE );
+				g.DrawString ( "お店の店員みんなで探します", 120, 178, 2 );
+			} else if ( type_ == TYPE_FOODSEARCH_LIST ) {
+				g.DrawString ( "手に入れた物", 120, 66, 2 );
+				for ( int i = 0 ; i < p_data.getFsItemData.Size () && i < 6 ; i++ ) {
+					int [] item = ( int [] )p_data.getFsItemData.ElementAt ( i );
+					int y = 86 + i * 18;
+					string str;
+					if ( item [ 0 ] == PlayerData.FS_GETITME_ID_FOOD ) {
+						str = apdat_.food_ [ item [ 1 ] ].name_;
+					} else if ( item [ 0 ] == PlayerData.FS_GETITME_ID_MENU ) {
+						str = apdat_.menu_ [ item [ 1 ] ].name_;
+					} else {
+						str = YEN ( "円", item [ 1 ] );
+					}
+					g.DrawString ( str, 120, y, 2 );
+				}
+			} else if ( type_ == TYPE_STORE_INFO ) {
+				Store s = p_data.now_store [ page_ ];
+				g.DrawString ( LT ( "<0>号店 <1>", ( page_ + 1 ) + "\t" + s.name_ ), 120, 66, 2 );
+				g.DrawString ( s.scale_explain_ [ s.extend_num ], 120, 84, 2 );
+				g.SetColor ( SC_WINDOW_BLUE );
+				g.DrawString ( "人気", 24, 104 );
+				for ( int i = 0 ; i < Generation.NAME.Length ; i++ ) {
+					int dx = 25 + ( i % 2 ) * 94;
+					int dy = 122 + ( i / 2 ) * 18;
+					g.SetColor ( SC_WINDOW_BLACK );
+					g.DrawString ( Generation.NAME [ i ], dx, dy );
+					Draw_heart ( g, dx + 64, dy + 2, s.popular_ [ i ] + s.popular_skill_ [ i ], true );
+				}
+			} else if ( type_ == TYPE_GUEST_INFOALL ) {
+				for ( int i = scrollValue_ ; i < ary1.Size () && i < scrollValue_ + 6 ; i++ ) {
+					Guest guest = ( Guest )ary1.ElementAt ( i );
+					int y = 66 + ( i - scrollValue_ ) * 22;
+					DrawStoreRow ( g, y, i, 20 );
+					g.SetColor ( SC_WINDOW_BLACK );
+					g.DrawString ( guest.name_, 24, y + 4 );
+					if ( guest.generation_ < Generation.NAME.Length ) {
+						g.DrawString ( Generation.NAME [ guest.generation_ ], 150, y + 4, 2 );
+					}
+					g.DrawString ( LT ( "<0>点", guest.storeEva_highScore ), 216, y + 4, 4 );
+				}
+			} else if ( type_ == TYPE_SETLAYOUT ) {
+				string [] names = { "床", "壁", "レジ" };
+				for ( int i = 0 ; i < 3 ; i++ ) {
+					java.util.Vector v = ( java.util.Vector )ary1.ElementAt ( i );
+					int y = 70 + i * 30;
+					DrawStoreRow ( g, y, i, 24 );
+					g.SetColor ( SC_WINDOW_BLACK );
+					g.DrawString ( names [ i ], 24, y + 6 );
+					if ( v.Size () == 0 ) {
+						continue;
+					}
+					Layout layout = ( Layout )v.ElementAt ( p_data.reform_index [ i ] );
+					g.DrawString ( LT ( "ﾀｲﾌﾟ<0>", layout.root_index_ + 1 ), 120, y + 6, 2 );
+					g.DrawString ( YEN ( "円", layout.cost_ ), 216, y + 6, 4 );
+				}
+				g.SetColor ( SC_WINDOW_BLUE );
+				g.DrawString ( "左右で選んで決定で張り替えます", 120, 178, 2 );
+			}
+		}
+
+		// 選べる行（選択中は色付き）
+		void DrawStoreRow ( Graphics g, int y, int i, int h ) {
+			if ( i == select_ ) {
+				g.SetColor ( SC_WINDOW_SELECT );
+				g.FillRect ( 18, y, 204, h );
+			}
+			GameView.AddTouch ( g, 3, 18, y, 204, h, 0x20000 | i );
+		}
 	}
 }

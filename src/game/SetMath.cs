@@ -261,12 +261,16 @@ namespace game
 		}
 
 		/// <summary>
-		/// 床に置くもの（テーブル下の影など）をオフスクリーン用に積む
+		/// オフスクリーン（床）に描くもの。テーブルとイスはイスが動くので Draw で毎フレーム積み、
+		/// 床に残すものは持たない
 		/// </summary>
 		public void Draw_offscreen(Graphics g)
 		{
 		}
 
+		/// <summary>
+		/// オフスクリーンのずらした所だけ描き直す時（Draw_offscreen と同じく床に描くものはない）
+		/// </summary>
 		public void Draw_offscreen2(Graphics g, int[] draw_rect)
 		{
 		}

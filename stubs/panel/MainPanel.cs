@@ -51,7 +51,7 @@ namespace panel
 			return text_;
 		}
 
-		/// <summary>端末側：利用者が text を打ち終えた（最大文字数で切る）</summary>
+		/// <summary>端末側：利用者が text を打ち終えた（最大長で切る。半角1・全角2と数える）</summary>
 		public void Enter(string text)
 		{
 			lock (typeof(MainPanel))
@@ -61,11 +61,18 @@ namespace panel
 					pending_ = null;
 				}
 			}
-			if (text.Length > maxLength_)
+			int len = 0;
+			int i = 0;
+			for (; i < text.Length; i++)
 			{
-				text = text.Substring(0, maxLength_);
+				char c = text[i];
+				len += (c < 0x80 || (0xff61 <= c && c <= 0xff9f)) ? 1 : 2;
+				if (len > maxLength_)
+				{
+					break;
+				}
 			}
-			onFinish_(text);
+			onFinish_(text.Substring(0, i));
 		}
 	}
 }

@@ -165,7 +165,7 @@ namespace bririlin.unity.ui
 		{
 			if (graphics_ == null)
 			{
-				graphics_ = new Graphics(240, 240, true);
+				graphics_ = new Graphics(240, 240);
 			}
 			return graphics_;
 		}

@@ -26,7 +26,6 @@ namespace bririlin.unity.ui
 
 		private readonly int width_;
 		private readonly int height_;
-		private readonly bool screen_;
 		private int color_ = unchecked((int)0xff000000);
 		private int originX_;
 		private int originY_;
@@ -46,11 +45,10 @@ namespace bririlin.unity.ui
 		private List<DrawnString> strings_ = new List<DrawnString>();
 		private List<DrawnString> lastStrings_ = new List<DrawnString>();
 
-		public Graphics(int width, int height, bool screen)
+		public Graphics(int width, int height)
 		{
 			width_ = width;
 			height_ = height;
-			screen_ = screen;
 			clip_ = new float[] { 0, 0, width, height };
 		}
 
@@ -100,7 +98,7 @@ namespace bririlin.unity.ui
 
 		private void Record(string text, float x, float y, int anchor, int color)
 		{
-			if (disposed_ || text == null)
+			if (disposed_ || string.IsNullOrEmpty(text))
 			{
 				return;
 			}

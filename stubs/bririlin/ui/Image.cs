@@ -46,7 +46,7 @@ namespace bririlin.unity.ui
 		{
 			if (graphics_ == null)
 			{
-				graphics_ = new Graphics(width_, height_, false);
+				graphics_ = new Graphics(width_, height_);
 			}
 			return graphics_;
 		}
