@@ -442,6 +442,10 @@ namespace form
 			if (apdat_.IsPushSoftLabel(AppData.SOFT_MENU)) {
 				return Push(new SubForm(SubForm.TYPE_MAIN_MENU));
 			}
+			if (p_data.nowStoreNum > 1 && canvas_.CheckKeyPulse(MyCanvasBase.KEY_SOFT1)) {
+				// 店舗の切替
+				return Push(new SubForm(SubForm.TYPE_MAPCHANGE));
+			}
 			Update_cursor();
 			if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT)) {
 				if (c_data[4] == 1) {

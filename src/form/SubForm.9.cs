@@ -684,6 +684,8 @@ namespace form {
 				clearPoint_score = 0;
 			} else if ( type_ == TYPE_AREA_INFO_FROM_M ) {
 				mplan_index = -1;
+			} else if ( type_ == TYPE_MAPCHANGE ) {
+				page_ = apdat_.GetNowStoreIndex ();
 			} else if ( type_ == TYPE_LEADER_STUDY ) {
 				select_ = apdat_.GetNowStoreIndex ();
 			} else if ( type_ == TYPE_FOODSEARCH_PLACE ) {
@@ -888,6 +890,9 @@ namespace form {
 				return Push ( MakeDialog ( "資金が足りません" ) );
 			}
 			apdat_.SubMoney ( cost, PlayerData.REPORT_BUILD );
+			if ( mplan.task_ == 12 ) {
+				p_data.extendable_num_--;
+			}
 			StartManagePlan ( mplan, row, mplan.task_ == 12 ? -1 : page_ );
 			formMan_.Pop ();
 			return formMan_.Pop ();
@@ -958,13 +963,7 @@ namespace form {
 				sub = new SubForm ( TYPE_SETLAYOUT );
 			} else if ( mplan.task_ == 11 ) {
 				//かぼちゃ市場に食材が並ぶ
-				pdata.pumpkin_sellItem.RemoveAllElements ();
-				for ( int i = 0 ; i < apdat.food_.Length ; i++ ) {
-					if ( apdat.food_ [ i ].state_ != 0 ) {
-						pdata.pumpkin_sellItem.AddElement ( new int [] { i, 3 } );
-						apdat.food_ [ i ].sellNew_ = true;
-					}
-				}
+				pdata.Update_pumpkinSellItem ();
 				sub = new SubForm ( TYPE_PUMPKIN );
 			} else if ( StringEx.Length ( mplan.execsScript_ ) > 0 ) {
 				apdat.ExecuteScript ( mplan.execsScript_, true, ( string )null, ( int [] )null, 0 );

@@ -83,7 +83,7 @@ namespace host
 					int mask = Engine.KeyMask(line);
 					if (mask == 0)
 					{
-						Console.WriteLine("keys: LEFT UP RIGHT DOWN SELECT SOFT1 SOFT2 0-9 * #; wait N; text ...; screen");
+						Console.WriteLine("keys: LEFT UP RIGHT DOWN SELECT SOFT1 SOFT2 0-9 * # F1; wait N; text ...; screen");
 						continue;
 					}
 					Canvas canvas = Canvas.GetInstance();

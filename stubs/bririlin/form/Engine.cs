@@ -6,7 +6,7 @@ namespace bririlin.unity.form
 {
 	public static class Engine
 	{
-		/// <summary>キーの名前とマスク（LEFT UP RIGHT DOWN SELECT SOFT1 SOFT2 0..9 * #）</summary>
+		/// <summary>キーの名前とマスク（LEFT UP RIGHT DOWN SELECT SOFT1 SOFT2 0..9 * # F1）</summary>
 		public static int KeyMask(string name)
 		{
 			switch (name)
@@ -20,6 +20,7 @@ namespace bririlin.unity.form
 				case "SOFT2": return MyCanvasBase.KEY_SOFT2;
 				case "*": return MyCanvasBase.KEY_CLEAR;
 				case "#": return MyCanvasBase.KEY_EDIT;
+				case "F1": return MyCanvasBase.KEY_DEBUG_F1;
 			}
 			if (name.Length == 1 && name[0] >= '0' && name[0] <= '9')
 			{

@@ -43,9 +43,10 @@ namespace bririlin.unity.util
 			return ints;
 		}
 
-		// arg をタブで区切り、n 番目を <n> に入れる
+		// arg をタブで区切り、n 番目を <n> に入れる（arg が null ならそのまま）
 		public static string Replace(string text, string arg)
 		{
+			if (arg == null) return text;
 			string[] args = Split(arg, "\t");
 			for (int i = 0; i < args.Length; i++)
 			{
