@@ -1,17 +1,15 @@
-using System;
-using System.Text;
 using game;
+using java.util;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace tests
 {
+	/// <summary>
+	/// お店の営業（issue 4）: ゲーム画面のフレームで、お客が入って食べて払うまで、経路探索、満席の行列の帰宅
+	/// </summary>
 	public class StoreTests
 	{
-		private readonly ITestOutputHelper out_;
-		public StoreTests(ITestOutputHelper o) { out_ = o; }
-
-		/// <summary>タイトルから新しいゲームを始めてゲーム画面へ（タイトルの新規ゲームと同じ手順）</summary>
+		/// <summary>タイトルの「最初から」の開始と同じ手順で新しいゲームを始め、ゲーム画面へ</summary>
 		private static GameRun NewGame()
 		{
 			GameRun run = GameRun.ToTitle();
@@ -21,29 +19,127 @@ namespace tests
 			return run;
 		}
 
-		[Fact]
-		public void Explore()
+		/// <summary>ゲーム画面の1フレーム（会話などの窓が出ていれば決定で進める）</summary>
+		private static void Step(GameRun run)
 		{
-			var err = new System.IO.StreamWriter("/tmp/T1/stderr.txt"); err.AutoFlush = true; Console.SetError(err);
-			GameRun run = NewGame();
-			var sb = new StringBuilder();
-			long money0 = run.Ap.save_.lngs[main.AppData.SAVEL_MONEY];
-			string last = "";
-			for (int f = 0; f < 40000; f++)
+			if (run.Top is form.GameForm)
 			{
 				run.Frames(1);
-				var hs = HumanManager.GetInstance().humans_s[0];
-				var cs = HumanManager.GetInstance().clerks_s[0];
-				var s = new StringBuilder();
-				s.Append("t=" + run.Ap.frmGame_.game_sec + " $" + run.Ap.save_.lngs[main.AppData.SAVEL_MONEY] + " G:");
-				for (int i = 0; i < hs.Size(); i++) { Human h = (Human)hs.ElementAt(i); s.Append(h.id + "/" + h.state + " "); }
-				s.Append(" C:");
-				for (int i = 0; i < cs.Size(); i++) { Human h = (Human)cs.ElementAt(i); s.Append(h.id + "/" + h.state + " "); }
-				string now = s.ToString();
-				if (now != last) { sb.AppendLine(f + " " + now); last = now; }
-				if (!(run.Top is form.GameForm)) { sb.AppendLine("top " + run.Top + "\n" + run.Screen()); run.Key("SELECT"); }
 			}
-			System.IO.File.WriteAllText("/tmp/T1/explore.txt", sb.ToString());
+			else
+			{
+				run.Key("SELECT");
+			}
+		}
+
+		private static Vector Humans()
+		{
+			return HumanManager.GetInstance().GetHumans_s(0);
+		}
+
+		/// <summary>お店のお客（通行人でない客、組なら代表）</summary>
+		private static Human FirstGuest()
+		{
+			for (int i = 0; i < Humans().Size(); i++)
+			{
+				Human h = (Human)Humans().ElementAt(i);
+				if (h.job == 0 && h.state != Human.STATE_PASSERBY && (h.group == null || h.group.leader == h))
+				{
+					return h;
+				}
+			}
+			return null;
+		}
+
+		[Fact]
+		public void AGuestPartyComesInOrdersEatsAndPaysItsOrder()
+		{
+			GameRun run = NewGame();
+			Human guest = null;
+			for (int f = 0; f < 1500 && (guest = FirstGuest()) == null; f++)
+			{
+				Step(run);
+			}
+			Assert.NotNull(guest);
+			System.Collections.Generic.HashSet<int> states = new System.Collections.Generic.HashSet<int>();
+			long paid = -1;
+			int income = 0;
+			for (int f = 0; f < 4000 && Humans().Contains(guest); f++)
+			{
+				states.Add(guest.state);
+				long money = run.Ap.save_.lngs[main.AppData.SAVEL_MONEY];
+				income = 0;
+				for (int i = 0; i < guest.older_menu.Size(); i++)
+				{
+					int[] m = (int[])guest.older_menu.ElementAt(i);
+					income += run.Ap.menu_[m[0]].GetMenuPrice() * m[1];
+				}
+				Step(run);
+				if (run.Ap.save_.lngs[main.AppData.SAVEL_MONEY] != money && guest.state >= Human.STATE_REST_MOVE_REGI)
+				{
+					paid = run.Ap.save_.lngs[main.AppData.SAVEL_MONEY] - money;
+				}
+			}
+			Assert.False(Humans().Contains(guest), "the party has not left; states " + string.Join(",", states));
+			foreach (int s in new int[] { Human.STATE_REST_MOVE_SEAT, Human.STATE_REST_OLDER, Human.STATE_REST_WAITCOOK, Human.STATE_REST_EATING, Human.STATE_REST_REGI, Human.STATE_REST_RETURN })
+			{
+				Assert.Contains(s, states);
+			}
+			Assert.True(income > 0);
+			Assert.Equal(income, paid);
+		}
+
+		[Fact]
+		public void RouteSearchFindsTheShortestPathOrNone()
+		{
+			GameRun run = NewGame();
+			Map map = run.Ap.GetMaps()[0];
+			RouteSearch rs = RouteSearch.GetInstance();
+			Vector route = new Vector();
+			// 通路17から席28を通ってテーブル26へ（席27を通る道より近い）
+			Assert.True(rs.SetRouteMain(map, map.move_node[17], map.move_node[26], route, MoveNode.LINE_MOVE, null));
+			Assert.Equal("28,26", Ids(route));
+			// 行列の最後尾7から店内へは行列の線を戻る。普通の移動の線では道がない
+			Assert.True(rs.SetRouteMain(map, map.move_node[7], map.move_node[23], route, MoveNode.LINE_PROCESSION, null));
+			Assert.Equal("6,5,24,23", Ids(route));
+			Assert.False(rs.SetRouteMain(map, map.move_node[7], map.move_node[23], route, MoveNode.LINE_MOVE, null));
+		}
+
+		private static string Ids(Vector route)
+		{
+			string s = "";
+			for (int i = 0; i < route.Size(); i++)
+			{
+				s += (i > 0 ? "," : "") + ((java.lang.JInteger)route.ElementAt(i)).IntValue();
+			}
+			return s;
+		}
+
+		[Fact]
+		public void AFullStoreSendsItsQueueHomeAfterQueueTime()
+		{
+			GameRun run = NewGame();
+			Map map = run.Ap.GetMaps()[0];
+			// 満席: テーブルはみな予約済み
+			foreach (SetMath sm in map.setmath_node)
+			{
+				sm.ChangeState(SetMath.STATE_RESERVE);
+			}
+			form.GameForm gf = run.Ap.frmGame_;
+			int queued = 0;
+			for (int f = 0; f < 6000 && gf.ChCustomerProcessionTime() || gf.game_sec < form.GameForm.OPEN_TIME * 6; f++)
+			{
+				Step(run);
+				queued = System.Math.Max(queued, map.ps_entrance.Size());
+			}
+			Assert.True(queued >= 2, "no queue formed");
+			Assert.True(map.ps_entrance.Size() > 0, "the queue left before queue time ended");
+			for (int f = 0; f < 600 && FirstGuest() != null; f++)
+			{
+				Step(run);
+			}
+			Assert.Equal(0, map.ps_entrance.Size());
+			Assert.Null(FirstGuest());
 		}
 	}
 }

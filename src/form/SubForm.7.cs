@@ -595,6 +595,15 @@ void AddMenu(int menuId, int state) {
 		{
 			Update_clearPoint();
 		}
+		else if (type_ == TYPE_GET_NEWMENU)
+		{
+			//窓 63, 64 と同じく、出し終えたら決定か戻るで閉じる
+			frame_++;
+			if (frame_ > anime_getTable[anime_getTable.Length - 1] && (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT) || apdat_.IsPushSoftLabel(2)))
+			{
+				return Pop();
+			}
+		}
 		else if (type_ == TYPE_MAPCHANGE)
 		{
 			return UpdateMapChange();

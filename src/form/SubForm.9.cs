@@ -711,6 +711,20 @@ namespace form {
 					return UpdateLeaderStudy2 ( ok, back );
 				case TYPE_AREA_INFO:
 					return UpdateAreaInfo ( ok, back );
+				case TYPE_GUEST_INFO:
+					if ( ok ) {
+						//カーソルをお客さんの所へ
+						Human human = ( Human )apdat_.hm.GetHumans_s ( apdat_.GetNowStoreIndex () ).ElementAt ( human_index );
+						if ( human.moveNode_my != null ) {
+							int cell = human.moveNode_my.data [ MoveNode.INFO_CELL ];
+							apdat_.camera.cursor_address [ 0 ] = human.moveNode_my.data [ MoveNode.INFO_X ];
+							apdat_.camera.cursor_address [ 1 ] = human.moveNode_my.data [ MoveNode.INFO_Y ];
+							apdat_.camera.cursor_cell [ 0 ] = cell % MoveNode.DIV_NUM;
+							apdat_.camera.cursor_cell [ 1 ] = cell / MoveNode.DIV_NUM;
+						}
+						return formMan_.Pop ();
+					}
+					break;
 				case TYPE_TABLE_INFO:
 					if ( ok ) {
 						SubForm sub = new SubForm ( TYPE_TABLE_CHANGE );
