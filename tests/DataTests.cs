@@ -1,40 +1,97 @@
 using System;
 using System.IO;
 using System.IO.Compression;
-using System.Text;
 using bririlin.unity.io;
 using Xunit;
 
 namespace tests
 {
+	/// <summary>
+	/// 起動時のデータの読み込み（issue 3）
+	/// </summary>
 	public class DataTests
 	{
-		[Theory]
-		[InlineData("common_chip_model.txt")]
-		[InlineData("menu.txt")]
-		[InlineData("leader_instruct.txt")]
-		public void Explore(string table)
+		/// <summary>同梱の表の行（Load と同じく空行は数えない）</summary>
+		private static int Rows(string name)
 		{
-			var err = new StreamWriter("/tmp/T1/stderr-" + table); err.AutoFlush = true; Console.SetError(err);
-			GameRun run = GameRun.ToTitle();
-			RecordStore rs = RecordStore.OpenRecordStore(1);
-			byte[] jar = rs.ReadRecord(2);
-			var ms = new MemoryStream(); ms.Write(jar, 0, jar.Length);
-			using (var z = new ZipArchive(ms, ZipArchiveMode.Update, true))
+			string text = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "res", name)).Replace("\r", "");
+			return Array.FindAll(text.Split('\n'), l => l.Length > 0).Length;
+		}
+
+		/// <summary>表の行数（id_ で並べ直した表は空きを数えない）</summary>
+		private static int Count(Array table)
+		{
+			int n = 0;
+			foreach (object o in table)
 			{
-				var e = z.GetEntry(table);
-				string text; using (var r = new StreamReader(e.Open())) text = r.ReadToEnd();
-				string[] lines = text.Split('\n');
+				if (o != null) n++;
+			}
+			return n;
+		}
+
+		[Fact]
+		public void FirstBootFillsEveryTableFromItsFile()
+		{
+			GameRun run = GameRun.ToTitle();
+			main.AppData ap = run.Ap;
+			object[][] tables = new object[][]
+			{
+				new object[] { "common_chip_model.txt", ap.commonChipModels_ }, new object[] { "change_chip_model.txt", ap.changeChipModels_ },
+				new object[] { "clerk.txt", ap.clerkData_ }, new object[] { "job.txt", ap.job_ }, new object[] { "skill.txt", ap.skill_ },
+				new object[] { "furniture.txt", ap.furniture_ }, new object[] { "furniture_set.txt", ap.furnitureSet_ },
+				new object[] { "guest.txt", ap.guest_ }, new object[] { "generation.txt", ap.generation_ }, new object[] { "store.txt", ap.store_ },
+				new object[] { "layout.txt", ap.layout_ }, new object[] { "menu.txt", ap.menu_ }, new object[] { "recipe.txt", ap.recipe_ },
+				new object[] { "food.txt", ap.food_ }, new object[] { "food_seach.txt", ap.fs_ }, new object[] { "leader_instruct.txt", ap.mplan_ },
+				new object[] { "events.txt", ap.eventData_ },
+			};
+			foreach (object[] t in tables)
+			{
+				Assert.True(Rows((string)t[0]) == Count((Array)t[1]), (string)t[0]);
+			}
+			// バンクは最後のものまで読めた
+			Assert.NotNull(ap.resChangeMapChip_);
+			Assert.NotNull(ap.resSound_);
+		}
+
+		[Fact]
+		public void SecondBootReadsTheStoredTablesAndALineMissingAColumnFailsTheLoad()
+		{
+			GameRun run = GameRun.ToTitle();
+			// 保存された表(記録 2 の jar)の menu.txt の 2 行目から最後の列を落とす
+			RecordStore rs = RecordStore.OpenRecordStore(1);
+			MemoryStream jar = new MemoryStream();
+			jar.Write(rs.ReadRecord(2));
+			using (ZipArchive zip = new ZipArchive(jar, ZipArchiveMode.Update, true))
+			{
+				ZipArchiveEntry e = zip.GetEntry("menu.txt");
+				string[] lines;
+				using (StreamReader r = new StreamReader(e.Open())) lines = r.ReadToEnd().Split('\n');
 				lines[1] = lines[1].Substring(0, lines[1].LastIndexOf('\t'));
 				e.Delete();
-				using (var w = new StreamWriter(z.CreateEntry(table).Open())) w.Write(string.Join("\n", lines));
+				using (StreamWriter w = new StreamWriter(zip.CreateEntry("menu.txt").Open())) w.Write(string.Join("\n", lines));
 			}
-			rs.WriteRecord(2, ms.ToArray());
+			rs.WriteRecord(2, jar.ToArray());
 			rs.CloseRecordStore();
-			GameRun.Reset();
-			new main.Main().Start();
-			run.Frames(300);
-			File.WriteAllText("/tmp/T1/screen-" + table, run.Top + "\n" + run.Screen() + "\n" + string.Join("\n", bririlin.unity.ui.Dialog.GetShown()));
+
+			TextWriter err = Console.Error;
+			StringWriter log = new StringWriter();
+			Console.SetError(log);
+			try
+			{
+				GameRun.Reset();
+				new main.Main().Start();
+				run.Until(() => run.Top is form.TitleForm, 2000, "title");
+			}
+			finally
+			{
+				Console.SetError(err);
+			}
+			// ダウンロードし直さず保存された表を読み、Load はその行で止まって例外を記録する
+			Assert.Contains("IndexOutOfRangeException", log.ToString());
+			Assert.Contains("data.Menu", log.ToString());
+			Assert.NotNull(run.Ap.menu_[0]);
+			Assert.Null(run.Ap.menu_[1]);
+			Assert.Null(run.Ap.recipe_);
 		}
 	}
 }

@@ -9,16 +9,6 @@ namespace tests
 	/// </summary>
 	public class StoreTests
 	{
-		/// <summary>タイトルの「最初から」の開始と同じ手順で新しいゲームを始め、ゲーム画面へ</summary>
-		private static GameRun NewGame()
-		{
-			GameRun run = GameRun.ToTitle();
-			run.Ap.NewGame(0, "テスト");
-			form.FormManager.GetInstance().ChangeCurrentForm(run.Ap.frmGame_, false);
-			run.Frames(1);
-			return run;
-		}
-
 		/// <summary>ゲーム画面の1フレーム（会話などの窓が出ていれば決定で進める）</summary>
 		private static void Step(GameRun run)
 		{
@@ -54,7 +44,8 @@ namespace tests
 		[Fact]
 		public void AGuestPartyComesInOrdersEatsAndPaysItsOrder()
 		{
-			GameRun run = NewGame();
+			GameRun run = GameScreenTests.NewGame(0);
+			Map map = run.Ap.GetMaps()[0];
 			Human guest = null;
 			for (int f = 0; f < 1500 && (guest = FirstGuest()) == null; f++)
 			{
@@ -64,23 +55,25 @@ namespace tests
 			System.Collections.Generic.HashSet<int> states = new System.Collections.Generic.HashSet<int>();
 			long paid = -1;
 			int income = 0;
-			for (int f = 0; f < 4000 && Humans().Contains(guest); f++)
+			for (int f = 0; f < 4000 && Humans().IndexOf(guest) != -1; f++)
 			{
+				// 会計の間に増えたお金は、注文した料理の値段×数の合計
 				states.Add(guest.state);
-				long money = run.Ap.save_.lngs[main.AppData.SAVEL_MONEY];
+				long money = GameScreenTests.Money(run);
 				income = 0;
 				for (int i = 0; i < guest.older_menu.Size(); i++)
 				{
 					int[] m = (int[])guest.older_menu.ElementAt(i);
 					income += run.Ap.menu_[m[0]].GetMenuPrice() * m[1];
 				}
+				bool atRegi = map.ps_regi.Size() > 0 && map.ps_regi.ElementAt(0) == guest;
 				Step(run);
-				if (run.Ap.save_.lngs[main.AppData.SAVEL_MONEY] != money && guest.state >= Human.STATE_REST_MOVE_REGI)
+				if (GameScreenTests.Money(run) != money && atRegi)
 				{
-					paid = run.Ap.save_.lngs[main.AppData.SAVEL_MONEY] - money;
+					paid = GameScreenTests.Money(run) - money;
 				}
 			}
-			Assert.False(Humans().Contains(guest), "the party has not left; states " + string.Join(",", states));
+			Assert.False(Humans().IndexOf(guest) != -1, "the party has not left; states " + string.Join(",", states));
 			foreach (int s in new int[] { Human.STATE_REST_MOVE_SEAT, Human.STATE_REST_OLDER, Human.STATE_REST_WAITCOOK, Human.STATE_REST_EATING, Human.STATE_REST_REGI, Human.STATE_REST_RETURN })
 			{
 				Assert.Contains(s, states);
@@ -92,7 +85,7 @@ namespace tests
 		[Fact]
 		public void RouteSearchFindsTheShortestPathOrNone()
 		{
-			GameRun run = NewGame();
+			GameRun run = GameScreenTests.NewGame(0);
 			Map map = run.Ap.GetMaps()[0];
 			RouteSearch rs = RouteSearch.GetInstance();
 			Vector route = new Vector();
@@ -118,7 +111,7 @@ namespace tests
 		[Fact]
 		public void AFullStoreSendsItsQueueHomeAfterQueueTime()
 		{
-			GameRun run = NewGame();
+			GameRun run = GameScreenTests.NewGame(0);
 			Map map = run.Ap.GetMaps()[0];
 			// 満席: テーブルはみな予約済み
 			foreach (SetMath sm in map.setmath_node)
@@ -127,13 +120,13 @@ namespace tests
 			}
 			form.GameForm gf = run.Ap.frmGame_;
 			int queued = 0;
-			for (int f = 0; f < 6000 && gf.ChCustomerProcessionTime() || gf.game_sec < form.GameForm.OPEN_TIME * 6; f++)
+			for (int f = 0; f < 6000 && (gf.ChCustomerProcessionTime() || gf.game_sec < form.GameForm.OPEN_TIME * 6); f++)
 			{
+				queued = map.ps_entrance.Size();
 				Step(run);
-				queued = System.Math.Max(queued, map.ps_entrance.Size());
 			}
-			Assert.True(queued >= 2, "no queue formed");
-			Assert.True(map.ps_entrance.Size() > 0, "the queue left before queue time ended");
+			// 行列の時間が終わる直前まで並んでいた
+			Assert.True(queued >= 2, "no queue when queue time ended");
 			for (int f = 0; f < 600 && FirstGuest() != null; f++)
 			{
 				Step(run);

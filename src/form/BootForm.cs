@@ -95,6 +95,13 @@ namespace form
 			{
 				this.InitApp();
 			}
+			//記録した音量を反映する
+			SoundPlayer snd = SoundPlayer.GetInstance();
+			snd.SetVolume(0, this.apdat_.sysSave_.ints[3] * 51);
+			snd.SetMute(0, this.apdat_.sysSave_.ints[3] == 0);
+			snd.SetVolume(1, this.apdat_.sysSave_.ints[4] * 51);
+			snd.SetMute(1, this.apdat_.sysSave_.ints[4] == 0);
+			snd.ReflectVolumeAndMute();
 
 			this.apdat_.RestorationData();
 			this.canvas_.SetKeyRepeatInterval(10);

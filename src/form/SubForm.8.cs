@@ -836,7 +836,9 @@ namespace form
 				{
 					if (type_ == TYPE_PAYSALARY)
 					{
-						return Push(new SubForm(TYPE_CLERK_LIST));
+						//支払いの窓を閉じて店員の一覧へ
+						formMan_.Pop();
+						return formMan_.Push(new SubForm(TYPE_CLERK_LIST));
 					}
 					return Pop();
 				}

@@ -641,8 +641,8 @@ namespace form {
 		//-----------------------------------------------------
 		// 店・経営計画・テーブル・食材探し・お客さんの窓
 		//-----------------------------------------------------
-		//経営計画の実施期間（1日）
-		public const int MPLAN_ACTING_TIME = AppData.WEEK_SECOND;
+		//経営計画の実施期間（1日。のこりの表示 acting_cnt/WEEK_SECOND+1 が 1 になるよう 1 少なく）
+		public const int MPLAN_ACTING_TIME = AppData.WEEK_SECOND - 1;
 		//実施中の経営計画の状態
 		public const int MPLAN_STATE_ACTING = 5;
 

@@ -798,6 +798,13 @@ namespace game
 					camera_w = JInteger.ParseInt(ary2[ary2_off++]);
 					camera_h = JInteger.ParseInt(ary2[ary2_off++]);
 					
+					//  スクリーン座標の変換
+					for (int i = 0; i < move_node.Length; i++)
+					{
+						Camera.ConvertAddressAndCellToScreen(nowStoreIndex, move_node[i].data[MoveNode.INFO_X], move_node[i].data[MoveNode.INFO_Y], move_node[i].data[MoveNode.INFO_CELL], move_node[i].screen_pos);
+						Camera.ConvertAddressAndCellToGlobal(nowStoreIndex, move_node[i].data[MoveNode.INFO_X], move_node[i].data[MoveNode.INFO_Y], move_node[i].data[MoveNode.INFO_CELL], move_node[i].global_pos);
+					}
+					
 					//  コスト計算（各ラインの長さ）
 					for (int i = 0; i < move_node.Length; i++)
 					{
@@ -812,13 +819,6 @@ namespace game
 							}
 							edge_toParam[1] = len;
 						}
-					}
-					
-					//  スクリーン座標の変換
-					for (int i = 0; i < move_node.Length; i++)
-					{
-						Camera.ConvertAddressAndCellToScreen(nowStoreIndex, move_node[i].data[MoveNode.INFO_X], move_node[i].data[MoveNode.INFO_Y], move_node[i].data[MoveNode.INFO_CELL], move_node[i].screen_pos);
-						Camera.ConvertAddressAndCellToGlobal(nowStoreIndex, move_node[i].data[MoveNode.INFO_X], move_node[i].data[MoveNode.INFO_Y], move_node[i].data[MoveNode.INFO_CELL], move_node[i].global_pos);
 					}
 				}
 			}

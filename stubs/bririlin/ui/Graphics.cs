@@ -285,7 +285,8 @@ namespace bririlin.unity.ui
 
 		public void DrawString2(string text, float x, float y, int anchor)
 		{
-			Record(text, x, y, anchor, color_);
+			// 色のタグは描かない
+			Record(System.Text.RegularExpressions.Regex.Replace(text, "<co=[0-9A-Fa-f]*>|</co>", string.Empty), x, y, anchor, color_);
 		}
 
 		public void DrawStringBold(string text, float x, float y, int color)

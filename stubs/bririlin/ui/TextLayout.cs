@@ -6,7 +6,7 @@ namespace bririlin.unity.ui
 {
 	public class TextLayout
 	{
-		private static readonly Regex TAG = new Regex("<co=[0-9A-Fa-f]*>|</co>");
+		private static readonly Regex TAG = new Regex("<co=[0-9A-Fa-f]*>|</co>|<po=[a-z]*>");
 
 		private readonly bool wrap_;
 		private readonly bool flushed_;
