@@ -994,7 +994,7 @@ namespace form
                     {
                         g.DrawString("実施中のこり", (float)(px + TYPE_MEDAL_GET), (float)(py + 19));
                         int tmp_hour = m2.acting_cnt / 10800 + 1;
-                        g.DrawString(MyFormBase.LT("<0><1>", (long)tmp_hour), (float)(px + 191), (float)(py + 19), 4);
+                        g.DrawString(MyFormBase.LT("<0>日", (long)tmp_hour), (float)(px + 191), (float)(py + 19), 4);
                     }
                     g.SetColor(SC_WINDOW_BLACK);
                     g.DrawString("担当", (float)(px + TYPE_MEDAL_GET), (float)(py + TYPE_MENU_GRAPH));
