@@ -721,7 +721,7 @@ void AddMenu(int menuId, int state) {
 			dialog_ = null;
 			if (result == 0 && dialogId_ == MENU_EXIT)
 			{
-				return formMan_.RemoveAllForms();
+				return formMan_.Terminate();
 			}
 			return true;
 		}

@@ -180,7 +180,7 @@ namespace form
 				return Push(new SubForm(SubForm.TYPE_NEWGAME));
 			}
 			if (action == 3) {
-				return formMan_.RemoveAllForms();
+				return formMan_.Terminate();
 			}
 			return true;
 		}

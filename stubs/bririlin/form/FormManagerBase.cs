@@ -264,5 +264,11 @@ namespace bririlin.unity.form
 		{
 			return true;
 		}
+
+		/// <summary>アプリの終了要求：確認が通ればすべてのフォームを外して終える</summary>
+		public bool Terminate()
+		{
+			return !DoTerminationDialog() || RemoveAllForms();
+		}
 	}
 }
