@@ -567,7 +567,7 @@ public partial class AppData {
 	};
 	public static readonly int[] defSaveI_ = new int[] {
 		APPLI_VERSION,	//SAVEI_SAVEVER
-		1,	//SAVEI_YEAR
+		0,	//SAVEI_YEAR
 		0,	//SAVEI_MONTH
 		0,	//SAVEI_WEEK
 		0,	//SAVEI_TIME
