@@ -102,7 +102,7 @@ namespace game
 		{
 			if (flg_touch)
 			{
-				return x1 <= x2 + w2 && x2 <= x1 + w1 && y1 <= y2 + h2 && y2 <= y1 + h1;
+				return AppData.ColRect(x1, y1, x1 + w1, y1 + h1, x2, y2, x2 + w2, y2 + h2);
 			}
 			return x1 < x2 + w2 && x2 < x1 + w1 && y1 < y2 + h2 && y2 < y1 + h1;
 		}
