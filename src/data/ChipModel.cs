@@ -9,9 +9,7 @@ namespace data
 	/// </summary>
 	public class ChipModel : data.BaseData
 	{
-		public const int KIND_CHANGE = 0;	// 内装で変わるチップ(resChangeMapChip_)
 		public const int KIND_COMMON = 1;	// 共通のチップ(resCommanMapChip_)
-		public const int FLAG_GROUND = (1<<1);	// 床に敷くチップ
 		private int kind_;
 		public string name_;
 		/// <summary>

@@ -11,11 +11,8 @@ namespace data
 	{
 		public const int CLERK_NONE = -1;
 		public const int FLAG_INIT = 1;		// 始めから雇っている
-		public const int FLAG_INIT_KITCHEN = (1<<1);	// 始めは厨房
 		public const int STATE_UNFINDED = 0;
 		public const int STATE_FINDED = 1;
-		public const int PARAM_SPEED = 0;
-		public const int PARAM_CHARM = 1;
 		public const int PARAM_COOK = 2;
 		public const int PARAM_STUDY = 3;
 		public const int PARAM_MAX = 999;

@@ -10,8 +10,6 @@ namespace data
 	public class FurnitureSet : data.BaseData
 	{
 		public const int FLAG_INIT = 1;
-		public const int FLAG_FIRST_TABLE = (1<<1);	// 1号店に始めから置くテーブル
-		public const int FLAG_FIRST_NEW = (1<<2);	// 1号店に始めから置く新しいテーブル
 		public const int STATE_UNFINDED = 0;
 		public const int STATE_FINDED = 1;
 		public string name_;

@@ -10,7 +10,6 @@ namespace data
 	public class Job : data.BaseData
 	{
 		public const int FLAG_BASE = 1;		// 基本職業(見習い)
-		public const int FLAG_KITCHEN_DRESS = (1<<1);	// 厨房で職業の服を着る
 		public const int FLAG_HALL = (1<<2);	// ﾎｰﾙの職業
 		public const int STATE_UNFINDED = 0;
 		public const int STATE_FINDED = 1;

@@ -1226,840 +1226,840 @@ namespace form
             }
         }
 
-		//-----------------------------------------------------
-		// 料理の窓（ﾒﾆｭｰ情報・開発・ﾒﾆｭｰｾｯﾄ・強化・新しい料理）
-		//-----------------------------------------------------
-		bool IsMenuWindow()
-		{
-			return (type_ >= TYPE_MENU_INFO && type_ <= TYPE_MENUSTREN_UP) || type_ == TYPE_NEW_DISH
-				|| type_ == TYPE_NEW_DISH_INFO || type_ == TYPE_GUESTOLDER_MENUSELECT;
-		}
+        //-----------------------------------------------------
+        // 料理の窓（ﾒﾆｭｰ情報・開発・ﾒﾆｭｰｾｯﾄ・強化・新しい料理）
+        //-----------------------------------------------------
+        bool IsMenuWindow()
+        {
+            return (type_ >= TYPE_MENU_INFO && type_ <= TYPE_MENUSTREN_UP) || type_ == TYPE_NEW_DISH
+                || type_ == TYPE_NEW_DISH_INFO || type_ == TYPE_GUESTOLDER_MENUSELECT;
+        }
 
-		// 開発の予約から、夜の開発が終わるまで
-		static bool IsDeveloping()
-		{
-			return data.PlayerData.study_state == data.PlayerData.STATE_STUDY_REGISTWAIT
-				|| data.PlayerData.study_state == data.PlayerData.STATE_STUDY_ACTING
-				|| data.PlayerData.study_state == data.PlayerData.STATE_STUDY_STOP;
-		}
+        // 開発の予約から、夜の開発が終わるまで
+        static bool IsDeveloping()
+        {
+            return data.PlayerData.study_state == data.PlayerData.STATE_STUDY_REGISTWAIT
+                || data.PlayerData.study_state == data.PlayerData.STATE_STUDY_ACTING
+                || data.PlayerData.study_state == data.PlayerData.STATE_STUDY_STOP;
+        }
 
-		int[] StoreMenuSet()
-		{
-			return p_data.now_store[data.Menu.menuSet_storeIndex].menu_set;
-		}
+        int[] StoreMenuSet()
+        {
+            return p_data.now_store[data.Menu.menuSet_storeIndex].menu_set;
+        }
 
-		// ﾒﾆｭｰｾｯﾄで選んでいる枠の料理（設定なしなら null）
-		data.Menu SlotMenu()
-		{
-			int[] set = StoreMenuSet();
-			if (data.Menu.menuSet_index >= set.Length || set[data.Menu.menuSet_index] == MENUSET_TOPINDEX)
-			{
-				return null;
-			}
-			return apdat_.menu_[set[data.Menu.menuSet_index]];
-		}
+        // ﾒﾆｭｰｾｯﾄで選んでいる枠の料理（設定なしなら null）
+        data.Menu SlotMenu()
+        {
+            int[] set = StoreMenuSet();
+            if (data.Menu.menuSet_index >= set.Length || set[data.Menu.menuSet_index] == MENUSET_TOPINDEX)
+            {
+                return null;
+            }
+            return apdat_.menu_[set[data.Menu.menuSet_index]];
+        }
 
-		void InitMenuWindow()
-		{
-			if (!IsMenuWindow())
-			{
-				return;
-			}
-			if (p_data.now_store[data.Menu.menuSet_storeIndex] == null)
-			{
-				data.Menu.menuSet_storeIndex = apdat_.GetNowStoreIndex();
-			}
-			if (type_ == TYPE_MENU_INFO && data.Menu.menuSet_index >= StoreMenuSet().Length)
-			{
-				data.Menu.menuSet_index = 0;
-			}
-			else if (type_ == TYPE_MENU_GRAPH)
-			{
-				p_data.SetMDevGraphParam(apdat_.menu_[menu_index], apdat_.menu_[menu_index]);
-			}
-			else if (type_ == TYPE_MENU_DEVELOP && !IsDeveloping())
-			{
-				//手元に無くなったものは選び直し
-				if (data.PlayerData.menuDev_selectMenu != null && data.PlayerData.menuDev_selectMenu.state_ == 0)
-				{
-					data.PlayerData.menuDev_selectMenu = null;
-				}
-				for (int i = 0; i < 2; i++)
-				{
-					if (data.PlayerData.menuDev_selectFood[i] != null && FoodRest(data.PlayerData.menuDev_selectFood[i], i) <= 0)
-					{
-						data.PlayerData.menuDev_selectFood[i] = null;
-					}
-				}
-				if (data.PlayerData.menuDev_selectClerk == null || p_data.clerks.IndexOf(new JInteger(data.PlayerData.menuDev_selectClerk.id_)) < 0)
-				{
-					data.PlayerData.menuDev_selectClerk = apdat_.clerkData_[((JInteger)p_data.clerks.ElementAt(0)).IntValue()];
-				}
-			}
-			else if (type_ == TYPE_MENU_DEVELOP_FINISH)
-			{
-				//開発の成果を料理へ（開発していなければ閉じる）
-				data.Menu menu = data.PlayerData.menuDev_selectMenu;
-				if (menu == null)
-				{
-					Pop();
-					return;
-				}
-				data.Menu before = new data.Menu();
-				data.Menu.CookStart_setValue(menu, before, null, null);
-				menu.menu_taste_ = p_data.study_pt_taste;
-				menu.menu_charm_ = p_data.study_pt_charm;
-				JSystem.Arraycopy(data.PlayerData.develFinsh_menu.v_param_, 0, menu.v_param_, 0, data.Menu.V_PARAM_NUM);
-				menu.SetMenuParam();
-				p_data.SetMDevGraphParam(before, menu);
-				p_data.SetMDevComment(before, menu);
-			}
-			else if (type_ == TYPE_MDEV_MENU_SELECT || type_ == TYPE_MENU_SELECT)
-			{
-				//開発は見つけた料理すべて、入れ替えは手元にある料理
-				ary1 = new java.util.Vector();
-				for (int i = 0; i < apdat_.menu_.Length; i++)
-				{
-					data.Menu m = apdat_.menu_[i];
-					if ((type_ == TYPE_MDEV_MENU_SELECT) ? (m.state_ != 0) : (m.haveNum_ > 0))
-					{
-						ary1.AddElement(m);
-						if (m == data.PlayerData.menuDev_selectMenu && type_ == TYPE_MDEV_MENU_SELECT)
-						{
-							select_ = ary1.Size() - 1;
-						}
-					}
-				}
-				p_data.flg_seeMenuSelectWindow = true;
-				ScrollUpdate(ary1.Size(), 6);
-			}
-			else if (type_ == TYPE_MDEV_FOOD_SELECT || type_ == TYPE_MENUSTREN_FOODSELECT)
-			{
-				SetFoodSelectList();
-				p_data.flg_seeMenuSelectWindow = true;
-			}
-			else if (type_ == TYPE_MDEV_CLERK_SELECT)
-			{
-				java.util.Vector v = new java.util.Vector();
-				for (int i = 0; i < p_data.clerks.Size(); i++)
-				{
-					v.AddElement(p_data.clerks.ElementAt(i));
-					if (data.PlayerData.menuDev_selectClerk != null && ((JInteger)p_data.clerks.ElementAt(i)).IntValue() == data.PlayerData.menuDev_selectClerk.id_)
-					{
-						select_ = i;
-					}
-				}
-				data.Menu.subwin_disp = new java.util.Vector[] { v };
-				ScrollUpdate(v.Size(), 6);
-			}
-			else if (type_ == TYPE_MENU_SET || type_ == TYPE_GUESTOLDER_MENUSELECT)
-			{
-				data.Menu.menuSet_storeIndex = apdat_.GetNowStoreIndex();
-				data.Menu.menuSet_index = 0;
-			}
-			else if (type_ == TYPE_NEW_DISH_INFO)
-			{
-				//新しい料理は開発の味・魅力で仕上がる
-				data.Recipe recipe = data.Recipe.GetNewRecipe(data.PlayerData.menuDev_selectMenu, data.PlayerData.menuDev_selectFood[0], data.PlayerData.menuDev_selectFood[1]);
-				data.Menu menu = apdat_.menu_[recipe.new_menu_];
-				menu.menu_taste_ = p_data.study_pt_taste;
-				menu.menu_charm_ = p_data.study_pt_charm;
-				menu.SetMenuParam();
-				p_data.SetMDevGraphParam(data.PlayerData.menuDev_selectMenu, menu);
-			}
-		}
+        void InitMenuWindow()
+        {
+            if (!IsMenuWindow())
+            {
+                return;
+            }
+            if (p_data.now_store[data.Menu.menuSet_storeIndex] == null)
+            {
+                data.Menu.menuSet_storeIndex = apdat_.GetNowStoreIndex();
+            }
+            if (type_ == TYPE_MENU_INFO && data.Menu.menuSet_index >= StoreMenuSet().Length)
+            {
+                data.Menu.menuSet_index = 0;
+            }
+            else if (type_ == TYPE_MENU_GRAPH)
+            {
+                p_data.SetMDevGraphParam(apdat_.menu_[menu_index], apdat_.menu_[menu_index]);
+            }
+            else if (type_ == TYPE_MENU_DEVELOP && !IsDeveloping())
+            {
+                //手元に無くなったものは選び直し
+                if (data.PlayerData.menuDev_selectMenu != null && data.PlayerData.menuDev_selectMenu.state_ == 0)
+                {
+                    data.PlayerData.menuDev_selectMenu = null;
+                }
+                for (int i = 0; i < 2; i++)
+                {
+                    if (data.PlayerData.menuDev_selectFood[i] != null && FoodRest(data.PlayerData.menuDev_selectFood[i], i) <= 0)
+                    {
+                        data.PlayerData.menuDev_selectFood[i] = null;
+                    }
+                }
+                if (data.PlayerData.menuDev_selectClerk == null || p_data.clerks.IndexOf(new JInteger(data.PlayerData.menuDev_selectClerk.id_)) < 0)
+                {
+                    data.PlayerData.menuDev_selectClerk = apdat_.clerkData_[((JInteger)p_data.clerks.ElementAt(0)).IntValue()];
+                }
+            }
+            else if (type_ == TYPE_MENU_DEVELOP_FINISH)
+            {
+                //開発の成果を料理へ（開発していなければ閉じる）
+                data.Menu menu = data.PlayerData.menuDev_selectMenu;
+                if (menu == null)
+                {
+                    Pop();
+                    return;
+                }
+                data.Menu before = new data.Menu();
+                data.Menu.CookStart_setValue(menu, before, null, null);
+                menu.menu_taste_ = p_data.study_pt_taste;
+                menu.menu_charm_ = p_data.study_pt_charm;
+                JSystem.Arraycopy(data.PlayerData.develFinsh_menu.v_param_, 0, menu.v_param_, 0, data.Menu.V_PARAM_NUM);
+                menu.SetMenuParam();
+                p_data.SetMDevGraphParam(before, menu);
+                p_data.SetMDevComment(before, menu);
+            }
+            else if (type_ == TYPE_MDEV_MENU_SELECT || type_ == TYPE_MENU_SELECT)
+            {
+                //開発は見つけた料理すべて、入れ替えは手元にある料理
+                ary1 = new java.util.Vector();
+                for (int i = 0; i < apdat_.menu_.Length; i++)
+                {
+                    data.Menu m = apdat_.menu_[i];
+                    if ((type_ == TYPE_MDEV_MENU_SELECT) ? (m.state_ != 0) : (m.haveNum_ > 0))
+                    {
+                        ary1.AddElement(m);
+                        if (m == data.PlayerData.menuDev_selectMenu && type_ == TYPE_MDEV_MENU_SELECT)
+                        {
+                            select_ = ary1.Size() - 1;
+                        }
+                    }
+                }
+                p_data.flg_seeMenuSelectWindow = true;
+                ScrollUpdate(ary1.Size(), 6);
+            }
+            else if (type_ == TYPE_MDEV_FOOD_SELECT || type_ == TYPE_MENUSTREN_FOODSELECT)
+            {
+                SetFoodSelectList();
+                p_data.flg_seeMenuSelectWindow = true;
+            }
+            else if (type_ == TYPE_MDEV_CLERK_SELECT)
+            {
+                java.util.Vector v = new java.util.Vector();
+                for (int i = 0; i < p_data.clerks.Size(); i++)
+                {
+                    v.AddElement(p_data.clerks.ElementAt(i));
+                    if (data.PlayerData.menuDev_selectClerk != null && ((JInteger)p_data.clerks.ElementAt(i)).IntValue() == data.PlayerData.menuDev_selectClerk.id_)
+                    {
+                        select_ = i;
+                    }
+                }
+                data.Menu.subwin_disp = new java.util.Vector[] { v };
+                ScrollUpdate(v.Size(), 6);
+            }
+            else if (type_ == TYPE_MENU_SET || type_ == TYPE_GUESTOLDER_MENUSELECT)
+            {
+                data.Menu.menuSet_storeIndex = apdat_.GetNowStoreIndex();
+                data.Menu.menuSet_index = 0;
+            }
+            else if (type_ == TYPE_NEW_DISH_INFO)
+            {
+                //新しい料理は開発の味・魅力で仕上がる
+                data.Recipe recipe = data.Recipe.GetNewRecipe(data.PlayerData.menuDev_selectMenu, data.PlayerData.menuDev_selectFood[0], data.PlayerData.menuDev_selectFood[1]);
+                data.Menu menu = apdat_.menu_[recipe.new_menu_];
+                menu.menu_taste_ = p_data.study_pt_taste;
+                menu.menu_charm_ = p_data.study_pt_charm;
+                menu.SetMenuParam();
+                p_data.SetMDevGraphParam(data.PlayerData.menuDev_selectMenu, menu);
+            }
+        }
 
-		// 食材の残り（開発のもう一方の枠で選んだ分を引く）
-		int FoodRest(data.Food food, int slot)
-		{
-			int rest = food.haveNum_;
-			if (data.PlayerData.menuDev_selectFood[1 - slot] == food)
-			{
-				rest--;
-			}
-			return rest;
-		}
+        // 食材の残り（開発のもう一方の枠で選んだ分を引く）
+        int FoodRest(data.Food food, int slot)
+        {
+            int rest = food.haveNum_;
+            if (data.PlayerData.menuDev_selectFood[1 - slot] == food)
+            {
+                rest--;
+            }
+            return rest;
+        }
 
-		// 食材窓の一覧：見つけた食材を分類ごとのﾍﾟｰｼﾞに（分類はｱｲｺﾝの段）
-		void SetFoodSelectList()
-		{
-			int num = data.Menu.CATEGORY_F_NAME.Length;
-			int top = (type_ == TYPE_MDEV_FOOD_SELECT) ? 1 : 0;
-			java.util.Vector pages = new java.util.Vector();
-			java.util.Vector cats = new java.util.Vector();
-			for (int c = 0; c < num; c++)
-			{
-				java.util.Vector v = new java.util.Vector();
-				if (top == 1)
-				{
-					v.AddElement(new JInteger(-1));
-				}
-				for (int i = 0; i < apdat_.food_.Length; i++)
-				{
-					data.Food f = apdat_.food_[i];
-					if (f.state_ != 0 && AppData.ClampMax(f.icon_ / 15, num - 1) == c)
-					{
-						v.AddElement(new JInteger(i));
-					}
-				}
-				if (v.Size() > top || (top == 1 && c == num - 1 && pages.Size() == 0))
-				{
-					pages.AddElement(v);
-					cats.AddElement(new JInteger(c));
-				}
-			}
-			data.Menu.subwin_disp = new java.util.Vector[pages.Size()];
-			data.Menu.subwin_categoryId = new int[pages.Size()];
-			for (int i = 0; i < pages.Size(); i++)
-			{
-				data.Menu.subwin_disp[i] = (java.util.Vector)pages.ElementAt(i);
-				data.Menu.subwin_categoryId[i] = ((JInteger)cats.ElementAt(i)).IntValue();
-			}
-			page_ = 0;
-			select_ = 0;
-			scrollValue_ = 0;
-		}
+        // 食材窓の一覧：見つけた食材を分類ごとのﾍﾟｰｼﾞに（分類はｱｲｺﾝの段）
+        void SetFoodSelectList()
+        {
+            int num = data.Menu.CATEGORY_F_NAME.Length;
+            int top = (type_ == TYPE_MDEV_FOOD_SELECT) ? 1 : 0;
+            java.util.Vector pages = new java.util.Vector();
+            java.util.Vector cats = new java.util.Vector();
+            for (int c = 0; c < num; c++)
+            {
+                java.util.Vector v = new java.util.Vector();
+                if (top == 1)
+                {
+                    v.AddElement(new JInteger(-1));
+                }
+                for (int i = 0; i < apdat_.food_.Length; i++)
+                {
+                    data.Food f = apdat_.food_[i];
+                    if (f.state_ != 0 && AppData.ClampMax(f.icon_ / 15, num - 1) == c)
+                    {
+                        v.AddElement(new JInteger(i));
+                    }
+                }
+                if (v.Size() > top || (top == 1 && c == num - 1 && pages.Size() == 0))
+                {
+                    pages.AddElement(v);
+                    cats.AddElement(new JInteger(c));
+                }
+            }
+            data.Menu.subwin_disp = new java.util.Vector[pages.Size()];
+            data.Menu.subwin_categoryId = new int[pages.Size()];
+            for (int i = 0; i < pages.Size(); i++)
+            {
+                data.Menu.subwin_disp[i] = (java.util.Vector)pages.ElementAt(i);
+                data.Menu.subwin_categoryId[i] = ((JInteger)cats.ElementAt(i)).IntValue();
+            }
+            page_ = 0;
+            select_ = 0;
+            scrollValue_ = 0;
+        }
 
-		bool UpdateMenuWindow()
-		{
-			frame_++;
-			frame2_++;
-			switch (type_)
-			{
-				case TYPE_MENU_INFO:
-					return UpdateMenuInfo();
-				case TYPE_MENU_GRAPH:
-					if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT) || apdat_.IsPushSoftLabel(2))
-					{
-						return Pop();
-					}
-					return true;
-				case TYPE_MENU_DEVELOP:
-					return UpdateMenuDevelop();
-				case TYPE_MENU_DEVELOP_FINISH:
-					if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
-					{
-						return Pop();
-					}
-					return true;
-				case TYPE_MDEV_MENU_SELECT:
-				case TYPE_MENU_SELECT:
-					return UpdateMenuSelect();
-				case TYPE_MDEV_FOOD_SELECT:
-				case TYPE_MENUSTREN_FOODSELECT:
-					return UpdateFoodSelect();
-				case TYPE_MDEV_CLERK_SELECT:
-					return UpdateChefSelect();
-				case TYPE_MENU_SET:
-				case TYPE_GUESTOLDER_MENUSELECT:
-					return UpdateMenuSet();
-				case TYPE_MENUSTREN_UP:
-					return UpdateMenuStrenUp();
-				case TYPE_NEW_DISH:
-					return UpdateNewDish();
-				case TYPE_NEW_DISH_INFO:
-					if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_LEFT) || canvas_.CheckKeyRepeat(MyCanvasBase.KEY_RIGHT))
-					{
-						page_ = 1 - page_;
-						frame2_ = 0;
-					}
-					else if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
-					{
-						return Pop();
-					}
-					return true;
-			}
-			return true;
-		}
+        bool UpdateMenuWindow()
+        {
+            frame_++;
+            frame2_++;
+            switch (type_)
+            {
+                case TYPE_MENU_INFO:
+                    return UpdateMenuInfo();
+                case TYPE_MENU_GRAPH:
+                    if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT) || apdat_.IsPushSoftLabel(2))
+                    {
+                        return Pop();
+                    }
+                    return true;
+                case TYPE_MENU_DEVELOP:
+                    return UpdateMenuDevelop();
+                case TYPE_MENU_DEVELOP_FINISH:
+                    if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
+                    {
+                        return Pop();
+                    }
+                    return true;
+                case TYPE_MDEV_MENU_SELECT:
+                case TYPE_MENU_SELECT:
+                    return UpdateMenuSelect();
+                case TYPE_MDEV_FOOD_SELECT:
+                case TYPE_MENUSTREN_FOODSELECT:
+                    return UpdateFoodSelect();
+                case TYPE_MDEV_CLERK_SELECT:
+                    return UpdateChefSelect();
+                case TYPE_MENU_SET:
+                case TYPE_GUESTOLDER_MENUSELECT:
+                    return UpdateMenuSet();
+                case TYPE_MENUSTREN_UP:
+                    return UpdateMenuStrenUp();
+                case TYPE_NEW_DISH:
+                    return UpdateNewDish();
+                case TYPE_NEW_DISH_INFO:
+                    if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_LEFT) || canvas_.CheckKeyRepeat(MyCanvasBase.KEY_RIGHT))
+                    {
+                        page_ = 1 - page_;
+                        frame2_ = 0;
+                    }
+                    else if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
+                    {
+                        return Pop();
+                    }
+                    return true;
+            }
+            return true;
+        }
 
-		//-----------------------------------------------------
-		// ﾒﾆｭｰ情報（左右で枠、上下でﾍﾟｰｼﾞ、決定で入れ替え）
-		//-----------------------------------------------------
-		bool UpdateMenuInfo()
-		{
-			int num = StoreMenuSet().Length;
-			if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_LEFT))
-			{
-				data.Menu.menuSet_index = (data.Menu.menuSet_index - 1 + num) % num;
-			}
-			else if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_RIGHT))
-			{
-				data.Menu.menuSet_index = (data.Menu.menuSet_index + 1) % num;
-			}
-			else if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_UP) || canvas_.CheckKeyRepeat(MyCanvasBase.KEY_DOWN))
-			{
-				select_ = 1 - select_;
-				frame_ = 0;
-			}
-			data.Menu menu = SlotMenu();
-			if (menu != null)
-			{
-				p_data.SetMDevGraphParam(menu, menu);
-				if (DispEnExplain(menu, null))
-				{
-					return true;
-				}
-			}
-			if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
-			{
-				return OpenMenuSelect();
-			}
-			else if (apdat_.IsPushSoftLabel(2))
-			{
-				return Pop();
-			}
-			return true;
-		}
+        //-----------------------------------------------------
+        // ﾒﾆｭｰ情報（左右で枠、上下でﾍﾟｰｼﾞ、決定で入れ替え）
+        //-----------------------------------------------------
+        bool UpdateMenuInfo()
+        {
+            int num = StoreMenuSet().Length;
+            if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_LEFT))
+            {
+                data.Menu.menuSet_index = (data.Menu.menuSet_index - 1 + num) % num;
+            }
+            else if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_RIGHT))
+            {
+                data.Menu.menuSet_index = (data.Menu.menuSet_index + 1) % num;
+            }
+            else if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_UP) || canvas_.CheckKeyRepeat(MyCanvasBase.KEY_DOWN))
+            {
+                select_ = 1 - select_;
+                frame_ = 0;
+            }
+            data.Menu menu = SlotMenu();
+            if (menu != null)
+            {
+                p_data.SetMDevGraphParam(menu, menu);
+                if (DispEnExplain(menu, null))
+                {
+                    return true;
+                }
+            }
+            if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
+            {
+                return OpenMenuSelect();
+            }
+            else if (apdat_.IsPushSoftLabel(2))
+            {
+                return Pop();
+            }
+            return true;
+        }
 
-		// 枠の料理を入れ替える窓（手元に料理が無ければ知らせる）
-		bool OpenMenuSelect()
-		{
-			for (int i = 0; i < apdat_.menu_.Length; i++)
-			{
-				if (apdat_.menu_[i].haveNum_ > 0)
-				{
-					return Push(new SubForm(TYPE_MENU_SELECT));
-				}
-			}
-			return Push(MakeDialog("入れ替えられるﾒﾆｭｰがありません"));
-		}
+        // 枠の料理を入れ替える窓（手元に料理が無ければ知らせる）
+        bool OpenMenuSelect()
+        {
+            for (int i = 0; i < apdat_.menu_.Length; i++)
+            {
+                if (apdat_.menu_[i].haveNum_ > 0)
+                {
+                    return Push(new SubForm(TYPE_MENU_SELECT));
+                }
+            }
+            return Push(MakeDialog("入れ替えられるﾒﾆｭｰがありません"));
+        }
 
-		//-----------------------------------------------------
-		// ﾒﾆｭｰ開発（料理・食材２つ・ｼｪﾌを選んで今夜から開発）
-		//-----------------------------------------------------
-		bool UpdateMenuDevelop()
-		{
-			if (dialog_ != null)
-			{
-				int result = dialog_.result_;
-				dialog_ = null;
-				if (result == 0)
-				{
-					return StartDevelop();
-				}
-				return true;
-			}
-			if (apdat_.IsPushSoftLabel(19))
-			{
-				return Push(new SubForm(TYPE_RECIPE_DICTIONARY));
-			}
-			if (apdat_.IsPushSoftLabel(2))
-			{
-				p_data.ChMenuAndFoodNewMark();
-				return Pop();
-			}
-			if (IsDeveloping())
-			{
-				if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
-				{
-					return Pop();
-				}
-				return true;
-			}
-			data.Menu menu = data.PlayerData.menuDev_selectMenu;
-			if (menu != null)
-			{
-				data.Menu.CookStart_setValue(menu, p_data.mdev_expect, data.PlayerData.menuDev_selectFood[0], data.PlayerData.menuDev_selectFood[1]);
-				p_data.SetMDevGraphParam(menu, p_data.mdev_expect);
-			}
-			const int ROW_NUM = 5;
-			if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_UP))
-			{
-				select_ = (select_ - 1 + ROW_NUM) % ROW_NUM;
-			}
-			else if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_DOWN))
-			{
-				select_ = (select_ + 1) % ROW_NUM;
-			}
-			else if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
-			{
-				if (select_ == 0)
-				{
-					return Push(new SubForm(TYPE_MDEV_MENU_SELECT));
-				}
-				else if (select_ == 1 || select_ == 2)
-				{
-					if (menu == null)
-					{
-						return Push(MakeDialog("先にﾒﾆｭｰを選びましょう"));
-					}
-					return Push(new SubForm(TYPE_MDEV_FOOD_SELECT, select_ - 1));
-				}
-				else if (select_ == 3)
-				{
-					return Push(new SubForm(TYPE_MDEV_CLERK_SELECT));
-				}
-				if (menu == null)
-				{
-					return Push(MakeDialog("先にﾒﾆｭｰを選びましょう"));
-				}
-				return Push(LT("<0>の開発を始めますか？", menu.name_), BUTTONSTR_HAI_IIE);
-			}
-			return true;
-		}
+        //-----------------------------------------------------
+        // ﾒﾆｭｰ開発（料理・食材２つ・ｼｪﾌを選んで今夜から開発）
+        //-----------------------------------------------------
+        bool UpdateMenuDevelop()
+        {
+            if (dialog_ != null)
+            {
+                int result = dialog_.result_;
+                dialog_ = null;
+                if (result == 0)
+                {
+                    return StartDevelop();
+                }
+                return true;
+            }
+            if (apdat_.IsPushSoftLabel(19))
+            {
+                return Push(new SubForm(TYPE_RECIPE_DICTIONARY));
+            }
+            if (apdat_.IsPushSoftLabel(2))
+            {
+                p_data.ChMenuAndFoodNewMark();
+                return Pop();
+            }
+            if (IsDeveloping())
+            {
+                if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
+                {
+                    return Pop();
+                }
+                return true;
+            }
+            data.Menu menu = data.PlayerData.menuDev_selectMenu;
+            if (menu != null)
+            {
+                data.Menu.CookStart_setValue(menu, p_data.mdev_expect, data.PlayerData.menuDev_selectFood[0], data.PlayerData.menuDev_selectFood[1]);
+                p_data.SetMDevGraphParam(menu, p_data.mdev_expect);
+            }
+            const int ROW_NUM = 5;
+            if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_UP))
+            {
+                select_ = (select_ - 1 + ROW_NUM) % ROW_NUM;
+            }
+            else if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_DOWN))
+            {
+                select_ = (select_ + 1) % ROW_NUM;
+            }
+            else if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
+            {
+                if (select_ == 0)
+                {
+                    return Push(new SubForm(TYPE_MDEV_MENU_SELECT));
+                }
+                else if (select_ == 1 || select_ == 2)
+                {
+                    if (menu == null)
+                    {
+                        return Push(MakeDialog("先にﾒﾆｭｰを選びましょう"));
+                    }
+                    return Push(new SubForm(TYPE_MDEV_FOOD_SELECT, select_ - 1));
+                }
+                else if (select_ == 3)
+                {
+                    return Push(new SubForm(TYPE_MDEV_CLERK_SELECT));
+                }
+                if (menu == null)
+                {
+                    return Push(MakeDialog("先にﾒﾆｭｰを選びましょう"));
+                }
+                return Push(LT("<0>の開発を始めますか？", menu.name_), BUTTONSTR_HAI_IIE);
+            }
+            return true;
+        }
 
-		// 食材を使い、夜の開発を予約する
-		bool StartDevelop()
-		{
-			for (int i = 0; i < 2; i++)
-			{
-				if (data.PlayerData.menuDev_selectFood[i] != null)
-				{
-					data.PlayerData.menuDev_selectFood[i].haveNum_--;
-				}
-			}
-			p_data.Start_developMenu(data.PlayerData.menuDev_selectMenu, data.PlayerData.menuDev_selectFood[0], data.PlayerData.menuDev_selectFood[1]);
-			p_data.study_evaDevelSpeed = data.PlayerData.menuDev_selectClerk.GetEvaParam()[data.ClerkData.PARAM_STUDY];
-			p_data.flg_studyEvent = false;
-			p_data.ChMenuAndFoodNewMark();
-			formMan_.Pop();
-			return formMan_.Push(MakeDialog(LT("今夜から<0>が開発します", data.PlayerData.menuDev_selectClerk.name_)));
-		}
+        // 食材を使い、夜の開発を予約する
+        bool StartDevelop()
+        {
+            for (int i = 0; i < 2; i++)
+            {
+                if (data.PlayerData.menuDev_selectFood[i] != null)
+                {
+                    data.PlayerData.menuDev_selectFood[i].haveNum_--;
+                }
+            }
+            p_data.Start_developMenu(data.PlayerData.menuDev_selectMenu, data.PlayerData.menuDev_selectFood[0], data.PlayerData.menuDev_selectFood[1]);
+            p_data.study_evaDevelSpeed = data.PlayerData.menuDev_selectClerk.GetEvaParam()[data.ClerkData.PARAM_STUDY];
+            p_data.flg_studyEvent = false;
+            p_data.ChMenuAndFoodNewMark();
+            formMan_.Pop();
+            return formMan_.Push(MakeDialog(LT("今夜から<0>が開発します", data.PlayerData.menuDev_selectClerk.name_)));
+        }
 
-		//-----------------------------------------------------
-		// 料理の一覧（開発する料理・枠へ入れる料理）
-		//-----------------------------------------------------
-		bool UpdateMenuSelect()
-		{
-			int num = ary1.Size();
-			if (num == 0)
-			{
-				return (apdat_.IsPushSoftLabel(2) || canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT)) ? Pop() : true;
-			}
-			if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_UP))
-			{
-				select_ = (select_ - 1 + num) % num;
-			}
-			else if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_DOWN))
-			{
-				select_ = (select_ + 1) % num;
-			}
-			ScrollUpdate(num, 6);
-			data.Menu menu = (data.Menu)ary1.ElementAt(select_);
-			if (DispEnExplain(menu, null))
-			{
-				return true;
-			}
-			if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
-			{
-				if (type_ == TYPE_MDEV_MENU_SELECT)
-				{
-					data.PlayerData.menuDev_selectMenu = menu;
-				}
-				else
-				{
-					data.Menu.SetMenuSet(p_data.now_store[data.Menu.menuSet_storeIndex], data.Menu.menuSet_index, menu);
-				}
-				return Pop();
-			}
-			else if (apdat_.IsPushSoftLabel(2))
-			{
-				return Pop();
-			}
-			return true;
-		}
+        //-----------------------------------------------------
+        // 料理の一覧（開発する料理・枠へ入れる料理）
+        //-----------------------------------------------------
+        bool UpdateMenuSelect()
+        {
+            int num = ary1.Size();
+            if (num == 0)
+            {
+                return (apdat_.IsPushSoftLabel(2) || canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT)) ? Pop() : true;
+            }
+            if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_UP))
+            {
+                select_ = (select_ - 1 + num) % num;
+            }
+            else if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_DOWN))
+            {
+                select_ = (select_ + 1) % num;
+            }
+            ScrollUpdate(num, 6);
+            data.Menu menu = (data.Menu)ary1.ElementAt(select_);
+            if (DispEnExplain(menu, null))
+            {
+                return true;
+            }
+            if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
+            {
+                if (type_ == TYPE_MDEV_MENU_SELECT)
+                {
+                    data.PlayerData.menuDev_selectMenu = menu;
+                }
+                else
+                {
+                    data.Menu.SetMenuSet(p_data.now_store[data.Menu.menuSet_storeIndex], data.Menu.menuSet_index, menu);
+                }
+                return Pop();
+            }
+            else if (apdat_.IsPushSoftLabel(2))
+            {
+                return Pop();
+            }
+            return true;
+        }
 
-		//-----------------------------------------------------
-		// 食材の一覧（開発の食材 value1_:枠、強化の食材）
-		//-----------------------------------------------------
-		bool UpdateFoodSelect()
-		{
-			int pageNum = data.Menu.subwin_disp.Length;
-			if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_LEFT))
-			{
-				page_ = (page_ - 1 + pageNum) % pageNum;
-				select_ = 0;
-				scrollValue_ = 0;
-			}
-			else if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_RIGHT))
-			{
-				page_ = (page_ + 1) % pageNum;
-				select_ = 0;
-				scrollValue_ = 0;
-			}
-			java.util.Vector list = data.Menu.subwin_disp[page_];
-			int num = list.Size();
-			if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_UP))
-			{
-				select_ = (select_ - 1 + num) % num;
-			}
-			else if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_DOWN))
-			{
-				select_ = (select_ + 1) % num;
-			}
-			ScrollUpdate(num, 6);
-			int fi = (num == 0) ? -1 : ((JInteger)list.ElementAt(select_)).IntValue();
-			data.Food food = (fi == -1) ? null : apdat_.food_[fi];
-			if (food != null && DispEnExplain(null, food))
-			{
-				return true;
-			}
-			if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT) && num > 0)
-			{
-				if (type_ == TYPE_MDEV_FOOD_SELECT)
-				{
-					if (food != null && FoodRest(food, value1_) <= 0)
-					{
-						return Push(MakeDialog("その食材を持っていません"));
-					}
-					data.PlayerData.menuDev_selectFood[value1_] = food;
-					return Pop();
-				}
-				if (food == null || food.haveNum_ <= 0)
-				{
-					return Push(MakeDialog("その食材を持っていません"));
-				}
-				return StartMenuStren(food);
-			}
-			else if (apdat_.IsPushSoftLabel(2))
-			{
-				return Pop();
-			}
-			return true;
-		}
+        //-----------------------------------------------------
+        // 食材の一覧（開発の食材 value1_:枠、強化の食材）
+        //-----------------------------------------------------
+        bool UpdateFoodSelect()
+        {
+            int pageNum = data.Menu.subwin_disp.Length;
+            if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_LEFT))
+            {
+                page_ = (page_ - 1 + pageNum) % pageNum;
+                select_ = 0;
+                scrollValue_ = 0;
+            }
+            else if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_RIGHT))
+            {
+                page_ = (page_ + 1) % pageNum;
+                select_ = 0;
+                scrollValue_ = 0;
+            }
+            java.util.Vector list = data.Menu.subwin_disp[page_];
+            int num = list.Size();
+            if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_UP))
+            {
+                select_ = (select_ - 1 + num) % num;
+            }
+            else if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_DOWN))
+            {
+                select_ = (select_ + 1) % num;
+            }
+            ScrollUpdate(num, 6);
+            int fi = (num == 0) ? -1 : ((JInteger)list.ElementAt(select_)).IntValue();
+            data.Food food = (fi == -1) ? null : apdat_.food_[fi];
+            if (food != null && DispEnExplain(null, food))
+            {
+                return true;
+            }
+            if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT) && num > 0)
+            {
+                if (type_ == TYPE_MDEV_FOOD_SELECT)
+                {
+                    if (food != null && FoodRest(food, value1_) <= 0)
+                    {
+                        return Push(MakeDialog("その食材を持っていません"));
+                    }
+                    data.PlayerData.menuDev_selectFood[value1_] = food;
+                    return Pop();
+                }
+                if (food == null || food.haveNum_ <= 0)
+                {
+                    return Push(MakeDialog("その食材を持っていません"));
+                }
+                return StartMenuStren(food);
+            }
+            else if (apdat_.IsPushSoftLabel(2))
+            {
+                return Pop();
+            }
+            return true;
+        }
 
-		// 食材をひとつ使って、枠の料理を強化する（結果は menu_stren、了解で反映）
-		bool StartMenuStren(data.Food food)
-		{
-			data.Menu m = SlotMenu();
-			food.haveNum_--;
-			data.Menu.menuStren_foodId = food.id_;
-			data.Menu.CookStart_setValue(m, data.PlayerData.menu_stren, food, null);
-			p_data.SetMDevGraphParam(m, data.PlayerData.menu_stren);
-			formMan_.Pop();
-			return formMan_.Push(new SubForm(TYPE_MENUSTREN_UP));
-		}
+        // 食材をひとつ使って、枠の料理を強化する（結果は menu_stren、了解で反映）
+        bool StartMenuStren(data.Food food)
+        {
+            data.Menu m = SlotMenu();
+            food.haveNum_--;
+            data.Menu.menuStren_foodId = food.id_;
+            data.Menu.CookStart_setValue(m, data.PlayerData.menu_stren, food, null);
+            p_data.SetMDevGraphParam(m, data.PlayerData.menu_stren);
+            formMan_.Pop();
+            return formMan_.Push(new SubForm(TYPE_MENUSTREN_UP));
+        }
 
-		//-----------------------------------------------------
-		// ｼｪﾌ選択
-		//-----------------------------------------------------
-		bool UpdateChefSelect()
-		{
-			java.util.Vector list = data.Menu.subwin_disp[0];
-			int num = list.Size();
-			if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_UP))
-			{
-				select_ = (select_ - 1 + num) % num;
-			}
-			else if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_DOWN))
-			{
-				select_ = (select_ + 1) % num;
-			}
-			ScrollUpdate(num, 6);
-			if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
-			{
-				data.PlayerData.menuDev_selectClerk = apdat_.clerkData_[((JInteger)list.ElementAt(select_)).IntValue()];
-				return Pop();
-			}
-			else if (apdat_.IsPushSoftLabel(2))
-			{
-				return Pop();
-			}
-			return true;
-		}
+        //-----------------------------------------------------
+        // ｼｪﾌ選択
+        //-----------------------------------------------------
+        bool UpdateChefSelect()
+        {
+            java.util.Vector list = data.Menu.subwin_disp[0];
+            int num = list.Size();
+            if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_UP))
+            {
+                select_ = (select_ - 1 + num) % num;
+            }
+            else if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_DOWN))
+            {
+                select_ = (select_ + 1) % num;
+            }
+            ScrollUpdate(num, 6);
+            if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
+            {
+                data.PlayerData.menuDev_selectClerk = apdat_.clerkData_[((JInteger)list.ElementAt(select_)).IntValue()];
+                return Pop();
+            }
+            else if (apdat_.IsPushSoftLabel(2))
+            {
+                return Pop();
+            }
+            return true;
+        }
 
-		//-----------------------------------------------------
-		// ﾒﾆｭｰｾｯﾄ（店の切替・枠・強化する/入れ替え/能力を見る）
-		// 注文のﾒﾆｭｰ選択は、選んだ料理の id を返す
-		//-----------------------------------------------------
-		bool UpdateMenuSet()
-		{
-			int[] set = StoreMenuSet();
-			int num = set.Length;
-			int index = data.Menu.menuSet_index;
-			if (page_ == 1)
-			{
-				//ﾎﾟｯﾌﾟｱｯﾌﾟ
-				if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_UP))
-				{
-					select_ = (select_ - 1 + 3) % 3;
-				}
-				else if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_DOWN))
-				{
-					select_ = (select_ + 1) % 3;
-				}
-				else if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
-				{
-					page_ = 0;
-					if (select_ == 0)
-					{
-						for (int i = 0; i < apdat_.food_.Length; i++)
-						{
-							if (apdat_.food_[i].state_ != 0 && apdat_.food_[i].haveNum_ > 0)
-							{
-								return Push(new SubForm(TYPE_MENUSTREN_FOODSELECT));
-							}
-						}
-						return Push(MakeDialog("食材を持っていません"));
-					}
-					else if (select_ == 1)
-					{
-						return OpenMenuSelect();
-					}
-					return Push(new SubForm(TYPE_MENU_INFO));
-				}
-				else if (apdat_.IsPushSoftLabel(2))
-				{
-					page_ = 0;
-				}
-				return true;
-			}
-			if (index == MENUSET_TOPINDEX)
-			{
-				//店の切替
-				if (p_data.nowStoreNum >= 2)
-				{
-					data.Menu.menuSet_storeIndex = p_data.SelectMoveStoreIndexUpDown(data.Menu.menuSet_storeIndex);
-				}
-				if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_DOWN))
-				{
-					data.Menu.menuSet_index = 0;
-				}
-			}
-			else if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_LEFT))
-			{
-				data.Menu.menuSet_index = (index - 1 + num) % num;
-			}
-			else if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_RIGHT))
-			{
-				data.Menu.menuSet_index = (index + 1) % num;
-			}
-			else if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_UP))
-			{
-				data.Menu.menuSet_index = (index < 3) ? MENUSET_TOPINDEX : index - 3;
-			}
-			else if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_DOWN) && index + 3 < num)
-			{
-				data.Menu.menuSet_index = index + 3;
-			}
-			else if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
-			{
-				if (set[index] == MENUSET_TOPINDEX)
-				{
-					return (type_ == TYPE_MENU_SET) ? OpenMenuSelect() : true;
-				}
-				if (type_ == TYPE_GUESTOLDER_MENUSELECT)
-				{
-					return Pop(set[index]);
-				}
-				page_ = 1;
-				select_ = 0;
-			}
-			else if (type_ == TYPE_MENU_SET && apdat_.IsPushSoftLabel(8) && set[index] != MENUSET_TOPINDEX)
-			{
-				//外す
-				apdat_.menu_[set[index]].haveNum_++;
-				set[index] = data.Store.MENU_NONE;
-			}
-			if (apdat_.IsPushSoftLabel(2))
-			{
-				p_data.ChMenuAndFoodNewMark();
-				return (type_ == TYPE_GUESTOLDER_MENUSELECT) ? Pop(-1) : Pop();
-			}
-			return true;
-		}
+        //-----------------------------------------------------
+        // ﾒﾆｭｰｾｯﾄ（店の切替・枠・強化する/入れ替え/能力を見る）
+        // 注文のﾒﾆｭｰ選択は、選んだ料理の id を返す
+        //-----------------------------------------------------
+        bool UpdateMenuSet()
+        {
+            int[] set = StoreMenuSet();
+            int num = set.Length;
+            int index = data.Menu.menuSet_index;
+            if (page_ == 1)
+            {
+                //ﾎﾟｯﾌﾟｱｯﾌﾟ
+                if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_UP))
+                {
+                    select_ = (select_ - 1 + 3) % 3;
+                }
+                else if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_DOWN))
+                {
+                    select_ = (select_ + 1) % 3;
+                }
+                else if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
+                {
+                    page_ = 0;
+                    if (select_ == 0)
+                    {
+                        for (int i = 0; i < apdat_.food_.Length; i++)
+                        {
+                            if (apdat_.food_[i].state_ != 0 && apdat_.food_[i].haveNum_ > 0)
+                            {
+                                return Push(new SubForm(TYPE_MENUSTREN_FOODSELECT));
+                            }
+                        }
+                        return Push(MakeDialog("食材を持っていません"));
+                    }
+                    else if (select_ == 1)
+                    {
+                        return OpenMenuSelect();
+                    }
+                    return Push(new SubForm(TYPE_MENU_INFO));
+                }
+                else if (apdat_.IsPushSoftLabel(2))
+                {
+                    page_ = 0;
+                }
+                return true;
+            }
+            if (index == MENUSET_TOPINDEX)
+            {
+                //店の切替
+                if (p_data.nowStoreNum >= 2)
+                {
+                    data.Menu.menuSet_storeIndex = p_data.SelectMoveStoreIndexUpDown(data.Menu.menuSet_storeIndex);
+                }
+                if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_DOWN))
+                {
+                    data.Menu.menuSet_index = 0;
+                }
+            }
+            else if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_LEFT))
+            {
+                data.Menu.menuSet_index = (index - 1 + num) % num;
+            }
+            else if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_RIGHT))
+            {
+                data.Menu.menuSet_index = (index + 1) % num;
+            }
+            else if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_UP))
+            {
+                data.Menu.menuSet_index = (index < 3) ? MENUSET_TOPINDEX : index - 3;
+            }
+            else if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_DOWN) && index + 3 < num)
+            {
+                data.Menu.menuSet_index = index + 3;
+            }
+            else if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
+            {
+                if (set[index] == MENUSET_TOPINDEX)
+                {
+                    return (type_ == TYPE_MENU_SET) ? OpenMenuSelect() : true;
+                }
+                if (type_ == TYPE_GUESTOLDER_MENUSELECT)
+                {
+                    return Pop(set[index]);
+                }
+                page_ = 1;
+                select_ = 0;
+            }
+            else if (type_ == TYPE_MENU_SET && apdat_.IsPushSoftLabel(8) && set[index] != MENUSET_TOPINDEX)
+            {
+                //外す
+                apdat_.menu_[set[index]].haveNum_++;
+                set[index] = data.Store.MENU_NONE;
+            }
+            if (apdat_.IsPushSoftLabel(2))
+            {
+                p_data.ChMenuAndFoodNewMark();
+                return (type_ == TYPE_GUESTOLDER_MENUSELECT) ? Pop(-1) : Pop();
+            }
+            return true;
+        }
 
-		//-----------------------------------------------------
-		// 強化の結果（演出を待って了解で料理へ反映）
-		//-----------------------------------------------------
-		bool UpdateMenuStrenUp()
-		{
-			int last = anime_strenFinish[anime_strenFinish.Length - 1];
-			if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_LEFT) || canvas_.CheckKeyRepeat(MyCanvasBase.KEY_RIGHT))
-			{
-				page_ = 1 - page_;
-				frame2_ = 0;
-			}
-			else if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
-			{
-				if (frame_ < last)
-				{
-					frame_ = last;
-					return true;
-				}
-				data.Menu m = SlotMenu();
-				m.menu_taste_ = data.PlayerData.menu_stren.menu_taste_;
-				m.menu_charm_ = data.PlayerData.menu_stren.menu_charm_;
-				JSystem.Arraycopy(data.PlayerData.menu_stren.v_param_, 0, m.v_param_, 0, data.Menu.V_PARAM_NUM);
-				return Pop();
-			}
-			return true;
-		}
+        //-----------------------------------------------------
+        // 強化の結果（演出を待って了解で料理へ反映）
+        //-----------------------------------------------------
+        bool UpdateMenuStrenUp()
+        {
+            int last = anime_strenFinish[anime_strenFinish.Length - 1];
+            if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_LEFT) || canvas_.CheckKeyRepeat(MyCanvasBase.KEY_RIGHT))
+            {
+                page_ = 1 - page_;
+                frame2_ = 0;
+            }
+            else if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
+            {
+                if (frame_ < last)
+                {
+                    frame_ = last;
+                    return true;
+                }
+                data.Menu m = SlotMenu();
+                m.menu_taste_ = data.PlayerData.menu_stren.menu_taste_;
+                m.menu_charm_ = data.PlayerData.menu_stren.menu_charm_;
+                JSystem.Arraycopy(data.PlayerData.menu_stren.v_param_, 0, m.v_param_, 0, data.Menu.V_PARAM_NUM);
+                return Pop();
+            }
+            return true;
+        }
 
-		//-----------------------------------------------------
-		// 新しい料理（ﾍﾟｰｼﾞ 0 文、1 料理が飛び出す、2 完成）
-		//-----------------------------------------------------
-		bool UpdateNewDish()
-		{
-			if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
-			{
-				textLay_.Flush();
-				if (page_ == 2)
-				{
-					return Pop();
-				}
-				if (page_ == 1 && frame_ < 20)
-				{
-					frame_ = 20;
-					return true;
-				}
-				page_++;
-				frame_ = 0;
-			}
-			return true;
-		}
+        //-----------------------------------------------------
+        // 新しい料理（ﾍﾟｰｼﾞ 0 文、1 料理が飛び出す、2 完成）
+        //-----------------------------------------------------
+        bool UpdateNewDish()
+        {
+            if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
+            {
+                textLay_.Flush();
+                if (page_ == 2)
+                {
+                    return Pop();
+                }
+                if (page_ == 1 && frame_ < 20)
+                {
+                    frame_ = 20;
+                    return true;
+                }
+                page_++;
+                frame_ = 0;
+            }
+            return true;
+        }
 
-		//-----------------------------------------------------
-		// 描画の無かった料理の窓（ｸﾞﾗﾌ・開発・開発終了・料理の一覧）
-		//-----------------------------------------------------
-		void DrawMenuWindow(Graphics g)
-		{
-			DrawPlainWindow(g);
-			if (type_ == TYPE_MENU_GRAPH)
-			{
-				DrawMenuName(g, apdat_.menu_[menu_index], 20, 62);
-				DrawMenuGraph(g, apdat_.menu_[menu_index].v_param_);
-			}
-			else if (type_ == TYPE_MENU_DEVELOP)
-			{
-				DrawMenuDevelop(g);
-			}
-			else if (type_ == TYPE_MENU_DEVELOP_FINISH)
-			{
-				data.Menu menu = data.PlayerData.menuDev_selectMenu;
-				g.SetColor(SC_WINDOW_BLACK);
-				g.DrawString("開発が終わりました", 120, 66, 2);
-				DrawMenuName(g, menu, 20, 86);
-				DrawTasteCharm(g, menu.menu_taste_, menu.menu_charm_, 110);
-				g.SetColor(SC_WINDOW_BLACK);
-				g.DrawString2(p_data.shef_comment, 120, 140, 2);
-				Draw_btmMsg(g, "了解", 178);
-				GameView.AddTouch(2, TouchOption.Create(2));
-			}
-			else
-			{
-				DrawMenuList(g);
-			}
-		}
+        //-----------------------------------------------------
+        // 描画の無かった料理の窓（ｸﾞﾗﾌ・開発・開発終了・料理の一覧）
+        //-----------------------------------------------------
+        void DrawMenuWindow(Graphics g)
+        {
+            DrawPlainWindow(g);
+            if (type_ == TYPE_MENU_GRAPH)
+            {
+                DrawMenuName(g, apdat_.menu_[menu_index], 20, 62);
+                DrawMenuGraph(g, apdat_.menu_[menu_index].v_param_);
+            }
+            else if (type_ == TYPE_MENU_DEVELOP)
+            {
+                DrawMenuDevelop(g);
+            }
+            else if (type_ == TYPE_MENU_DEVELOP_FINISH)
+            {
+                data.Menu menu = data.PlayerData.menuDev_selectMenu;
+                g.SetColor(SC_WINDOW_BLACK);
+                g.DrawString("開発が終わりました", 120, 66, 2);
+                DrawMenuName(g, menu, 20, 86);
+                DrawTasteCharm(g, menu.menu_taste_, menu.menu_charm_, 110);
+                g.SetColor(SC_WINDOW_BLACK);
+                g.DrawString2(p_data.shef_comment, 120, 140, 2);
+                Draw_btmMsg(g, "了解", 178);
+                GameView.AddTouch(2, TouchOption.Create(2));
+            }
+            else
+            {
+                DrawMenuList(g);
+            }
+        }
 
-		void DrawMenuName(Graphics g, data.Menu menu, int x, int y)
-		{
-			g.DrawImage(apdat_.resCom_.img[112], x, y, menu.icon_ % 15 * 16, menu.icon_ / 15 * 16, 16, 16);
-			g.SetColor(SC_WINDOW_BLACK);
-			g.DrawString(menu.name_, x + 20, y + 2);
-			Draw_star(g, x + 140, y + 3, menu.rank_, 6);
-		}
+        void DrawMenuName(Graphics g, data.Menu menu, int x, int y)
+        {
+            g.DrawImage(apdat_.resCom_.img[112], x, y, menu.icon_ % 15 * 16, menu.icon_ / 15 * 16, 16, 16);
+            g.SetColor(SC_WINDOW_BLACK);
+            g.DrawString(menu.name_, x + 20, y + 2);
+            Draw_star(g, x + 140, y + 3, menu.rank_, 6);
+        }
 
-		void DrawTasteCharm(Graphics g, int taste, int charm, int y)
-		{
-			g.SetColor(SC_WINDOW_BLUE);
-			g.DrawString(LT("味 <0>", taste / 1000), 70, y, 2);
-			g.DrawString(LT("魅力 <0>", charm / 1000), 170, y, 2);
-		}
+        void DrawTasteCharm(Graphics g, int taste, int charm, int y)
+        {
+            g.SetColor(SC_WINDOW_BLUE);
+            g.DrawString(LT("味 <0>", taste / 1000), 70, y, 2);
+            g.DrawString(LT("魅力 <0>", charm / 1000), 170, y, 2);
+        }
 
-		// 8 要素のｸﾞﾗﾌと値
-		void DrawMenuGraph(Graphics g, int[] values)
-		{
-			apdat_.DrawBox(g, 14, 81, 134, 196);
-			DrawGraph_menuElement(g, -2, 21, data.PlayerData.mdev_graphParam1, data.PlayerData.mdev_graphParam2, frame_);
-			apdat_.DrawBox(g, 136, 81, 227, 196);
-			for (int i = 0; i < data.Menu.V_PARAM_NUM; i++)
-			{
-				int y = 96 + 14 * i;
-				apdat_.DrawSeb(g, 142, y, apdat_.resCom_.seb[TYPE_FOODSEARCH_MAIN], apdat_.resCom_.img[TYPE_RECIPE_DICTIONARY], i);
-				apdat_.DrawNumImage(g, 14, values[i], 221, y + 1, 0, 4);
-			}
-		}
+        // 8 要素のｸﾞﾗﾌと値
+        void DrawMenuGraph(Graphics g, int[] values)
+        {
+            apdat_.DrawBox(g, 14, 81, 134, 196);
+            DrawGraph_menuElement(g, -2, 21, data.PlayerData.mdev_graphParam1, data.PlayerData.mdev_graphParam2, frame_);
+            apdat_.DrawBox(g, 136, 81, 227, 196);
+            for (int i = 0; i < data.Menu.V_PARAM_NUM; i++)
+            {
+                int y = 96 + 14 * i;
+                apdat_.DrawSeb(g, 142, y, apdat_.resCom_.seb[TYPE_FOODSEARCH_MAIN], apdat_.resCom_.img[TYPE_RECIPE_DICTIONARY], i);
+                apdat_.DrawNumImage(g, 14, values[i], 221, y + 1, 0, 4);
+            }
+        }
 
-		void DrawMenuDevelop(Graphics g)
-		{
-			string[] labels = new string[] { "ﾒﾆｭｰ", "食材1", "食材2", "ｼｪﾌ" };
-			bool developing = IsDeveloping();
-			data.Menu menu = data.PlayerData.menuDev_selectMenu;
-			for (int i = 0; i < labels.Length; i++)
-			{
-				int y = 66 + i * 22;
-				if (!developing)
-				{
-					if (i == select_)
-					{
-						g.SetColor(SC_WINDOW_SELECT);
-						g.FillRect(20, y - 2, 200, 20);
-					}
-					GameView.AddTouch(g, 11, 20, y - 2, 200, 20, 0x20000 | i, TouchOption.Create(16));
-				}
-				g.SetColor(SC_WINDOW_BLUE);
-				g.DrawString(labels[i], 26, y + 2);
-				string name = "設定なし";
-				if (i == 0 && menu != null)
-				{
-					g.DrawImage(apdat_.resCom_.img[112], 70, y, menu.icon_ % 15 * 16, menu.icon_ / 15 * 16, 16, 16);
-					name = menu.name_;
-				}
-				else if ((i == 1 || i == 2) && data.PlayerData.menuDev_selectFood[i - 1] != null)
-				{
-					data.Food food = data.PlayerData.menuDev_selectFood[i - 1];
-					g.DrawImage(apdat_.resCom_.img[111], 70, y, food.icon_ % 15 * 16, food.icon_ / 15 * 16, 16, 16);
-					name = food.name_;
-				}
-				else if (i == 3 && data.PlayerData.menuDev_selectClerk != null)
-				{
-					name = data.PlayerData.menuDev_selectClerk.name_;
-				}
-				g.SetColor(SC_WINDOW_BLACK);
-				g.DrawString(name, 90, y + 2);
-			}
-			if (developing)
-			{
-				g.SetColor(SC_WINDOW_BLUE);
-				g.DrawString("開発中です", 120, 160, 2);
-				return;
-			}
-			if (menu != null)
-			{
-				g.SetColor(SC_WINDOW_BLACK);
-				g.DrawString2(p_data.GetMDevCommentUeito(), 120, 156, 2);
-			}
-			Draw_btmMsg_touch(g, "開発開始", 120, 178, select_ == 4, true, 4);
-		}
+        void DrawMenuDevelop(Graphics g)
+        {
+            string[] labels = new string[] { "ﾒﾆｭｰ", "食材1", "食材2", "ｼｪﾌ" };
+            bool developing = IsDeveloping();
+            data.Menu menu = data.PlayerData.menuDev_selectMenu;
+            for (int i = 0; i < labels.Length; i++)
+            {
+                int y = 66 + i * 22;
+                if (!developing)
+                {
+                    if (i == select_)
+                    {
+                        g.SetColor(SC_WINDOW_SELECT);
+                        g.FillRect(20, y - 2, 200, 20);
+                    }
+                    GameView.AddTouch(g, 11, 20, y - 2, 200, 20, 0x20000 | i, TouchOption.Create(16));
+                }
+                g.SetColor(SC_WINDOW_BLUE);
+                g.DrawString(labels[i], 26, y + 2);
+                string name = "設定なし";
+                if (i == 0 && menu != null)
+                {
+                    g.DrawImage(apdat_.resCom_.img[112], 70, y, menu.icon_ % 15 * 16, menu.icon_ / 15 * 16, 16, 16);
+                    name = menu.name_;
+                }
+                else if ((i == 1 || i == 2) && data.PlayerData.menuDev_selectFood[i - 1] != null)
+                {
+                    data.Food food = data.PlayerData.menuDev_selectFood[i - 1];
+                    g.DrawImage(apdat_.resCom_.img[111], 70, y, food.icon_ % 15 * 16, food.icon_ / 15 * 16, 16, 16);
+                    name = food.name_;
+                }
+                else if (i == 3 && data.PlayerData.menuDev_selectClerk != null)
+                {
+                    name = data.PlayerData.menuDev_selectClerk.name_;
+                }
+                g.SetColor(SC_WINDOW_BLACK);
+                g.DrawString(name, 90, y + 2);
+            }
+            if (developing)
+            {
+                g.SetColor(SC_WINDOW_BLUE);
+                g.DrawString("開発中です", 120, 160, 2);
+                return;
+            }
+            if (menu != null)
+            {
+                g.SetColor(SC_WINDOW_BLACK);
+                g.DrawString2(p_data.GetMDevCommentUeito(), 120, 156, 2);
+            }
+            Draw_btmMsg_touch(g, "開発開始", 120, 178, select_ == 4, true, 4);
+        }
 
-		// 料理の一覧（開発する料理・手元の料理）
-		void DrawMenuList(Graphics g)
-		{
-			int num = ary1.Size();
-			g.SetColor(SC_WINDOW_BLACK);
-			if (num == 0)
-			{
-				g.DrawString("ﾒﾆｭｰがありません", 120, 120, 2);
-				return;
-			}
-			for (int i = scrollValue_; i < num && i < scrollValue_ + 6; i++)
-			{
-				data.Menu menu = (data.Menu)ary1.ElementAt(i);
-				int y = 66 + (i - scrollValue_) * 20;
-				if (i == select_)
-				{
-					g.SetColor(SC_WINDOW_SELECT);
-					g.FillRect(38, y, 176, 18);
-				}
-				GameView.AddTouch(g, 11, 38, y, 176, 18, 0x20000 | i, TouchOption.Create(16).Margin(10, 10, 0, 0));
-				g.DrawImage(apdat_.resCom_.img[112], 20, y + 1, menu.icon_ % 15 * 16, menu.icon_ / 15 * 16, 16, 16);
-				g.SetColor(SC_WINDOW_BLACK);
-				g.DrawString(menu.name_, 42, y + 3);
-				Draw_star(g, 124, y + 4, menu.rank_, 6);
-				if (type_ == TYPE_MENU_SELECT)
-				{
-					g.DrawString(LT("<0>個", menu.haveNum_), 210, y + 3, 4);
-				}
-				if (menu.new_)
-				{
-					g.DrawImage(apdat_.resCom_.img[TYPE_GET_MONEY], 17, y + 9);
-				}
-			}
-			apdat_.DrawVerticalScroll2(g, 220, 63, 4, 122, scrollValue_, num - 1, 6);
-			data.Menu sel = (data.Menu)ary1.ElementAt(select_);
-			DrawTasteCharm(g, sel.menu_taste_, sel.menu_charm_, 186);
-			DrawEnExplainNotes(g, sel, null);
-		}
+        // 料理の一覧（開発する料理・手元の料理）
+        void DrawMenuList(Graphics g)
+        {
+            int num = ary1.Size();
+            g.SetColor(SC_WINDOW_BLACK);
+            if (num == 0)
+            {
+                g.DrawString("ﾒﾆｭｰがありません", 120, 120, 2);
+                return;
+            }
+            for (int i = scrollValue_; i < num && i < scrollValue_ + 6; i++)
+            {
+                data.Menu menu = (data.Menu)ary1.ElementAt(i);
+                int y = 66 + (i - scrollValue_) * 20;
+                if (i == select_)
+                {
+                    g.SetColor(SC_WINDOW_SELECT);
+                    g.FillRect(38, y, 176, 18);
+                }
+                GameView.AddTouch(g, 11, 38, y, 176, 18, 0x20000 | i, TouchOption.Create(16).Margin(10, 10, 0, 0));
+                g.DrawImage(apdat_.resCom_.img[112], 20, y + 1, menu.icon_ % 15 * 16, menu.icon_ / 15 * 16, 16, 16);
+                g.SetColor(SC_WINDOW_BLACK);
+                g.DrawString(menu.name_, 42, y + 3);
+                Draw_star(g, 124, y + 4, menu.rank_, 6);
+                if (type_ == TYPE_MENU_SELECT)
+                {
+                    g.DrawString(LT("<0>個", menu.haveNum_), 210, y + 3, 4);
+                }
+                if (menu.new_)
+                {
+                    g.DrawImage(apdat_.resCom_.img[TYPE_GET_MONEY], 17, y + 9);
+                }
+            }
+            apdat_.DrawVerticalScroll2(g, 220, 63, 4, 122, scrollValue_, num - 1, 6);
+            data.Menu sel = (data.Menu)ary1.ElementAt(select_);
+            DrawTasteCharm(g, sel.menu_taste_, sel.menu_charm_, 186);
+            DrawEnExplainNotes(g, sel, null);
+        }
     }
 }

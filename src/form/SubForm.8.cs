@@ -730,618 +730,618 @@ namespace form
             }
         }
 
-		//-----------------------------------------------------
-		// 店員の窓（店員編成・転職・ｽｷﾙ・給料・食事支給）
-		//-----------------------------------------------------
-		bool IsClerkWindow()
-		{
-			return type_ == TYPE_CLERK_MANAGER || type_ == TYPE_CLERK_JOBSELECT || type_ == TYPE_CLERK_SKILL_SELECT
-				|| type_ == TYPE_PAYSALARY || type_ == TYPE_PAYSALARY_LIST || type_ == TYPE_JOB_CHANGE
-				|| type_ == TYPE_JOB_CHANGE_SETSKILL || type_ == TYPE_JOB_MASTER || type_ == TYPE_CLERK_LIST
-				|| type_ == TYPE_MENUPROVIDE;
-		}
+        //-----------------------------------------------------
+        // 店員の窓（店員編成・転職・ｽｷﾙ・給料・食事支給）
+        //-----------------------------------------------------
+        bool IsClerkWindow()
+        {
+            return type_ == TYPE_CLERK_MANAGER || type_ == TYPE_CLERK_JOBSELECT || type_ == TYPE_CLERK_SKILL_SELECT
+                || type_ == TYPE_PAYSALARY || type_ == TYPE_PAYSALARY_LIST || type_ == TYPE_JOB_CHANGE
+                || type_ == TYPE_JOB_CHANGE_SETSKILL || type_ == TYPE_JOB_MASTER || type_ == TYPE_CLERK_LIST
+                || type_ == TYPE_MENUPROVIDE;
+        }
 
-		void InitClerk()
-		{
-			if (type_ == TYPE_CLERK_JOBSELECT)
-			{
-				SetJobSelectList();
-			}
-			else if (type_ == TYPE_CLERK_SKILL_SELECT)
-			{
-				SetSkillSelectList();
-			}
-			else if (type_ == TYPE_CLERK_LIST)
-			{
-				//雇っている店員
-				ary1 = new java.util.Vector();
-				for (int i = 0; i < p_data.clerks.Size(); i++)
-				{
-					ary1.AddElement(apdat_.clerkData_[((java.lang.JInteger)p_data.clerks.ElementAt(i)).IntValue()]);
-				}
-			}
-		}
+        void InitClerk()
+        {
+            if (type_ == TYPE_CLERK_JOBSELECT)
+            {
+                SetJobSelectList();
+            }
+            else if (type_ == TYPE_CLERK_SKILL_SELECT)
+            {
+                SetSkillSelectList();
+            }
+            else if (type_ == TYPE_CLERK_LIST)
+            {
+                //雇っている店員
+                ary1 = new java.util.Vector();
+                for (int i = 0; i < p_data.clerks.Size(); i++)
+                {
+                    ary1.AddElement(apdat_.clerkData_[((java.lang.JInteger)p_data.clerks.ElementAt(i)).IntValue()]);
+                }
+            }
+        }
 
-		// 上の窓から戻ったとき、経験職業の一覧を作り直す
-		void ResumeClerk()
-		{
-			if (type_ == TYPE_CLERK_INFO || type_ == TYPE_CLERK_INFO_FROM_MAIN || type_ == TYPE_CLERK_INFO_FROM_ALL || type_ == TYPE_CLERK_SELECT)
-			{
-				SetClerkWindowData(type_);
-			}
-		}
+        // 上の窓から戻ったとき、経験職業の一覧を作り直す
+        void ResumeClerk()
+        {
+            if (type_ == TYPE_CLERK_INFO || type_ == TYPE_CLERK_INFO_FROM_MAIN || type_ == TYPE_CLERK_INFO_FROM_ALL || type_ == TYPE_CLERK_SELECT)
+            {
+                SetClerkWindowData(type_);
+            }
+        }
 
-		bool UpdateClerk()
-		{
-			frame_++;
-			if (type_ == TYPE_CLERK_MANAGER)
-			{
-				return UpdateClerkManager();
-			}
-			else if (type_ == TYPE_CLERK_JOBSELECT)
-			{
-				return UpdateJobSelect();
-			}
-			else if (type_ == TYPE_CLERK_SKILL_SELECT)
-			{
-				return UpdateSkillSelect();
-			}
-			else if (type_ == TYPE_JOB_CHANGE)
-			{
-				return UpdateJobChange();
-			}
-			else if (type_ == TYPE_JOB_CHANGE_SETSKILL)
-			{
-				int num = data.ClerkData.SKILL_SLOT;
-				if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_UP))
-				{
-					select_ = (select_ - 1 + num) % num;
-				}
-				else if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_DOWN))
-				{
-					select_ = (select_ + 1) % num;
-				}
-				else if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
-				{
-					SubForm form = new SubForm(TYPE_CLERK_SKILL_SELECT, select_);
-					form.clerkData_index = clerkData_index;
-					return Push(form);
-				}
-				else if (apdat_.IsPushSoftLabel(2))
-				{
-					return Pop();
-				}
-			}
-			else if (type_ == TYPE_JOB_MASTER)
-			{
-				return UpdateJobMaster();
-			}
-			else if (type_ == TYPE_MENUPROVIDE)
-			{
-				return UpdateMenuProvide();
-			}
-			else
-			{
-				//給料・店員の一覧
-				int num = (ary1 == null) ? 0 : ary1.Size();
-				if (num > 0 && canvas_.CheckKeyRepeat(MyCanvasBase.KEY_UP))
-				{
-					scrollValue_ = (scrollValue_ - 1 + num) % num;
-				}
-				else if (num > 0 && canvas_.CheckKeyRepeat(MyCanvasBase.KEY_DOWN))
-				{
-					scrollValue_ = (scrollValue_ + 1) % num;
-				}
-				else if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
-				{
-					if (type_ == TYPE_PAYSALARY)
-					{
-						//支払いの窓を閉じて店員の一覧へ
-						formMan_.Pop();
-						return formMan_.Push(new SubForm(TYPE_CLERK_LIST));
-					}
-					return Pop();
-				}
-				else if (apdat_.IsPushSoftLabel(2))
-				{
-					return Pop();
-				}
-			}
-			return true;
-		}
+        bool UpdateClerk()
+        {
+            frame_++;
+            if (type_ == TYPE_CLERK_MANAGER)
+            {
+                return UpdateClerkManager();
+            }
+            else if (type_ == TYPE_CLERK_JOBSELECT)
+            {
+                return UpdateJobSelect();
+            }
+            else if (type_ == TYPE_CLERK_SKILL_SELECT)
+            {
+                return UpdateSkillSelect();
+            }
+            else if (type_ == TYPE_JOB_CHANGE)
+            {
+                return UpdateJobChange();
+            }
+            else if (type_ == TYPE_JOB_CHANGE_SETSKILL)
+            {
+                int num = data.ClerkData.SKILL_SLOT;
+                if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_UP))
+                {
+                    select_ = (select_ - 1 + num) % num;
+                }
+                else if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_DOWN))
+                {
+                    select_ = (select_ + 1) % num;
+                }
+                else if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
+                {
+                    SubForm form = new SubForm(TYPE_CLERK_SKILL_SELECT, select_);
+                    form.clerkData_index = clerkData_index;
+                    return Push(form);
+                }
+                else if (apdat_.IsPushSoftLabel(2))
+                {
+                    return Pop();
+                }
+            }
+            else if (type_ == TYPE_JOB_MASTER)
+            {
+                return UpdateJobMaster();
+            }
+            else if (type_ == TYPE_MENUPROVIDE)
+            {
+                return UpdateMenuProvide();
+            }
+            else
+            {
+                //給料・店員の一覧
+                int num = (ary1 == null) ? 0 : ary1.Size();
+                if (num > 0 && canvas_.CheckKeyRepeat(MyCanvasBase.KEY_UP))
+                {
+                    scrollValue_ = (scrollValue_ - 1 + num) % num;
+                }
+                else if (num > 0 && canvas_.CheckKeyRepeat(MyCanvasBase.KEY_DOWN))
+                {
+                    scrollValue_ = (scrollValue_ + 1) % num;
+                }
+                else if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
+                {
+                    if (type_ == TYPE_PAYSALARY)
+                    {
+                        //支払いの窓を閉じて店員の一覧へ
+                        formMan_.Pop();
+                        return formMan_.Push(new SubForm(TYPE_CLERK_LIST));
+                    }
+                    return Pop();
+                }
+                else if (apdat_.IsPushSoftLabel(2))
+                {
+                    return Pop();
+                }
+            }
+            return true;
+        }
 
-		//-----------------------------------------------------
-		// 店員情報の決定（0:食事支給 1:ｽｷﾙ変更 2～:転職）
-		//-----------------------------------------------------
-		bool SelectClerkInfo()
-		{
-			data.ClerkData clerk;
-			if (type_ == TYPE_CLERK_INFO)
-			{
-				clerk = (data.ClerkData)ary2.ElementAt(page2_);
-			}
-			else if (type_ == TYPE_CLERK_SELECT)
-			{
-				clerk = apdat_.clerkData_[((java.lang.JInteger)p_data.clerks_stock.ElementAt(page2_)).IntValue()];
-			}
-			else
-			{
-				clerk = apdat_.clerkData_[clerkData_index];
-			}
-			SubForm form;
-			if (scrollValue_ == 0)
-			{
-				form = new SubForm(TYPE_MENUPROVIDE);
-			}
-			else if (scrollValue_ == 1)
-			{
-				form = new SubForm(TYPE_CLERK_SKILL_SELECT, select_);
-			}
-			else
-			{
-				form = new SubForm(TYPE_CLERK_JOBSELECT);
-			}
-			form.clerkData_index = clerk.id_;
-			return Push(form);
-		}
+        //-----------------------------------------------------
+        // 店員情報の決定（0:食事支給 1:ｽｷﾙ変更 2～:転職）
+        //-----------------------------------------------------
+        bool SelectClerkInfo()
+        {
+            data.ClerkData clerk;
+            if (type_ == TYPE_CLERK_INFO)
+            {
+                clerk = (data.ClerkData)ary2.ElementAt(page2_);
+            }
+            else if (type_ == TYPE_CLERK_SELECT)
+            {
+                clerk = apdat_.clerkData_[((java.lang.JInteger)p_data.clerks_stock.ElementAt(page2_)).IntValue()];
+            }
+            else
+            {
+                clerk = apdat_.clerkData_[clerkData_index];
+            }
+            SubForm form;
+            if (scrollValue_ == 0)
+            {
+                form = new SubForm(TYPE_MENUPROVIDE);
+            }
+            else if (scrollValue_ == 1)
+            {
+                form = new SubForm(TYPE_CLERK_SKILL_SELECT, select_);
+            }
+            else
+            {
+                form = new SubForm(TYPE_CLERK_JOBSELECT);
+            }
+            form.clerkData_index = clerk.id_;
+            return Push(form);
+        }
 
-		//-----------------------------------------------------
-		// 店員編成
-		// page_:左の一覧(clerkM_menu) page2_ 0:一覧 1:ｷｯﾁﾝ 2:ﾎｰﾙ 3:ﾎﾟｯﾌﾟｱｯﾌﾟ 5:控室
-		//-----------------------------------------------------
-		bool UpdateClerkManager()
-		{
-			int[] disp_menu = (int[])p_data.clerkM_menu.ElementAt(page_);
-			bool carry = p_data.s1_clerkId != data.ClerkData.CLERK_NONE;
-			if (page2_ == 3)
-			{
-				return UpdateClerkManagerPopup();
-			}
-			if (page2_ == 0)
-			{
-				int menuNum = p_data.clerkM_menu.Size();
-				if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_UP))
-				{
-					page_ = (page_ - 1 + menuNum) % menuNum;
-					scrollValue_ = 0;
-				}
-				else if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_DOWN))
-				{
-					page_ = (page_ + 1) % menuNum;
-					scrollValue_ = 0;
-				}
-				else if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT) || canvas_.CheckKeyRepeat(MyCanvasBase.KEY_RIGHT))
-				{
-					select_ = 0;
-					scrollValue_ = 0;
-					if (disp_menu[0] == 0)
-					{
-						page2_ = 1;
-					}
-					else if (carry)
-					{
-						//控室に移動します
-						if (p_data.s1_page >= 0)
-						{
-							data.ClerkData clerk = apdat_.clerkData_[p_data.s1_clerkId];
-							p_data.Proc_clerkStock(p_data.s1_page, clerk.jobInfo_, p_data.s1_aryIndex, p_data.s1_clerkId);
-						}
-						p_data.ClearCatchClerk();
-					}
-					else if (p_data.clerks_stock.Size() > 0)
-					{
-						page2_ = 5;
-					}
-				}
-				else if (apdat_.IsPushSoftLabel(2))
-				{
-					if (carry)
-					{
-						p_data.ClearCatchClerk();
-						return true;
-					}
-					return Pop();
-				}
-				return true;
-			}
+        //-----------------------------------------------------
+        // 店員編成
+        // page_:左の一覧(clerkM_menu) page2_ 0:一覧 1:ｷｯﾁﾝ 2:ﾎｰﾙ 3:ﾎﾟｯﾌﾟｱｯﾌﾟ 5:控室
+        //-----------------------------------------------------
+        bool UpdateClerkManager()
+        {
+            int[] disp_menu = (int[])p_data.clerkM_menu.ElementAt(page_);
+            bool carry = p_data.s1_clerkId != data.ClerkData.CLERK_NONE;
+            if (page2_ == 3)
+            {
+                return UpdateClerkManagerPopup();
+            }
+            if (page2_ == 0)
+            {
+                int menuNum = p_data.clerkM_menu.Size();
+                if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_UP))
+                {
+                    page_ = (page_ - 1 + menuNum) % menuNum;
+                    scrollValue_ = 0;
+                }
+                else if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_DOWN))
+                {
+                    page_ = (page_ + 1) % menuNum;
+                    scrollValue_ = 0;
+                }
+                else if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT) || canvas_.CheckKeyRepeat(MyCanvasBase.KEY_RIGHT))
+                {
+                    select_ = 0;
+                    scrollValue_ = 0;
+                    if (disp_menu[0] == 0)
+                    {
+                        page2_ = 1;
+                    }
+                    else if (carry)
+                    {
+                        //控室に移動します
+                        if (p_data.s1_page >= 0)
+                        {
+                            data.ClerkData clerk = apdat_.clerkData_[p_data.s1_clerkId];
+                            p_data.Proc_clerkStock(p_data.s1_page, clerk.jobInfo_, p_data.s1_aryIndex, p_data.s1_clerkId);
+                        }
+                        p_data.ClearCatchClerk();
+                    }
+                    else if (p_data.clerks_stock.Size() > 0)
+                    {
+                        page2_ = 5;
+                    }
+                }
+                else if (apdat_.IsPushSoftLabel(2))
+                {
+                    if (carry)
+                    {
+                        p_data.ClearCatchClerk();
+                        return true;
+                    }
+                    return Pop();
+                }
+                return true;
+            }
 
-			// 枠の選択
-			int[] slots = null;
-			int num;
-			int cols = 5;
-			data.Store st = null;
-			if (page2_ == 5)
-			{
-				num = p_data.clerks_stock.Size();
-			}
-			else
-			{
-				st = p_data.now_store[disp_menu[1]];
-				slots = (page2_ == 1) ? st.clerk_kitchen : st.clerk_hall;
-				num = slots.Length;
-				if (page2_ == 1)
-				{
-					cols = num;
-				}
-			}
-			if (num == 0)
-			{
-				page2_ = 0;
-				select_ = 0;
-				return true;
-			}
-			if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_LEFT))
-			{
-				if (select_ % cols == 0)
-				{
-					page2_ = 0;
-					select_ = 0;
-				}
-				else
-				{
-					select_--;
-				}
-			}
-			else if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_RIGHT))
-			{
-				if (select_ + 1 < num && (select_ + 1) % cols != 0)
-				{
-					select_++;
-				}
-			}
-			else if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_UP))
-			{
-				if (select_ >= cols)
-				{
-					select_ -= cols;
-				}
-				else if (page2_ == 2 && st.clerk_kitchen.Length > 0)
-				{
-					page2_ = 1;
-					select_ = System.Math.Min(select_, st.clerk_kitchen.Length - 1);
-				}
-			}
-			else if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_DOWN))
-			{
-				if (select_ + cols < num)
-				{
-					select_ += cols;
-				}
-				else if (page2_ == 1 && st.clerk_hall.Length > 0)
-				{
-					page2_ = 2;
-					select_ = System.Math.Min(select_, st.clerk_hall.Length - 1);
-				}
-			}
-			else if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
-			{
-				int page = (page2_ == 5) ? -1 : disp_menu[1];
-				int clerkId = (page2_ == 5) ? ((java.lang.JInteger)p_data.clerks_stock.ElementAt(select_)).IntValue() : slots[select_];
-				if (carry)
-				{
-					//持っている店員を置く（同じ枠・控室どうしは置き直さない）
-					bool same = p_data.s1_page == page && p_data.s1_page2 == page2_ && p_data.s1_aryIndex == select_;
-					if (!same && (page >= 0 || p_data.s1_page >= 0))
-					{
-						p_data.Proc_clerkChange(page, page2_, select_, clerkId);
-					}
-					p_data.ClearCatchClerk();
-				}
-				else if (clerkId != data.ClerkData.CLERK_NONE)
-				{
-					p_data.s1_page = page;
-					p_data.s1_page2 = page2_;
-					p_data.s1_aryIndex = select_;
-					p_data.s1_clerkId = clerkId;
-					page2_ = 3;
-					select_ = 0;
-				}
-			}
-			else if (apdat_.IsPushSoftLabel(2))
-			{
-				page2_ = 0;
-				select_ = 0;
-			}
-			if (page2_ == 5)
-			{
-				//控室は4段まで表示
-				int row = select_ / 5;
-				if (row < scrollValue_)
-				{
-					scrollValue_ = row;
-				}
-				if (row >= scrollValue_ + 4)
-				{
-					scrollValue_ = row - 3;
-				}
-			}
-			return true;
-		}
+            // 枠の選択
+            int[] slots = null;
+            int num;
+            int cols = 5;
+            data.Store st = null;
+            if (page2_ == 5)
+            {
+                num = p_data.clerks_stock.Size();
+            }
+            else
+            {
+                st = p_data.now_store[disp_menu[1]];
+                slots = (page2_ == 1) ? st.clerk_kitchen : st.clerk_hall;
+                num = slots.Length;
+                if (page2_ == 1)
+                {
+                    cols = num;
+                }
+            }
+            if (num == 0)
+            {
+                page2_ = 0;
+                select_ = 0;
+                return true;
+            }
+            if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_LEFT))
+            {
+                if (select_ % cols == 0)
+                {
+                    page2_ = 0;
+                    select_ = 0;
+                }
+                else
+                {
+                    select_--;
+                }
+            }
+            else if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_RIGHT))
+            {
+                if (select_ + 1 < num && (select_ + 1) % cols != 0)
+                {
+                    select_++;
+                }
+            }
+            else if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_UP))
+            {
+                if (select_ >= cols)
+                {
+                    select_ -= cols;
+                }
+                else if (page2_ == 2 && st.clerk_kitchen.Length > 0)
+                {
+                    page2_ = 1;
+                    select_ = System.Math.Min(select_, st.clerk_kitchen.Length - 1);
+                }
+            }
+            else if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_DOWN))
+            {
+                if (select_ + cols < num)
+                {
+                    select_ += cols;
+                }
+                else if (page2_ == 1 && st.clerk_hall.Length > 0)
+                {
+                    page2_ = 2;
+                    select_ = System.Math.Min(select_, st.clerk_hall.Length - 1);
+                }
+            }
+            else if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
+            {
+                int page = (page2_ == 5) ? -1 : disp_menu[1];
+                int clerkId = (page2_ == 5) ? ((java.lang.JInteger)p_data.clerks_stock.ElementAt(select_)).IntValue() : slots[select_];
+                if (carry)
+                {
+                    //持っている店員を置く（同じ枠・控室どうしは置き直さない）
+                    bool same = p_data.s1_page == page && p_data.s1_page2 == page2_ && p_data.s1_aryIndex == select_;
+                    if (!same && (page >= 0 || p_data.s1_page >= 0))
+                    {
+                        p_data.Proc_clerkChange(page, page2_, select_, clerkId);
+                    }
+                    p_data.ClearCatchClerk();
+                }
+                else if (clerkId != data.ClerkData.CLERK_NONE)
+                {
+                    p_data.s1_page = page;
+                    p_data.s1_page2 = page2_;
+                    p_data.s1_aryIndex = select_;
+                    p_data.s1_clerkId = clerkId;
+                    page2_ = 3;
+                    select_ = 0;
+                }
+            }
+            else if (apdat_.IsPushSoftLabel(2))
+            {
+                page2_ = 0;
+                select_ = 0;
+            }
+            if (page2_ == 5)
+            {
+                //控室は4段まで表示
+                int row = select_ / 5;
+                if (row < scrollValue_)
+                {
+                    scrollValue_ = row;
+                }
+                if (row >= scrollValue_ + 4)
+                {
+                    scrollValue_ = row - 3;
+                }
+            }
+            return true;
+        }
 
-		// 入れ替え / 能力を見る / 控室へ
-		bool UpdateClerkManagerPopup()
-		{
-			int num = (p_data.s1_page2 == 5) ? 2 : 3;
-			if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_UP))
-			{
-				select_ = (select_ - 1 + num) % num;
-			}
-			else if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_DOWN))
-			{
-				select_ = (select_ + 1) % num;
-			}
-			else if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
-			{
-				int sel = select_;
-				int clerkId = p_data.s1_clerkId;
-				page2_ = p_data.s1_page2;
-				select_ = p_data.s1_aryIndex;
-				if (sel == 0)
-				{
-					//持ったまま枠の選択へ
-					return true;
-				}
-				if (sel == 2)
-				{
-					data.ClerkData clerk = apdat_.clerkData_[clerkId];
-					p_data.Proc_clerkStock(p_data.s1_page, clerk.jobInfo_, p_data.s1_aryIndex, clerkId);
-				}
-				p_data.ClearCatchClerk();
-				if (sel == 1)
-				{
-					SubForm form = new SubForm(TYPE_CLERK_INFO_FROM_MAIN);
-					form.clerkData_index = clerkId;
-					return Push(form);
-				}
-			}
-			else if (apdat_.IsPushSoftLabel(2))
-			{
-				page2_ = p_data.s1_page2;
-				select_ = p_data.s1_aryIndex;
-				p_data.ClearCatchClerk();
-			}
-			return true;
-		}
+        // 入れ替え / 能力を見る / 控室へ
+        bool UpdateClerkManagerPopup()
+        {
+            int num = (p_data.s1_page2 == 5) ? 2 : 3;
+            if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_UP))
+            {
+                select_ = (select_ - 1 + num) % num;
+            }
+            else if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_DOWN))
+            {
+                select_ = (select_ + 1) % num;
+            }
+            else if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
+            {
+                int sel = select_;
+                int clerkId = p_data.s1_clerkId;
+                page2_ = p_data.s1_page2;
+                select_ = p_data.s1_aryIndex;
+                if (sel == 0)
+                {
+                    //持ったまま枠の選択へ
+                    return true;
+                }
+                if (sel == 2)
+                {
+                    data.ClerkData clerk = apdat_.clerkData_[clerkId];
+                    p_data.Proc_clerkStock(p_data.s1_page, clerk.jobInfo_, p_data.s1_aryIndex, clerkId);
+                }
+                p_data.ClearCatchClerk();
+                if (sel == 1)
+                {
+                    SubForm form = new SubForm(TYPE_CLERK_INFO_FROM_MAIN);
+                    form.clerkData_index = clerkId;
+                    return Push(form);
+                }
+            }
+            else if (apdat_.IsPushSoftLabel(2))
+            {
+                page2_ = p_data.s1_page2;
+                select_ = p_data.s1_aryIndex;
+                p_data.ClearCatchClerk();
+            }
+            return true;
+        }
 
-		//-----------------------------------------------------
-		// 転職する（ary1:見つけた職業）
-		//-----------------------------------------------------
-		void SetJobSelectList()
-		{
-			data.ClerkData clerk = apdat_.clerkData_[clerkData_index];
-			ary1 = new java.util.Vector();
-			page_ = 0;
-			for (int i = 0; i < apdat_.job_.Length; i++)
-			{
-				data.Job job = apdat_.job_[i];
-				if (job.state_ != data.Job.STATE_FINDED && clerk.job_lv_[i] == 0)
-				{
-					continue;
-				}
-				//経験した職業・見習い・今の職業を極めたときに転職できる
-				job.temp_possibleJobChange = data.Job.JOBCHANGE_ALLOK || clerk.job_lv_[i] > 0
-					|| BitUtil.Check(job.flag_, data.Job.FLAG_BASE) || clerk.job_lv_[clerk.job_.id_] >= 5;
-				if (job.id_ == clerk.job_.id_)
-				{
-					page_ = ary1.Size();
-				}
-				ary1.AddElement(job);
-			}
-		}
+        //-----------------------------------------------------
+        // 転職する（ary1:見つけた職業）
+        //-----------------------------------------------------
+        void SetJobSelectList()
+        {
+            data.ClerkData clerk = apdat_.clerkData_[clerkData_index];
+            ary1 = new java.util.Vector();
+            page_ = 0;
+            for (int i = 0; i < apdat_.job_.Length; i++)
+            {
+                data.Job job = apdat_.job_[i];
+                if (job.state_ != data.Job.STATE_FINDED && clerk.job_lv_[i] == 0)
+                {
+                    continue;
+                }
+                //経験した職業・見習い・今の職業を極めたときに転職できる
+                job.temp_possibleJobChange = data.Job.JOBCHANGE_ALLOK || clerk.job_lv_[i] > 0
+                    || BitUtil.Check(job.flag_, data.Job.FLAG_BASE) || clerk.job_lv_[clerk.job_.id_] >= 5;
+                if (job.id_ == clerk.job_.id_)
+                {
+                    page_ = ary1.Size();
+                }
+                ary1.AddElement(job);
+            }
+        }
 
-		bool UpdateJobSelect()
-		{
-			int num = ary1.Size();
-			if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_LEFT))
-			{
-				page_ = (page_ - 1 + num) % num;
-			}
-			else if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_RIGHT))
-			{
-				page_ = (page_ + 1) % num;
-			}
-			else if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
-			{
-				data.ClerkData clerk = apdat_.clerkData_[clerkData_index];
-				data.Job job = (data.Job)ary1.ElementAt(page_);
-				if (job.id_ != clerk.job_.id_ && job.temp_possibleJobChange)
-				{
-					SubForm form = new SubForm(TYPE_JOB_CHANGE);
-					form.clerkData_index = clerkData_index;
-					form.job_index = job.id_;
-					formMan_.Pop();
-					return formMan_.Push(form);
-				}
-			}
-			else if (apdat_.IsPushSoftLabel(2))
-			{
-				return Pop();
-			}
-			return true;
-		}
+        bool UpdateJobSelect()
+        {
+            int num = ary1.Size();
+            if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_LEFT))
+            {
+                page_ = (page_ - 1 + num) % num;
+            }
+            else if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_RIGHT))
+            {
+                page_ = (page_ + 1) % num;
+            }
+            else if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
+            {
+                data.ClerkData clerk = apdat_.clerkData_[clerkData_index];
+                data.Job job = (data.Job)ary1.ElementAt(page_);
+                if (job.id_ != clerk.job_.id_ && job.temp_possibleJobChange)
+                {
+                    SubForm form = new SubForm(TYPE_JOB_CHANGE);
+                    form.clerkData_index = clerkData_index;
+                    form.job_index = job.id_;
+                    formMan_.Pop();
+                    return formMan_.Push(form);
+                }
+            }
+            else if (apdat_.IsPushSoftLabel(2))
+            {
+                return Pop();
+            }
+            return true;
+        }
 
-		//-----------------------------------------------------
-		// 転職の演出（幕の中で服を替え、最後に能力を出す）
-		//-----------------------------------------------------
-		bool UpdateJobChange()
-		{
-			data.ClerkData clerk = apdat_.clerkData_[clerkData_index];
-			int last = anime_jobChange[anime_jobChange.Length - 1];
-			if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
-			{
-				if (frame_ < last)
-				{
-					frame_ = last;
-				}
-				else
-				{
-					//了解：続けてｽｷﾙの設定
-					SubForm form = new SubForm(TYPE_JOB_CHANGE_SETSKILL);
-					form.clerkData_index = clerkData_index;
-					formMan_.Pop();
-					return formMan_.Push(form);
-				}
-			}
-			if (frame_ >= anime_jobChange[2] && clerk.job_.id_ != job_index)
-			{
-				clerk.SetJob(job_index);
-			}
-			if (frame_ == last)
-			{
-				clerk.SetDispValue();
-			}
-			return true;
-		}
+        //-----------------------------------------------------
+        // 転職の演出（幕の中で服を替え、最後に能力を出す）
+        //-----------------------------------------------------
+        bool UpdateJobChange()
+        {
+            data.ClerkData clerk = apdat_.clerkData_[clerkData_index];
+            int last = anime_jobChange[anime_jobChange.Length - 1];
+            if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
+            {
+                if (frame_ < last)
+                {
+                    frame_ = last;
+                }
+                else
+                {
+                    //了解：続けてｽｷﾙの設定
+                    SubForm form = new SubForm(TYPE_JOB_CHANGE_SETSKILL);
+                    form.clerkData_index = clerkData_index;
+                    formMan_.Pop();
+                    return formMan_.Push(form);
+                }
+            }
+            if (frame_ >= anime_jobChange[2] && clerk.job_.id_ != job_index)
+            {
+                clerk.SetJob(job_index);
+            }
+            if (frame_ == last)
+            {
+                clerk.SetDispValue();
+            }
+            return true;
+        }
 
-		//-----------------------------------------------------
-		// 職業を極めた（転職する / このままにする）
-		//-----------------------------------------------------
-		bool UpdateJobMaster()
-		{
-			if (page_ < 2)
-			{
-				if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
-				{
-					textLay_.Flush();
-					page_++;
-					select_ = 0;
-				}
-				return true;
-			}
-			if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_UP) || canvas_.CheckKeyRepeat(MyCanvasBase.KEY_DOWN)
-				|| canvas_.CheckKeyRepeat(MyCanvasBase.KEY_LEFT) || canvas_.CheckKeyRepeat(MyCanvasBase.KEY_RIGHT))
-			{
-				select_ = 1 - select_;
-			}
-			else if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
-			{
-				if (select_ == 0)
-				{
-					SubForm form = new SubForm(TYPE_CLERK_JOBSELECT);
-					form.clerkData_index = clerkData_index;
-					formMan_.Pop();
-					return formMan_.Push(form);
-				}
-				return Pop();
-			}
-			else if (apdat_.IsPushSoftLabel(2))
-			{
-				return Pop();
-			}
-			return true;
-		}
+        //-----------------------------------------------------
+        // 職業を極めた（転職する / このままにする）
+        //-----------------------------------------------------
+        bool UpdateJobMaster()
+        {
+            if (page_ < 2)
+            {
+                if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
+                {
+                    textLay_.Flush();
+                    page_++;
+                    select_ = 0;
+                }
+                return true;
+            }
+            if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_UP) || canvas_.CheckKeyRepeat(MyCanvasBase.KEY_DOWN)
+                || canvas_.CheckKeyRepeat(MyCanvasBase.KEY_LEFT) || canvas_.CheckKeyRepeat(MyCanvasBase.KEY_RIGHT))
+            {
+                select_ = 1 - select_;
+            }
+            else if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
+            {
+                if (select_ == 0)
+                {
+                    SubForm form = new SubForm(TYPE_CLERK_JOBSELECT);
+                    form.clerkData_index = clerkData_index;
+                    formMan_.Pop();
+                    return formMan_.Push(form);
+                }
+                return Pop();
+            }
+            else if (apdat_.IsPushSoftLabel(2))
+            {
+                return Pop();
+            }
+            return true;
+        }
 
-		//-----------------------------------------------------
-		// ｽｷﾙ選択（value1_:装備の枠 ary1:覚えたｽｷﾙ）
-		//-----------------------------------------------------
-		void SetSkillSelectList()
-		{
-			data.ClerkData clerk = apdat_.clerkData_[clerkData_index];
-			ary1 = new java.util.Vector();
-			select_ = 0;
-			for (int i = 0; i < clerk.skill_learnState.Length; i++)
-			{
-				if (clerk.skill_learnState[i] == 0)
-				{
-					continue;
-				}
-				if (i == clerk.skill_equipId[value1_])
-				{
-					select_ = ary1.Size();
-				}
-				ary1.AddElement(new java.lang.JInteger(i));
-			}
-			scrollValue_ = System.Math.Max(0, select_ - 5);
-			textLay_ = new TextLayout();
-			textLay_.SetSize(166f, 28f);
-			textLay_.SetColor(SC_WINDOW_GRAY);
-			textLay_.SetLineSpace(2);
-			page_ = -1;
-		}
+        //-----------------------------------------------------
+        // ｽｷﾙ選択（value1_:装備の枠 ary1:覚えたｽｷﾙ）
+        //-----------------------------------------------------
+        void SetSkillSelectList()
+        {
+            data.ClerkData clerk = apdat_.clerkData_[clerkData_index];
+            ary1 = new java.util.Vector();
+            select_ = 0;
+            for (int i = 0; i < clerk.skill_learnState.Length; i++)
+            {
+                if (clerk.skill_learnState[i] == 0)
+                {
+                    continue;
+                }
+                if (i == clerk.skill_equipId[value1_])
+                {
+                    select_ = ary1.Size();
+                }
+                ary1.AddElement(new java.lang.JInteger(i));
+            }
+            scrollValue_ = System.Math.Max(0, select_ - 5);
+            textLay_ = new TextLayout();
+            textLay_.SetSize(166f, 28f);
+            textLay_.SetColor(SC_WINDOW_GRAY);
+            textLay_.SetLineSpace(2);
+            page_ = -1;
+        }
 
-		bool UpdateSkillSelect()
-		{
-			int num = ary1.Size();
-			if (num > 0 && canvas_.CheckKeyRepeat(MyCanvasBase.KEY_UP))
-			{
-				select_ = (select_ - 1 + num) % num;
-			}
-			else if (num > 0 && canvas_.CheckKeyRepeat(MyCanvasBase.KEY_DOWN))
-			{
-				select_ = (select_ + 1) % num;
-			}
-			else if (num > 0 && canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
-			{
-				EquipSkill(apdat_.clerkData_[clerkData_index], value1_, ((java.lang.JInteger)ary1.ElementAt(select_)).IntValue());
-				return Pop();
-			}
-			else if (apdat_.IsPushSoftLabel(2))
-			{
-				return Pop();
-			}
-			if (scrollValue_ > select_)
-			{
-				scrollValue_ = select_;
-			}
-			if (scrollValue_ + 6 <= select_)
-			{
-				scrollValue_ = select_ - 5;
-			}
-			//選んでいるｽｷﾙの説明（page_:説明を出しているｽｷﾙ）
-			if (num > 0 && page_ != select_)
-			{
-				page_ = select_;
-				textLay_.SetText(apdat_.skill_[((java.lang.JInteger)ary1.ElementAt(select_)).IntValue()].explain_);
-				textLay_.Flush();
-			}
-			return true;
-		}
+        bool UpdateSkillSelect()
+        {
+            int num = ary1.Size();
+            if (num > 0 && canvas_.CheckKeyRepeat(MyCanvasBase.KEY_UP))
+            {
+                select_ = (select_ - 1 + num) % num;
+            }
+            else if (num > 0 && canvas_.CheckKeyRepeat(MyCanvasBase.KEY_DOWN))
+            {
+                select_ = (select_ + 1) % num;
+            }
+            else if (num > 0 && canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
+            {
+                EquipSkill(apdat_.clerkData_[clerkData_index], value1_, ((java.lang.JInteger)ary1.ElementAt(select_)).IntValue());
+                return Pop();
+            }
+            else if (apdat_.IsPushSoftLabel(2))
+            {
+                return Pop();
+            }
+            if (scrollValue_ > select_)
+            {
+                scrollValue_ = select_;
+            }
+            if (scrollValue_ + 6 <= select_)
+            {
+                scrollValue_ = select_ - 5;
+            }
+            //選んでいるｽｷﾙの説明（page_:説明を出しているｽｷﾙ）
+            if (num > 0 && page_ != select_)
+            {
+                page_ = select_;
+                textLay_.SetText(apdat_.skill_[((java.lang.JInteger)ary1.ElementAt(select_)).IntValue()].explain_);
+                textLay_.Flush();
+            }
+            return true;
+        }
 
-		// 枠にｽｷﾙを付ける（同じ種類が他の枠にあれば入れ替える）
-		void EquipSkill(data.ClerkData clerk, int slot, int skillId)
-		{
-			data.Skill skill = apdat_.skill_[skillId];
-			for (int i = 0; i < clerk.skill_equipId.Length; i++)
-			{
-				int id = clerk.skill_equipId[i];
-				if (i == slot || id == data.Skill.SKILL_NONE)
-				{
-					continue;
-				}
-				if (apdat_.skill_[id].category_ == skill.category_)
-				{
-					clerk.skill_equipId[i] = clerk.skill_equipId[slot];
-				}
-			}
-			clerk.skill_equipId[slot] = skillId;
-			clerk.SetDispValue();
-		}
+        // 枠にｽｷﾙを付ける（同じ種類が他の枠にあれば入れ替える）
+        void EquipSkill(data.ClerkData clerk, int slot, int skillId)
+        {
+            data.Skill skill = apdat_.skill_[skillId];
+            for (int i = 0; i < clerk.skill_equipId.Length; i++)
+            {
+                int id = clerk.skill_equipId[i];
+                if (i == slot || id == data.Skill.SKILL_NONE)
+                {
+                    continue;
+                }
+                if (apdat_.skill_[id].category_ == skill.category_)
+                {
+                    clerk.skill_equipId[i] = clerk.skill_equipId[slot];
+                }
+            }
+            clerk.skill_equipId[slot] = skillId;
+            clerk.SetDispValue();
+        }
 
-		//-----------------------------------------------------
-		// 食事支給（店のﾒﾆｭｰからひとつごちそうする）
-		//-----------------------------------------------------
-		bool UpdateMenuProvide()
-		{
-			data.ClerkData clerk = apdat_.clerkData_[clerkData_index];
-			int storeIndex = (clerk.nowStoreIndex >= 0) ? clerk.nowStoreIndex : apdat_.GetNowStoreIndex();
-			int[] menu_set = p_data.now_store[storeIndex].menu_set;
-			java.util.Vector menus = new java.util.Vector();
-			for (int i = 0; i < menu_set.Length; i++)
-			{
-				if (menu_set[i] != data.Store.MENU_NONE)
-				{
-					menus.AddElement(new java.lang.JInteger(menu_set[i]));
-				}
-			}
-			formMan_.Pop();
-			if (menus.Size() == 0)
-			{
-				return formMan_.Push(MakeDialog("ﾒﾆｭｰがありません"));
-			}
-			SubForm form = new SubForm(TYPE_MENUPROVIDE_MAIN);
-			form.clerkData_index = clerkData_index;
-			form.menu_index = ((java.lang.JInteger)menus.ElementAt(game.GameUtil.Random(menus.Size()))).IntValue();
-			return formMan_.Push(form);
-		}
+        //-----------------------------------------------------
+        // 食事支給（店のﾒﾆｭｰからひとつごちそうする）
+        //-----------------------------------------------------
+        bool UpdateMenuProvide()
+        {
+            data.ClerkData clerk = apdat_.clerkData_[clerkData_index];
+            int storeIndex = (clerk.nowStoreIndex >= 0) ? clerk.nowStoreIndex : apdat_.GetNowStoreIndex();
+            int[] menu_set = p_data.now_store[storeIndex].menu_set;
+            java.util.Vector menus = new java.util.Vector();
+            for (int i = 0; i < menu_set.Length; i++)
+            {
+                if (menu_set[i] != data.Store.MENU_NONE)
+                {
+                    menus.AddElement(new java.lang.JInteger(menu_set[i]));
+                }
+            }
+            formMan_.Pop();
+            if (menus.Size() == 0)
+            {
+                return formMan_.Push(MakeDialog("ﾒﾆｭｰがありません"));
+            }
+            SubForm form = new SubForm(TYPE_MENUPROVIDE_MAIN);
+            form.clerkData_index = clerkData_index;
+            form.menu_index = ((java.lang.JInteger)menus.ElementAt(game.GameUtil.Random(menus.Size()))).IntValue();
+            return formMan_.Push(form);
+        }
     }
 }

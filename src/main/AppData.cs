@@ -1285,9 +1285,27 @@ namespace main
         };
 
         //デバッグ表示用のフキダシ（Human.ef_fukiMessageを一列に並べたもの）
-        public static readonly string[] fukiMessageDebug =
-            System.Linq.Enumerable.ToArray(System.Linq.Enumerable.SelectMany(game.Human.ef_fukiMessage, row => row));
+        public static readonly string[] fukiMessageDebug = MakeFukiMessageDebug();
         public static readonly int FUKIDASHI_MAX = fukiMessageDebug.Length;
+
+        static string[] MakeFukiMessageDebug()
+        {
+            int num = 0;
+            for (int i = 0; i < game.Human.ef_fukiMessage.Length; i++)
+            {
+                num += game.Human.ef_fukiMessage[i].Length;
+            }
+            string[] list = new string[num];
+            num = 0;
+            for (int i = 0; i < game.Human.ef_fukiMessage.Length; i++)
+            {
+                for (int j = 0; j < game.Human.ef_fukiMessage[i].Length; j++)
+                {
+                    list[num++] = game.Human.ef_fukiMessage[i][j];
+                }
+            }
+            return list;
+        }
 
         //ロード時に2号店のデータを1号店に作り直したかどうか
         public bool flg_bugIndex2on1;
