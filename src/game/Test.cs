@@ -652,6 +652,9 @@ namespace game
 					humans.RemoveElement(human);
 					controlObj_id = - 1;
 				}
+				for (int i = 0; i < controlObj_id_sub.Length; i++) {
+					humans.RemoveElement(apdat_.hm.GetHumanFromId(storeId, controlObj_id_sub[i]));
+				}
 			}
 		}
 		
@@ -713,6 +716,7 @@ namespace game
                 {
                     End_human();
                     test_control_flg = 0;
+                    return;
                 }
 
                 Update_humanSub();
