@@ -6,6 +6,7 @@ namespace bririlin.unity.form
 	public class FormBase
 	{
 		private readonly int id_;
+		private string[] softLabels_;
 
 		public FormBase(int id)
 		{
@@ -55,12 +56,23 @@ namespace bririlin.unity.form
 		{
 		}
 
-		/// <summary>ソフトキーの表示（左・右、タッチ用の左・右）を設定する</summary>
+		/// <summary>ソフトキーの表示（左・右、タッチ用の左・右）を設定する：フォームごとに持ち、画面に出す</summary>
 		public void SetSoftLabel(string left, string right, string touchLeft, string touchRight)
 		{
+			softLabels_ = new string[] { left, right };
+			ShowSoftLabel();
+		}
+
+		/// <summary>このフォームのソフトキーを画面に出す（まだ設定していなければそのまま）</summary>
+		internal void ShowSoftLabel()
+		{
+			if (softLabels_ == null)
+			{
+				return;
+			}
 			Canvas canvas = Canvas.GetInstance();
-			canvas.SetSoftLabel(0, left);
-			canvas.SetSoftLabel(1, right);
+			canvas.SetSoftLabel(0, softLabels_[0]);
+			canvas.SetSoftLabel(1, softLabels_[1]);
 		}
 
 		public bool Push(FormBase form)

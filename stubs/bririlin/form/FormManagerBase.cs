@@ -114,6 +114,7 @@ namespace bririlin.unity.form
 			}
 			if (next != null)
 			{
+				next.ShowSoftLabel();
 				next.Resume();
 			}
 			return true;
@@ -255,6 +256,7 @@ namespace bririlin.unity.form
 			FormBase top = GetTopForm();
 			if (top != null)
 			{
+				top.ShowSoftLabel();
 				top.Resume();
 			}
 		}
