@@ -118,18 +118,22 @@ namespace tests
 		{
 			GameRun run = EventTests.ToGame();
 			OpenSystemItem(run, 2);
-			Assert.Contains("遊び方 1/4", run.Screen());
+			Assert.Contains("遊び方 1/5", run.Screen());
 			run.Key("LEFT");
-			Assert.Contains("遊び方 4/4", run.Screen());
+			Assert.Contains("遊び方 5/5", run.Screen());
+			Assert.Contains("このゲームについて", run.Screen());
 			run.Key("RIGHT");
 			run.Key("RIGHT");
-			Assert.Contains("遊び方 2/4", run.Screen());
+			Assert.Contains("遊び方 2/5", run.Screen());
 			run.Key("LEFT");
-			Assert.Contains("遊び方 1/4", run.Screen());
+			Assert.Contains("遊び方 1/5", run.Screen());
 			run.Key("SELECT");
 			run.Key("SELECT");
 			run.Key("SELECT");
-			Assert.Contains("遊び方 4/4", run.Screen());
+			Assert.Contains("遊び方 4/5", run.Screen());
+			Assert.Contains("食材探し", run.Screen());
+			run.Key("SELECT");
+			Assert.Contains("遊び方 5/5", run.Screen());
 			run.Key("SELECT");
 			Assert.Equal(SubForm.TYPE_SYSTEM_MENU, EventTests.TopType(run));
 		}
