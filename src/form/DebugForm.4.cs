@@ -365,6 +365,11 @@ namespace form
 					data.PlayerData.menuDev_selectMenu = apdat_.menu_[5];
 					data.PlayerData.menuDev_selectFood[0] = apdat_.food_[32];
 					data.PlayerData.menuDev_selectFood[1] = apdat_.food_[18];
+					// 開発の窓を開く前なら、ﾒﾆｭｰ開発と同じく最初の店員を料理人に
+					if (data.PlayerData.menuDev_selectClerk == null)
+					{
+						data.PlayerData.menuDev_selectClerk = apdat_.clerkData_[((java.lang.JInteger)p_data.clerks.ElementAt(0)).IntValue()];
+					}
 					formMan_.Pop();
 					SubForm subform10 = new SubForm(69);
 					return Push(subform10);
