@@ -98,6 +98,8 @@ namespace tests
 			main.AppData ap = run.Ap;
 			long money = ap.save_.lngs[0];
 			int tables = ap.furnitureSet_[3].haveNum_;
+			//テーブルの初めての説明は済んでいる(窓だけを見る)
+			ap.eventNum_[main.AppData.EVENT_FIRST_SELECTMATH] = 1;
 			Assert.Equal(0, ap.guest_[4].state_);
 			Assert.Equal(0, ap.menu_[9].state_);
 			Assert.Equal(0, ap.recipe_[0].state_);

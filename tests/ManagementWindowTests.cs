@@ -61,8 +61,8 @@ namespace tests
 			Store st = p.now_store[0];
 			int hall = st.clerk_hall[0], cook = st.clerk_kitchen[0];
 			int working = run_.Ap.hm.clerks_s[0].Size();
-			// ﾒﾆｭｰ → 店員編成 → 1号店 → ﾎｰﾙの1人目 → 控室へ
-			Keys("SOFT2", "DOWN", "DOWN", "DOWN", "SELECT", "SELECT", "DOWN", "SELECT", "DOWN", "DOWN", "SELECT");
+			// ﾒﾆｭｰ → 店員編成（初めての説明を送る） → 1号店 → ﾎｰﾙの1人目 → 控室へ
+			Keys("SOFT2", "DOWN", "DOWN", "DOWN", "SELECT", "SELECT", "SELECT", "DOWN", "SELECT", "DOWN", "DOWN", "SELECT");
 			Assert.Equal(ClerkData.CLERK_NONE, st.clerk_hall[0]);
 			Assert.Equal(new java.lang.JInteger(hall), p.clerks_stock.ElementAt(0));
 			Assert.Equal(working - 1, run_.Ap.hm.clerks_s[0].Size());
@@ -80,14 +80,18 @@ namespace tests
 			PlayerData p = NewGame();
 			ClerkData clerk = run_.Ap.clerkData_[p.now_store[0].clerk_kitchen[0]];
 			int job = clerk.job_.id_;
-			// 店員編成 → ｷｯﾁﾝの1人目 → 能力を見る → 経験職業 → 転職する → 隣の職業
-			Keys("SOFT2", "DOWN", "DOWN", "DOWN", "SELECT", "SELECT", "SELECT", "DOWN", "SELECT", "DOWN", "DOWN", "SELECT", "RIGHT", "SELECT");
+			// 店員編成（初めての説明を送る） → ｷｯﾁﾝの1人目 → 能力を見る → 経験職業 → 転職する → 隣の職業
+			Keys("SOFT2", "DOWN", "DOWN", "DOWN", "SELECT", "SELECT", "SELECT", "SELECT", "DOWN", "SELECT", "DOWN", "DOWN", "SELECT", "RIGHT", "SELECT");
 			Assert.True(IsWindow(form.SubForm.TYPE_JOB_CHANGE), run_.Screen());
-			run_.Frames(100);
-			Keys("SELECT");
+			// 演出の終わりに転職の会話、了解でｽｷﾙの設定へ
+			run_.Frames(110);
+			Assert.Contains("転職しました!", run_.Screen());
+			Keys("SELECT", "SELECT");
 			Assert.True(IsWindow(form.SubForm.TYPE_JOB_CHANGE_SETSKILL), run_.Screen());
 			Assert.NotEqual(job, clerk.job_.id_);
 			Keys("SOFT2");
+			Assert.Contains("スキルを付け替えました", run_.Screen());
+			Keys("SELECT");
 			Assert.Contains(clerk.job_.name_, run_.Screen());
 		}
 
@@ -98,9 +102,15 @@ namespace tests
 			// 肉じゃが＋豚肉＋たまご で特製カツ丼（recipe.txt の 0）
 			Food.FindFood(run_.Ap.food_[1]);
 			Food.FindFood(run_.Ap.food_[2]);
-			Keys("SOFT2", "SELECT", "SELECT", "SELECT", "DOWN", "SELECT", "DOWN", "SELECT", "DOWN", "DOWN", "SELECT");
+			// ﾒﾆｭｰ開発の初めての説明を送ってから、料理・食材２つ・ｼｪﾌを選んで開発開始
+			Keys("SOFT2", "SELECT", "SELECT", "SELECT", "SELECT", "DOWN", "SELECT", "DOWN", "SELECT", "DOWN", "DOWN", "SELECT");
 			Keys("DOWN", "SELECT", "DOWN", "DOWN", "DOWN", "SELECT", "DOWN", "DOWN", "SELECT", "SELECT");
-			Assert.Contains("今夜からミナコが開発します", run_.Screen());
+			// 開発開始の会話とｼｪﾌのﾀﾞｲｱﾛｸﾞを送る
+			string started = run_.Screen();
+			Keys("SELECT");
+			started += run_.Screen();
+			Assert.Contains("今夜からミナコが開発します", started);
+			Assert.Contains("メニュー開発を始めます", started);
 			Keys("SELECT", "SOFT2", "SOFT2");
 			Assert.Equal(0, run_.Ap.food_[1].haveNum_);
 			Menu dish = run_.Ap.menu_[12];
@@ -164,7 +174,14 @@ namespace tests
 			Keys("F1", "0", "LEFT");
 			for (int i = 0; i < row; i++) Keys("DOWN");
 			for (int i = 0; i < n; i++) Keys(key);
+			bool first = !run_.Ap.CheckAlreadyEvent(AppData.EVENT_FIRST_MINIGAME);
 			Keys("SELECT");
+			if (first)
+			{
+				// 初めて開いた時は料理交渉の説明が先に出る
+				Assert.Contains("料理交渉では", run_.Screen());
+				Keys("SELECT");
+			}
 			Assert.True(run_.Top is form.MiniGameForm, run_.Screen());
 			return (form.MiniGameForm)run_.Top;
 		}

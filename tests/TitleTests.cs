@@ -63,7 +63,8 @@ namespace tests
 			run.Key("RIGHT");
 			run.Key("RIGHT");
 			run.Key("SELECT");
-			run.Until(() => run.Top is form.GameForm, 20, "game screen");
+			// the game screen under the opening talk
+			run.Until(() => form.FormManager.GetInstance().GetCurrentForm() is form.GameForm, 20, "game screen");
 			Assert.Equal("ねこ亭", run.Ap.save_.strs[AppData.SAVES_NAME]);
 			Assert.Equal(1, run.Ap.sysSave_.ints[8]);
 			int menu = PlayerData.GetInstance().now_store[0].menu_set[0];
@@ -114,7 +115,7 @@ namespace tests
 				run.Key("RIGHT");
 				run.Key("RIGHT");
 				run.Key("SELECT");
-				run.Until(() => run.Top is form.GameForm, 20, "game screen");
+				run.Until(() => form.FormManager.GetInstance().GetCurrentForm() is form.GameForm, 20, "game screen");
 				run.Ap.SaveGame();
 				Restart(run);
 			}

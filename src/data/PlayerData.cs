@@ -1344,6 +1344,7 @@ namespace data{
 				Menu.FindMenu(menuDev_selectMenu);
 				temp_menu = menuDev_selectMenu;
 			}
+			apdat_.ExecEvent(AppData.EVENT_NEXT_MDEV, null, null);
 			apdat_.frmGame_.SetAllDraw();
 			int resultExp = GameUtil.RateConvert(temp_menu.rank_, 1, 10, 100, 1000, true);
 			apdat_.AddPopupMessage(19,menuDev_selectClerk.name_+"\t"+resultExp);

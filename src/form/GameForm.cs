@@ -313,6 +313,14 @@ namespace form
 			// 給料日
 			int pay = p_data.GetSalaryPay();
 			if (pay > 0) {
+				// 今月働いてから控え室にいる店員の分も払ったか
+				bool payRest = false;
+				for (int i = 0; i < p_data.clerks_stock.Size(); i++) {
+					if (apdat_.clerkData_[((JInteger)p_data.clerks_stock.ElementAt(i)).IntValue()].goWorkMonthNum_ != 0) {
+						payRest = true;
+						break;
+					}
+				}
 				apdat_.SubMoney(pay, PlayerData.REPORT_CLERK);
 				p_data.ResetClerkWorkMonthNum();
 				if (apdat_.CheckAlreadyEvent(AppData.EVENT_SALARY_PAY)) {
@@ -320,6 +328,22 @@ namespace form
 				} else {
 					apdat_.ExecEvent(AppData.EVENT_SALARY_PAY, YEN("円", pay), null);
 				}
+				if (payRest) {
+					apdat_.ExecEvent(AppData.EVENT_SALARY_PAY_REST);
+				}
+			}
+
+			// 今月の収支(店の売上と建設費・店員・投資・その他)が赤字なら、初めての時に知らせる
+			int nowMonth = apdat_.save_.ints[AppData.SAVEI_MONTH];
+			long balance = 0;
+			for (int i = 0; i < p_data.player_income.Length; i++) {
+				balance += p_data.player_income[i][0][nowMonth][0] - p_data.player_income[i][0][nowMonth][1];
+			}
+			for (int i = 0; i < p_data.player_report.Length; i++) {
+				balance += p_data.player_report[i][0][nowMonth][0] - p_data.player_report[i][0][nowMonth][1];
+			}
+			if (balance < 0 && !apdat_.CheckAlreadyEvent(AppData.EVENT_INIT_LOSS)) {
+				apdat_.ExecEvent(AppData.EVENT_INIT_LOSS);
 			}
 
 			int month = apdat_.save_.ints[AppData.SAVEI_MONTH] + 1;
@@ -398,6 +422,7 @@ namespace form
 			// 時間
 			ProcTime();
 			Update_openSe();
+			Update_open();
 			Update_report();
 
 			// 店と人
@@ -480,6 +505,49 @@ namespace form
 					apdat_.PlayBgm(p_data.bgmId_);
 				}
 			}
+		}
+
+		// 開店の時、ホール・キッチンに店員がいない店やメニューのない店を知らせる
+		private void Update_open()
+		{
+			if (!ChThroughTimeJust(OPEN_TIME * 6)) {
+				return;
+			}
+			for (int i = 0; i < p_data.now_store.Length; i++) {
+				Store st = p_data.now_store[i];
+				if (st == null) {
+					continue;
+				}
+				if (!ChAnyOther(st.clerk_hall, ClerkData.CLERK_NONE)) {
+					apdat_.AddPopupMessage(AppData.PUPID_NONE_HALL, "" + (i + 1));
+					if (!apdat_.CheckAlreadyEvent(AppData.EVENT_INIT_NONE_HALL)) {
+						apdat_.ExecEvent(AppData.EVENT_INIT_NONE_HALL);
+					}
+				}
+				if (!ChAnyOther(st.clerk_kitchen, ClerkData.CLERK_NONE)) {
+					apdat_.AddPopupMessage(AppData.PUPID_NONE_KITCHEN, "" + (i + 1));
+					if (!apdat_.CheckAlreadyEvent(AppData.EVENT_INIT_NONE_KITCHEN)) {
+						apdat_.ExecEvent(AppData.EVENT_INIT_NONE_KITCHEN);
+					}
+				}
+				if (!ChAnyOther(st.menu_set, Store.MENU_NONE)) {
+					apdat_.AddPopupMessage(AppData.PUPID_NONE_MENU, "" + (i + 1));
+					if (!apdat_.CheckAlreadyEvent(AppData.EVENT_INIT_NONE_MENU)) {
+						apdat_.ExecEvent(AppData.EVENT_INIT_NONE_MENU);
+					}
+				}
+			}
+		}
+
+		// ary に none 以外の値があるか
+		public static bool ChAnyOther(int[] ary, int none)
+		{
+			for (int i = 0; i < ary.Length; i++) {
+				if (ary[i] != none) {
+					return true;
+				}
+			}
+			return false;
 		}
 
 		// 夜中の収支報告

@@ -82,6 +82,9 @@ namespace form
 			}
 			apdat_.RemoveeEffect(AppData.EFF_FLG_MINIGAME);
 			SetSoftLabel(AppData.softLabels_[AppData.SOFT_NONE], AppData.softLabels_[AppData.SOFT_GIVEUP], null, null);
+			if (!apdat_.CheckAlreadyEvent(AppData.EVENT_FIRST_MINIGAME)) {
+				apdat_.ExecEvent(AppData.EVENT_FIRST_MINIGAME);
+			}
 			return true;
 		}
 

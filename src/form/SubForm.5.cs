@@ -1295,6 +1295,14 @@ namespace form
                 {
                     data.PlayerData.menuDev_selectClerk = apdat_.clerkData_[((JInteger)p_data.clerks.ElementAt(0)).IntValue()];
                 }
+                if (!apdat_.CheckAlreadyEvent(AppData.EVENT_FIRST_MDEV))
+                {
+                    apdat_.ExecEvent(AppData.EVENT_FIRST_MDEV);
+                }
+            }
+            else if (type_ == TYPE_MENU_DEVELOP)
+            {
+                apdat_.ExecEvent(AppData.EVENT_MDEV_ING);
             }
             else if (type_ == TYPE_MENU_DEVELOP_FINISH)
             {
@@ -1356,6 +1364,10 @@ namespace form
             {
                 data.Menu.menuSet_storeIndex = apdat_.GetNowStoreIndex();
                 data.Menu.menuSet_index = 0;
+                if (type_ == TYPE_MENU_SET && !apdat_.CheckAlreadyEvent(AppData.EVENT_FIRST_MSET))
+                {
+                    apdat_.ExecEvent(AppData.EVENT_FIRST_MSET);
+                }
             }
             else if (type_ == TYPE_NEW_DISH_INFO)
             {
@@ -1593,6 +1605,24 @@ namespace form
                 {
                     return Push(MakeDialog("先にﾒﾆｭｰを選びましょう"));
                 }
+                //どの店のｷｯﾁﾝにも店員がいなければ開発できない
+                bool kitchen = false;
+                for (int i = 0; i < p_data.now_store.Length; i++)
+                {
+                    if (p_data.now_store[i] != null && GameForm.ChAnyOther(p_data.now_store[i].clerk_kitchen, data.ClerkData.CLERK_NONE))
+                    {
+                        kitchen = true;
+                    }
+                }
+                if (!kitchen)
+                {
+                    apdat_.ExecEvent(AppData.EVENT_KITNONE_NOMDEV);
+                    return true;
+                }
+                if (apdat_.CheckAlreadyEvent(AppData.EVENT_KITNONE_NOMDEV) && !apdat_.CheckAlreadyEvent(AppData.EVENT_DEVELOP_ABLE))
+                {
+                    apdat_.ExecEvent(AppData.EVENT_DEVELOP_ABLE);
+                }
                 return Push(LT("<0>の開発を始めますか？", menu.name_), BUTTONSTR_HAI_IIE);
             }
             return true;
@@ -1613,6 +1643,7 @@ namespace form
             p_data.flg_studyEvent = false;
             p_data.ChMenuAndFoodNewMark();
             formMan_.Pop();
+            apdat_.ExecEvent(AppData.EVENT_MDEV_START);
             return formMan_.Push(MakeDialog(LT("今夜から<0>が開発します", data.PlayerData.menuDev_selectClerk.name_)));
         }
 

@@ -270,6 +270,7 @@ bool Update3() {
         try {
           apdat_.NewGame((apdat_).frmTitle_.selectSave_, apdat_.frmTitle_.newGameName_);					
           formMan_.ChangeCurrentForm((apdat_).frmGame_, false);
+          apdat_.ExecEvent(AppData.EVENT_NEWGAME);
         } catch (System.Exception e) {
           // せーぶが失敗してたらぬるぽが発生するので、続行返答させない
           apdat_.save_ = null;
@@ -444,6 +445,10 @@ void AddMenu(int menuId, int state) {
             }
             p_data.clerkM_menu.AddElement(new int[] { 1, 0 });
             p_data.ClearCatchClerk();
+            if (!apdat_.CheckAlreadyEvent(AppData.EVENT_FIRST_CM))
+            {
+                apdat_.ExecEvent(AppData.EVENT_FIRST_CM);
+            }
         }
         InitMenuWindow();
         InitStoreWindow();

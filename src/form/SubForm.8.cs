@@ -746,6 +746,20 @@ namespace form
             if (type_ == TYPE_CLERK_JOBSELECT)
             {
                 SetJobSelectList();
+                //今の職業のほかに転職できる職業がない
+                bool possible = false;
+                for (int i = 0; i < ary1.Size(); i++)
+                {
+                    data.Job job = (data.Job)ary1.ElementAt(i);
+                    if (job.temp_possibleJobChange && job.id_ != apdat_.clerkData_[clerkData_index].job_.id_)
+                    {
+                        possible = true;
+                    }
+                }
+                if (!possible)
+                {
+                    apdat_.ExecEvent(AppData.EVENT_JOBCHANGE_NOT);
+                }
             }
             else if (type_ == TYPE_CLERK_SKILL_SELECT)
             {
@@ -809,7 +823,9 @@ namespace form
                 }
                 else if (apdat_.IsPushSoftLabel(2))
                 {
-                    return Pop();
+                    Pop();
+                    apdat_.ExecEvent(AppData.EVENT_JOBCHANGE_SETSKILL);
+                    return true;
                 }
             }
             else if (type_ == TYPE_JOB_MASTER)
@@ -1152,6 +1168,10 @@ namespace form
                     formMan_.Pop();
                     return formMan_.Push(form);
                 }
+                if (!job.temp_possibleJobChange)
+                {
+                    apdat_.ExecEvent(AppData.EVENT_JOBCHANGE_NOTFIT);
+                }
             }
             else if (apdat_.IsPushSoftLabel(2))
             {
@@ -1189,6 +1209,7 @@ namespace form
             if (frame_ == last)
             {
                 clerk.SetDispValue();
+                apdat_.ExecEvent(AppData.EVENT_JOBCHANGE);
             }
             return true;
         }

@@ -782,7 +782,11 @@ namespace form {
 				case TYPE_GET_TABLE:
 				case TYPE_GET_GUEST:
 					if ( frame_ > anime_getTable [ anime_getTable.Length - 1 ] && ( ok || back ) ) {
-						return formMan_.Pop ();
+						formMan_.Pop ();
+						if ( type_ == TYPE_GET_TABLE && !apdat_.CheckAlreadyEvent ( AppData.EVENT_FIRST_SELECTMATH ) ) {
+							apdat_.ExecEvent ( AppData.EVENT_FIRST_SELECTMATH );
+						}
+						return true;
 					}
 					return true;
 				case TYPE_STORE_START:
@@ -1093,9 +1097,15 @@ namespace form {
 				}
 				fs.new_ = false;
 				formMan_.Pop ();
+				apdat_.ExecEvent ( AppData.EVENT_FS_GO );
+				if ( !apdat_.CheckAlreadyEvent ( AppData.EVENT_FIRST_FRETURN_12 ) ) {
+					apdat_.ExecEvent ( AppData.EVENT_FIRST_FRETURN_12 );
+				}
 				return apdat_.Push ( new SubForm ( TYPE_FOODSEARCH_MAIN ) );
 			} else if ( back ) {
-				return formMan_.Pop ();
+				formMan_.Pop ();
+				apdat_.ExecEvent ( AppData.EVENT_FS_CANCELYES );
+				return true;
 			}
 			return true;
 		}
