@@ -103,12 +103,16 @@ namespace tests
 			Assert.Equal(0, ap.recipe_[0].state_);
 			ap.ExecuteScript("talk 1;table 3;guest 4;menu 9;recipe 0;store 0;event 0;sys 0;money 5000;news 0;delay 1 17", true, null, null, 0);
 			int[] types = { SubForm.TYPE_TALK, SubForm.TYPE_GET_TABLE, SubForm.TYPE_GET_GUEST, SubForm.TYPE_GET_NEWMENU, SubForm.TYPE_RECIPE_GET,
-				SubForm.TYPE_EVENT, SubForm.TYPE_DIALOG_SYSTEM, SubForm.TYPE_DIALOG, SubForm.TYPE_NEWS };
+				SubForm.TYPE_EVENT, SubForm.TYPE_DIALOG_SYSTEM, SubForm.TYPE_TVNEWS, SubForm.TYPE_DIALOG, SubForm.TYPE_NEWS };
 			foreach (int type in types)
 			{
 				Assert.Equal(type, TopType(run));
 				run.Frames(60);
-				run.Key("SELECT");
+				// ニュースの演出は待つと閉じる
+				if (type != SubForm.TYPE_TVNEWS)
+				{
+					run.Key("SELECT");
+				}
 			}
 			run.Frames(2);
 			Assert.Equal(-1, TopType(run));

@@ -315,6 +315,8 @@ namespace form
 			if (pay > 0) {
 				apdat_.SubMoney(pay, PlayerData.REPORT_CLERK);
 				p_data.ResetClerkWorkMonthNum();
+				// 給料の窓は給料日の会話の後
+				Push(new SubForm(SubForm.TYPE_PAYSALARY));
 				if (apdat_.CheckAlreadyEvent(AppData.EVENT_SALARY_PAY)) {
 					apdat_.ExecEvent(AppData.EVENT_SALARY_PAY2, YEN("円", pay), null);
 				} else {

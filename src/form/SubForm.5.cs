@@ -1502,6 +1502,13 @@ namespace form
             }
             if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
             {
+                if (select_ == 1 && menu != null)
+                {
+                    //調理過程のﾍﾟｰｼﾞはｸﾞﾗﾌを大きく
+                    SubForm form = new SubForm(TYPE_MENU_GRAPH);
+                    form.menu_index = menu.id_;
+                    return Push(form);
+                }
                 return OpenMenuSelect();
             }
             else if (apdat_.IsPushSoftLabel(2))

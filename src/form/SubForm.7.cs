@@ -161,6 +161,10 @@ bool Update3() {
       if (select_ == 1 && page_ != 0) {//店へ        
         apdat_.ChangeMap(page_ - 1);
         apdat_.frmGame_.SetAllDraw();
+      } else if (select_ == 0 && page_ != 0) {//店の人気
+        SubForm form = new SubForm(TYPE_STORE_INFO);
+        formMan.Push(form);
+        form.page_ = page_ - 1;//開くと今の店なので、このﾍﾟｰｼﾞの店に
       }
     } else if (apdat_.IsPushSoftLabel(2)) {
       formMan.Pop();

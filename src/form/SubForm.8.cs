@@ -970,6 +970,11 @@ namespace form
                 select_ = 0;
                 return true;
             }
+            if (select_ >= num)
+            {
+                //配属して控室の人数が減った
+                select_ = num - 1;
+            }
             if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_LEFT))
             {
                 if (select_ % cols == 0)
@@ -1087,6 +1092,13 @@ namespace form
                     p_data.Proc_clerkStock(p_data.s1_page, clerk.jobInfo_, p_data.s1_aryIndex, clerkId);
                 }
                 p_data.ClearCatchClerk();
+                if (sel == 1 && page2_ == 5)
+                {
+                    //控室の店員は配属できる窓で
+                    SubForm form = new SubForm(TYPE_CLERK_SELECT);
+                    form.page2_ = select_;
+                    return Push(form);
+                }
                 if (sel == 1)
                 {
                     SubForm form = new SubForm(TYPE_CLERK_INFO_FROM_MAIN);
@@ -1318,10 +1330,25 @@ namespace form
         }
 
         //-----------------------------------------------------
-        // 食事支給（店のﾒﾆｭｰからひとつごちそうする）
+        // 食事支給（店内ﾒﾆｭｰで選んだ料理をごちそうする）
         //-----------------------------------------------------
         bool UpdateMenuProvide()
         {
+            if (dialog_ != null)
+            {
+                //店内ﾒﾆｭｰで選んだ料理（戻るなら -1）
+                int menuId = dialog_.result_;
+                dialog_ = null;
+                formMan_.Pop();
+                if (menuId < 0)
+                {
+                    return true;
+                }
+                SubForm form = new SubForm(TYPE_MENUPROVIDE_MAIN);
+                form.clerkData_index = clerkData_index;
+                form.menu_index = menuId;
+                return formMan_.Push(form);
+            }
             data.ClerkData clerk = apdat_.clerkData_[clerkData_index];
             int storeIndex = (clerk.nowStoreIndex >= 0) ? clerk.nowStoreIndex : apdat_.GetNowStoreIndex();
             int[] menu_set = p_data.now_store[storeIndex].menu_set;
@@ -1333,15 +1360,14 @@ namespace form
                     menus.AddElement(new java.lang.JInteger(menu_set[i]));
                 }
             }
-            formMan_.Pop();
             if (menus.Size() == 0)
             {
+                formMan_.Pop();
                 return formMan_.Push(MakeDialog("ﾒﾆｭｰがありません"));
             }
-            SubForm form = new SubForm(TYPE_MENUPROVIDE_MAIN);
-            form.clerkData_index = clerkData_index;
-            form.menu_index = ((java.lang.JInteger)menus.ElementAt(game.GameUtil.Random(menus.Size()))).IntValue();
-            return formMan_.Push(form);
+            data.Menu.menuSet_storeIndex = storeIndex;
+            dialog_ = new SubForm(TYPE_GUESTOLDER_MENUSELECT);
+            return Push(dialog_);
         }
     }
 }

@@ -776,7 +776,15 @@ namespace form {
 						DoStoreTask ();
 					}
 					if ( frame_ >= FADE_TIME_V + FADE_TIME_WAIT + FADE_TIME_V ) {
-						return formMan_.Pop ();
+						formMan_.Pop ();
+						//その地域に初めての店（新しい店は開店日の演出が先）
+						if ( type_ == TYPE_STORE_NEWOPEN || type_ == TYPE_STORE_MOVE ) {
+							formMan_.Push ( new SubForm ( TYPE_AREA_START ) );
+						}
+						if ( type_ == TYPE_STORE_NEWOPEN ) {
+							formMan_.Push ( new SubForm ( TYPE_STORE_START ) );
+						}
+						return true;
 					}
 					return true;
 				case TYPE_GET_TABLE:

@@ -471,7 +471,9 @@ namespace main
 		{
 			FormManager fm = FormManager.GetInstance();
 			fm.Push(SubForm.MakeNews(id, arg));
-			return fm.Push(SubForm.MakeDialog("まんぷく新聞最新号" + "<br>が発行されました"));
+			fm.Push(SubForm.MakeDialog("まんぷく新聞最新号" + "<br>が発行されました"));
+			//ニュースの演出から
+			return fm.Push(new SubForm(SubForm.TYPE_TVNEWS));
 		}
 		
 		public long GetHighScore()
