@@ -69,12 +69,18 @@ namespace tests
 			run.Ap.frmGame_.SetGameSec();
 			long money = Money(run);
 			int pay = p.GetSalaryPay();
+			// the new month's stock of the store's menus is bought too (仕入れ/月)
+			int cost = 0;
+			foreach (int m in p.now_store[0].menu_set)
+			{
+				cost += m == Store.MENU_NONE ? 0 : run.Ap.menu_[m].GetMenuCost();
+			}
 			Play(run, () => run.Ap.save_.ints[AppData.SAVEI_MONTH] == 1, 100, "next month");
-			Assert.Equal(money - pay, Money(run));
+			Assert.Equal(money - pay - cost, Money(run));
 			Assert.Equal(0, p.GetSalaryPay());
 			run.Until(() => run.Screen().Contains("お給料"), 50, "the salary event");
 			// the month's auto-save of slot 2
-			Assert.Equal((money - pay).ToString(), run.Ap.sysSave_.strs[AppData.SYSSAVES_SAVE1_MONEY + 1 + 4]);
+			Assert.Equal((money - pay - cost).ToString(), run.Ap.sysSave_.strs[AppData.SYSSAVES_SAVE1_MONEY + 1 + 4]);
 		}
 
 		[Fact]

@@ -213,7 +213,8 @@ namespace tests
 			Keys("F1", "0", "DOWN", "DOWN", "DOWN", "RIGHT", "DOWN", "RIGHT", "SOFT2");
 			Assert.True(run_.Top is form.GameForm);
 			Assert.Contains("9:30", run_.Screen());
-			Assert.Contains("3,010,000円", run_.Screen());
+			// 新しいゲームの 3,000,000円から最初の仕入れ 19,000円を引いた 2,981,000円に 10,000円
+			Assert.Contains("2,991,000円", run_.Screen());
 		}
 	}
 }

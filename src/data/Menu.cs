@@ -26,6 +26,10 @@ namespace data
 		/// </summary>
 		public const int MENUPARAM_VALUEMAX = 100;
 		public const int V_PARAM_NUM = 8;
+		/// <summary>
+		/// 一月に仕入れる数(店のメニュー枠ごと)
+		/// </summary>
+		public const int STOCK_MONTH = 100;
 		public static readonly string[] CATEGORY_M_NAME = new string[]{string.Empty, "おつまみ", "中華", "和食", "洋食", "ﾃﾞｻﾞｰﾄ"};
 		public static readonly string[] CATEGORY_F_NAME = new string[]{"野菜", "肉", "魚介", "その他"};
 		/// <summary>
@@ -225,6 +229,23 @@ namespace data
 			}
 			store.menu_set[index] = menu.id_;
 			menu.haveNum_--;
+		}
+		/// <summary>
+		/// 店 storeIndex のメニュー枠 index(-1 は料理のある枠すべて)に一月分を仕入れる。仕入れ値はその店の支出
+		/// </summary>
+		public static void StockMenuSet(int storeIndex, int index)
+		{
+			AppData appdata = AppData.GetInstance();
+			Store store = PlayerData.GetInstance().now_store[storeIndex];
+			for (int i = 0; i < store.menu_set.Length; i++)
+			{
+				if (store.menu_set[i] == Store.MENU_NONE || (index != -1 && i != index))
+				{
+					continue;
+				}
+				store.menu_stock[i] = STOCK_MONTH;
+				appdata.SubMoney(appdata.menu_[store.menu_set[i]].GetMenuCost(), storeIndex, PlayerData.REPORT_RESTAURANT);
+			}
 		}
 		/// <summary>
 		/// 料理開発の仕上がり(dest)を、元の料理と食材の相性から求める

@@ -808,6 +808,9 @@ namespace data{
 					if(menuId >= 3){ break; }
 				}
 			}
+			for( int j = 0 ; j < now_store.Length ; j++ ){
+				if( now_store[j] != null ){ Menu.StockMenuSet(j, -1); }
+			}
 
 			mdev_expect = new Menu();
 

@@ -331,6 +331,13 @@ namespace form
 			for (int i = 0; i < p_data.player_restComeNum.Length; i++) {
 				p_data.player_restComeNum[i][month] = 0;
 			}
+
+			// 仕入れ
+			for (int i = 0; i < p_data.now_store.Length; i++) {
+				if (p_data.now_store[i] != null) {
+					data.Menu.StockMenuSet(i, -1);
+				}
+			}
 			offMonth_ = -1;
 
 			// オートセーブ

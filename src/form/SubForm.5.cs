@@ -1649,6 +1649,7 @@ namespace form
                 else
                 {
                     data.Menu.SetMenuSet(p_data.now_store[data.Menu.menuSet_storeIndex], data.Menu.menuSet_index, menu);
+                    data.Menu.StockMenuSet(data.Menu.menuSet_storeIndex, data.Menu.menuSet_index);
                 }
                 return Pop();
             }

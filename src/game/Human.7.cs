@@ -52,6 +52,10 @@ namespace game {
                 temp_res = num * 2;
             //注文数をストックから減らす
             store.menu_stock[menuSet_index] = main.AppData.ClampMin(store.menu_stock[menuSet_index] - temp_res, 0);
+            //在庫がなくなった(初めてのときは案内)
+            if (store.menu_stock[menuSet_index] == 0) {
+                apdat_.ExecEvent(apdat_.CheckAlreadyEvent(main.AppData.EVENT_INIT_STOCK0) ? main.AppData.EVENT_GUEST_MENUSTOCK0 : main.AppData.EVENT_INIT_STOCK0);
+            }
             // Stock is clamped at zero but the full count is still returned, so stock 4 against an
             // order of 6 leaves 0 and returns 6.
             return temp_res; ;
@@ -252,17 +256,11 @@ namespace game {
             if (decideMenu_v.Size() > 0) {
                 decideMenu_v.RemoveAllElements();
             }
-            // 在庫のあるメニューから選ぶ、なければ並んでいるメニューから
+            // 在庫のあるメニューから選ぶ
             for (int i = 0; i < store.menu_set.Length; i++) {
                 if (store.menu_set[i] == 99) continue;
                 if (store.menu_stock[i] <= 0) continue;
                 decideMenu_v.AddElement(new JInteger(i));
-            }
-            if (decideMenu_v.Size() == 0) {
-                for (int i = 0; i < store.menu_set.Length; i++) {
-                    if (store.menu_set[i] == 99) continue;
-                    decideMenu_v.AddElement(new JInteger(i));
-                }
             }
             if (decideMenu_v.Size() == 0) {
                 return -1;
