@@ -2292,6 +2292,18 @@ namespace data{
 							apdat_.AddPopupMessage(0 ,temp_clerk.name_ + "\t" + Skill.CATEGORY_NAME[skill.category_]);
 						}
 					}
+					//極めた職業と同じ持ち場(ﾎｰﾙ・厨房)の職業に転職できるようになる
+					bool jobOpen = false ;
+					for( int i = 0 ; i < apdat_.job_.Length ; i++ ){
+						Job job = apdat_.job_[i];
+						if(job.state_ == Job.STATE_UNFINDED && BitUtil.Check(job.flag_, Job.FLAG_HALL) == BitUtil.Check(temp_clerk.job_.flag_, Job.FLAG_HALL)){
+							job.ChangeState(Job.STATE_FINDED);
+							jobOpen = true ;
+						}
+					}
+					if(jobOpen){
+						apdat_.ExecEvent(AppData.EVENT_TERMJOBCHANGE);
+					}
 					SubForm temp_form = new SubForm(68);
 					temp_form.clerkData_index = temp_clerk.id_ ;
 					temp_clerk.salary_ += 4000 ;

@@ -1152,6 +1152,10 @@ namespace form
                     formMan_.Pop();
                     return formMan_.Push(form);
                 }
+                if (job.id_ != clerk.job_.id_)
+                {
+                    apdat_.ExecEvent(AppData.EVENT_TERMJOBCHANGE2);
+                }
             }
             else if (apdat_.IsPushSoftLabel(2))
             {
