@@ -1180,9 +1180,9 @@ namespace form
                     formMan_.Pop();
                     return formMan_.Push(form);
                 }
-                if (!job.temp_possibleJobChange)
+                if (job.id_ != clerk.job_.id_)
                 {
-                    apdat_.ExecEvent(AppData.EVENT_JOBCHANGE_NOTFIT);
+                    apdat_.ExecEvent(AppData.EVENT_TERMJOBCHANGE2);
                 }
             }
             else if (apdat_.IsPushSoftLabel(2))
