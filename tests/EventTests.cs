@@ -73,8 +73,15 @@ namespace tests
 				run.Frames(1);
 			}
 			Assert.Equal(1, guest.flg_satisfyBonus);
-			run.Frames(1);
-			//お金の窓(91)が受け取りを知らせる
+			//先に出た窓を送ると、お金の窓(91)が受け取りを知らせる
+			for (int i = 0; i < 200 && run.Ap.popupMessages_.IndexOf("3,000円を手に入れました") < 0; i++)
+			{
+				if (TopType(run) >= 0)
+				{
+					run.Key("SELECT");
+				}
+				run.Frames(1);
+			}
 			Assert.True(run.Ap.popupMessages_.IndexOf("3,000円を手に入れました") >= 0);
 		}
 

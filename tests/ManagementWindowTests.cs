@@ -104,18 +104,20 @@ namespace tests
 			Keys("SELECT", "SOFT2", "SOFT2");
 			Assert.Equal(0, run_.Ap.food_[1].haveNum_);
 			Menu dish = run_.Ap.menu_[12];
-			SelectUntil(() => IsWindow(form.SubForm.TYPE_MENU_SET), 5000, "the night and the menu set window");
+			// 間・新しい料理の窓・料理の説明を送ってから料理の設定へ
+			string seen = "";
+			SelectUntil(() => { seen += run_.Top + run_.Screen(); return IsWindow(form.SubForm.TYPE_MENU_SET); }, 5000, "the night and the menu set window");
 			Assert.True(dish.state_ != 0 && dish.haveNum_ == 1);
+			int pause = seen.IndexOf("SubForm:" + form.SubForm.TYPE_WAIT + ",");
+			Assert.True(pause >= 0 && pause < seen.IndexOf("SubForm:69"), seen);
+			Assert.True(seen.IndexOf("SubForm:69") < seen.IndexOf("新メニューの完成!!"), seen);
+			Assert.True(seen.IndexOf("新メニューの完成!!") < seen.IndexOf("新しいレシピを見つけました"), seen);
 			// 枠 → 入れ替え → 新しい料理
 			Keys("SELECT", "DOWN", "SELECT");
 			Keys("SELECT");
 			Assert.Equal(dish.id_, p.now_store[0].menu_set[Menu.menuSet_index]);
-			// 新しい料理の窓と料理の説明を送ってゲーム画面へ
 			Keys("SOFT2");
-			string seen = "";
-			SelectUntil(() => { seen += run_.Top + run_.Screen(); return run_.Top is form.GameForm; }, 200, "game");
-			Assert.Contains("SubForm:69", seen);
-			Assert.Contains("新メニューの完成!!", seen);
+			Assert.True(run_.Top is form.GameForm, run_.Screen());
 			SelectUntil(() => dish.sell_num_ > 0, 3000, "a guest orders the new dish");
 		}
 
@@ -150,6 +152,9 @@ namespace tests
 			Assert.True(IsWindow(form.SubForm.TYPE_CLERK_JOBOFFER), run_.Screen());
 			Keys("RIGHT");
 			string offer = run_.Screen();
+			Keys("SELECT");
+			run_.Frames(30);
+			Assert.Contains("新しい店員が入りました!", run_.Screen());
 			Keys("SELECT");
 			Assert.True(run_.Top is form.GameForm);
 			Assert.Equal(1, p.clerks_stock.Size());

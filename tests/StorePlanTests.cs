@@ -10,7 +10,7 @@ namespace tests
 	public class StorePlanTests
 	{
 		/// <summary>タイトルの「最初から」の開始と同じ手順で新しいゲームを始め、ゲーム画面へ</summary>
-		private static GameRun NewGame()
+		internal static GameRun NewGame()
 		{
 			GameRun run = GameRun.ToTitle();
 			run.Ap.NewGame(0, "テスト");
@@ -19,7 +19,7 @@ namespace tests
 			return run;
 		}
 
-		private static int TopType(GameRun run)
+		internal static int TopType(GameRun run)
 		{
 			return run.Top is SubForm ? ((SubForm)run.Top).type_ : -1;
 		}
@@ -33,7 +33,7 @@ namespace tests
 		}
 
 		/// <summary>会話・イベントの窓を決定で閉じる</summary>
-		private static void SkipTalk(GameRun run)
+		internal static void SkipTalk(GameRun run)
 		{
 			for (int i = 0; i < 50 && (TopType(run) == SubForm.TYPE_TALK || TopType(run) == SubForm.TYPE_EVENT); i++)
 			{
@@ -42,7 +42,7 @@ namespace tests
 		}
 
 		/// <summary>ゲーム画面でメニューを開き、上から n 番目の項目を選ぶ</summary>
-		private static void OpenMenu(GameRun run, int n)
+		internal static void OpenMenu(GameRun run, int n)
 		{
 			run.Key("SOFT2");
 			for (int i = 0; i < n; i++)
@@ -177,7 +177,9 @@ namespace tests
 			{
 				Assert.Equal(foods[i], run.Ap.food_[i].haveNum_);
 			}
-			Assert.Equal(money, run.Ap.save_.lngs[0]);
+			// 1回目で制覇し、宝（food_seach.txt の money 10000）の窓が続く会話より先に出る
+			Assert.Equal(2, run.Ap.fs_[pd.selectFs_index].conquest[pd.selectFs_conquestIndex][0]);
+			Assert.Equal(money + 10000, run.Ap.save_.lngs[0]);
 		}
 
 		[Fact]

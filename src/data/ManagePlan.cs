@@ -15,7 +15,7 @@ namespace data
 		public string explain_;
 		public int icon_;
 		/// <summary>
-		/// 仕事の種類(0 見習い指導, 2 内装, 3 新規出店, 4 移転, 11 食材の仕入れ, 12 増築 など)
+		/// 仕事の種類(0 求人募集, 2 内装, 3 新規出店, 4 移転, 11 食材の仕入れ, 12 増築 など)
 		/// </summary>
 		public int task_;
 		public int cost_;

@@ -926,9 +926,9 @@ namespace data{
 		public void Proc_clerkStock(int page_id , int jobInfo , int aryIndex , int clerk_id){
 			if(page_id >= 0){
 				Store tempStore = now_store[page_id];
-				if(jobInfo == 2){
+				if(jobInfo == 1){
 					tempStore.clerk_kitchen[aryIndex] = ClerkData.CLERK_NONE;
-				}else if(jobInfo == 1){
+				}else if(jobInfo == 2){
 					tempStore.clerk_hall[aryIndex] = ClerkData.CLERK_NONE;
 				}
 			}
@@ -1359,6 +1359,9 @@ namespace data{
 			}else{
 				menuDev_selectClerk.exp_storage_ += resultExp;
 			}
+			//使った食材は開発で無くなった
+			menuDev_selectFood[0] = null;
+			menuDev_selectFood[1] = null;
 		}
 
 		public void SetMDevGraphParam(Menu priDev_menu , Menu finishDev_menu){

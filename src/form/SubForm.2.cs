@@ -101,7 +101,7 @@ namespace form
 							continue;
 					}
 					
-					//基本職業「見習い」の時の指導時は特殊処理
+					//求人募集は、まだ雇っていない店員(clerk_r の組)がいる時だけ
 					if (mplan.task_ == 0)
 					{
 						bool mina_exist = false;
@@ -528,6 +528,8 @@ namespace form
 			}
 			else if (type_ == SubForm.TYPE_NEW_DISH)
 			{
+				//開発が終わると食材の選択は消えるので、できた料理を覚えておく
+				menu_index = Recipe.GetNewRecipe(PlayerData.menuDev_selectMenu, PlayerData.menuDev_selectFood[0], PlayerData.menuDev_selectFood[1]).new_menu_;
 				string msg = "<po=cm>新しい料理を作ってましたが…";
 				textLay_ = new TextLayout();
 				textLay_.SetSize(192f, 106f);
@@ -538,6 +540,7 @@ namespace form
 			}
 			else if (type_ == SubForm.TYPE_NEW_DISH_INFO)
 			{
+				menu_index = Recipe.GetNewRecipe(PlayerData.menuDev_selectMenu, PlayerData.menuDev_selectFood[0], PlayerData.menuDev_selectFood[1]).new_menu_;
 				p_data.Update_subWinTopClerkId();
 			}
 			else if (type_ == SubForm.TYPE_CLERK_LIST)

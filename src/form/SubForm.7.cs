@@ -427,7 +427,8 @@ void AddMenu(int menuId, int state) {
             SetClerkJobOfferList();
             if (ary2.Size() == 0)
             {
-                return Pop();
+                apdat_.ExecEvent(AppData.EVENT_JOBOFFER_NONE);
+                return formMan_.Pop(this);
             }
             SetClerkWindowData(type_);
         }
@@ -937,7 +938,9 @@ void AddMenu(int menuId, int state) {
                 //採用して控室へ
                 data.ClerkData clerk = (data.ClerkData)ary2.ElementAt(page2_);
                 p_data.AddNewClerk(clerk.id_);
-                return Pop();
+                Pop();
+                apdat_.ExecEvent(AppData.EVENT_CLERKGET);
+                return true;
             }
             if (type_ == 30 && scrollValue_ == 0)
             {
@@ -946,7 +949,12 @@ void AddMenu(int menuId, int state) {
                 p_data.SetClerkRestroomToStore(apdat_.clerkData_[index]);
                 return Pop();
             }
-            return SelectClerkInfo();
+            return SelectClerkInfo(scrollValue_);
+        }
+        else if (apdat_.IsPushSoftLabel(17))
+        {
+            //転職：この店員の転職する
+            return SelectClerkInfo(2);
         }
         else if (apdat_.IsPushSoftLabel(2))
         {

@@ -853,7 +853,7 @@ namespace form
         //-----------------------------------------------------
         // 店員情報の決定（0:食事支給 1:ｽｷﾙ変更 2～:転職）
         //-----------------------------------------------------
-        bool SelectClerkInfo()
+        bool SelectClerkInfo(int page)
         {
             data.ClerkData clerk;
             if (type_ == TYPE_CLERK_INFO)
@@ -869,11 +869,11 @@ namespace form
                 clerk = apdat_.clerkData_[clerkData_index];
             }
             SubForm form;
-            if (scrollValue_ == 0)
+            if (page == 0)
             {
                 form = new SubForm(TYPE_MENUPROVIDE);
             }
-            else if (scrollValue_ == 1)
+            else if (page == 1)
             {
                 form = new SubForm(TYPE_CLERK_SKILL_SELECT, select_);
             }
@@ -923,8 +923,7 @@ namespace form
                         //控室に移動します
                         if (p_data.s1_page >= 0)
                         {
-                            data.ClerkData clerk = apdat_.clerkData_[p_data.s1_clerkId];
-                            p_data.Proc_clerkStock(p_data.s1_page, clerk.jobInfo_, p_data.s1_aryIndex, p_data.s1_clerkId);
+                            p_data.Proc_clerkStock(p_data.s1_page, p_data.s1_page2, p_data.s1_aryIndex, p_data.s1_clerkId);
                         }
                         p_data.ClearCatchClerk();
                     }
@@ -1037,6 +1036,17 @@ namespace form
                     select_ = 0;
                 }
             }
+            else if (apdat_.IsPushSoftLabel(14))
+            {
+                //能力：選んでいる店員の情報
+                int clerkId = (page2_ == 5) ? ((java.lang.JInteger)p_data.clerks_stock.ElementAt(select_)).IntValue() : slots[select_];
+                if (clerkId != data.ClerkData.CLERK_NONE)
+                {
+                    SubForm form = new SubForm(TYPE_CLERK_INFO_FROM_MAIN);
+                    form.clerkData_index = clerkId;
+                    return Push(form);
+                }
+            }
             else if (apdat_.IsPushSoftLabel(2))
             {
                 page2_ = 0;
@@ -1083,8 +1093,7 @@ namespace form
                 }
                 if (sel == 2)
                 {
-                    data.ClerkData clerk = apdat_.clerkData_[clerkId];
-                    p_data.Proc_clerkStock(p_data.s1_page, clerk.jobInfo_, p_data.s1_aryIndex, clerkId);
+                    p_data.Proc_clerkStock(p_data.s1_page, p_data.s1_page2, p_data.s1_aryIndex, clerkId);
                 }
                 p_data.ClearCatchClerk();
                 if (sel == 1)
@@ -1152,6 +1161,17 @@ namespace form
                     formMan_.Pop();
                     return formMan_.Push(form);
                 }
+            }
+            else if (apdat_.IsPushSoftLabel(9))
+            {
+                //説明：職業の固有ｽｷﾙ
+                data.Job job = (data.Job)ary1.ElementAt(page_);
+                if (job.learn_skillId[0] == -1)
+                {
+                    return Push(LT("<0><br>固有ｽｷﾙはありません", job.name_));
+                }
+                data.Skill skill = apdat_.skill_[job.learn_skillId[0]];
+                return Push(LT("<0>の固有ｽｷﾙ<br><1><br><2>", job.name_ + "\t" + skill.dispName_ + "\t" + skill.explain_));
             }
             else if (apdat_.IsPushSoftLabel(2))
             {

@@ -858,7 +858,7 @@ namespace form {
 			}
 			apdat_.SubMoney ( cost, PlayerData.REPORT_MPLAN );
 			StartManagePlan ( mplan, nowStore_index, -1 );
-			return formMan_.Pop ();
+			return formMan_.Pop ( this );
 		}
 
 		// 出店・移転・増築の場所
@@ -920,6 +920,9 @@ namespace form {
 			if ( target != -1 ) {
 				apdat_.store_ [ target ].acting_leaderInstructId_ = mplan.id_;
 			}
+			if ( mplan.task_ == 0 ) {
+				apdat_.ExecEvent ( AppData.EVENT_JOBOFFER_START );
+			}
 		}
 
 		// 実施中の経営計画を進める（ゲーム画面から毎フレーム）
@@ -979,6 +982,13 @@ namespace form {
 				//かぼちゃ市場に食材が並ぶ
 				pdata.Update_pumpkinSellItem ();
 				sub = new SubForm ( TYPE_PUMPKIN );
+			} else if ( mplan.task_ == 0 ) {
+				//求人を締め切り、応募してきた人の一覧を出す
+				apdat.ExecEvent ( AppData.EVENT_JOBOFFER );
+				if ( !apdat.CheckAlreadyEvent ( AppData.EVENT_INIT_FINISH_JOBOFFER ) ) {
+					apdat.ExecEvent ( AppData.EVENT_INIT_FINISH_JOBOFFER );
+				}
+				sub = new SubForm ( TYPE_CLERK_JOBOFFER );
 			} else if ( StringEx.Length ( mplan.execsScript_ ) > 0 ) {
 				apdat.ExecuteScript ( mplan.execsScript_, true, ( string )null, ( int [] )null, 0 );
 			}

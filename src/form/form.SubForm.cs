@@ -530,9 +530,7 @@ namespace form
 											velocity = (int) game.GameUtil.SetVStop(-12000, 10);
 											accel = (int) game.GameUtil.SetAStop(-12000, 10);
 											offset = velocity*step + accel*step*(step + 1)/2;
-											data.Recipe recipe = data.Recipe.GetNewRecipe(PlayerData.menuDev_selectMenu,
-												PlayerData.menuDev_selectFood[0], PlayerData.menuDev_selectFood[1]);
-											data.Menu menu = apdat_.menu_[recipe.new_menu_];
+											data.Menu menu = apdat_.menu_[menu_index];
 											g.DrawImage(apdat_.resCom_.img[112], 112f, (float) (baseY + TYPE_CLERK_INFO + offset/1000),
 												(int) (menu.icon_%15)*16, (int) (menu.icon_/15)*16, 16, 16);
 										}
@@ -564,9 +562,7 @@ namespace form
 										// 「新規メニューの完成!!」
 										if (type_ == TYPE_NEW_DISH_INFO)
 										{
-											data.Recipe recipe = data.Recipe.GetNewRecipe(PlayerData.menuDev_selectMenu,
-												PlayerData.menuDev_selectFood[0], PlayerData.menuDev_selectFood[1]);
-											data.Menu menu = apdat_.menu_[recipe.new_menu_];
+											data.Menu menu = apdat_.menu_[menu_index];
 											apdat_.DrawWindow(g, 222, 170, 0, "完成");
 											if (page_ == 0)
 											{

@@ -1257,8 +1257,8 @@ namespace main
 				}
 				forms.AddElement(form);
 			}
-			//後から積んだ窓が先に出るので、後ろのコマンドの窓から積む
-			for (int i = forms.Size() - 1; i >= 0; i--)
+			//ゲーム画面のために続けて積んだ窓は積んだ順に出る
+			for (int i = 0; i < forms.Size(); i++)
 			{
 				Push((SubForm)forms.ElementAt(i));
 			}

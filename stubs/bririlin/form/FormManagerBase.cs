@@ -11,6 +11,7 @@ namespace bririlin.unity.form
 		private static FormManagerBase current_;
 
 		private readonly List<FormBase> forms_ = new List<FormBase>();
+		private readonly Dictionary<FormBase, FormBase> parents_ = new Dictionary<FormBase, FormBase>();
 		private int targetFps_ = 30;
 		private long frame_;
 
@@ -83,14 +84,45 @@ namespace bririlin.unity.form
 			lock (forms_)
 			{
 				forms_.Add(form);
+				parents_.Remove(form);
 			}
 			return form.Init();
 		}
 
-		/// <summary>parent の画面に属するフォームとして、いちばん上に積む</summary>
+		/// <summary>
+		/// parent のために積んで初期化する。parent のために積んだフォームがまだあれば、そのいちばん下のすぐ下に入るので、
+		/// 同じ parent に続けて積んだフォームは積んだ順に出る。なければいちばん上
+		/// </summary>
 		public bool Push(FormBase parent, FormBase form)
 		{
-			return Push(form);
+			bool top;
+			lock (forms_)
+			{
+				int at = forms_.Count;
+				for (int i = forms_.IndexOf(parent) + 1; i > 0 && i < forms_.Count; i++)
+				{
+					FormBase p;
+					if (parents_.TryGetValue(forms_[i], out p) && p == parent)
+					{
+						at = i;
+						break;
+					}
+				}
+				forms_.Insert(at, form);
+				parents_[form] = parent;
+				top = at == forms_.Count - 1;
+			}
+			if (top)
+			{
+				return form.Init();
+			}
+			//下に積んだフォームの初期化は、いま出ているフォームのソフトキー表示を変えない
+			Canvas canvas = Canvas.GetInstance();
+			string left = canvas.GetSoftLabelL(), right = canvas.GetSoftLabelR();
+			bool ret = form.Init();
+			canvas.SetSoftLabel(0, left);
+			canvas.SetSoftLabel(1, right);
+			return ret;
 		}
 
 		/// <summary>いちばん上を終えて取り除き、その下のフォームを再開する</summary>
@@ -110,6 +142,7 @@ namespace bririlin.unity.form
 			lock (forms_)
 			{
 				forms_.Remove(top);
+				parents_.Remove(top);
 				next = forms_.Count == 0 ? null : forms_[forms_.Count - 1];
 			}
 			if (next != null)
@@ -139,6 +172,7 @@ namespace bririlin.unity.form
 			lock (forms_)
 			{
 				forms_.Remove(form);
+				parents_.Remove(form);
 			}
 			return true;
 		}
@@ -171,6 +205,7 @@ namespace bririlin.unity.form
 				foreach (FormBase f in finish)
 				{
 					forms_.Remove(f);
+					parents_.Remove(f);
 				}
 				forms_.Insert(0, form);
 			}
