@@ -78,8 +78,8 @@ namespace tests
 			Play(run, () => run.Ap.save_.ints[AppData.SAVEI_MONTH] == 1, 100, "next month");
 			Assert.Equal(money - pay - cost, Money(run));
 			Assert.Equal(0, p.GetSalaryPay());
-			// the salary event (the month's loss may come with it)
-			Play(run, () => run.Screen().Contains("お給料"), 50, "the salary event");
+			// the salary event comes first (the month's loss may follow it)
+			run.Until(() => run.Screen().Contains("お給料"), 50, "the salary event");
 			// the month's auto-save of slot 2
 			Assert.Equal((money - pay - cost).ToString(), run.Ap.sysSave_.strs[AppData.SYSSAVES_SAVE1_MONEY + 1 + 4]);
 		}

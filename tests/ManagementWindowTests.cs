@@ -126,8 +126,9 @@ namespace tests
 			Keys("SELECT", "DOWN", "SELECT");
 			Keys("SELECT");
 			Assert.Equal(dish.id_, p.now_store[0].menu_set[Menu.menuSet_index]);
+			// 閉じると、開発の後に積まれたﾒﾆｭｰｾｯﾄの初めての説明
 			Keys("SOFT2");
-			Assert.True(run_.Top is form.GameForm, run_.Screen());
+			Assert.False(IsWindow(form.SubForm.TYPE_MENU_SET), run_.Screen());
 			SelectUntil(() => dish.sell_num_ > 0, 3000, "a guest orders the new dish");
 		}
 

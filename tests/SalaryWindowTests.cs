@@ -37,6 +37,7 @@ namespace tests
 			ToMonthEnd(run, 1);
 			Assert.True(Open(SubForm.TYPE_PAYSALARY));
 			// 給料日の会話を閉じると給料の窓、決定で店員ごとの給料の一覧
+			run.Until(() => run.Screen().Contains("お給料"), 50, "the salary talk");
 			for (int i = 0; i < 20 && ((SubForm)run.Top).type_ != SubForm.TYPE_PAYSALARY; i++)
 			{
 				run.Key("SELECT");

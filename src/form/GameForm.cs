@@ -323,8 +323,6 @@ namespace form
 				}
 				apdat_.SubMoney(pay, PlayerData.REPORT_CLERK);
 				p_data.ResetClerkWorkMonthNum();
-				// 給料の窓は給料日の会話の後
-				Push(new SubForm(SubForm.TYPE_PAYSALARY));
 				if (apdat_.CheckAlreadyEvent(AppData.EVENT_SALARY_PAY)) {
 					apdat_.ExecEvent(AppData.EVENT_SALARY_PAY2, YEN("円", pay), null);
 				} else {
@@ -333,6 +331,8 @@ namespace form
 				if (payRest) {
 					apdat_.ExecEvent(AppData.EVENT_SALARY_PAY_REST);
 				}
+				// 給料の窓は給料日の会話の後
+				apdat_.Push(new SubForm(SubForm.TYPE_PAYSALARY));
 			}
 
 			// 今月の収支(店の売上と建設費・店員・投資・その他)が赤字なら、初めての時に知らせる
