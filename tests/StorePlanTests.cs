@@ -10,7 +10,7 @@ namespace tests
 	public class StorePlanTests
 	{
 		/// <summary>タイトルの「最初から」の開始と同じ手順で新しいゲームを始め、ゲーム画面へ</summary>
-		private static GameRun NewGame()
+		internal static GameRun NewGame()
 		{
 			GameRun run = GameRun.ToTitle();
 			run.Ap.NewGame(0, "テスト");
@@ -19,12 +19,12 @@ namespace tests
 			return run;
 		}
 
-		private static int TopType(GameRun run)
+		internal static int TopType(GameRun run)
 		{
 			return run.Top is SubForm ? ((SubForm)run.Top).type_ : -1;
 		}
 
-		private static void Keys(GameRun run, params string[] keys)
+		internal static void Keys(GameRun run, params string[] keys)
 		{
 			foreach (string k in keys)
 			{
@@ -33,7 +33,7 @@ namespace tests
 		}
 
 		/// <summary>会話・イベントの窓を決定で閉じる</summary>
-		private static void SkipTalk(GameRun run)
+		internal static void SkipTalk(GameRun run)
 		{
 			for (int i = 0; i < 50 && (TopType(run) == SubForm.TYPE_TALK || TopType(run) == SubForm.TYPE_EVENT); i++)
 			{
@@ -42,7 +42,7 @@ namespace tests
 		}
 
 		/// <summary>ゲーム画面でメニューを開き、上から n 番目の項目を選ぶ</summary>
-		private static void OpenMenu(GameRun run, int n)
+		internal static void OpenMenu(GameRun run, int n)
 		{
 			run.Key("SOFT2");
 			for (int i = 0; i < n; i++)
@@ -54,7 +54,7 @@ namespace tests
 		}
 
 		/// <summary>ゲーム画面（と演出 fade の窓）はフレームを進め、ほかの窓は決定で進める</summary>
-		private static void Play(GameRun run, System.Func<bool> until, int max, int fade)
+		internal static void Play(GameRun run, System.Func<bool> until, int max, int fade)
 		{
 			for (int f = 0; f < max && !until(); f++)
 			{
@@ -88,6 +88,7 @@ namespace tests
 			run.Key("DOWN");
 			run.Frames(60);
 			run.Key("SELECT");
+			SkipTalk(run);
 			Assert.Equal(SubForm.TYPE_LEADER_STUDY, TopType(run));
 			Assert.Equal(money - st.cost_[st.extend_num], run.Ap.save_.lngs[0]);
 			Assert.Equal(1, pd.nowStoreNum);

@@ -2634,7 +2634,7 @@ namespace data{
 					}
 					if(arrayIndex != -1){
 						g.SetColor(SubForm.SC_WINDOW_BLACK);
-						g.DrawString(MyFormBase.LT("" , arrayIndex) , 120, temp_y , 2);
+						g.DrawString(MyFormBase.LT("<0>号店" , arrayIndex) , 120, temp_y , 2);
 					}else{
 						g.SetColor(SubForm.SC_WINDOW_GRAY);
 						g.DrawString("出店していません" , 120, temp_y , 2);

@@ -196,7 +196,9 @@ namespace form
 
 		private void SetSoftLabel()
 		{
-			SetSoftLabel(AppData.softLabels_[softLabels_[0]], AppData.softLabels_[softLabels_[1]], null, null);
+			//店が二つ以上なら左は店舗の切替
+			int left = (p_data.nowStoreNum > 1) ? AppData.SOFT_CHANGEMAP : softLabels_[0];
+			SetSoftLabel(AppData.softLabels_[left], AppData.softLabels_[softLabels_[1]], null, null);
 		}
 
 		//===========================================================================================================

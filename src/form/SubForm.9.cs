@@ -852,13 +852,15 @@ namespace form {
 				sub.nowStore_index = nowStore_index;
 				return Push ( sub );
 			}
-			int cost = ( mplan.task_ == 2 || mplan.task_ == 11 ) ? mplan.temp_minCost_ : mplan.cost_;
+			//内装がえは選んだ内装の値段を内装の窓で払う
+			int cost = ( mplan.task_ == 2 ) ? 0 : ( mplan.task_ == 11 ) ? mplan.temp_minCost_ : mplan.cost_;
 			if ( apdat_.save_.lngs [ 0 ] < cost ) {
 				return Push ( MakeDialog ( "資金が足りません" ) );
 			}
 			apdat_.SubMoney ( cost, PlayerData.REPORT_MPLAN );
+			formMan_.Pop ();
 			StartManagePlan ( mplan, nowStore_index, -1 );
-			return formMan_.Pop ();
+			return true;
 		}
 
 		// 出店・移転・増築の場所
@@ -882,7 +884,8 @@ namespace form {
 			int row = nowStore_index;
 			if ( mplan.task_ == 12 ) {
 				if ( slot == -1 || st.extend_num >= 2 ) {
-					return Push ( MakeDialog ( "ここは増築できません" ) );
+					apdat_.ExecEvent ( slot == -1 ? AppData.EVENT_EXTEND_STORENONE : AppData.EVENT_EXTEND_MAX );
+					return true;
 				}
 				cost = st.cost_ [ st.extend_num + 1 ];
 				row = slot;
@@ -907,9 +910,10 @@ namespace form {
 			if ( mplan.task_ == 12 ) {
 				p_data.extendable_num_--;
 			}
-			StartManagePlan ( mplan, row, mplan.task_ == 12 ? -1 : page_ );
 			formMan_.Pop ();
-			return formMan_.Pop ();
+			formMan_.Pop ();
+			StartManagePlan ( mplan, row, mplan.task_ == 12 ? -1 : page_ );
+			return true;
 		}
 
 		// 経営計画を始める（target: 出店・移転先の店）
@@ -920,6 +924,17 @@ namespace form {
 			if ( target != -1 ) {
 				apdat_.store_ [ target ].acting_leaderInstructId_ = mplan.id_;
 			}
+			//後から積んだ窓が先に出るので、始まりの会話を後に積む
+			int [] kinds = { 1, AppData.EVENT_LEADER_GUEST, 2, AppData.EVENT_LEADER_REFORM_BEFOR, 3, AppData.EVENT_LEADER_NEWOPEN,
+			                 4, AppData.EVENT_LEADER_MOVE, 12, AppData.EVENT_LEADER_EXTEND };
+			int kind = AppData.EVENT_LEADER_APPLY;
+			for ( int i = 0 ; i < kinds.Length ; i += 2 ) {
+				if ( kinds [ i ] == mplan.task_ ) {
+					kind = kinds [ i + 1 ];
+				}
+			}
+			apdat_.ExecEvent ( kind );
+			apdat_.ExecEvent ( AppData.EVENT_LEADERINSTRUCT_START );
 		}
 
 		// 実施中の経営計画を進める（ゲーム画面から毎フレーム）
@@ -956,8 +971,8 @@ namespace form {
 					target = i;
 				}
 			}
-			//新規出店は済み、他はまた選べる
-			mplan.state_ = ( mplan.task_ == 3 ) ? 2 : 1;
+			//新規出店は店がすべて開いたら済み、招待はお客さんの来店まで済み、他はまた選べる
+			mplan.state_ = ( ( mplan.task_ == 3 && pdata.nowStoreNum + 1 >= pdata.now_store.Length ) || mplan.task_ == 1 ) ? 2 : 1;
 			if ( row == -1 ) {
 				return;
 			}
@@ -979,6 +994,10 @@ namespace form {
 				//かぼちゃ市場に食材が並ぶ
 				pdata.Update_pumpkinSellItem ();
 				sub = new SubForm ( TYPE_PUMPKIN );
+			} else if ( mplan.task_ == 1 ) {
+				//招待したお客さんが来店し、お会計でスクリプトを実行する（PlayerData の GETEVA_TYPE_REGI）
+				pdata.guest_task = mplan.id_;
+				pdata.ChangeGuestState ( PlayerData.GUESTSTATE_PRI_APPEAR );
 			} else if ( StringEx.Length ( mplan.execsScript_ ) > 0 ) {
 				apdat.ExecuteScript ( mplan.execsScript_, true, ( string )null, ( int [] )null, 0 );
 			}
@@ -987,6 +1006,8 @@ namespace form {
 				sub.mplan_index = mplan.id_;
 				apdat.Push ( sub );
 			}
+			//後から積んだ窓が先に出る
+			apdat.ExecEvent ( AppData.EVENT_LEADERINSTRUCT_END );
 		}
 
 		// 暗転中の店の作り変え
@@ -1008,6 +1029,7 @@ namespace form {
 						s.root_regi_ = layout.root_index_;
 					}
 				}
+				apdat_.ExecEvent ( AppData.EVENT_LEADER_REFORM_AFTER );
 			} else if ( type_ == TYPE_STORE_NEWOPEN ) {
 				for ( int i = 0 ; i < p_data.now_store.Length ; i++ ) {
 					if ( p_data.now_store [ i ] == null ) {
@@ -1016,10 +1038,18 @@ namespace form {
 					}
 				}
 				p_data.AddNewStore ( slot, value1_, apdat_.store_ [ value1_ ].extend_num );
+				//後から積んだ窓が先に出る（開店、店員、メニュー、新しい店へ の順）
+				apdat_.ExecEvent ( AppData.EVENT_LETSGO_NEWSTORE );
+				apdat_.ExecEvent ( AppData.EVENT_NEWOPEN_MENU );
+				apdat_.ExecEvent ( AppData.EVENT_NEWOPEN_CLERK );
+				apdat_.ExecEvent ( AppData.EVENT_NEWOPEN_END );
 			} else if ( type_ == TYPE_STORE_MOVE ) {
 				p_data.MoveStore ( slot, value1_ );
+				apdat_.ExecEvent ( AppData.EVENT_MOVE_CLERK );
+				apdat_.ExecEvent ( AppData.EVENT_MOVE_END );
 			} else if ( type_ == TYPE_STORE_EXTEND ) {
 				p_data.ExtendStore ( slot );
+				apdat_.ExecEvent ( AppData.EVENT_EXTEND_END );
 			}
 			if ( type_ != TYPE_REFORM ) {
 				p_data.SetHumanAppearData ( slot );
@@ -1134,8 +1164,30 @@ namespace form {
 				p_data.reform_index [ select_ ] = ( p_data.reform_index [ select_ ] - 1 + num ) % num;
 			} else if ( num > 0 && canvas_.CheckKeyRepeat ( MyCanvasBase.KEY_RIGHT ) ) {
 				p_data.reform_index [ select_ ] = ( p_data.reform_index [ select_ ] + 1 ) % num;
-			} else if ( ok || back ) {
-				//選んだ内装を暗転中に張り替える
+			} else if ( back ) {
+				//張り替えずに戻る
+				return formMan_.Pop ();
+			} else if ( ok ) {
+				//変える内装の値段を払い、暗転中に張り替える
+				Store s = p_data.now_store [ apdat_.GetNowStoreIndex () ];
+				int [] now = { s.root_floor_, s.root_wall_, s.root_regi_ };
+				int cost = 0;
+				bool change = false;
+				for ( int i = 0 ; i < 3 ; i++ ) {
+					java.util.Vector lv = ( java.util.Vector )ary1.ElementAt ( i );
+					if ( lv.Size () > 0 && ( ( Layout )lv.ElementAt ( p_data.reform_index [ i ] ) ).root_index_ != now [ i ] ) {
+						cost += ( ( Layout )lv.ElementAt ( p_data.reform_index [ i ] ) ).cost_;
+						change = true;
+					}
+				}
+				if ( !change ) {
+					apdat_.ExecEvent ( AppData.EVENT_SAME_REFORM );
+					return true;
+				}
+				if ( apdat_.save_.lngs [ 0 ] < cost ) {
+					return Push ( MakeDialog ( "資金が足りません" ) );
+				}
+				apdat_.SubMoney ( cost, PlayerData.REPORT_MPLAN );
 				SubForm sub = new SubForm ( TYPE_REFORM );
 				sub.nowStore_index = apdat_.GetNowStoreIndex ();
 				sub.ary1 = ary1;

@@ -355,6 +355,19 @@ namespace game {
 				bool humanAppearCustomerTime = apdat_.frmGame_.ChCustomerAppearTime();
 				bool humanAppearPasserTime   = apdat_.frmGame_.ChPasserAppearTime();
 				
+				//経営案で招待したお客さん
+				if(humanAppearCustomerTime && apdat_.frmGame_.ChBusinessHour() && p_data.guest_state == PlayerData.GUESTSTATE_PRI_APPEAR && mapIndex == apdat_.mplan_[p_data.guest_task].taskOpt_storeNumber_) {
+					int id = GetHumanId(mapIndex);
+					if(id != -1  && id < HUMAN_MAX) {
+						Human human = new Human();
+						human.Init(id, mapIndex, 0, 0, apdat_.mplan_[p_data.guest_task].taskOpt_obj_);
+						human.managePlan_id_ = p_data.guest_task;
+						humans.AddElement(human);
+						Appear_customer(map, human);
+						p_data.ChangeGuestState(PlayerData.GUESTSTATE_ACTING);
+					}
+				}
+				
 				//人間の出現
 				int appear_rate = p_data.APPEAR_RATE[mapIndex];
 				if(appear_rate <= 0) appear_rate = 1;

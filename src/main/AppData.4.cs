@@ -750,8 +750,6 @@ namespace main
 		/// <summary>店舗ごとのマップ</summary>
 		public static game.Map[] maps_ = new game.Map[3];
 
-		private int nowStoreIndex_ = 0;
-
 		public int[] tmpInt4_ = new int[4];
 		public int[] rotatePoint_tmp = new int[2];
 		/// <summary>上下左右の隣</summary>
@@ -806,12 +804,11 @@ namespace main
 
 		public int GetNowStoreIndex()
 		{
-			return nowStoreIndex_;
+			return NOWSTORE_INDEX;
 		}
 
 		public void SetNowStoreIndex(int index)
 		{
-			nowStoreIndex_ = index;
 			NOWSTORE_INDEX = index;
 		}
 

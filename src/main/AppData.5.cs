@@ -1161,6 +1161,13 @@ namespace main
 		 *   store N    店舗 N(0 から)を表示する(窓 86)
 		 *   money N    N 円もらう、負なら払う(窓 91)
 		 *   delay W E  W 週後にイベント E を起こす(delayEvents_)
+		 *   mplan N    経営案 N を選べるようにする(ポップアップ PUPID_ADD_MPLAN)
+		 *   layout N   内装 N を手に入れる(PUPID_ADD_LAYOUT)
+		 *   build N    増築できる数を N 増やす(PUPID_ADD_BUILDPLUS)
+		 *   food N M   食材 N を M 個(M を略すと 1 個)手に入れる(PUPID_ADD_FOOD, _1, _MUL)
+		 *   buy N      食材 N の仕入れ先(かぼちゃ市場の品ぞろえ)を開く(PUPID_ADD_FOOD_BUYROOTE, 同じ品ぞろえの食材ごとに PUPID_ABLE_BUYFOOD)
+		 *   mdev N     料理 N をメニュー開発できるようにする(PUPID_ABLE_MENUDEV)
+		 * ポップアップだけのコマンドは窓を開かない。
 		 * 数の引数 "$n" は values[n] になる。arg(タブ区切り)は窓の文の <0>,<1>… に入る。
 		 * disp が false なら talk, event, sys, news は開かない(呼び出し側が自分の会話を出す)。
 		 * start 番目のコマンドから実行する。窓はコマンドの順に出し、最初に出る窓を返す。
@@ -1255,6 +1262,11 @@ namespace main
 					delayEvents_.AddElement(new DelayEvent(ScriptNum(w[2], values), DateToDays(save_.ints[1], save_.ints[2], save_.ints[3]) + n * 7));
 					continue;
 				}
+				else if (cmd == "mplan" || cmd == "layout" || cmd == "build" || cmd == "food" || cmd == "buy" || cmd == "mdev")
+				{
+					ScriptReward(cmd, n, (w.Length > 2) ? ScriptNum(w[2], values) : 1);
+					continue;
+				}
 				forms.AddElement(form);
 			}
 			//後から積んだ窓が先に出るので、後ろのコマンドの窓から積む
@@ -1263,6 +1275,77 @@ namespace main
 				Push((SubForm)forms.ElementAt(i));
 			}
 			return (forms.Size() > 0) ? (SubForm)forms.ElementAt(0) : null;
+		}
+
+		//ポップアップで知らせる報酬(mplan, layout, build, food, buy, mdev)
+		private void ScriptReward(string cmd, int n, int num)
+		{
+			if (cmd == "mplan")
+			{
+				if (mplan_[n].state_ == ManagePlan.STATE_UNFINDED)
+				{
+					mplan_[n].ChangeState(ManagePlan.STATE_FINDED);
+				}
+				AddPopupMessage(PUPID_ADD_MPLAN, mplan_[n].name_);
+			}
+			else if (cmd == "layout")
+			{
+				Layout layout = layout_[n];
+				layout.state_ = Layout.STATE_FINDED;
+				string part = BitUtil.Check(layout.flag_, Layout.FLAG_FLOOR) ? "床" : BitUtil.Check(layout.flag_, Layout.FLAG_WALL) ? "壁" : "レジ";
+				AddPopupMessage(PUPID_ADD_LAYOUT, part + MyFormBase.LT("ﾀｲﾌﾟ<0>", layout.root_index_ + 1));
+			}
+			else if (cmd == "build")
+			{
+				data.PlayerData.GetInstance().extendable_num_ += n;
+				AddPopupMessage(PUPID_ADD_BUILDPLUS, JString.ValueOf(n));
+			}
+			else if (cmd == "food")
+			{
+				Food food = food_[n];
+				bool had = food.state_ != Food.STATE_UNFINDED;
+				for (int i = 0; i < num; i++)
+				{
+					Food.FindFood(food);
+				}
+				AddPopupMessage((num > 1) ? PUPID_ADD_FOOD_MUL : had ? PUPID_ADD_FOOD_1 : PUPID_ADD_FOOD, food.name_ + "\t" + num);
+			}
+			else if (cmd == "buy")
+			{
+				//食材の flag_ の 1<<(1+i) が市場の品ぞろえ i
+				data.PlayerData pdata = data.PlayerData.GetInstance();
+				int open = 0;
+				for (int i = 0; i < 8; i++)
+				{
+					if (BitUtil.Check(food_[n].flag_, 1 << (1 + i)) && !BitUtil.Check(pdata.pumpkin_releaseFlg, 1 << i))
+					{
+						open = BitUtil.On(open, 1 << i);
+					}
+				}
+				if (open == 0)
+				{
+					return;
+				}
+				pdata.pumpkin_releaseFlg |= open;
+				AddPopupMessage(PUPID_ADD_FOOD_BUYROOTE, food_[n].name_);
+				for (int j = 0; j < food_.Length; j++)
+				{
+					if ((food_[j].flag_ >> 1 & open) != 0)
+					{
+						AddPopupMessage(PUPID_ABLE_BUYFOOD, food_[j].name_);
+					}
+				}
+			}
+			else if (cmd == "mdev")
+			{
+				data.Menu menu = menu_[n];
+				if (menu.state_ == data.Menu.STATE_UNFINDED)
+				{
+					menu.new_ = true;
+					menu.state_ = data.Menu.STATE_FINDED;
+				}
+				AddPopupMessage(PUPID_ABLE_MENUDEV, menu.name_);
+			}
 		}
 
 		private static int ScriptNum(string word, int[] values)

@@ -64,7 +64,7 @@ namespace main
         public static string[] talks_;//会話データ
 
         // 内部用
-        private int NOWSTORE_INDEX = -1;//外部からのCGI受信用に保持しておくだけ
+        private int NOWSTORE_INDEX = -1;//表示中の店舗(now_store の番号)
 
         // CGI 用ID
         public const int CGI_REGIST = 0;
