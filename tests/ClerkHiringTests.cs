@@ -22,6 +22,10 @@ namespace tests
 			Assert.Contains("求人募集", run.Screen());
 			run.Key("SELECT");
 			run.Frames(30);
+			// 経営案の始まりの会話の後に、求人の始まり
+			Assert.Contains("経営案を始めます", run.Screen());
+			run.Key("SELECT");
+			run.Frames(30);
 			Assert.Contains("求人を始めます", run.Screen());
 			run.Key("SELECT");
 			run.Key("SOFT2");

@@ -24,7 +24,7 @@ namespace tests
 			return run.Top is SubForm ? ((SubForm)run.Top).type_ : -1;
 		}
 
-		private static void Keys(GameRun run, params string[] keys)
+		internal static void Keys(GameRun run, params string[] keys)
 		{
 			foreach (string k in keys)
 			{
@@ -54,7 +54,7 @@ namespace tests
 		}
 
 		/// <summary>ゲーム画面（と演出 fade の窓）はフレームを進め、ほかの窓は決定で進める</summary>
-		private static void Play(GameRun run, System.Func<bool> until, int max, int fade)
+		internal static void Play(GameRun run, System.Func<bool> until, int max, int fade)
 		{
 			for (int f = 0; f < max && !until(); f++)
 			{
@@ -88,6 +88,7 @@ namespace tests
 			run.Key("DOWN");
 			run.Frames(60);
 			run.Key("SELECT");
+			SkipTalk(run);
 			Assert.Equal(SubForm.TYPE_LEADER_STUDY, TopType(run));
 			Assert.Equal(money - st.cost_[st.extend_num], run.Ap.save_.lngs[0]);
 			Assert.Equal(1, pd.nowStoreNum);

@@ -12,6 +12,7 @@ namespace bririlin.unity.form
 
 		private readonly List<FormBase> forms_ = new List<FormBase>();
 		private readonly Dictionary<FormBase, FormBase> parents_ = new Dictionary<FormBase, FormBase>();
+		private readonly Dictionary<FormBase, long> pushFrames_ = new Dictionary<FormBase, long>();
 		private int targetFps_ = 30;
 		private long frame_;
 
@@ -85,13 +86,14 @@ namespace bririlin.unity.form
 			{
 				forms_.Add(form);
 				parents_.Remove(form);
+				pushFrames_.Remove(form);
 			}
 			return form.Init();
 		}
 
 		/// <summary>
-		/// parent のために積んで初期化する。parent のために積んだフォームがまだあれば、そのいちばん下のすぐ下に入るので、
-		/// 同じ parent に続けて積んだフォームは積んだ順に出る。なければいちばん上
+		/// parent のために積んで初期化する。同じフレームに parent のために積んだフォームがまだあれば、そのいちばん下のすぐ下に
+		/// 入るので、同じ parent に続けて積んだフォームは積んだ順に出る。なければ(開いている窓が起こしたものも)いちばん上
 		/// </summary>
 		public bool Push(FormBase parent, FormBase form)
 		{
@@ -102,7 +104,7 @@ namespace bririlin.unity.form
 				for (int i = forms_.IndexOf(parent) + 1; i > 0 && i < forms_.Count; i++)
 				{
 					FormBase p;
-					if (parents_.TryGetValue(forms_[i], out p) && p == parent)
+					if (parents_.TryGetValue(forms_[i], out p) && p == parent && pushFrames_[forms_[i]] == frame_)
 					{
 						at = i;
 						break;
@@ -110,6 +112,7 @@ namespace bririlin.unity.form
 				}
 				forms_.Insert(at, form);
 				parents_[form] = parent;
+				pushFrames_[form] = frame_;
 				top = at == forms_.Count - 1;
 			}
 			if (top)
@@ -143,6 +146,7 @@ namespace bririlin.unity.form
 			{
 				forms_.Remove(top);
 				parents_.Remove(top);
+				pushFrames_.Remove(top);
 				next = forms_.Count == 0 ? null : forms_[forms_.Count - 1];
 			}
 			if (next != null)
@@ -174,6 +178,7 @@ namespace bririlin.unity.form
 			{
 				forms_.Remove(form);
 				parents_.Remove(form);
+				pushFrames_.Remove(form);
 			}
 			return true;
 		}
@@ -207,6 +212,7 @@ namespace bririlin.unity.form
 				{
 					forms_.Remove(f);
 					parents_.Remove(f);
+					pushFrames_.Remove(f);
 				}
 				forms_.Insert(0, form);
 			}
