@@ -53,7 +53,7 @@ namespace tests
 			SkipTalk(run);
 		}
 
-		/// <summary>ゲーム画面（と演出 fade の窓）はフレームを進め、ほかの窓は決定で進める</summary>
+		/// <summary>ゲーム画面（と演出 fade の窓）はフレームを進め、ほかの窓は決定（ときどき戻る）で進める</summary>
 		internal static void Play(GameRun run, System.Func<bool> until, int max, int fade)
 		{
 			for (int f = 0; f < max && !until(); f++)
@@ -64,7 +64,8 @@ namespace tests
 				}
 				else
 				{
-					run.Key("SELECT");
+					// 決定では閉じない窓（転職の一覧など）は、ときどき戻る
+					run.Key(f % 8 == 7 ? "SOFT2" : "SELECT");
 				}
 			}
 			Assert.True(until(), run.Screen());
@@ -104,6 +105,27 @@ namespace tests
 			Keys(run, "RIGHT", "SELECT");
 			Assert.True(run.Top is GameForm, run.Screen());
 			Assert.Equal(0, run.Ap.GetNowStoreIndex());
+			// 新規出店は店の空きがある間は続けられ、3号店も開く
+			Store st3 = run.Ap.store_[2];
+			run.Ap.AddMoney(st3.cost_[st3.extend_num], PlayerData.REPORT_MPLAN);
+			OpenMenu(run, 1);
+			run.Key("SELECT");
+			SkipTalk(run);
+			Keys(run, "DOWN", "DOWN", "SELECT");
+			Assert.Equal(SubForm.TYPE_AREA_INFO, TopType(run));
+			// 地図は一つずつ動く: 1号店の地域から二つ下の海辺店へ
+			foreach (string k in new string[] { "UP", "UP", "UP", "UP", "DOWN", "DOWN" })
+			{
+				run.Key(k);
+				run.Frames(60);
+			}
+			Assert.Equal(2, ((SubForm)run.Top).page_);
+			run.Key("SELECT");
+			SkipTalk(run);
+			Keys(run, "SOFT2", "SOFT2");
+			Play(run, () => pd.nowStoreNum == 3 && run.Top is GameForm, 8000, SubForm.TYPE_STORE_NEWOPEN);
+			Assert.Same(st3, pd.now_store[2]);
+			Assert.NotNull(run.Ap.GetMaps()[2]);
 		}
 
 		[Fact]
