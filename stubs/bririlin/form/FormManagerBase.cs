@@ -119,12 +119,9 @@ namespace bririlin.unity.form
 			{
 				return form.Init();
 			}
-			//下に積んだフォームの初期化は、いま出ているフォームのソフトキー表示を変えない
-			Canvas canvas = Canvas.GetInstance();
-			string left = canvas.GetSoftLabelL(), right = canvas.GetSoftLabelR();
+			//下に積んだフォームの初期化の後も、いま出ているフォームのソフトキーを出す
 			bool ret = form.Init();
-			canvas.SetSoftLabel(0, left);
-			canvas.SetSoftLabel(1, right);
+			GetTopForm().ShowSoftLabel();
 			return ret;
 		}
 
