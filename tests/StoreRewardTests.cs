@@ -183,25 +183,30 @@ namespace tests
 			GameRun run = StorePlanTests.NewGame();
 			PlayerData pd = PlayerData.GetInstance();
 			ManagePlan invite = run.Ap.mplan_[6];
+			Guest yoshiko = run.Ap.guest_[invite.taskOpt_obj_];
+			// 一度目: 開店したばかりの店では 80 点に届かない（67）、経営案はまた選べる
+			Visit(run, invite);
+			Assert.Equal(1, run.Ap.eventNum_[main.AppData.EVENT_GUEST_SATISFY_NOT]);
+			Assert.Equal(0, run.Ap.eventNum_[main.AppData.EVENT_GUEST_SATISFY]);
+			Assert.Equal(invite.nextState_fail_, invite.state_);
+			Assert.Equal(0, yoshiko.state_);
+			// 二度目: 経営案の評価の上限を下げると満足する（66）、経営案のスクリプト guest 4 で常連になる
+			invite.taskOpt_storeEvaMax_ = 1;
+			Visit(run, invite);
+			Assert.Equal(1, run.Ap.eventNum_[main.AppData.EVENT_GUEST_SATISFY]);
+			Assert.Equal(Guest.STATE_FINDED, yoshiko.state_);
+			StorePlanTests.Play(run, () => StorePlanTests.TopType(run) == SubForm.TYPE_GET_GUEST, 100, -1);
+		}
+
+		private static void Visit(GameRun run, ManagePlan invite)
+		{
+			StorePlanTests.Play(run, () => run.Top is GameForm, 100, -1);
 			StartPlan(run, 4);
 			Assert.Equal(SubForm.MPLAN_STATE_ACTING, invite.state_);
 			invite.acting_cnt = 1;
-			Human guest = null;
-			GameScreenTests.Play(run, () => (guest = PlanGuest()) != null, 3000, "the invited guest");
-			Assert.Equal(invite.taskOpt_obj_, guest.data_index);
-			Assert.Equal(0, run.Ap.guest_[invite.taskOpt_obj_].state_);
-			GameScreenTests.Play(run, () => pd.guest_state == PlayerData.GUESTSTATE_FREE, 3000, "the guest's bill");
-			if (run.Ap.eventNum_[main.AppData.EVENT_GUEST_SATISFY] > 0)
-			{
-				// 満足したお客さんは常連になる（経営案のスクリプト guest 4）
-				Assert.Equal(Guest.STATE_FINDED, run.Ap.guest_[invite.taskOpt_obj_].state_);
-				Assert.Equal(2, invite.state_);
-			}
-			else
-			{
-				Assert.Equal(1, run.Ap.eventNum_[main.AppData.EVENT_GUEST_SATISFY_NOT]);
-				Assert.Equal(invite.nextState_fail_, invite.state_);
-			}
+			GameScreenTests.Play(run, () => PlayerData.GetInstance().guest_state == PlayerData.GUESTSTATE_ACTING, 3000, "the invited guest");
+			Assert.Equal(invite.taskOpt_obj_, PlanGuest().data_index);
+			GameScreenTests.Play(run, () => PlayerData.GetInstance().guest_state == PlayerData.GUESTSTATE_FREE, 3000, "the guest's bill");
 		}
 
 		private static Human PlanGuest()
