@@ -181,7 +181,6 @@ namespace tests
 		public void TheInvitedGuestComesAsThePlansGuestAndItsVisitDecidesTheReward()
 		{
 			GameRun run = StorePlanTests.NewGame();
-			PlayerData pd = PlayerData.GetInstance();
 			ManagePlan invite = run.Ap.mplan_[6];
 			Guest yoshiko = run.Ap.guest_[invite.taskOpt_obj_];
 			// 一度目: 開店したばかりの店では 80 点に届かない（67）、経営案はまた選べる
@@ -195,6 +194,7 @@ namespace tests
 			Visit(run, invite);
 			Assert.Equal(1, run.Ap.eventNum_[main.AppData.EVENT_GUEST_SATISFY]);
 			Assert.Equal(Guest.STATE_FINDED, yoshiko.state_);
+			Assert.Equal(2, invite.state_);
 			StorePlanTests.Play(run, () => StorePlanTests.TopType(run) == SubForm.TYPE_GET_GUEST, 100, -1);
 		}
 
