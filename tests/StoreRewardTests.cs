@@ -198,6 +198,23 @@ namespace tests
 			StorePlanTests.Play(run, () => StorePlanTests.TopType(run) == SubForm.TYPE_GET_GUEST, 100, -1);
 		}
 
+		[Fact]
+		public void AnInvitedGuestWhoFindsNoFreeTableLeavesAndThePlanCanBeChosenAgain()
+		{
+			GameRun run = StorePlanTests.NewGame();
+			ManagePlan invite = run.Ap.mplan_[6];
+			StartPlan(run, 4);
+			foreach (SetMath sm in run.Ap.GetMaps()[0].setmath_node)
+			{
+				sm.state = 1;
+			}
+			invite.acting_cnt = 1;
+			GameScreenTests.Play(run, () => PlayerData.GetInstance().guest_state == PlayerData.GUESTSTATE_ACTING, 3000, "the invited guest");
+			GameScreenTests.Play(run, () => PlanGuest() == null, 5000, "the guest leaves");
+			Assert.Equal(PlayerData.GUESTSTATE_FREE, PlayerData.GetInstance().guest_state);
+			Assert.Equal(invite.nextState_fail_, invite.state_);
+		}
+
 		private static void Visit(GameRun run, ManagePlan invite)
 		{
 			StorePlanTests.Play(run, () => run.Top is GameForm, 100, -1);

@@ -468,6 +468,11 @@ namespace game {
 					Human human = (Human)humans.ElementAt(i);
 					if(human.Update()) {
 						humans.RemoveElementAt(i);
+						//席に着かずに帰った招待客は来店しなかったことになり、経営案はまた選べる
+						if(human.managePlan_id_ != -1 && human.use_tableSetMath == null) {
+							p_data.ChangeGuestState(PlayerData.GUESTSTATE_FREE);
+							apdat_.mplan_[human.managePlan_id_].ChangeState(apdat_.mplan_[human.managePlan_id_].nextState_fail_);
+						}
 					}
 				}
 				
