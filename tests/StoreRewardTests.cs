@@ -206,7 +206,7 @@ namespace tests
 			StartPlan(run, 4);
 			foreach (SetMath sm in run.Ap.GetMaps()[0].setmath_node)
 			{
-				sm.state = 1;
+				sm.state = SetMath.STATE_RESERVE;
 			}
 			invite.acting_cnt = 1;
 			GameScreenTests.Play(run, () => PlayerData.GetInstance().guest_state == PlayerData.GUESTSTATE_ACTING, 3000, "the invited guest");
