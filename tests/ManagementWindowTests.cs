@@ -103,8 +103,9 @@ namespace tests
 			Food.FindFood(run_.Ap.food_[1]);
 			Food.FindFood(run_.Ap.food_[2]);
 			// ﾒﾆｭｰ開発の初めての説明を送ってから、料理・食材２つ・ｼｪﾌを選んで開発開始
-			Keys("SOFT2", "SELECT", "SELECT", "SELECT", "SELECT", "DOWN", "SELECT", "DOWN", "SELECT", "DOWN", "DOWN", "SELECT");
-			Keys("DOWN", "SELECT", "DOWN", "DOWN", "DOWN", "SELECT", "DOWN", "DOWN", "SELECT", "SELECT");
+			// 食材は分類のﾍﾟｰｼﾞに: 豚肉は肉、たまごはその他（左で最後のﾍﾟｰｼﾞ）
+			Keys("SOFT2", "SELECT", "SELECT", "SELECT", "SELECT", "DOWN", "SELECT", "DOWN", "SELECT", "RIGHT", "DOWN", "SELECT");
+			Keys("DOWN", "SELECT", "LEFT", "DOWN", "SELECT", "DOWN", "DOWN", "SELECT", "SELECT");
 			// 開発開始の会話とｼｪﾌのﾀﾞｲｱﾛｸﾞを送る
 			string started = run_.Screen();
 			Keys("SELECT");
@@ -122,11 +123,12 @@ namespace tests
 			Assert.True(pause >= 0 && pause < seen.IndexOf("SubForm:69"), seen);
 			Assert.True(seen.IndexOf("SubForm:69") < seen.IndexOf("新メニューの完成!!"), seen);
 			Assert.True(seen.IndexOf("新メニューの完成!!") < seen.IndexOf("新しいレシピを見つけました"), seen);
+			// ﾒﾆｭｰｾｯﾄの初めての説明はその窓の前に
+			Assert.Contains("ここでお店に出すメニュー", seen);
 			// 枠 → 入れ替え → 新しい料理
 			Keys("SELECT", "DOWN", "SELECT");
 			Keys("SELECT");
 			Assert.Equal(dish.id_, p.now_store[0].menu_set[Menu.menuSet_index]);
-			// 閉じると、開発の後に積まれたﾒﾆｭｰｾｯﾄの初めての説明
 			Keys("SOFT2");
 			Assert.False(IsWindow(form.SubForm.TYPE_MENU_SET), run_.Screen());
 			SelectUntil(() => dish.sell_num_ > 0, 3000, "a guest orders the new dish");

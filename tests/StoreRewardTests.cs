@@ -178,6 +178,21 @@ namespace tests
 		}
 
 		[Fact]
+		public void AReformAfterAMoveChargesOnlyThePartsThatChange()
+		{
+			GameRun run = StorePlanTests.NewGame();
+			PlayerData.GetInstance().MoveStore(0, 2);
+			Store s = PlayerData.GetInstance().now_store[0];
+			long money = run.Ap.save_.lngs[0];
+			// 海辺店の内装はどれもﾀｲﾌﾟ2: 床だけﾀｲﾌﾟ1にする
+			run.Ap.Push(new SubForm(SubForm.TYPE_SETLAYOUT));
+			StorePlanTests.Keys(run, "RIGHT", "SELECT");
+			Assert.Equal(money - run.Ap.layout_[0].cost_, run.Ap.save_.lngs[0]);
+			StorePlanTests.Play(run, () => run.Top is GameForm, 200, SubForm.TYPE_REFORM);
+			Assert.Equal(new int[] { 0, 1, 1 }, new int[] { s.root_floor_, s.root_wall_, s.root_regi_ });
+		}
+
+		[Fact]
 		public void TheInvitedGuestComesAsThePlansGuestAndItsVisitDecidesTheReward()
 		{
 			GameRun run = StorePlanTests.NewGame();

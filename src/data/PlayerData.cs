@@ -950,6 +950,10 @@ namespace data{
 			try{
 				this.now_store[nowStore_index] = apdat_.store_[store_index];
 				this.now_store[nowStore_index].Init();
+				//店の内装は見つけたものとして内装がえに並べる
+				Layout.GetLayout(Layout.FLAG_FLOOR, this.now_store[nowStore_index].root_floor_).state_ = Layout.STATE_FINDED;
+				Layout.GetLayout(Layout.FLAG_WALL, this.now_store[nowStore_index].root_wall_).state_ = Layout.STATE_FINDED;
+				Layout.GetLayout(Layout.FLAG_REGI, this.now_store[nowStore_index].root_regi_).state_ = Layout.STATE_FINDED;
 				this.nowStoreNum++;
 				byte[] temp = RecordStore.ReadRecord(1, 4);
 				JarInflater jarInflater = new JarInflater(temp);
@@ -1333,6 +1337,9 @@ namespace data{
 				apdat_.Push(tempForm);
 				apdat_.Push(new SubForm(70));
 				apdat_.ExecEvent(39, null , null);
+				if(!apdat_.CheckAlreadyEvent(AppData.EVENT_FIRST_MSET)){
+					apdat_.ExecEvent(AppData.EVENT_FIRST_MSET);
+				}
 				apdat_.Push(new SubForm(41,1));
 
 				Menu.FindMenu(apdat_.menu_[recipe_temp.new_menu_]);

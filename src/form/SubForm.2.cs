@@ -696,6 +696,11 @@ namespace form
 			else if (type_ == SubForm.TYPE_NEWGAME)
 			{
 			}
+			else if (type_ == TYPE_MENUPROVIDE)
+			{
+				if (!apdat_.CheckAlreadyEvent(AppData.EVENT_INIT_MENUPROVIDE))
+					apdat_.ExecEvent(AppData.EVENT_INIT_MENUPROVIDE);
+			}
 			else if (type_ == TYPE_MENUPROVIDE_MAIN)
 			{
 				//スキル継承

@@ -1404,7 +1404,8 @@ namespace form
             if (menus.Size() == 0)
             {
                 formMan_.Pop();
-                return formMan_.Push(MakeDialog("ﾒﾆｭｰがありません"));
+                apdat_.ExecEvent(AppData.EVENT_MENUPROVIDE_MENU0);
+                return true;
             }
             data.Menu.menuSet_storeIndex = storeIndex;
             dialog_ = new SubForm(TYPE_GUESTOLDER_MENUSELECT);
