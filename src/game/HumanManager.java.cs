@@ -470,8 +470,9 @@ namespace game {
 						humans.RemoveElementAt(i);
 						//席に着かずに帰った招待客は来店しなかったことになり、経営案はまた選べる
 						if(human.managePlan_id_ != -1 && human.use_tableSetMath == null) {
+							ManagePlan mplan = apdat_.mplan_[human.managePlan_id_];
 							p_data.ChangeGuestState(PlayerData.GUESTSTATE_FREE);
-							apdat_.mplan_[human.managePlan_id_].ChangeState(apdat_.mplan_[human.managePlan_id_].nextState_fail_);
+							mplan.ChangeState(mplan.nextState_fail_);
 						}
 					}
 				}
