@@ -461,7 +461,7 @@ namespace data
 				
 			data.Store store = playerdata.now_store[nowStore_index];
 			popular_sum = 0;
-			for(int i = 0; i < store.eva_popular.Length; ++i)
+			for(int i = 0; i < store.eva_popular.Length - 1; ++i)
 			{
 				data.Generation gen = appdata.generation_[i];
 				if(gen.state_ != 0)
