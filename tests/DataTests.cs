@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using bririlin.unity.io;
+using bririlin.unity.ui;
 using Xunit;
 
 namespace tests
@@ -79,19 +80,23 @@ namespace tests
 			try
 			{
 				GameRun.Reset();
+				int shown = Dialog.GetShown().Count;
 				new main.Main().Start();
-				run.Until(() => run.Top is form.TitleForm, 2000, "title");
+				run.Until(() => Dialog.GetShown().Count > shown, 2000, "load error");
+				Assert.Contains("読み込みに失敗しました。", Dialog.GetShown()[shown]);
 			}
 			finally
 			{
 				Console.SetError(err);
 			}
-			// ダウンロードし直さず保存された表を読み、Load はその行で止まって例外を記録する
+			// ダウンロードし直さず保存された表を読み、Load はその行で止まって例外を記録し、タイトルへは進まない
 			Assert.Contains("IndexOutOfRangeException", log.ToString());
 			Assert.Contains("data.Menu", log.ToString());
 			Assert.NotNull(run.Ap.menu_[0]);
 			Assert.Null(run.Ap.menu_[1]);
 			Assert.Null(run.Ap.recipe_);
+			run.Frames(20);
+			Assert.Null(run.Top);
 		}
 	}
 }

@@ -562,6 +562,8 @@ namespace form
 		{
 			string[] array = AppData.strDatFileName_;
 			RecordStore recordStore = RecordStore.OpenRecordStore(1);
+			try
+			{
 			int num = AppData.dateFileHead_[this.apdat_.sysSave_.ints[2]];
 			int num2 = recordStore.GetNumRecords() - num;
 			for (int i = 0; i < num2; i++)
@@ -583,7 +585,11 @@ namespace form
 				this.apdat_.sysSave_.ints[2]++;
 				this.apdat_.SaveSystem();
 			}
-			recordStore.CloseRecordStore();
+			}
+			finally
+			{
+				recordStore.CloseRecordStore();
+			}
 			this.apdat_.sysSave_.ints[1] = BitUtil.On(this.apdat_.sysSave_.ints[1], 1);
 			this.apdat_.SaveSystem();
 			JThread.Sleep(100L);
@@ -603,8 +609,15 @@ namespace form
 			try
 			{
 				RecordStore recordStore = RecordStore.OpenRecordStore(1);
-				byte[] bytes = recordStore.ReadRecord(2);
-				recordStore.CloseRecordStore();
+				byte[] bytes;
+				try
+				{
+					bytes = recordStore.ReadRecord(2);
+				}
+				finally
+				{
+					recordStore.CloseRecordStore();
+				}
 				jarInflater = new JarInflater(bytes);
 				array = StringUtil.LoadStringArray(jarInflater, "common_chip_model.txt");
 				this.apdat_.commonChipModels_ = new data.ChipModel[array.Length];
@@ -843,6 +856,7 @@ namespace form
 				{
 					bririlin.unity.util.Log.Info("■BootForm.java load() loadCnt_ = " + this.loadCnt_, null);
 				}
+				throw;
 			}
 			finally
 			{
@@ -956,6 +970,7 @@ namespace form
 				if (Config.PRINT) {
 					bririlin.unity.util.Log.Info("■BootForm.java load() リソースデータ読み込みでエラー", null);
 				}
+				throw;
 			}
 			this.apdat_.ChangeMap(0);
 		}
