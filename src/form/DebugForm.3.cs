@@ -121,7 +121,7 @@ namespace form
 						// The map is redrawn after the nodes change, and then the debug menu
 						// closes.
 						apdat_.frmGame_.SetAllDraw();
-						formMan_.Pop();
+						return formMan_.Pop();
 					}
 				}
 				if (select_ == 7)
@@ -207,14 +207,18 @@ namespace form
 				}
 				if (select_ == 11)
 				{
-					// Wraps over p_data.nowStoreNum and uses the result directly as a slot in
+					// Wraps over the slots of now_store and uses the result directly as a slot in
 					// now_store.
-					int num = p_data.nowStoreNum;
+					int num = p_data.now_store.Length;
 					if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_LEFT)) { CH_ID_STOREINDEX_EXTEND = (CH_ID_STOREINDEX_EXTEND - 1 + num) % num; }
 					if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_RIGHT)) { CH_ID_STOREINDEX_EXTEND = (CH_ID_STOREINDEX_EXTEND + 1 + num) % num; }
 					if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT))
 					{
 						data.Store cstore = p_data.now_store[CH_ID_STOREINDEX_EXTEND];
+						if (cstore == null)
+						{
+							return true;
+						}
 						// Once extend_num reaches 2 the store cannot be extended further. The
 						// dialog is shown and the menu stays open.
 						if (cstore.extend_num == 2)
@@ -347,6 +351,10 @@ namespace form
 								{
 									continue;
 								}
+								if (p_data.clerks_stock.Size() == 0)
+								{
+									break;
+								}
 								int k = 0;
 								// Always takes the front of clerks_stock and removes it, so clerks
 								// go out in the order they were added to the stock.
@@ -364,6 +372,10 @@ namespace form
 								if (store___.clerk_hall[j] != -1)
 								{
 									continue;
+								}
+								if (p_data.clerks_stock.Size() == 0)
+								{
+									break;
 								}
 								int k = 0;
 								int clerkid = ((JInteger)p_data.clerks_stock.ElementAt(k)).IntValue();
