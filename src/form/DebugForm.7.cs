@@ -110,6 +110,7 @@ namespace form
                 for (int i = 0; i < store_dat.clerk_kitchen.Length; i++)
                 {
                         if (store_dat.clerk_kitchen[i] != -1) { continue; }
+                        if (p_data.clerks_stock.Size() == 0) { break; }
                         
                         //雇う従業員を選別する
                         int lookCounter = 0;
@@ -126,6 +127,7 @@ namespace form
                 for (int i = 0; i < store_dat.clerk_hall.Length; i++)
                 {
                         if (store_dat.clerk_hall[i] != -1) { continue; }
+                        if (p_data.clerks_stock.Size() == 0) { break; }
                         
                         //雇う従業員を選別する
                         int lookCounter = 0;
