@@ -629,6 +629,7 @@ namespace form
 				{
 					formMan_.Pop();
 					apdat_.ExecEvent(SubForm.TYPE_STORE_MOVE);
+					return true;
 				}
 				
 				p_data.subWindow_recipeSelect_ = main.AppData.Clamp(p_data.subWindow_recipeSelect_, 0, ary1.Size() - 1);
