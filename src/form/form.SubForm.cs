@@ -904,7 +904,7 @@ namespace form
 																	g.SetColor(SC_WINDOW_BLUE);
 																	g.DrawString(ClerkData.PARAM_STR[i], (float) (subPos + 1 + 20),
 																		(float) (baseY + 3), 2);
-																	int gauge = game.GameUtil.RateConvert(values[i], 0, 999, 0,
+																	int gauge = game.GameUtil.RateConvert(values[i], (i == 3) ? 3 : 0, (i == 3) ? MENUSET_TOPINDEX : 999, 0,
 																		TYPE_STORE_START, true);
 																	g.SetColor(Graphics.GetColorOfRGB(133, 214, TYPE_RECIPE_GET));
 																	g.FillRect(subPos + TYPE_MENU_SELECT, baseY + 1, gauge, 15f);
