@@ -477,8 +477,8 @@ namespace game
 				{
 					int target_smIndex =((java.lang.JInteger)(clerk_targetSmIndex.ElementAt(0))).IntValue();
 					SetMath sm = m.setmath_node[target_smIndex];
-					// This branch does not return, so the state comparison below can queue a
-					// second change to 17 after ClearScript.
+					// This branch does not return; the state comparison below is skipped when
+					// the furniture is gone, so the queued flag-off is kept.
 					if (sm.furniture_set == null)
 					{
 						ClearScript();
@@ -514,7 +514,7 @@ namespace game
 					{
 						check_state=9;
 					}
-					if (sm.state != check_state)
+					if (sm.furniture_set != null && sm.state != check_state)
 					{
 						ClearScript();
 						AddCommandChangeState(17);
