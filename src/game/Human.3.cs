@@ -193,7 +193,7 @@ namespace game
 						Human.apdat_.InsertGameObject(9, this.id, layer + num9, 21, 7, this.direct, this.disp_pos[0], this.disp_pos[1], false, 1);
 					}
 				}
-				else if (this.state == 22 && this.GetSeb() == 9 && this.frame >= Human.SEB_H_REGI_ANIME[0] && this.frame < Human.SEB_H_REGI_ANIME[1])
+				else if (this.state == 22 && this.GetSeb() == 9 && this.draw_param[9] == 1)
 				{
 					int layer_off3 = 0;
 					int num10 = 20;
@@ -208,7 +208,7 @@ namespace game
 					}
 					Human.apdat_.InsertGameObject(9, this.id, layer + num12, num10, num11, layer_off3, this.disp_pos[0] + Human.CLERK_TRAY_REGI[this.direct][0], this.disp_pos[1] + Human.CLERK_TRAY_REGI[this.direct][1], false, draw_param);
 				}
-				else if (this.state == 20 && this.GetSeb() == 9 && this.frame >= Human.SEB_H_REGI_ANIME[0] && this.frame < Human.SEB_H_REGI_ANIME[1])
+				else if (this.state == 20 && this.GetSeb() == 9 && this.draw_param[9] == 1)
 				{
 					// Same placement as the previous register case but with prop frame 2 instead
 					// of 0.
