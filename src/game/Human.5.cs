@@ -182,6 +182,10 @@ namespace game
 							num2++;
 							num3 -= num4;
 						}
+						else
+						{
+							break;
+						}
 					}
 					Vector3D[] array2 = (Vector3D[])map.ps_ent_pos.ElementAt(num2);
 					this.goal_pos.x_ = array2[0].x_ + array2[2].x_ * (float)num3;
