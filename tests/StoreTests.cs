@@ -134,5 +134,35 @@ namespace tests
 			Assert.Equal(0, map.ps_entrance.Size());
 			Assert.Null(FirstGuest());
 		}
+
+		[Fact]
+		public void AnIdleHallClerkGoesToTheMostUrgentTaskFirst()
+		{
+			GameRun run = GameScreenTests.NewGame(0);
+			Map map = run.Ap.GetMaps()[0];
+			Vector clerks = HumanManager.GetInstance().GetClerks_s(0);
+			Human hall = null;
+			GameScreenTests.Play(run, () => (hall = IdleHallClerk(clerks)) != null, 600, "an idle hall clerk");
+			// 待ち時間が同じなら、会計待ち（レジ）は注文待ちより急ぐ
+			map.setmath_node[0].ChangeState(SetMath.STATE_CALL);
+			map.setmath_node[1].ChangeState(SetMath.STATE_REGI);
+			map.setmath_node[0].state_cnt = map.setmath_node[1].state_cnt = 10;
+			run.Frames(1);
+			Assert.Equal(Human.STATE_REST_C_MOVE_REGI, hall.state);
+		}
+
+		/// <summary>新しいゲームのお店のホール係（一人）が手すきなら、その人</summary>
+		private static Human IdleHallClerk(Vector clerks)
+		{
+			for (int i = 0; i < clerks.Size(); i++)
+			{
+				Human c = (Human)clerks.ElementAt(i);
+				if (c.job_info == 1 && c.state == Human.STATE_REST_C_IDLE)
+				{
+					return c;
+				}
+			}
+			return null;
+		}
 	}
 }

@@ -1449,7 +1449,7 @@ namespace game {
 					int[] task_data1 = (int[])task.ElementAt(i);
 					int[] task_data2 = (int[])task.ElementAt(j);
 
-					if(task_data2[1] > task_data1[1]) {
+					if(task_data2[1] < task_data1[1]) {
 						task.SetElementAt(task_data2, i);
 						task.SetElementAt(task_data1, j);
 					}
