@@ -136,6 +136,41 @@ namespace tests
 		}
 
 		[Fact]
+		public void TablesFreedForAQueueSeatAsManyPartiesAsFit()
+		{
+			GameRun run = GameScreenTests.NewGame(0);
+			Map map = run.Ap.GetMaps()[0];
+			foreach (SetMath sm in map.setmath_node)
+			{
+				sm.ChangeState(SetMath.STATE_RESERVE);
+			}
+			GameScreenTests.Play(run, () => Parties(map.ps_entrance) >= 2, 6000, "two parties in the queue");
+			foreach (SetMath sm in map.setmath_node)
+			{
+				sm.ChangeState(SetMath.STATE_FREE);
+			}
+			run.Frames(1);
+			// 空いたテーブルには、並んだ組が一組ずつ別々に案内される
+			Assert.NotEqual(-1, map.chSeatHuman[0]);
+			Assert.NotEqual(-1, map.chSeatHuman[1]);
+			Assert.NotEqual(map.chSeatHuman[0], map.chSeatHuman[1]);
+		}
+
+		private static int Parties(Vector queue)
+		{
+			int n = 0;
+			for (int i = 0; i < queue.Size(); i++)
+			{
+				Human h = (Human)queue.ElementAt(i);
+				if (h.group == null || h.group.leader == h)
+				{
+					n++;
+				}
+			}
+			return n;
+		}
+
+		[Fact]
 		public void AnIdleHallClerkGoesToTheMostUrgentTaskFirst()
 		{
 			GameRun run = GameScreenTests.NewGame(0);

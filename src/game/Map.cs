@@ -2157,6 +2157,8 @@ namespace game
 				for (int j = 0; j < ps_entrance.Size(); j++)
 				{
 					Human human = (Human) ps_entrance.ElementAt(j);
+					if (human.id == chSeatHuman[0] || human.id == chSeatHuman[1] || human.id == chSeatHuman[2])
+						continue;
 					if (human.group != null)
 					{
 						// グループの場合はリーダーのみ対象
@@ -2175,6 +2177,7 @@ namespace game
 						if (humanHuge <= sm.furniture_set.capacity_)
 						{
 							chSeatHuman[i] = human.id;
+							usableTable_v.RemoveElementAt(k);
 							find = true;
 							break;
 						}
