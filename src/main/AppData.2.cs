@@ -139,6 +139,7 @@ public partial class AppData {
 			if (Config.PRINT) Log.Info("■AppData.java saveSystem() sysSave_.toByteArray().length = " + sysSave_.ToByteArray().Length);
 		} catch (System.Exception e) {
 			Log.Info(e);
+			throw;
 		} finally {
 			if (rs != null) rs.CloseRecordStore();
 			rs = null;
