@@ -133,6 +133,11 @@ namespace main
 							tmpIntNowLoadFinish_index = j;
 							continue;
 						}
+						if (pData.now_store[j] == null)
+						{
+							tmpIntNowLoadFinish_index = j;
+							continue;
+						}
 						int store_id = pData.now_store[j].id_;
 						tmpIntExSaveStore_id[j] = store_id;
 						if (bririlin.common.cfg.Config.PRINT) bririlin.unity.util.Log.Info("■AppData.java loadGame() i=" + j + ", nowStoreIndex=" + nowStoreIndex + ", store_id=" + store_id, null);
@@ -376,6 +381,7 @@ namespace main
 						}
 						catch (System.Exception)
 						{
+							break;
 						}
 					}
 					bais.Close();
