@@ -35,7 +35,7 @@ namespace main
 			int h1 = (largeChange * h / (maximum + 1));
 			if (y1 + h1 > y + h)
 			{
-				h1 = h - y1;
+				h1 = y + h - y1;
 			}
 			if (h1 <= 0)
 				return ;
@@ -77,7 +77,7 @@ namespace main
 			int w1 = (largeChange * w / (maximum + 1));
 			if (x1 + w1 > x + w)
 			{
-				w1 = w - x1;
+				w1 = x + w - x1;
 			}
 			if (w1 <= 0)
 				return ;
