@@ -613,14 +613,27 @@ namespace main
 						}
 						else if ( type==(0))
 						{
+							RecordStore rs = null;
 							try
 							{
-								RecordStore rs = RecordStore.OpenRecordStore(0);
+								rs = RecordStore.OpenRecordStore(0);
 								saveData = RecordStore.ReadRecord(0, AppData.currentSaveSlot_+1);
 								rs.CloseRecordStore();
+								rs = null;
 							}
 							catch (System.Exception re)
 							{
+								if (rs != null)
+								{
+									try
+									{
+										rs.CloseRecordStore();
+									}
+									catch (System.Exception)
+									{
+									}
+									rs = null;
+								}
 								if (!sendCompany)
 								{
 									text += "\nRecordStore[" + re.ToString() + "]";
