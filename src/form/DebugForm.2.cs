@@ -2509,7 +2509,7 @@ public partial class DebugForm : MyFormBase {
 						// Adds the chosen pop-up message with a fixed string argument, then calls
 						// Pop.
 						apdat_.AddPopupMessage(ch_popUp, "<x>");
-						Pop();
+						return Pop();
 					}
 				}
 			}
