@@ -5,7 +5,7 @@ using Xunit;
 namespace tests
 {
 	/// <summary>
-	/// 店員の雇い入れと窓の順（issue 17）: 求人募集の経営計画、料理長を控室へ、同じ親に積んだ窓の出る順
+	/// 店員の雇い入れと窓の順: 求人募集の経営計画、料理長を控室へ、同じ親に積んだ窓の出る順
 	/// </summary>
 	public class ClerkHiringTests
 	{

@@ -8,7 +8,7 @@ using Xunit;
 namespace tests
 {
 	/// <summary>
-	/// 起動時のデータの読み込み（issue 3）
+	/// 起動時のデータの読み込み
 	/// </summary>
 	public class DataTests
 	{

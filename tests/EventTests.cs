@@ -4,7 +4,7 @@ using Xunit;
 
 namespace tests
 {
-	/// <summary>Events, scripts, talk and popups (issue 7), on the game screen behind the licence check.</summary>
+	/// <summary>Events, scripts, talk and popups, on the game screen behind the licence check.</summary>
 	public class EventTests
 	{
 		/// <summary>A new game on the game screen, as the title's new-game window starts it.</summary>

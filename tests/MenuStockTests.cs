@@ -5,7 +5,7 @@ using Xunit;
 namespace tests
 {
 	/// <summary>
-	/// メニューの在庫（issue 17）: お客の注文は店の在庫から出て、在庫がなくなるとそう告げる
+	/// メニューの在庫: お客の注文は店の在庫から出て、在庫がなくなるとそう告げる
 	/// </summary>
 	public class MenuStockTests
 	{

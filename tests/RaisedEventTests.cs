@@ -4,7 +4,7 @@ using Xunit;
 
 namespace tests
 {
-	/// <summary>Events that the game's own steps raise (issue 19): the opening, the opening-time warnings, the month's loss, first-time explanations.</summary>
+	/// <summary>Events that the game's own steps raise: the opening, the opening-time warnings, the month's loss, first-time explanations.</summary>
 	public class RaisedEventTests
 	{
 		/// <summary>Sets the clock to the time (0～143) on the same day, as the game keeps it.</summary>

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace tests
 {
-	/// <summary>給料日の窓（issue 19 の 7）: 給料を払った月末だけ、給料日の会話の後に給料の窓が出る</summary>
+	/// <summary>給料日の窓: 給料を払った月末だけ、給料日の会話の後に給料の窓が出る</summary>
 	public class SalaryWindowTests
 	{
 		private static bool Open(int type)

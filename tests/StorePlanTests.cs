@@ -5,7 +5,7 @@ using Xunit;
 namespace tests
 {
 	/// <summary>
-	/// 店の経営（issue 11）: 経営計画での出店と店舗の切替、テーブルの入れ替え、食材探し、クリアポイント
+	/// 店の経営: 経営計画での出店と店舗の切替、テーブルの入れ替え、食材探し、クリアポイント
 	/// </summary>
 	public class StorePlanTests
 	{

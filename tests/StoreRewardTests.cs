@@ -7,7 +7,7 @@ using Xunit;
 namespace tests
 {
 	/// <summary>
-	/// 店と経営案（issue 18）: スクリプトの報酬、周辺地域、表示中の店舗、内装がえ、常連さん招待
+	/// 店と経営案: スクリプトの報酬、周辺地域、表示中の店舗、内装がえ、常連さん招待
 	/// </summary>
 	public class StoreRewardTests
 	{

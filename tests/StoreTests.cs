@@ -5,7 +5,7 @@ using Xunit;
 namespace tests
 {
 	/// <summary>
-	/// お店の営業（issue 4）: ゲーム画面のフレームで、お客が入って食べて払うまで、経路探索、満席の行列の帰宅
+	/// お店の営業: ゲーム画面のフレームで、お客が入って食べて払うまで、経路探索、満席の行列の帰宅
 	/// </summary>
 	public class StoreTests
 	{

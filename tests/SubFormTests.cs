@@ -8,7 +8,7 @@ using Xunit;
 
 namespace tests
 {
-	/// <summary>The windows' spine (issue 8): menus, dialogs, settings and the manual, behind the licence check.</summary>
+	/// <summary>The windows' spine: menus, dialogs, settings and the manual, behind the licence check.</summary>
 	public class SubFormTests
 	{
 		/// <summary>Closes the tutorial talks that a window raises the first time it opens.</summary>
