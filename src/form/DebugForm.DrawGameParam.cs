@@ -57,9 +57,9 @@ namespace form
 
                 g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
                 for (int i = 0; i < table.Length; i++) {
-                    g.DrawString(table[i][0], 20, 10 + (i * PAGEOFF_ANIME));
-                    g.DrawString(table[i][1], 120, 10 + (i * PAGEOFF_ANIME));
-                    if (select_ == i) g.DrawString("○", 5, 10 + (i * PAGEOFF_ANIME));
+                    g.DrawString(table[i][0], 20, 10 + (i * 14));
+                    g.DrawString(table[i][1], 120, 10 + (i * 14));
+                    if (select_ == i) g.DrawString("○", 5, 10 + (i * 14));
                 }
             } 
             if( this.state_ == 1 ) {
@@ -97,9 +97,9 @@ namespace form
                 
                 g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
                 for (int i = 0; i < table.Length; i++) {
-                    g.DrawString(table[i][0], 20, 10 + (i * PAGEOFF_ANIME));
-                    g.DrawString(table[i][1], 120, 10 + (i * PAGEOFF_ANIME));
-                    if (select_ == i) g.DrawString("○", 5, 10 + (i * PAGEOFF_ANIME));
+                    g.DrawString(table[i][0], 20, 10 + (i * 14));
+                    g.DrawString(table[i][1], 120, 10 + (i * 14));
+                    if (select_ == i) g.DrawString("○", 5, 10 + (i * 14));
                 }
             } 
             if( this.state_ == 2 ) {                
@@ -117,9 +117,9 @@ namespace form
                 
                 g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
                 for (int i = 0; i < table.Length; i++) {
-                    g.DrawString(table[i][0], 20, 10 + (i * PAGEOFF_ANIME));
-                    g.DrawString(table[i][1], 120, 10 + (i * PAGEOFF_ANIME));
-                    if (select_ == i) g.DrawString("○", 5, 10 + (i * PAGEOFF_ANIME));
+                    g.DrawString(table[i][0], 20, 10 + (i * 14));
+                    g.DrawString(table[i][1], 120, 10 + (i * 14));
+                    if (select_ == i) g.DrawString("○", 5, 10 + (i * 14));
                 }
             } 
             if( this.state_ == 3 ) {                
@@ -136,9 +136,9 @@ namespace form
 
                 g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
                 for (int i = 0; i < table.Length; i++) {
-                    g.DrawString(table[i][0], 20, 10 + (i * PAGEOFF_ANIME));
-                    g.DrawString(table[i][1], 120, 10 + (i * PAGEOFF_ANIME));
-                    if (select_ == i) g.DrawString("○", 5, 10 + (i * PAGEOFF_ANIME));
+                    g.DrawString(table[i][0], 20, 10 + (i * 14));
+                    g.DrawString(table[i][1], 120, 10 + (i * 14));
+                    if (select_ == i) g.DrawString("○", 5, 10 + (i * 14));
                 }
             } 
             if( this.state_ == 4 ) {
@@ -157,9 +157,9 @@ namespace form
 
                 g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
                 for (int i = 0; i < table.Length; i++) {
-                    g.DrawString(table[i][0], 20, 10 + (i * PAGEOFF_ANIME));
-                    g.DrawString(table[i][1], 120, 10 + (i * PAGEOFF_ANIME));
-                    if (select_ == i) g.DrawString("○", 5, 10 + (i * PAGEOFF_ANIME));
+                    g.DrawString(table[i][0], 20, 10 + (i * 14));
+                    g.DrawString(table[i][1], 120, 10 + (i * 14));
+                    if (select_ == i) g.DrawString("○", 5, 10 + (i * 14));
                 }
             } 
 
@@ -200,9 +200,9 @@ namespace form
 
                 g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
                 for (int i = 0; i < table.Length; i++) {
-                    g.DrawString(table[i][0], 20, 10 + (i * PAGEOFF_ANIME));
-                    g.DrawString(table[i][1], 120, 10 + (i * PAGEOFF_ANIME));
-                    if (select_ == i) g.DrawString("○", 5, 10 + (i * PAGEOFF_ANIME));
+                    g.DrawString(table[i][0], 20, 10 + (i * 14));
+                    g.DrawString(table[i][1], 120, 10 + (i * 14));
+                    if (select_ == i) g.DrawString("○", 5, 10 + (i * 14));
                 }
             }
             if( this.state_ == 1 ) {
@@ -228,9 +228,9 @@ namespace form
 
                 g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
                 for (int i = 0; i < table.Length; i++) {
-                    g.DrawString(table[i][0], 20, 10 + (i * PAGEOFF_ANIME));
-                    g.DrawString(table[i][1], 120, 10 + (i * PAGEOFF_ANIME));
-                    if (select_ == i) g.DrawString("○", 5, 10 + (i * PAGEOFF_ANIME));
+                    g.DrawString(table[i][0], 20, 10 + (i * 14));
+                    g.DrawString(table[i][1], 120, 10 + (i * 14));
+                    if (select_ == i) g.DrawString("○", 5, 10 + (i * 14));
                 }
             } 
             if( this.state_ == 2 ) {
@@ -258,9 +258,9 @@ namespace form
                 
                 g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
                 for (int i = 0; i < table.Length; i++) {
-                    g.DrawString(table[i][0], 20, 10 + (i * PAGEOFF_ANIME));
-                    g.DrawString(table[i][1], 120, 10 + (i * PAGEOFF_ANIME));
-                    if (select_ == i) g.DrawString("○", 5, 10 + (i * PAGEOFF_ANIME));
+                    g.DrawString(table[i][0], 20, 10 + (i * 14));
+                    g.DrawString(table[i][1], 120, 10 + (i * 14));
+                    if (select_ == i) g.DrawString("○", 5, 10 + (i * 14));
                 }
 
             }
@@ -280,9 +280,9 @@ namespace form
                 
                 g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
                 for (int i = 0; i < table.Length; i++) {
-                    g.DrawString(table[i][0], 20, 10 + (i * PAGEOFF_ANIME));
-                    g.DrawString(table[i][1], 120, 10 + (i * PAGEOFF_ANIME));
-                    if (select_ == i) g.DrawString("○", 5, 10 + (i * PAGEOFF_ANIME));
+                    g.DrawString(table[i][0], 20, 10 + (i * 14));
+                    g.DrawString(table[i][1], 120, 10 + (i * 14));
+                    if (select_ == i) g.DrawString("○", 5, 10 + (i * 14));
                 }
             } 
 

@@ -43,10 +43,10 @@ namespace form {
 
 				for (int i = 0; i < elements.Length; i++) {
 					g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-					g.DrawString(elements[i][0], (float)20, (float)(10 + i * PAGEOFF_ANIME));
-					g.DrawString(elements[i][1], (float)120, (float)(10 + i * PAGEOFF_ANIME));
+					g.DrawString(elements[i][0], (float)20, (float)(10 + i * 14));
+					g.DrawString(elements[i][1], (float)120, (float)(10 + i * 14));
 					if (select_ == i) {
-						g.DrawString("○", (float)5, (float)(10 + i * PAGEOFF_ANIME));
+						g.DrawString("○", (float)5, (float)(10 + i * 14));
 					}
 				}
 
@@ -71,10 +71,10 @@ namespace form {
 
 				for (int i = 0; i < elements.Length; i++) {
 					g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-					g.DrawString(elements[i][0], (float)20, (float)(10 + i * PAGEOFF_ANIME));
-					g.DrawString(elements[i][1], (float)120, (float)(10 + i * PAGEOFF_ANIME));
+					g.DrawString(elements[i][0], (float)20, (float)(10 + i * 14));
+					g.DrawString(elements[i][1], (float)120, (float)(10 + i * 14));
 					if (select_ == i) {
-						g.DrawString("○", (float)5, (float)(10 + i * PAGEOFF_ANIME));
+						g.DrawString("○", (float)5, (float)(10 + i * 14));
 					}
 				}
 
@@ -91,10 +91,10 @@ namespace form {
 				};
 				for (int i = 0; i < elements.Length; i++) {
 					g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-					g.DrawString(elements[i][0], (float)20, (float)(10 + i * PAGEOFF_ANIME));
-					g.DrawString(elements[i][1], (float)120, (float)(10 + i * PAGEOFF_ANIME));
+					g.DrawString(elements[i][0], (float)20, (float)(10 + i * 14));
+					g.DrawString(elements[i][1], (float)120, (float)(10 + i * 14));
 					if (select_ == i) {
-						g.DrawString("○", (float)5, (float)(10d + i * PAGEOFF_ANIME));
+						g.DrawString("○", (float)5, (float)(10d + i * 14));
 					}
 				}
 			} else if (state_ == 3) {
@@ -113,10 +113,10 @@ namespace form {
 
 				for (int i = 0; i < elements.Length; i++) {
 					g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-					g.DrawString(elements[i][0], (float)20, (float)(10 + i * PAGEOFF_ANIME));
-					g.DrawString(elements[i][1], (float)120, (float)(10 + i * PAGEOFF_ANIME));
+					g.DrawString(elements[i][0], (float)20, (float)(10 + i * 14));
+					g.DrawString(elements[i][1], (float)120, (float)(10 + i * 14));
 					if (select_ == i) {
-						g.DrawString("○", (float)5, (float)(10 + i * PAGEOFF_ANIME));
+						g.DrawString("○", (float)5, (float)(10 + i * 14));
 					}
 				}
 			} else if (state_ == 4) {
@@ -143,10 +143,10 @@ namespace form {
 				};
 				for (int i = 0; i < elements.Length; i++) {
 					g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-					g.DrawString(elements[i][0], (float)20, (float)(10 + i * PAGEOFF_ANIME));
-					g.DrawString(elements[i][1], (float)120, (float)(10 + i * PAGEOFF_ANIME));
+					g.DrawString(elements[i][0], (float)20, (float)(10 + i * 14));
+					g.DrawString(elements[i][1], (float)120, (float)(10 + i * 14));
 					if (select_ == i) {
-						g.DrawString("○", (float)5, (float)(10 + i * PAGEOFF_ANIME));
+						g.DrawString("○", (float)5, (float)(10 + i * 14));
 					}
 				}
 			} else if (state_ == 5) {
@@ -168,10 +168,10 @@ namespace form {
 				};
 				for (int i = 0; i < elements.Length; i++) {
 					g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-					g.DrawString(elements[i][0], (float)20, (float)(10 + i * PAGEOFF_ANIME));
-					g.DrawString(elements[i][1], (float)120, (float)(10 + i * PAGEOFF_ANIME));
+					g.DrawString(elements[i][0], (float)20, (float)(10 + i * 14));
+					g.DrawString(elements[i][1], (float)120, (float)(10 + i * 14));
 					if (select_ == i) {
-						g.DrawString("○", (float)5, (float)(10 + i * PAGEOFF_ANIME));
+						g.DrawString("○", (float)5, (float)(10 + i * 14));
 					}
 				}
 			} else if (state_ == 6) {
@@ -190,10 +190,10 @@ namespace form {
 
 				for (int i = 0; i < elements.Length; i++) {
 					g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-					g.DrawString(elements[i][0], (float)20, (float)(10 + i * PAGEOFF_ANIME));
-					g.DrawString(elements[i][1], (float)120, (float)(10 + i * PAGEOFF_ANIME));
+					g.DrawString(elements[i][0], (float)20, (float)(10 + i * 14));
+					g.DrawString(elements[i][1], (float)120, (float)(10 + i * 14));
 					if (select_ == i) {
-						g.DrawString("○", (float)5, (float)(10 + i * PAGEOFF_ANIME));
+						g.DrawString("○", (float)5, (float)(10 + i * 14));
 					}
 				}
 			} else if (state_ == 7) {
@@ -224,10 +224,10 @@ namespace form {
 				};
 				for (int i = 0; i < elements.Length; i++) {
 					g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-					g.DrawString(elements[i][0], (float)20, (float)(10 + i * PAGEOFF_ANIME));
-					g.DrawString(elements[i][1], (float)120, (float)(10 + i * PAGEOFF_ANIME));
+					g.DrawString(elements[i][0], (float)20, (float)(10 + i * 14));
+					g.DrawString(elements[i][1], (float)120, (float)(10 + i * 14));
 					if (select_ == i) {
-						g.DrawString("○", (float)5, (float)(10 + i * PAGEOFF_ANIME));
+						g.DrawString("○", (float)5, (float)(10 + i * 14));
 					}
 				}
 
@@ -248,10 +248,10 @@ namespace form {
 				};
 				for (int i = 0; i < elements.Length; i++) {
 					g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-					g.DrawString(elements[i][0], (float)20, (float)(10 + i * PAGEOFF_ANIME));
-					g.DrawString(elements[i][1], (float)120, (float)(10 + i * PAGEOFF_ANIME));
+					g.DrawString(elements[i][0], (float)20, (float)(10 + i * 14));
+					g.DrawString(elements[i][1], (float)120, (float)(10 + i * 14));
 					if (select_ == i) {
-						g.DrawString("○", (float)5, (float)(10 + i * PAGEOFF_ANIME));
+						g.DrawString("○", (float)5, (float)(10 + i * 14));
 					}
 				}
 			} else if (state_ == 9) {
@@ -261,10 +261,10 @@ namespace form {
 				};
 				for (int i = 0; i < elements.Length; i++) {
 					g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-					g.DrawString(elements[i][0], (float)20, (float)(10 + i * PAGEOFF_ANIME));
-					g.DrawString(elements[i][1], (float)120, (float)(10 + i * PAGEOFF_ANIME));
+					g.DrawString(elements[i][0], (float)20, (float)(10 + i * 14));
+					g.DrawString(elements[i][1], (float)120, (float)(10 + i * 14));
 					if (select_ == i) {
-						g.DrawString("○", (float)5, (float)(10 + i * PAGEOFF_ANIME));
+						g.DrawString("○", (float)5, (float)(10 + i * 14));
 					}
 				}
 			} else if (state_ == 10) {
@@ -283,10 +283,10 @@ namespace form {
 				};
 				for (int i = 0; i < elements.Length; i++) {
 					g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-					g.DrawString(elements[i][0], (float)20, (float)(10 + i * PAGEOFF_ANIME));
-					g.DrawString(elements[i][1], (float)120, (float)(10 + i * PAGEOFF_ANIME));
+					g.DrawString(elements[i][0], (float)20, (float)(10 + i * 14));
+					g.DrawString(elements[i][1], (float)120, (float)(10 + i * 14));
 					if (select_ == i) {
-						g.DrawString("○", (float)5, (float)(10 + i * PAGEOFF_ANIME));
+						g.DrawString("○", (float)5, (float)(10 + i * 14));
 					}
 				}
 			} else if (state_ == 11) {
@@ -306,10 +306,10 @@ namespace form {
 				};
 				for (int i = 0; i < elements.Length; i++) {
 					g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-					g.DrawString(elements[i][0], (float)20, (float)(10 + i * PAGEOFF_ANIME));
-					g.DrawString(elements[i][1], (float)120, (float)(10 + i * PAGEOFF_ANIME));
+					g.DrawString(elements[i][0], (float)20, (float)(10 + i * 14));
+					g.DrawString(elements[i][1], (float)120, (float)(10 + i * 14));
 					if (select_ == i) {
-						g.DrawString("○", (float)5, (float)(10 + i * PAGEOFF_ANIME));
+						g.DrawString("○", (float)5, (float)(10 + i * 14));
 					}
 				}
 			} else if (state_ == 12) {
@@ -319,10 +319,10 @@ namespace form {
 				};
 				for (int i = 0; i < elements.Length; i++) {
 					g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-					g.DrawString(elements[i][0], (float)20, (float)(10 + i * PAGEOFF_ANIME));
-					g.DrawString(elements[i][1], (float)120, (float)(10 + i * PAGEOFF_ANIME));
+					g.DrawString(elements[i][0], (float)20, (float)(10 + i * 14));
+					g.DrawString(elements[i][1], (float)120, (float)(10 + i * 14));
 					if (select_ == i) {
-						g.DrawString("○", (float)5, (float)(10 + i * PAGEOFF_ANIME));
+						g.DrawString("○", (float)5, (float)(10 + i * 14));
 					}
 				}
 
@@ -337,10 +337,10 @@ namespace form {
 
 				for (int i = 0; i < elements.Length; i++) {
 					g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-					g.DrawString(elements[i][0], (float)20, (float)(10 + i * PAGEOFF_ANIME));
-					g.DrawString(elements[i][1], (float)120, (float)(10 + i * PAGEOFF_ANIME));
+					g.DrawString(elements[i][0], (float)20, (float)(10 + i * 14));
+					g.DrawString(elements[i][1], (float)120, (float)(10 + i * 14));
 					if (select_ == i) {
-						g.DrawString("○", (float)5, (float)(10 + i * PAGEOFF_ANIME));
+						g.DrawString("○", (float)5, (float)(10 + i * 14));
 					}
 				}
 			} else if (state_ == 14) {
@@ -367,10 +367,10 @@ namespace form {
 
 				for (int i = 0; i < elements.Length; i++) {
 					g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-					g.DrawString(elements[i][0], (float)20, (float)(10 + i * PAGEOFF_ANIME));
-					g.DrawString(elements[i][1], (float)120, (float)(10 + i * PAGEOFF_ANIME));
+					g.DrawString(elements[i][0], (float)20, (float)(10 + i * 14));
+					g.DrawString(elements[i][1], (float)120, (float)(10 + i * 14));
 					if (select_ == i) {
-						g.DrawString("○", (float)5, (float)(10 + i * PAGEOFF_ANIME));
+						g.DrawString("○", (float)5, (float)(10 + i * 14));
 					}
 				}
 
@@ -386,10 +386,10 @@ namespace form {
 
 				for (int i = 0; i < elements.Length; i++) {
 					g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-					g.DrawString(elements[i][0], (float)20, (float)(10 + i * PAGEOFF_ANIME));
-					g.DrawString(elements[i][1], (float)120, (float)(10 + i * PAGEOFF_ANIME));
+					g.DrawString(elements[i][0], (float)20, (float)(10 + i * 14));
+					g.DrawString(elements[i][1], (float)120, (float)(10 + i * 14));
 					if (select_ == i) {
-						g.DrawString("○", (float)5, (float)(10 + i * PAGEOFF_ANIME));
+						g.DrawString("○", (float)5, (float)(10 + i * 14));
 					}
 				}
 			} else if (state_ == 16) {
@@ -431,10 +431,10 @@ namespace form {
 
 				for (int i = 0; i < elements.Length; i++) {
 					g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-					g.DrawString(elements[i][0], (float)20, (float)(10 + i * PAGEOFF_ANIME));
-					g.DrawString(elements[i][1], (float)120, (float)(10 + i * PAGEOFF_ANIME));
+					g.DrawString(elements[i][0], (float)20, (float)(10 + i * 14));
+					g.DrawString(elements[i][1], (float)120, (float)(10 + i * 14));
 					if (select_ == i) {
-						g.DrawString("○", (float)5, (float)(10 + i * PAGEOFF_ANIME));
+						g.DrawString("○", (float)5, (float)(10 + i * 14));
 					}
 				}
 
@@ -450,10 +450,10 @@ namespace form {
 
 				for (int i = 0; i < elements.Length; i++) {
 					g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-					g.DrawString(elements[i][0], (float)20, (float)(10 + i * PAGEOFF_ANIME));
-					g.DrawString(elements[i][1], (float)120, (float)(10 + i * PAGEOFF_ANIME));
+					g.DrawString(elements[i][0], (float)20, (float)(10 + i * 14));
+					g.DrawString(elements[i][1], (float)120, (float)(10 + i * 14));
 					if (select_ == i) {
-						g.DrawString("○", (float)5, (float)(10 + i * PAGEOFF_ANIME));
+						g.DrawString("○", (float)5, (float)(10 + i * 14));
 					}
 				}
 			} else if (state_ == 18) {
@@ -492,10 +492,10 @@ namespace form {
 
 				for (int i = 0; i < elements.Length; i++) {
 					g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-					g.DrawString(elements[i][0], (float)20, (float)(10 + i * PAGEOFF_ANIME));
-					g.DrawString(elements[i][1], (float)120, (float)(10 + i * PAGEOFF_ANIME));
+					g.DrawString(elements[i][0], (float)20, (float)(10 + i * 14));
+					g.DrawString(elements[i][1], (float)120, (float)(10 + i * 14));
 					if (select_ == i) {
-						g.DrawString("○", (float)5, (float)(10 + i * PAGEOFF_ANIME));
+						g.DrawString("○", (float)5, (float)(10 + i * 14));
 					}
 				}
 
@@ -511,10 +511,10 @@ namespace form {
 
 				for (int i = 0; i < elements.Length; i++) {
 					g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-					g.DrawString(elements[i][0], (float)20, (float)(10 + i * PAGEOFF_ANIME));
-					g.DrawString(elements[i][1], (float)120, (float)(10 + i * PAGEOFF_ANIME));
+					g.DrawString(elements[i][0], (float)20, (float)(10 + i * 14));
+					g.DrawString(elements[i][1], (float)120, (float)(10 + i * 14));
 					if (select_ == i) {
-						g.DrawString("○", (float)5, (float)(10 + i * PAGEOFF_ANIME));
+						g.DrawString("○", (float)5, (float)(10 + i * 14));
 					}
 				}
 
@@ -528,10 +528,10 @@ namespace form {
 
 				for (int i = 0; i < elements.Length; i++) {
 					g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-					g.DrawString(elements[i][0], (float)20, (float)(10 + i * PAGEOFF_ANIME));
-					g.DrawString(elements[i][1], (float)120, (float)(10 + i * PAGEOFF_ANIME));
+					g.DrawString(elements[i][0], (float)20, (float)(10 + i * 14));
+					g.DrawString(elements[i][1], (float)120, (float)(10 + i * 14));
 					if (select_ == i) {
-						g.DrawString("○", (float)5, (float)(10 + i * PAGEOFF_ANIME));
+						g.DrawString("○", (float)5, (float)(10 + i * 14));
 					}
 				}
 			} else if (state_ == 21) {
@@ -543,10 +543,10 @@ namespace form {
 
 				for (int i = 0; i < elements.Length; i++) {
 					g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-					g.DrawString(elements[i][0], (float)20, (float)(10 + i * PAGEOFF_ANIME));
-					g.DrawString(elements[i][1], (float)120, (float)(10 + i * PAGEOFF_ANIME));
+					g.DrawString(elements[i][0], (float)20, (float)(10 + i * 14));
+					g.DrawString(elements[i][1], (float)120, (float)(10 + i * 14));
 					if (select_ == i) {
-						g.DrawString("○", (float)5, (float)(10 + i * PAGEOFF_ANIME));
+						g.DrawString("○", (float)5, (float)(10 + i * 14));
 					}
 				}
 
@@ -565,10 +565,10 @@ namespace form {
 
 				for (int i = 0; i < elements.Length; i++) {
 					g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-					g.DrawString(elements[i][0], (float)20, (float)(10 + i * PAGEOFF_ANIME));
-					g.DrawString(elements[i][1], (float)120, (float)(10 + i * PAGEOFF_ANIME));
+					g.DrawString(elements[i][0], (float)20, (float)(10 + i * 14));
+					g.DrawString(elements[i][1], (float)120, (float)(10 + i * 14));
 					if (select_ == i) {
-						g.DrawString("○", (float)5, (float)(10 + i * PAGEOFF_ANIME));
+						g.DrawString("○", (float)5, (float)(10 + i * 14));
 					}
 				}
 
@@ -613,10 +613,10 @@ namespace form {
 
 				for (int i = 0; i < elements.Length; i++) {
 					g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-					g.DrawString(elements[i][0], (float)20, (float)(10 + i * PAGEOFF_ANIME));
-					g.DrawString(elements[i][1], (float)120, (float)(10 + i * PAGEOFF_ANIME));
+					g.DrawString(elements[i][0], (float)20, (float)(10 + i * 14));
+					g.DrawString(elements[i][1], (float)120, (float)(10 + i * 14));
 					if (select_ == i) {
-						g.DrawString("○", (float)5, (float)(10 + i * PAGEOFF_ANIME));
+						g.DrawString("○", (float)5, (float)(10 + i * 14));
 					}
 				}
 
@@ -628,10 +628,10 @@ namespace form {
 
 				for (int i = 0; i < elements.Length; i++) {
 					g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-					g.DrawString(elements[i][0], (float)20, (float)(10 + i * PAGEOFF_ANIME));
-					g.DrawString(elements[i][1], (float)120, (float)(10 + i * PAGEOFF_ANIME));
+					g.DrawString(elements[i][0], (float)20, (float)(10 + i * 14));
+					g.DrawString(elements[i][1], (float)120, (float)(10 + i * 14));
 					if (select_ == i) {
-						g.DrawString("○", (float)5, (float)(10 + i * PAGEOFF_ANIME));
+						g.DrawString("○", (float)5, (float)(10 + i * 14));
 					}
 				}
 

@@ -38,8 +38,8 @@ namespace form
             {
                 num = ox + MENUGRAPH_RECTPOS[i][0];
                 num2 = oy + MENUGRAPH_RECTPOS[i][1];
-                apdat_.DrawSeb(g, num, num2, apdat_.resCom_.seb[TYPE_FOODSEARCH_MAIN], apdat_.
-                    resCom_.img[TYPE_RECIPE_DICTIONARY], i + 8);
+                apdat_.DrawSeb(g, num, num2, apdat_.resCom_.seb[57], apdat_.
+                    resCom_.img[82], i + 8);
             }
             {
                 int num5, num6;
@@ -69,7 +69,7 @@ namespace form
                         }
                         if (j == 0)
                         {
-                            g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(199, 0, TYPE_LEADER_STUDY2));
+                            g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(199, 0, 46));
                         }
                         else
                         {
@@ -202,7 +202,7 @@ namespace form
             g.DrawRect(42, 135, 158, 12);
             g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(242, 221, 225));
             g.DrawLine(18, 154, 222, 154, 1);
-            g.DrawImage(apdat_.resCom_.img[TYPE_LEADER_STUDY2], 43, 136, 5, TYPE_MDEV_FOOD_SELECT
+            g.DrawImage(apdat_.resCom_.img[46], 43, 136, 5, 39
                 , 157, 10);
             int num, num2;
             if (nowStore_index == -1)
@@ -296,14 +296,14 @@ namespace form
                         }
                         if (num7 > TYPE_CLERK_INFO)
                         {
-                            g.DrawImage(apdat_.resCom_.img[TYPE_GET_NEWMENU], num4, num5 - TYPE_CLERK_INFO, num6
-                                , 0, 9, TYPE_CLERK_INFO);
-                            g.DrawImage(apdat_.resCom_.img[TYPE_GET_NEWMENU], num4, num5 - TYPE_CLERK_INFO - 
-                                (num7 - TYPE_CLERK_INFO), num6, 0, 9, num7 - TYPE_CLERK_INFO);
+                            g.DrawImage(apdat_.resCom_.img[65], num4, num5 - 26, num6
+                                , 0, 9, 26);
+                            g.DrawImage(apdat_.resCom_.img[65], num4, num5 - 26 - 
+                                (num7 - 26), num6, 0, 9, num7 - 26);
                         }
                         else
                         {
-                            g.DrawImage(apdat_.resCom_.img[TYPE_GET_NEWMENU], num4, num5 - num7, num6, 0, 9
+                            g.DrawImage(apdat_.resCom_.img[65], num4, num5 - num7, num6, 0, 9
                                 , num7);
                         }
                         num5 -= num7;
@@ -334,7 +334,7 @@ namespace form
                     {
                         continue;
                     }
-                    x = TYPE_GUEST_INFO_FROM_G + i * TYPE_JOB_CHANGE;
+                    x = 25 + i * 66;
                     y = 201;
                     g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(242, 221, 225));
                     g.DrawRect(x, y, 58, 15);
@@ -369,12 +369,12 @@ namespace form
                     }
                     if (bririlin.unity.util.Language.GetLanguageCode() == "en-US")
                     {
-                        g.DrawImage(apdat_.resCom_.img[TYPE_GET_NEWMENU], x + 6 - 1, y + 3, num10, 0, 9, 9
+                        g.DrawImage(apdat_.resCom_.img[65], x + 6 - 1, y + 3, num10, 0, 9, 9
                             );
                     }
                     else
                     {
-                        g.DrawImage(apdat_.resCom_.img[TYPE_GET_NEWMENU], x + 6, y + 3, num10, 0, 9, 9);
+                        g.DrawImage(apdat_.resCom_.img[65], x + 6, y + 3, num10, 0, 9, 9);
                     }
                     g.SetColor(SC_WINDOW_BLACK);
                     if (Jp())
@@ -444,14 +444,14 @@ namespace form
                 {
                     if (num12 > TYPE_CLERK_INFO)
                     {
-                        g.DrawImage(apdat_.resCom_.img[TYPE_GET_NEWMENU], num4, num5 - TYPE_CLERK_INFO, 0, 
-                            0, 9, TYPE_CLERK_INFO);
-                        g.DrawImage(apdat_.resCom_.img[TYPE_GET_NEWMENU], num4, num5 - TYPE_CLERK_INFO - (
-                            num12 - TYPE_CLERK_INFO), 0, 0, 9, num12 - TYPE_CLERK_INFO);
+                        g.DrawImage(apdat_.resCom_.img[65], num4, num5 - 26, 0, 
+                            0, 9, 26);
+                        g.DrawImage(apdat_.resCom_.img[65], num4, num5 - 26 - (
+                            num12 - 26), 0, 0, 9, num12 - 26);
                     }
                     else
                     {
-                        g.DrawImage(apdat_.resCom_.img[TYPE_GET_NEWMENU], num4, num5 - num12, 0, 0, 9, num12
+                        g.DrawImage(apdat_.resCom_.img[65], num4, num5 - num12, 0, 0, 9, num12
                             );
                     }
                 }
@@ -459,14 +459,14 @@ namespace form
                 {
                     if (num12 > TYPE_CLERK_INFO)
                     {
-                        g.DrawImage(apdat_.resCom_.img[TYPE_GET_NEWMENU], num4, num5 - TYPE_CLERK_INFO, 9, 
-                            0, 9, TYPE_CLERK_INFO);
-                        g.DrawImage(apdat_.resCom_.img[TYPE_GET_NEWMENU], num4, num5 - TYPE_CLERK_INFO - (
-                            num12 - TYPE_CLERK_INFO), 9, 0, 9, num12 - TYPE_CLERK_INFO);
+                        g.DrawImage(apdat_.resCom_.img[65], num4, num5 - 26, 9, 
+                            0, 9, 26);
+                        g.DrawImage(apdat_.resCom_.img[65], num4, num5 - 26 - (
+                            num12 - 26), 9, 0, 9, num12 - 26);
                     }
                     else
                     {
-                        g.DrawImage(apdat_.resCom_.img[TYPE_GET_NEWMENU], num4, num5 - num12, 9, 0, 9, num12
+                        g.DrawImage(apdat_.resCom_.img[65], num4, num5 - num12, 9, 0, 9, num12
                             );
                     }
                 }

@@ -88,8 +88,8 @@ namespace form {
           if(MyFormBase.Jp()==true) {
 
             if(page_==i) {
-              g.SetColor(Graphics.GetColorOfRGB(255, TYPE_JOB_CHANGE_SETSKILL, 120));
-              g.FillRect(x_-TYPE_MAPCHANGE, yoffset_-1, 44, 14);
+              g.SetColor(Graphics.GetColorOfRGB(255, 67, 120));
+              g.FillRect(x_-23, yoffset_-1, 44, 14);
               g.SetColor(SC_WINDOW_WHITE);
               g.DrawString(str, x_, yoffset_, Graphics.TOP|Graphics.HCENTER);
 
@@ -115,8 +115,8 @@ namespace form {
 
             PushFontSize(g, y_offset);
             if(page_==i) {
-              g.SetColor(Graphics.GetColorOfRGB(255, TYPE_JOB_CHANGE_SETSKILL, 120));
-              g.FillRect(x_-TYPE_MAPCHANGE, yoffset_-1, 44, 14);
+              g.SetColor(Graphics.GetColorOfRGB(255, 67, 120));
+              g.FillRect(x_-23, yoffset_-1, 44, 14);
               g.SetColor(SC_WINDOW_WHITE);
               g.DrawString(str, x_, yoffset_+dy, Graphics.TOP|Graphics.HCENTER);
 
@@ -133,7 +133,7 @@ namespace form {
           if(page2_!=3) {
             int w2=TYPE_AREA_START;
             int h2=10;
-            GameView.AddTouch(g, TYPE_CLERK_INFO_FROM_MAIN, x_-TYPE_MAPCHANGE-w2/2-30, yoffset_-1-h2/2, TYPE_MENUSTREN_UP+w2, 14+h2, 0x110000|(0+i));
+            GameView.AddTouch(g, 27, x_-23-w2/2-30, yoffset_-1-h2/2, 44+w2, 14+h2, 0x110000|(0+i));
           }
 
         }
@@ -152,7 +152,7 @@ namespace form {
           g.SetColor(Graphics.GetColorOfRGB(255, 244, 182));
           g.FillRect(x_+2, y_+2, 144, 48);
           g.DrawImage(apdat_.resCom_.img[100], x_+1, y_+1, 0, 0, 146, 17);
-          apdat_.DrawSeb(g, x_+4, y_+3, apdat_.resCom_.seb[TYPE_MENU_INFO], apdat_.resCom_.img[102], 1);
+          apdat_.DrawSeb(g, x_+4, y_+3, apdat_.resCom_.seb[34], apdat_.resCom_.img[102], 1);
           data.Store st=p_data.now_store[disp_menu[1]];
           int[] clerk_=st.clerk_kitchen;
 
@@ -171,13 +171,13 @@ namespace form {
 
             // 選択状態なら背景を変える
             if((page2_==1&&i==select_)||(page2_==3&&p_data.s1_page2==1&&i==p_data.s1_aryIndex)) {
-              g.SetColor(Graphics.GetColorOfRGB(255, TYPE_JOB_CHANGE_SETSKILL, 120));
+              g.SetColor(Graphics.GetColorOfRGB(255, 67, 120));
               g.FillRect(x_+1, y_+1, 18, 23);
             }
             if(page2_!=3) {
               int w2=20;
               int h2=20;
-              GameView.AddTouch(g, TYPE_CLERK_INFO_FROM_MAIN, x_+1-w2/2, y_+1-h2/2, 18+w2, TYPE_MAPCHANGE+h2, 0x100000|(100+i));
+              GameView.AddTouch(g, 27, x_+1-w2/2, y_+1-h2/2, 18+w2, 23+h2, 0x100000|(100+i));
             }
 
             int clerk_index=clerk_[i];
@@ -187,7 +187,7 @@ namespace form {
             else {
               ClerkData clerkData=apdat_.clerkData_[clerk_index];
               if(page2_==3&&p_data.s1_page2==1&&i==p_data.s1_aryIndex) {
-                g.ClipRect(x_, y_-TYPE_GUEST_INFO, 20, 41, true);
+                g.ClipRect(x_, y_-24, 20, 41, true);
                 HumanManager.Draw_clerk(g, tempDisp_human, x_+11, y_+TYPE_CLERK_INFO_FROM_MAIN-4, clerkData.id_, 0, 1, 2, false, clerkData.job_);
               }
               else if(page2_==1&&i==select_) {}
@@ -207,7 +207,7 @@ namespace form {
 
               // 新ﾏｰｸ
               if(clerkData.new_) {
-                g.DrawImage(apdat_.resCom_.img[TYPE_GET_MONEY], x_-2, y_+17);
+                g.DrawImage(apdat_.resCom_.img[91], x_-2, y_+17);
               }
             }
 
@@ -230,7 +230,7 @@ namespace form {
             // 選択中の店員
             if(index!=-1) {
               ClerkData clerkData=apdat_.clerkData_[index];
-              g.ClipRect(x_, y_-TYPE_GUEST_INFO, 20, 41, true);
+              g.ClipRect(x_, y_-24, 20, 41, true);
               HumanManager.Draw_clerk(g, tempDisp_human, x_+11, y_+TYPE_CLERK_INFO_FROM_MAIN-4, clerkData.id_, 0, 1, 2, false, clerkData.job_);
               if(p_data.s1_clerkId!=-1) {
                 g.DrawImage(apdat_.resCom_.img[98], x_+4, y_-13);
@@ -260,7 +260,7 @@ namespace form {
           g.SetColor(Graphics.GetColorOfRGB(255, 244, 182));
           g.FillRect(x_+2, y_+2, 144, 74);
           g.DrawImage(apdat_.resCom_.img[100], x_+1, y_+1, 0, 0, 146, 17);
-          apdat_.DrawSeb(g, x_+4, y_+3, apdat_.resCom_.seb[TYPE_MENU_INFO], apdat_.resCom_.img[102], 2);
+          apdat_.DrawSeb(g, x_+4, y_+3, apdat_.resCom_.seb[34], apdat_.resCom_.img[102], 2);
           data.Store st=p_data.now_store[disp_menu[1]];
           int[] clerk_=st.clerk_hall;
 
@@ -276,13 +276,13 @@ namespace form {
 
             // 選択状態なら背景を変える
             if((page2_==2&&i==select_)||(page2_==3&&p_data.s1_page2==2&&i==p_data.s1_aryIndex)) {
-              g.SetColor(Graphics.GetColorOfRGB(255, TYPE_JOB_CHANGE_SETSKILL, 120));
+              g.SetColor(Graphics.GetColorOfRGB(255, 67, 120));
               g.FillRect(x_+1, y_+1, 18, 23);
             }
             if(page2_!=3) {
               int w=20;
               int h=20;
-              GameView.AddTouch(g, TYPE_CLERK_INFO_FROM_MAIN, x_+1-w/2, y_+1-h/2, 18+w, TYPE_MAPCHANGE+h, 0x100000|(200+i));
+              GameView.AddTouch(g, 27, x_+1-w/2, y_+1-h/2, 18+w, 23+h, 0x100000|(200+i));
             }
 
             int index=clerk_[i];
@@ -301,7 +301,7 @@ namespace form {
             }
             else {
               ClerkData clerkData=apdat_.clerkData_[index];
-              g.ClipRect(x_, y_-TYPE_GUEST_INFO, 20, 41, true);
+              g.ClipRect(x_, y_-24, 20, 41, true);
               if(page2_==3&&p_data.s1_page2==2&&i==p_data.s1_aryIndex) {
                 HumanManager.Draw_clerk(g, tempDisp_human, x_+11, y_+TYPE_CLERK_INFO_FROM_MAIN-4, clerkData.id_, 13, 1, 1, false, clerkData.job_);
               }
@@ -320,7 +320,7 @@ namespace form {
 
               // 新ﾏｰｸ
               if(clerkData.new_) {
-                g.DrawImage(apdat_.resCom_.img[TYPE_GET_MONEY], x_-2, y_+17);
+                g.DrawImage(apdat_.resCom_.img[91], x_-2, y_+17);
               }
 
             }
@@ -353,7 +353,7 @@ namespace form {
             // 選択中の店員
             if(index!=-1) {
               ClerkData clerkData=apdat_.clerkData_[index];
-              g.ClipRect(x_, y_-TYPE_GUEST_INFO, 20, 41, true);
+              g.ClipRect(x_, y_-24, 20, 41, true);
               HumanManager.Draw_clerk(g, tempDisp_human, x_+11, y_+TYPE_CLERK_INFO_FROM_MAIN-4, clerkData.id_, 13, 1, 1, false, clerkData.job_);
               if(p_data.s1_clerkId!=-1) {
                 g.DrawImage(apdat_.resCom_.img[98], x_+4, y_-13);
@@ -389,12 +389,12 @@ namespace form {
 
           // スクロール
           if(page2_!=3) {
-            apdat_.DrawVerticalScroll3(g, 225, TYPE_CLERK_LIST, 4, 107, scrollValue_, (p_data.clerks_stock.Size()+4)/5, 4);
+            apdat_.DrawVerticalScroll3(g, 225, 71, 4, 107, scrollValue_, (p_data.clerks_stock.Size()+4)/5, 4);
           }
 
 
           g.DrawImage(apdat_.resCom_.img[100], x_+1, y_+1, 0, 0, 146, 17);
-          apdat_.DrawSeb(g, x_+4, y_+3, apdat_.resCom_.seb[TYPE_MENU_INFO], apdat_.resCom_.img[102], 0);
+          apdat_.DrawSeb(g, x_+4, y_+3, apdat_.resCom_.seb[34], apdat_.resCom_.img[102], 0);
 
           int temp_x_=x_;
 
@@ -414,13 +414,13 @@ namespace form {
 
             // 選択状態なら背景を変える
             if((page2_==5&&i==select_)||(page2_==3&&p_data.s1_page2==5&&i==p_data.s1_aryIndex)) {
-              g.SetColor(Graphics.GetColorOfRGB(255, TYPE_JOB_CHANGE_SETSKILL, 120));
+              g.SetColor(Graphics.GetColorOfRGB(255, 67, 120));
               g.FillRect(x_+1, y_+1, 18, 23);
             }
             if(page2_!=3) {
               int w=20;
               int h=20;
-              GameView.AddTouch(g, TYPE_CLERK_INFO_FROM_MAIN, x_+1-w/2, y_+1-h/2, 18+w, TYPE_MAPCHANGE+h, 0x100000|(500+i));
+              GameView.AddTouch(g, 27, x_+1-w/2, y_+1-h/2, 18+w, 23+h, 0x100000|(500+i));
             }
 
             // 店員なし
@@ -432,7 +432,7 @@ namespace form {
             }
             else {
               ClerkData clerkData=apdat_.clerkData_[index];
-              g.ClipRect(x_, y_-TYPE_GUEST_INFO, 20, 41, true);
+              g.ClipRect(x_, y_-24, 20, 41, true);
               if(page2_==3&&p_data.s1_page2==5&&i==p_data.s1_aryIndex) {
                 HumanManager.Draw_clerk(g, tempDisp_human, x_+11, y_+TYPE_CLERK_INFO_FROM_MAIN-4, clerkData.id_, 13, 1, clerkData.jobInfo_, false, clerkData.job_);
               }
@@ -453,7 +453,7 @@ namespace form {
 
               // 新ﾏｰｸ
               if(clerkData.new_) {
-                g.DrawImage(apdat_.resCom_.img[TYPE_GET_MONEY], x_-2, y_+17);
+                g.DrawImage(apdat_.resCom_.img[91], x_-2, y_+17);
               }
             }
 
@@ -473,7 +473,7 @@ namespace form {
 
               int index=((JInteger)p_data.clerks_stock.ElementAt(select_)).IntValue();
               ClerkData clerkData=apdat_.clerkData_[index];
-              g.ClipRect(x_, y_-TYPE_GUEST_INFO, 20, 41, true);
+              g.ClipRect(x_, y_-24, 20, 41, true);
               HumanManager.Draw_clerk(g, tempDisp_human, x_+11, y_+TYPE_CLERK_INFO_FROM_MAIN-4, clerkData.id_, 13, 1, clerkData.jobInfo_, false, clerkData.job_);
               if(p_data.s1_clerkId!=-1) {
                 g.DrawImage(apdat_.resCom_.img[98], x_+4, y_-13);
@@ -500,16 +500,16 @@ namespace form {
           g.DrawRect(x_, y_, w, 45);
           g.SetColor(Graphics.GetColorOfRGB(255, 254, 251));
           g.DrawRect(x_+1, y_+1, w-2, 43);
-          g.SetColor(Graphics.GetColorOfRGB(198, 96, TYPE_MENUSTREN_FOODSELECT));
+          g.SetColor(Graphics.GetColorOfRGB(198, 96, 43));
           g.DrawRect(x_+2, y_+2, w-4, 41);
-          g.SetColor(Graphics.GetColorOfRGB(255, 143, TYPE_STORE_NEWOPEN));
+          g.SetColor(Graphics.GetColorOfRGB(255, 143, 73));
           g.DrawRect(x_+3, y_+3, 28, 39);
           g.SetColor(Graphics.GetColorOfRGB(250, 204, 114));
           g.FillRect(x_+4, y_+4, 27, 7);
-          g.SetColor(Graphics.GetColorOfRGB(207, 116, TYPE_MASKCLERK));
+          g.SetColor(Graphics.GetColorOfRGB(207, 116, 59));
           g.FillRect(x_+4, y_+11, 27, 31);
           g.SetColor(Graphics.GetColorOfRGB(255, 218, 106));
-          g.FillRect(x_+TYPE_CLERK_SKILL_SELECT, y_+3, 6, 40);
+          g.FillRect(x_+32, y_+3, 6, 40);
 
           if(p_data.s1_clerkId!=-1) {
             ClerkData clerkData=apdat_.clerkData_[p_data.s1_clerkId];
@@ -521,7 +521,7 @@ namespace form {
 
             // 新ﾏｰｸ
             if(clerkData.new_) {
-              g.DrawImage(apdat_.resCom_.img[TYPE_GET_MONEY], x_+5, y_+TYPE_CLERK_SKILL_SELECT);
+              g.DrawImage(apdat_.resCom_.img[91], x_+5, y_+32);
             }
           }
 
@@ -533,16 +533,16 @@ namespace form {
           g.DrawRect(x_, y_, w_, 45);
           g.SetColor(Graphics.GetColorOfRGB(255, 254, 251));
           g.DrawRect(x_+1, y_+1, w_-2, 43);
-          g.SetColor(Graphics.GetColorOfRGB(198, 96, TYPE_MENUSTREN_FOODSELECT));
+          g.SetColor(Graphics.GetColorOfRGB(198, 96, 43));
           g.DrawRect(x_+2, y_+2, w_-4, 41);
-          g.SetColor(Graphics.GetColorOfRGB(255, 143, TYPE_STORE_NEWOPEN));
+          g.SetColor(Graphics.GetColorOfRGB(255, 143, 73));
           g.DrawRect(x_+3, y_+3, 28, 39);
           g.SetColor(Graphics.GetColorOfRGB(250, 204, 114));
           g.FillRect(x_+4, y_+4, 27, 7);
-          g.SetColor(Graphics.GetColorOfRGB(207, 116, TYPE_MASKCLERK));
+          g.SetColor(Graphics.GetColorOfRGB(207, 116, 59));
           g.FillRect(x_+4, y_+11, 27, 31);
           g.SetColor(Graphics.GetColorOfRGB(255, 218, 106));
-          g.FillRect(x_+TYPE_CLERK_SKILL_SELECT, y_+3, w_-TYPE_MENU_INFO, 40);
+          g.FillRect(x_+32, y_+3, w_-34, 40);
 
 
           if(select_clerk!=-1||(p_data.s1_clerkId!=-1&&page2_==3)) {
@@ -566,7 +566,7 @@ namespace form {
 
             // 新ﾏｰｸ
             if(clerkData.new_) {
-              g.DrawImage(apdat_.resCom_.img[TYPE_GET_MONEY], x_+5, y_+TYPE_CLERK_SKILL_SELECT);
+              g.DrawImage(apdat_.resCom_.img[91], x_+5, y_+32);
             }
 
 
@@ -579,7 +579,7 @@ namespace form {
                 yoffset_=y_+10+(int)System.Math.Floor((float)i/2)*15;
                 g.SetColor(SC_WINDOW_BLUE);
                 g.DrawString(ClerkData.PARAM_STR[i], x2_, yoffset_, Graphics.LEFT);
-                apdat_.DrawNumImage(g, 14, param_[i], x2_+TYPE_AREA_INFO, yoffset_+2, 0, 4);
+                apdat_.DrawNumImage(g, 14, param_[i], x2_+52, yoffset_+2, 0, 4);
               }
               // 日本語以外は表示拡大する
               else {
@@ -589,7 +589,7 @@ namespace form {
                 int dy=2;
                 PushFontSize(g, 8);
                 g.DrawString(ClerkData.PARAM_STR[i], x2_, yoffset_+dy, Graphics.LEFT);
-                apdat_.DrawNumImage(g, 14, param_[i], x2_+TYPE_AREA_INFO+10, yoffset_+2, 0, 4);
+                apdat_.DrawNumImage(g, 14, param_[i], x2_+52+10, yoffset_+2, 0, 4);
                 BackFontSize(g);
               }
             }
@@ -597,7 +597,7 @@ namespace form {
           else if(p_data.s1_clerkId!=-1) {
             x_=TYPE_FOODSEARCH_MAIN;
             y_=183;
-            g.DrawImage(apdat_.resCom_.img[103], x_+18-5, y_+TYPE_MDEV_CLERK_SELECT-12);
+            g.DrawImage(apdat_.resCom_.img[103], x_+18-5, y_+40-12);
 
             if(page2_==0) {
               if(disp_menu[0]==0) {
@@ -626,16 +626,16 @@ namespace form {
           g.DrawRect(x_, y_, w, 45);
           g.SetColor(Graphics.GetColorOfRGB(255, 254, 251));
           g.DrawRect(x_+1, y_+1, w-2, 43);
-          g.SetColor(Graphics.GetColorOfRGB(198, 96, TYPE_MENUSTREN_FOODSELECT));
+          g.SetColor(Graphics.GetColorOfRGB(198, 96, 43));
           g.DrawRect(x_+2, y_+2, w-4, 41);
-          g.SetColor(Graphics.GetColorOfRGB(255, 143, TYPE_STORE_NEWOPEN));
+          g.SetColor(Graphics.GetColorOfRGB(255, 143, 73));
           g.DrawRect(x_+3, y_+3, 28, 39);
           g.SetColor(Graphics.GetColorOfRGB(250, 204, 114));
           g.FillRect(x_+4, y_+4, 27, 7);
-          g.SetColor(Graphics.GetColorOfRGB(207, 116, TYPE_MASKCLERK));
+          g.SetColor(Graphics.GetColorOfRGB(207, 116, 59));
           g.FillRect(x_+4, y_+11, 27, 31);
           g.SetColor(Graphics.GetColorOfRGB(255, 218, 106));
-          g.FillRect(x_+TYPE_CLERK_SKILL_SELECT, y_+3, 181, 40);
+          g.FillRect(x_+32, y_+3, 181, 40);
 
 
 
@@ -660,7 +660,7 @@ namespace form {
 
             // 新ﾏｰｸ
             if(clerkData.new_) {
-              g.DrawImage(apdat_.resCom_.img[TYPE_GET_MONEY], x_+5, y_+TYPE_CLERK_SKILL_SELECT);
+              g.DrawImage(apdat_.resCom_.img[91], x_+5, y_+32);
             }
 
 
@@ -676,7 +676,7 @@ namespace form {
                 yoffset_=y_+10+(int)System.Math.Floor((float)i/2)*15;
                 g.SetColor(SC_WINDOW_BLUE);
                 g.DrawString(ClerkData.PARAM_STR[i], x2_, yoffset_, Graphics.LEFT);
-                apdat_.DrawNumImage(g, 14, param_[i], x2_+TYPE_AREA_INFO, yoffset_+2, 0, 4);
+                apdat_.DrawNumImage(g, 14, param_[i], x2_+52, yoffset_+2, 0, 4);
               }
               // 日本語以外は拡大
               else {
@@ -688,7 +688,7 @@ namespace form {
                 yoffset_=y_+10+(int)System.Math.Floor((float)i/2)*15;
                 g.SetColor(SC_WINDOW_BLUE);
                 g.DrawString(ClerkData.PARAM_STR[i], x2_, yoffset_+dy, Graphics.LEFT);
-                apdat_.DrawNumImage(g, 14, param_[i], x2_+TYPE_AREA_INFO+18, yoffset_+2, 0, 4);
+                apdat_.DrawNumImage(g, 14, param_[i], x2_+52+18, yoffset_+2, 0, 4);
                 BackFontSize(g);
               }
             }
@@ -745,7 +745,7 @@ namespace form {
 
         if(p_data.s1_clerkId!=-1&&page2_!=3) {
           int al=frame_%12/6;
-          apdat_.DrawSeb(g, TYPE_PAYSALARY_LIST, 220, apdat_.resCom_.seb[TYPE_MENU_DEVELOP], apdat_.resCom_.img[MENUSET_TOPINDEX], al);
+          apdat_.DrawSeb(g, 55, 220, apdat_.resCom_.seb[36], apdat_.resCom_.img[99], al);
           g.DrawImage(apdat_.resCom_.img[97], 38, 196);
         }
 
@@ -778,7 +778,7 @@ namespace form {
           int w2=TYPE_PUMPKIN;
           int h2=TYPE_MDEV_CLERK_SELECT;
 
-          g.SetColor(Graphics.GetColorOfRGB(122, 104, TYPE_MENU_EXPLAIN));
+          g.SetColor(Graphics.GetColorOfRGB(122, 104, 92));
           if(p_data.s1_page2!=5) {
             g.DrawRect(x_, y_, w, h*3+1);
           }
@@ -795,7 +795,7 @@ namespace form {
 
             }
             else {
-              g.SetColor(Graphics.GetColorOfRGB(97, TYPE_MENUSTREN_UP, 12));
+              g.SetColor(Graphics.GetColorOfRGB(97, 44, 12));
               g.DrawRect(x2+1, yoffset_+1, w-2, h-1);
             }
 
@@ -803,11 +803,11 @@ namespace form {
 
             }
             else {
-              g.SetColor(Graphics.GetColorOfRGB(127, TYPE_FOODSEARCH_PLACE, TYPE_LEADER_STUDY2));
+              g.SetColor(Graphics.GetColorOfRGB(127, 56, 46));
               g.FillRect(x2+2, yoffset_+2, w-3, h-2);
             }
             if(i==select_) {
-              g.SetColor(Graphics.GetColorOfRGB(255, TYPE_JOB_CHANGE_SETSKILL, 120));
+              g.SetColor(Graphics.GetColorOfRGB(255, 67, 120));
               g.FillRect(x2+2, yoffset_+3, w-3, h-4);
             }
 
@@ -815,7 +815,7 @@ namespace form {
 
             }
             else {
-              surface.GameView.AddTouch(g, TYPE_CLERK_INFO_FROM_MAIN, x2+2-w2/2, yoffset_+3-h2/2, w-3+w2, h-4+h2, 0x20000|i);
+              surface.GameView.AddTouch(g, 27, x2+2-w2/2, yoffset_+3-h2/2, w-3+w2, h-4+h2, 0x20000|i);
             }
 
             if(i>1&&p_data.s1_page2==5) {
@@ -857,14 +857,14 @@ namespace form {
 
         apdat_.DrawWindow(g, 222, 170, 0, LT("転職する <0>/<1>", ""+(page_+1)+"\t"+ary1.Size()));
 
-        apdat_.DrawBox(g, TYPE_MENU_INFO, 104, 212, 126);
+        apdat_.DrawBox(g, 34, 104, 212, 126);
         apdat_.DrawBox(g, 15, 128, 224, 187);
 
         y_=TYPE_JOB_MASTER;
 
 
         if(clerkData.nowStoreIndex!=-1) {
-          apdat_.DrawSeb(g, TYPE_MAPCHANGE, y_-3, apdat_.resCom_.seb[TYPE_PAYSALARY_LIST], apdat_.resCom_.img[TYPE_NEW_DISH_INFO], clerkData.nowStoreIndex);
+          apdat_.DrawSeb(g, 23, y_-3, apdat_.resCom_.seb[55], apdat_.resCom_.img[70], clerkData.nowStoreIndex);
           g.SetColor(SC_WINDOW_BLACK);
           g.DrawString(clerkData.name_, 45+2, y_);
           g.SetColor(SC_WINDOW_BLUE);
@@ -910,7 +910,7 @@ namespace form {
         HumanManager.Draw_clerk(g, tempDisp_human, 137+10, y_, -1, 13, 1, dressType, true, job, clerkData.sex_, clerkData.faceImgId_);
 
         if(clerkData.job_lv_[job.id_]==5) {
-          apdat_.DrawSeb(g, 159, y_-9, apdat_.resCom_.seb[TYPE_MENU_DEVELOP_FINISH], apdat_.resCom_.img[TYPE_LEADER_STUDY], 1);
+          apdat_.DrawSeb(g, 159, y_-9, apdat_.resCom_.seb[37], apdat_.resCom_.img[45], 1);
         }
 
 
@@ -934,17 +934,17 @@ namespace form {
         y_=112+9;
 
 
-        surface.GameView.AddTouch(g, 18, TYPE_AREA_START, y_+5, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 3, 16, TouchOption.Create().Margin(TYPE_GET_NEWMENU, 15, TYPE_LEADER_STUDY, TYPE_LEADER_STUDY));
-        surface.GameView.AddTouch(g, 18, 199, y_+5, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 0, 18, TouchOption.Create().Margin(15, TYPE_GET_NEWMENU, TYPE_LEADER_STUDY, TYPE_LEADER_STUDY));
+        surface.GameView.AddTouch(g, 18, 50, y_+5, apdat_.resCom_.seb[28], 3, 16, TouchOption.Create().Margin(65, 15, 45, 45));
+        surface.GameView.AddTouch(g, 18, 199, y_+5, apdat_.resCom_.seb[28], 0, 18, TouchOption.Create().Margin(15, 65, 45, 45));
         g.SetColor(SC_WINDOW_BLACK);
         g.DrawString(job.name_, 64, y_);
 
         if(clerkData.job_lv_[job.id_]==0) {
           if(MyFormBase.Jp()==true) {
-            g.DrawImage(apdat_.resCom_.img[TYPE_STORE_EXTEND], 165, y_-2);
+            g.DrawImage(apdat_.resCom_.img[75], 165, y_-2);
           }
           else {
-            g.DrawImage(apdat_.resCom_.img[TYPE_STORE_EXTEND], 165, y_-2+2);
+            g.DrawImage(apdat_.resCom_.img[75], 165, y_-2+2);
           }
         }
         else {
@@ -1005,7 +1005,7 @@ namespace form {
           g.SetColor(Graphics.GetColorOfRGB(191, 239, 243));
           g.FillRect(x_+1, y_+1, 40, 15);
           g.SetColor(Graphics.GetColorOfRGB(233, 233, 232));
-          g.DrawLine(x_+1+TYPE_MDEV_CLERK_SELECT, y_, x_+1+TYPE_MDEV_CLERK_SELECT, y_+15, 1);
+          g.DrawLine(x_+1+40, y_, x_+1+40, y_+15, 1);
           g.SetColor(SC_WINDOW_BLUE);
           if(MyFormBase.Jp()==true) {
             g.DrawString(ClerkData.PARAM_STR[i], x_+1+20, y_+3, Graphics.TOP|Graphics.HCENTER);
@@ -1021,25 +1021,25 @@ namespace form {
           }
 
           int w=GameUtil.RateConvert(dispValue[i], 0, 999, 0, TYPE_STORE_START, true);
-          g.SetColor(Graphics.GetColorOfRGB(133, 214, TYPE_RECIPE_GET));
-          g.FillRect(x_+TYPE_MENU_SELECT, y_+1, w, 15);
-          g.SetColor(Graphics.GetColorOfRGB(TYPE_MENU_EXPLAIN, TYPE_TVNEWS, TYPE_TVNEWS));
+          g.SetColor(Graphics.GetColorOfRGB(133, 214, 81));
+          g.FillRect(x_+42, y_+1, w, 15);
+          g.SetColor(Graphics.GetColorOfRGB(92, 51, 51));
           if(job.clerkParam_rate_[i]>100) {
             for(int j=0;j<3;j=(j+1)|0) {
-              apdat_.DrawSeb(g, x_+TYPE_TVNEWS+j*10, y_+4, apdat_.resCom_.seb[6], apdat_.resCom_.img[13], 14);
+              apdat_.DrawSeb(g, x_+51+j*10, y_+4, apdat_.resCom_.seb[6], apdat_.resCom_.img[13], 14);
             }
 
           }
           else if(job.clerkParam_rate_[i]>=TYPE_PUMPKIN) {
             for(int j=0;j<2;j=(j+1)|0) {
-              apdat_.DrawSeb(g, x_+TYPE_TVNEWS+j*10, y_+4, apdat_.resCom_.seb[6], apdat_.resCom_.img[13], 14);
+              apdat_.DrawSeb(g, x_+51+j*10, y_+4, apdat_.resCom_.seb[6], apdat_.resCom_.img[13], 14);
             }
           }
           else if(job.clerkParam_rate_[i]>=TYPE_AREA_START) {
-            apdat_.DrawSeb(g, x_+TYPE_TVNEWS, y_+4, apdat_.resCom_.seb[6], apdat_.resCom_.img[13], 14);
+            apdat_.DrawSeb(g, x_+51, y_+4, apdat_.resCom_.seb[6], apdat_.resCom_.img[13], 14);
           }
           else {
-            apdat_.DrawSeb(g, x_+TYPE_TVNEWS, y_+4, apdat_.resCom_.seb[6], apdat_.resCom_.img[13], 15);
+            apdat_.DrawSeb(g, x_+51, y_+4, apdat_.resCom_.seb[6], apdat_.resCom_.img[13], 15);
 
           }
         }
@@ -1050,7 +1050,7 @@ namespace form {
         ClerkData clerkData=apdat_.clerkData_[clerkData_index];
 
         apdat_.DrawWindow(g, 217, 185, 0, "ｽｷﾙ選択");
-        apdat_.DrawBox(g, 19, TYPE_SETLAYOUT, 220, 168);
+        apdat_.DrawBox(g, 19, 62, 220, 168);
         apdat_.DrawBox(g, 19, 170, 220, 211);
 
 
@@ -1090,7 +1090,7 @@ namespace form {
             g.SetColor(SC_WINDOW_SELECT);
             g.FillRect(x_, yoffset_, 163, 16);
           }
-          surface.GameView.AddTouch(g, 11, x_, yoffset_, 163, 16, 0x20000|i, TouchOption.Create(16).Margin(TYPE_CLERK_MANAGER, TYPE_CLERK_MANAGER, 0, 0));
+          surface.GameView.AddTouch(g, 11, x_, yoffset_, 163, 16, 0x20000|i, TouchOption.Create(16).Margin(29, 29, 0, 0));
           g.SetColor(SC_WINDOW_BLACK);
           g.DrawString(Skill.CATEGORY_NAME[s.category_], x_+4, yoffset_+2);
 
@@ -1122,7 +1122,7 @@ namespace form {
           apdat_.DrawNumImage(g, 3, s.lv_, x_+135+14, yoffset_+3);
 
         }
-        apdat_.DrawVerticalScroll2(g, 221, TYPE_STORE_EXTEND, 4, 105, scrollValue_, ary1.Size()-1, 6);
+        apdat_.DrawVerticalScroll2(g, 221, 75, 4, 105, scrollValue_, ary1.Size()-1, 6);
 
 
         x_=210-90;
@@ -1131,12 +1131,12 @@ namespace form {
 
 
         if(udArrowCnt==0) {
-          GameView.AddTouch(g, 2, x_-TYPE_GUEST_INFO_FROM_G-5, y_, TYPE_NEW_DISH_INFO, 30, 0x1500C8, TouchOption.Create(2));
-          GameView.AddTouch(g, 2, x_-TYPE_GUEST_INFO_FROM_G-5, y_+h2, TYPE_NEW_DISH_INFO, 30, 0x1500C8, TouchOption.Create(2));
+          GameView.AddTouch(g, 2, x_-25-5, y_, 70, 30, 0x1500C8, TouchOption.Create(2));
+          GameView.AddTouch(g, 2, x_-25-5, y_+h2, 70, 30, 0x1500C8, TouchOption.Create(2));
         }
         else {
-          GameView.AddTouch(g, TYPE_CLERK_ALL, x_, y_+TYPE_MENU_DEVELOP_FINISH, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 0, 17, TouchOption.Create().Margin(TYPE_MDEV_CLERK_SELECT, TYPE_MDEV_CLERK_SELECT, TYPE_LEADER_STUDY, 0));
-          GameView.AddTouch(g, TYPE_CLERK_ALL, x_, y_+h2-TYPE_MAPCHANGE, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 1, 19, TouchOption.Create().Margin(TYPE_MDEV_CLERK_SELECT, TYPE_MDEV_CLERK_SELECT, -5, 60));
+          GameView.AddTouch(g, 33, x_, y_+37, apdat_.resCom_.seb[28], 0, 17, TouchOption.Create().Margin(40, 40, 45, 0));
+          GameView.AddTouch(g, 33, x_, y_+h2-23, apdat_.resCom_.seb[28], 1, 19, TouchOption.Create().Margin(40, 40, -5, 60));
         }
 
       }
@@ -1159,8 +1159,8 @@ namespace form {
 
         apdat_.DrawWindow(g, 226, 167, 0, LT("ﾒﾆｭｰ情報 <0>/<1>", ""+(data.Menu.menuSet_index+1)+"\t"+menu_set_.Length));
 
-        surface.GameView.AddTouch(g, 1, TYPE_STORE_START-(frame_%20)/5, TYPE_PAYSALARY_LIST, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 3, 16);
-        surface.GameView.AddTouch(g, 1, 188+(frame_%20)/5, TYPE_PAYSALARY_LIST, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 0, 18);
+        surface.GameView.AddTouch(g, 1, 49-(frame_%20)/5, 55, apdat_.resCom_.seb[28], 3, 16);
+        surface.GameView.AddTouch(g, 1, 188+(frame_%20)/5, 55, apdat_.resCom_.seb[28], 0, 18);
 
 
         x_=TYPE_LEADER_STUDY2;
@@ -1190,7 +1190,7 @@ namespace form {
 
         if(select_==0) {
 
-          apdat_.DrawBox(g, 10, TYPE_REFORM, 223, 187);
+          apdat_.DrawBox(g, 10, 72, 223, 187);
 
 
           x_=TYPE_CLERK_SKILL_SELECT;
@@ -1207,12 +1207,12 @@ namespace form {
             g.SetColor(Graphics.GetColorOfRGB(191, 239, 243));
             g.FillRect(x_+1, y_+1, 40, 15);
             g.SetColor(Graphics.GetColorOfRGB(233, 233, 232));
-            g.DrawLine(x_+1+TYPE_MDEV_CLERK_SELECT, y_, x_+1+TYPE_MDEV_CLERK_SELECT, y_+15, 1);
+            g.DrawLine(x_+1+40, y_, x_+1+40, y_+15, 1);
 
 
             g.SetColor(Graphics.GetColorOfRGB(233, 233, 232));
             g.DrawLine(x_+1+105, y_, x_+1+105, y_+15, 1);
-            g.SetColor(Graphics.GetColorOfRGB(238, 172, TYPE_JOB_CHANGE_SETSKILL));
+            g.SetColor(Graphics.GetColorOfRGB(238, 172, 67));
             g.FillRect(x_+1+105+1, y_+1, 24, 15);
 
 
@@ -1221,13 +1221,13 @@ namespace form {
             // 国判定
             if(MyFormBase.Jp()==true) {
               if(i==0) {
-                g.DrawString("価格", x_+TYPE_MAPCHANGE, y_+3, Graphics.TOP|Graphics.HCENTER);
+                g.DrawString("価格", x_+23, y_+3, Graphics.TOP|Graphics.HCENTER);
               }
               else if(i==1) {
-                g.DrawString("味", x_+TYPE_MAPCHANGE, y_+3, Graphics.TOP|Graphics.HCENTER);
+                g.DrawString("味", x_+23, y_+3, Graphics.TOP|Graphics.HCENTER);
               }
               else if(i==2) {
-                g.DrawString("魅力", x_+TYPE_MAPCHANGE, y_+3, Graphics.TOP|Graphics.HCENTER);
+                g.DrawString("魅力", x_+23, y_+3, Graphics.TOP|Graphics.HCENTER);
               }
             }
             // 日本語以外ならフォント拡大
@@ -1236,13 +1236,13 @@ namespace form {
               int dy=1;
               PushFontSize(g, 10);
               if(i==0) {
-                g.DrawString("価格", x_+TYPE_MAPCHANGE, y_+3+dy, Graphics.TOP|Graphics.HCENTER);
+                g.DrawString("価格", x_+23, y_+3+dy, Graphics.TOP|Graphics.HCENTER);
               }
               else if(i==1) {
-                g.DrawString("味", x_+TYPE_MAPCHANGE, y_+3+dy, Graphics.TOP|Graphics.HCENTER);
+                g.DrawString("味", x_+23, y_+3+dy, Graphics.TOP|Graphics.HCENTER);
               }
               else if(i==2) {
-                g.DrawString("魅力", x_+TYPE_MAPCHANGE, y_+3+dy, Graphics.TOP|Graphics.HCENTER);
+                g.DrawString("魅力", x_+23, y_+3+dy, Graphics.TOP|Graphics.HCENTER);
               }
               BackFontSize(g);
             }
@@ -1269,14 +1269,14 @@ namespace form {
               grade=data.Menu.GetPriceGrade(menu.GetMenuPrice());
             }
             else if(i==1) {
-              apdat_.DrawNumImage(g, 14, menu.menu_taste_/1000, x_+TYPE_MEDAL_INFO, y_+3+1, 0, 2);
+              apdat_.DrawNumImage(g, 14, menu.menu_taste_/1000, x_+76, y_+3+1, 0, 2);
               grade=data.Menu.GetMenuPGrade(menu.menu_taste_);
             }
             else if(i==2) {
-              apdat_.DrawNumImage(g, 14, menu.menu_charm_/1000, x_+TYPE_MEDAL_INFO, y_+3+1, 0, 2);
+              apdat_.DrawNumImage(g, 14, menu.menu_charm_/1000, x_+76, y_+3+1, 0, 2);
               grade=data.Menu.GetMenuPGrade(menu.menu_charm_);
             }
-            apdat_.DrawSeb(g, x_+120, y_+14+1, apdat_.resCom_.seb[TYPE_MENUSTREN_FOODSELECT], apdat_.resCom_.img[TYPE_PAYSALARY_LIST], grade);
+            apdat_.DrawSeb(g, x_+120, y_+14+1, apdat_.resCom_.seb[43], apdat_.resCom_.img[55], grade);
 
 
           }
@@ -1338,8 +1338,8 @@ namespace form {
         // 調理過程
         else if(select_==1) {
 
-          apdat_.DrawBox(g, 10, TYPE_REFORM, 130, 187);
-          apdat_.DrawBox(g, 132, TYPE_REFORM, 223, 187);
+          apdat_.DrawBox(g, 10, 72, 130, 187);
+          apdat_.DrawBox(g, 132, 72, 223, 187);
 
 
           x_=-6;
@@ -1355,7 +1355,7 @@ namespace form {
           for(int i=0;i<8;i=(i+1)|0) {
             yoffset_=y_+14*i;
 
-            apdat_.DrawSeb(g, x_-2, yoffset_, apdat_.resCom_.seb[TYPE_FOODSEARCH_MAIN], apdat_.resCom_.img[TYPE_RECIPE_DICTIONARY], i);
+            apdat_.DrawSeb(g, x_-2, yoffset_, apdat_.resCom_.seb[57], apdat_.resCom_.img[82], i);
             g.SetColor(SC_WINDOW_BLACK);
 
             int c=0;
@@ -1369,7 +1369,7 @@ namespace form {
             else {
               c=12;
             }
-            apdat_.DrawNumImage(g, c, value_[i], x_+TYPE_MEDAL_GET, yoffset_+1, 0, 4);
+            apdat_.DrawNumImage(g, c, value_[i], x_+77, yoffset_+1, 0, 4);
 
             // ﾘﾝｸ
             g.SetColor(Graphics.GetColorOfRGB(225, 222, 255));
@@ -1378,11 +1378,11 @@ namespace form {
           }
         }
         else if(select_==2) {
-          apdat_.DrawBox(g, 20, TYPE_MENUPROVIDE, 219, 181);
+          apdat_.DrawBox(g, 20, 89, 219, 181);
         }
 
 
-        apdat_.DrawVerticalScroll2(g, 225, TYPE_STORE_INFO_TOP, 4, 115, select_, 1, 1);
+        apdat_.DrawVerticalScroll2(g, 225, 84, 4, 115, select_, 1, 1);
       }
       else {
         _draw1_2(g);

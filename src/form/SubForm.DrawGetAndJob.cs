@@ -29,9 +29,9 @@ namespace form
 
 				data.FurnitureSet furnitureSet = apdat_.furnitureSet_[furnitureSet_index];
 				iconX = TYPE_MEDAL_GET;
-				baseY = TYPE_REFORM;
+				baseY = 72;
 				g.DrawImage(apdat_.resCom_.img[130], 30f, (float) (baseY - 4));
-				g.DrawImage(apdat_.resCom_.img[TYPE_STORE_NEWOPEN], (float) iconX, (float) (baseY - 2));
+				g.DrawImage(apdat_.resCom_.img[73], (float) iconX, (float) (baseY - 2));
 				if (frame_ > anime_getTable[anime_getTable.Length - 1])
 				{
 					int blink = 0;
@@ -39,16 +39,16 @@ namespace form
 					{
 						blink = 1;
 					}
-					apdat_.DrawSeb(g, iconX + 110, baseY + TYPE_NEW_DISH, apdat_.resCom_.seb[TYPE_CLERK_ALL],
+					apdat_.DrawSeb(g, iconX + 110, baseY + 69, apdat_.resCom_.seb[33],
 						apdat_.resCom_.img[200], blink + 3);
-					apdat_.DrawSeb(g, iconX - 22, baseY + TYPE_NEW_DISH, apdat_.resCom_.seb[TYPE_SETLAYOUT],
+					apdat_.DrawSeb(g, iconX - 22, baseY + 69, apdat_.resCom_.seb[62],
 						apdat_.resCom_.img[199], blink + 3);
 				}
 				else
 				{
-					apdat_.DrawSeb(g, iconX + 110, baseY + TYPE_NEW_DISH, apdat_.resCom_.seb[TYPE_CLERK_ALL],
+					apdat_.DrawSeb(g, iconX + 110, baseY + 69, apdat_.resCom_.seb[33],
 						apdat_.resCom_.img[200], 0);
-					apdat_.DrawSeb(g, iconX - 22, baseY + TYPE_NEW_DISH, apdat_.resCom_.seb[TYPE_SETLAYOUT],
+					apdat_.DrawSeb(g, iconX - 22, baseY + 69, apdat_.resCom_.seb[62],
 						apdat_.resCom_.img[199], 1);
 				}
 				g.ClipRect(82f, 73f, 82f, 67f, true);
@@ -78,9 +78,9 @@ namespace form
 
 					data.Guest guest = apdat_.guest_[guest_index];
 					iconX = TYPE_MEDAL_GET;
-					baseY = TYPE_REFORM;
+					baseY = 72;
 					g.DrawImage(apdat_.resCom_.img[130], 30f, (float) (baseY - 4));
-					g.DrawImage(apdat_.resCom_.img[TYPE_STORE_NEWOPEN], (float) iconX, (float) (baseY - 2));
+					g.DrawImage(apdat_.resCom_.img[73], (float) iconX, (float) (baseY - 2));
 
 					bool animate = true;
 					subPos = 143;
@@ -120,9 +120,9 @@ namespace form
 
 						data.Menu menu = apdat_.menu_[menu_index];
 						iconX = TYPE_MEDAL_GET;
-						baseY = TYPE_REFORM;
+						baseY = 72;
 						g.DrawImage(apdat_.resCom_.img[130], 30f, (float) (baseY - 4));
-						g.DrawImage(apdat_.resCom_.img[TYPE_STORE_NEWOPEN], (float) iconX, (float) (baseY - 2));
+						g.DrawImage(apdat_.resCom_.img[73], (float) iconX, (float) (baseY - 2));
 
 						bool animate = true;
 						subPos = 143;
@@ -140,7 +140,7 @@ namespace form
 								p_data.Draw_miniChara(g, charaX[i], subPos, frame_ - anime_getTable[1] - delay, i%2, animate);
 							}
 						}
-						g.DrawImage(apdat_.resCom_.img[112], 112f, (float) (baseY + TYPE_TVNEWS - 16),
+						g.DrawImage(apdat_.resCom_.img[112], 112f, (float) (baseY + 51 - 16),
 							(int) (menu.icon_%15)*16, (int) (menu.icon_/15)*16, 16, 16);
 
 
@@ -163,14 +163,14 @@ namespace form
 							apdat_.DrawWindow(g, 222, 169, 0, "イベント");
 							apdat_.DrawBox(g, 15, 141, 224, 187);
 							baseX = 30;
-							baseY = TYPE_CLERK_LIST;
+							baseY = 71;
 							g.DrawImage(apdat_.resCom_.img[130], 30f, (float) baseY);
 
 							game.HumanManager.Draw_clerk(g, tempDisp_human, 120, baseY + TYPE_CLERK_LIST, clerk.id_, 13, 2,
 								clerk.jobInfo_, false, clerk.job_);
 
 							subPos = 120;
-							baseY += TYPE_CLERK_LIST;
+							baseY += 71;
 							int barWidth = TYPE_GUEST_INFO_FROM_G;
 							int barHeight = TYPE_CLERK_MANAGER;
 							if (frame_ < anime_jobChange[0])
@@ -182,10 +182,10 @@ namespace form
 								{
 									int extend = game.GameUtil.RateConvert(frame_, anime_jobChange[0], anime_jobChange[1], 0,
 										22, true);
-									g.DrawImage(apdat_.resCom_.img[TYPE_MEDAL_INFO], (float) (subPos - barWidth/2), (float) (baseY - 4), 0,
-										TYPE_GUEST_INFO_FROM_G, TYPE_GUEST_INFO_FROM_G, 4);
-									g.DrawImage(apdat_.resCom_.img[TYPE_MEDAL_INFO], (float) (subPos - barWidth/2),
-										(float) (baseY - 4 - 3 - extend), 0, 0, TYPE_GUEST_INFO_FROM_G, 3 + extend);
+									g.DrawImage(apdat_.resCom_.img[76], (float) (subPos - barWidth/2), (float) (baseY - 4), 0,
+										25, 25, 4);
+									g.DrawImage(apdat_.resCom_.img[76], (float) (subPos - barWidth/2),
+										(float) (baseY - 4 - 3 - extend), 0, 0, 25, 3 + extend);
 								}
 								else
 								{
@@ -204,12 +204,12 @@ namespace form
 												shakeX = 1;
 											}
 										}
-										g.DrawImage(apdat_.resCom_.img[TYPE_MEDAL_INFO], (float) (subPos - barWidth/2), (float) (baseY - 4), 0,
-											TYPE_GUEST_INFO_FROM_G, TYPE_GUEST_INFO_FROM_G, 4);
-										g.DrawImage(apdat_.resCom_.img[TYPE_MEDAL_INFO], (float) (subPos - barWidth/2),
-											(float) (baseY - TYPE_CLERK_MANAGER), 0, 0, TYPE_GUEST_INFO_FROM_G, 3);
-										g.DrawImage(apdat_.resCom_.img[TYPE_MEDAL_INFO], (float) (subPos - barWidth/2 + shakeX),
-											(float) (baseY - TYPE_CLERK_INFO), 0, 3, TYPE_GUEST_INFO_FROM_G, 22);
+										g.DrawImage(apdat_.resCom_.img[76], (float) (subPos - barWidth/2), (float) (baseY - 4), 0,
+											25, 25, 4);
+										g.DrawImage(apdat_.resCom_.img[76], (float) (subPos - barWidth/2),
+											(float) (baseY - 29), 0, 0, 25, 3);
+										g.DrawImage(apdat_.resCom_.img[76], (float) (subPos - barWidth/2 + shakeX),
+											(float) (baseY - 26), 0, 3, 25, 22);
 									}
 									else
 									{
@@ -217,10 +217,10 @@ namespace form
 										{
 											int extend = game.GameUtil.RateConvert(frame_, anime_jobChange[2], anime_jobChange[3],
 												22, 0, true);
-											g.DrawImage(apdat_.resCom_.img[TYPE_MEDAL_INFO], (float) (subPos - barWidth/2), (float) (baseY - 4), 0,
-												TYPE_GUEST_INFO_FROM_G, TYPE_GUEST_INFO_FROM_G, 4);
-											g.DrawImage(apdat_.resCom_.img[TYPE_MEDAL_INFO], (float) (subPos - barWidth/2),
-												(float) (baseY - 4 - 3 - extend), 0, 0, TYPE_GUEST_INFO_FROM_G, 3 + extend);
+											g.DrawImage(apdat_.resCom_.img[76], (float) (subPos - barWidth/2), (float) (baseY - 4), 0,
+												25, 25, 4);
+											g.DrawImage(apdat_.resCom_.img[76], (float) (subPos - barWidth/2),
+												(float) (baseY - 4 - 3 - extend), 0, 0, 25, 3 + extend);
 										}
 										else
 										{
@@ -237,19 +237,19 @@ namespace form
 								{
 
 									int bubbleWidth = 60;
-									baseY = TYPE_STORE_POPULAR;
-									apdat_.DrawSeb(g, 120 - bubbleWidth/2 - 6, baseY, apdat_.resCom_.seb[TYPE_MAPCHANGE],
-										apdat_.resCom_.img[TYPE_MENU_DEVELOP_FINISH], 0);
-									apdat_.DrawSeb(g, 120 + bubbleWidth/2, baseY, apdat_.resCom_.seb[TYPE_MAPCHANGE],
-										apdat_.resCom_.img[TYPE_MENU_DEVELOP_FINISH], 1);
-									g.DrawImage(apdat_.resCom_.img[TYPE_MENU_DEVELOP_FINISH], (float) (120 - bubbleWidth/2),
-										(float) baseY, TYPE_MENU_DEVELOP - bubbleWidth/2, 0, bubbleWidth, 21);
+									baseY = 87;
+									apdat_.DrawSeb(g, 120 - bubbleWidth/2 - 6, baseY, apdat_.resCom_.seb[23],
+										apdat_.resCom_.img[37], 0);
+									apdat_.DrawSeb(g, 120 + bubbleWidth/2, baseY, apdat_.resCom_.seb[23],
+										apdat_.resCom_.img[37], 1);
+									g.DrawImage(apdat_.resCom_.img[37], (float) (120 - bubbleWidth/2),
+										(float) baseY, 36 - bubbleWidth/2, 0, bubbleWidth, 21);
 
 									g.SetColor(SC_WINDOW_BLACK);
 									g.DrawString("がんばるぞ", 120f, (float) (baseY + 3), 2);
 								}
 								else {
-									baseY = TYPE_STORE_POPULAR;
+									baseY = 87;
 									apdat_.Draw_fukidashi(g, "がんばるぞ", 120, baseY);
 								}
 							}
@@ -264,14 +264,14 @@ namespace form
 							}
 							for (int i = 0; i < 4; i++)
 							{
-								subPos = 21 + i%2*MENUSET_TOPINDEX;
+								subPos = 21 + i%2*99;
 								baseY = 157 + i/2*21;
 								g.SetColor(Graphics.GetColorOfRGB(233, 233, 232));
 								g.DrawRect(subPos, baseY, 91f, 16f);
 								g.SetColor(Graphics.GetColorOfRGB(191, 239, 243));
 								g.FillRect(subPos + 1, baseY + 1, 40f, 15f);
 								g.SetColor(Graphics.GetColorOfRGB(233, 233, 232));
-								g.DrawLine(subPos + 1 + TYPE_MDEV_CLERK_SELECT, baseY, subPos + 1 + TYPE_MDEV_CLERK_SELECT, baseY + 15, 1f);
+								g.DrawLine(subPos + 1 + 40, baseY, subPos + 1 + 40, baseY + 15, 1f);
 								g.SetColor(SC_WINDOW_BLUE);
 								if(Jp())
 								{
@@ -298,12 +298,12 @@ namespace form
 								{
 									gauge = game.GameUtil.RateConvert(values[i], 0, 999, 0, TYPE_STORE_START, true);
 								}
-								g.SetColor(Graphics.GetColorOfRGB(133, 214, TYPE_RECIPE_GET));
-								g.FillRect(subPos + TYPE_MENU_SELECT, baseY + 1, gauge, 15f);
-								g.SetColor(Graphics.GetColorOfRGB(TYPE_MENU_EXPLAIN, TYPE_TVNEWS, TYPE_TVNEWS));
+								g.SetColor(Graphics.GetColorOfRGB(133, 214, 81));
+								g.FillRect(subPos + 42, baseY + 1, gauge, 15f);
+								g.SetColor(Graphics.GetColorOfRGB(92, 51, 51));
 								if (frame_ >= anime_jobChange[anime_jobChange.Length - 1])
 								{
-									apdat_.DrawNumImage(g, 14, (long) values[i], subPos + TYPE_JOB_MASTER, baseY + 4, 0, 2);
+									apdat_.DrawNumImage(g, 14, (long) values[i], subPos + 68, baseY + 4, 0, 2);
 								}
 							}
 
@@ -323,12 +323,12 @@ namespace form
 							{
 								data.ClerkData clerk = apdat_.clerkData_[clerkData_index];
 								apdat_.DrawWindow(g, 222, 159, 0, "店員情報");
-								apdat_.DrawBox(g, 16, TYPE_GUESTOLDER_MENUSELECT, 224, 177);
-								baseY = TYPE_STORE_EXTEND;
+								apdat_.DrawBox(g, 16, 79, 224, 177);
+								baseY = 75;
 								if (clerk.nowStoreIndex != -1)
 								{
-									apdat_.DrawSeb(g, TYPE_MAPCHANGE, baseY - 3, apdat_.resCom_.seb[TYPE_PAYSALARY_LIST],
-										apdat_.resCom_.img[TYPE_NEW_DISH_INFO], clerk.nowStoreIndex);
+									apdat_.DrawSeb(g, 23, baseY - 3, apdat_.resCom_.seb[55],
+										apdat_.resCom_.img[70], clerk.nowStoreIndex);
 									g.SetColor(SC_WINDOW_BLACK);
 									g.DrawString(clerk.name_, 48f, (float) baseY);
 									if(Jp()) {
@@ -367,19 +367,19 @@ namespace form
 								g.DrawString("タッチでｽｷﾙを変更", 120f, 195f, 2);
 								g.SetColor(SC_WINDOW_BLACK);
 								g.DrawString("装備スキル", 120f, 95f, 2);
-								subPos = TYPE_STORE_START;
+								subPos = 49;
 								if (En())
 								{
 									subPos += 7;
 								}
 								for (int slot = 0; slot < 3; slot++)
 								{
-									baseY = 108 + TYPE_GUEST_INFO_FROM_G*slot;
-									g.DrawImage(apdat_.resCom_.img[110], (float) subPos, (float) baseY, TYPE_FOODSEARCH_PLACE, 0,
-										145, TYPE_CLERK_INFO);
+									baseY = 108 + 25*slot;
+									g.DrawImage(apdat_.resCom_.img[110], (float) subPos, (float) baseY, 56, 0,
+										145, 26);
 									int touchMargin = TYPE_MDEV_CLERK_SELECT;
-									surface.GameView.AddTouch(g, TYPE_CLERK_INFO_FROM_MAIN, subPos - touchMargin/2 - 10, baseY, 145 + touchMargin,
-										TYPE_CLERK_INFO, (131072 | slot));
+									surface.GameView.AddTouch(g, 27, subPos - touchMargin/2 - 10, baseY, 145 + touchMargin,
+										26, (131072 | slot));
 									int skillId = clerk.skill_equipId[slot];
 									data.Skill skill = null;
 									if (skillId != -1)
@@ -388,17 +388,17 @@ namespace form
 									}
 									if (slot == 0 && clerk.job_.learn_skillId[0] != -1)
 									{
-										g.DrawImage(apdat_.resCom_.img[TYPE_MENUPROVIDE_MAIN], 18f, (float) (baseY + 2));
+										g.DrawImage(apdat_.resCom_.img[90], 18f, (float) (baseY + 2));
 									}
 									if (skill == null)
 									{
 										g.SetColor(SC_WINDOW_GRAY);
-										g.DrawString("設定なし", (float) (subPos + TYPE_AREA_INFO), (float) (baseY + 7), 2);
+										g.DrawString("設定なし", (float) (subPos + 52), (float) (baseY + 7), 2);
 									}
 									else
 									{
 										g.SetColor(SC_WINDOW_BLACK);
-										g.DrawString(skill.dispName_, (float) (subPos + TYPE_AREA_INFO), (float) (baseY + 7), 2);
+										g.DrawString(skill.dispName_, (float) (subPos + 52), (float) (baseY + 7), 2);
 									}
 									if (skill != null)
 									{
@@ -440,12 +440,12 @@ namespace form
 									apdat_.DrawBox(g, 15, 139, 224, 202);
 
 									baseX = 30;
-									baseY = TYPE_JOB_CHANGE_SETSKILL;
+									baseY = 67;
 									g.DrawImage(apdat_.resCom_.img[130], 30f, (float) baseY);
 
 									int frameIndex = frame_%12/6;
-									apdat_.DrawSeb(g, 120, baseY + TYPE_MENU_INFO, apdat_.resCom_.seb[TYPE_FOODSEARCH_LIST],
-										apdat_.resCom_.img[TYPE_CLERK_LIST], frameIndex);
+									apdat_.DrawSeb(g, 120, baseY + 34, apdat_.resCom_.seb[58],
+										apdat_.resCom_.img[71], frameIndex);
 									game.HumanManager.Draw_clerk(g, tempDisp_human, 120, baseY + TYPE_CLERK_LIST, clerk.id_, 13, 1,
 										clerk.jobInfo_, false, clerk.job_);
 
@@ -477,9 +477,9 @@ namespace form
 										apdat_.DrawBox(g, 15, 139, 224, 202);
 
 										baseX = 30;
-										baseY = TYPE_SETLAYOUT;
+										baseY = 62;
 										g.DrawImage(apdat_.resCom_.img[130], 30f, (float) (baseY + 5));
-										g.DrawImage(apdat_.resCom_.img[TYPE_STORE_NEWOPEN], 74f, (float) (baseY + 5 + 2));
+										g.DrawImage(apdat_.resCom_.img[73], 74f, (float) (baseY + 5 + 2));
 
 										int step = 0;
 										if (page_ == 1)
@@ -531,24 +531,24 @@ namespace form
 											accel = (int) game.GameUtil.SetAStop(-12000, 10);
 											offset = velocity*step + accel*step*(step + 1)/2;
 											data.Menu menu = apdat_.menu_[menu_index];
-											g.DrawImage(apdat_.resCom_.img[112], 112f, (float) (baseY + TYPE_CLERK_INFO + offset/1000),
+											g.DrawImage(apdat_.resCom_.img[112], 112f, (float) (baseY + 26 + offset/1000),
 												(int) (menu.icon_%15)*16, (int) (menu.icon_/15)*16, 16, 16);
 										}
 										if (page_ == 2)
 										{
 											step = frame_%TYPE_CLERK_INFO_FROM_ALL/7;
-											apdat_.DrawSeb(g, 120, baseY + TYPE_MENU_DEVELOP, apdat_.resCom_.seb[TYPE_TVNEWS],
-												apdat_.resCom_.img[TYPE_GET_GUEST], step);
+											apdat_.DrawSeb(g, 120, baseY + 36, apdat_.resCom_.seb[51],
+												apdat_.resCom_.img[64], step);
 										}
 
 										subPos = 129;
 										rowY = baseY + TYPE_MENUSTREN_FOODSELECT + TYPE_MAPCHANGE;
-										g.DrawImage(apdat_.resCom_.img[122], (float) (subPos - TYPE_MDEV_FOOD_SELECT), (float) (rowY - 10));
-										apdat_.DrawSeb(g, subPos, rowY, apdat_.resCom_.seb[TYPE_MDEV_FOOD_SELECT],
+										g.DrawImage(apdat_.resCom_.img[122], (float) (subPos - 39), (float) (rowY - 10));
+										apdat_.DrawSeb(g, subPos, rowY, apdat_.resCom_.seb[39],
 											apdat_.resCom_.img[121], 0);
-										apdat_.DrawSeb(g, subPos + 14, rowY, apdat_.resCom_.seb[TYPE_MDEV_MENU_SELECT],
+										apdat_.DrawSeb(g, subPos + 14, rowY, apdat_.resCom_.seb[38],
 											apdat_.resCom_.img[120], 0);
-										apdat_.DrawSeb(g, subPos + 14, rowY - 10, apdat_.resCom_.seb[TYPE_MDEV_MENU_SELECT],
+										apdat_.DrawSeb(g, subPos + 14, rowY - 10, apdat_.resCom_.seb[38],
 											apdat_.resCom_.img[120], 1);
 
 
@@ -566,11 +566,11 @@ namespace form
 											apdat_.DrawWindow(g, 222, 170, 0, "完成");
 											if (page_ == 0)
 											{
-												apdat_.DrawBox(g, 15, TYPE_NEW_DISH_INFO, 224, 119);
+												apdat_.DrawBox(g, 15, 70, 224, 119);
 												apdat_.DrawBox(g, 15, 120, 224, 187);
 											}
 
-											baseY = TYPE_JOB_CHANGE_SETSKILL;
+											baseY = 67;
 											g.SetColor(SC_WINDOW_BLACK);
 											g.DrawString("新メニューの完成!!", 120f, (float) baseY, 2);
 
@@ -591,10 +591,10 @@ namespace form
 											{
 												// 新メニュー
 												baseX = 30;
-												baseY = TYPE_CHANGE_NOWSTOREINDEX;
+												baseY = 86;
 												g.SetColor(Graphics.GetColorOfRGB(220, 225, 228));
-												g.FillRect(baseX + TYPE_PAYSALARY, baseY + 9, 24f, 24f);
-												g.DrawImage(apdat_.resCom_.img[112], (float) (baseX + TYPE_FOODSEARCH_LIST), (float) (baseY + 13),
+												g.FillRect(baseX + 54, baseY + 9, 24f, 24f);
+												g.DrawImage(apdat_.resCom_.img[112], (float) (baseX + 58), (float) (baseY + 13),
 													(int) (menu.icon_%15)*16, (int) (menu.icon_/15)*16, 16, 16);
 												g.SetColor(SC_WINDOW_BLACK);
 												g.DrawString(menu.name_, 119f, (float) (baseY + 10));
@@ -606,36 +606,36 @@ namespace form
 													blink = 1;
 												}
 												// カーソル
-												apdat_.DrawSeb(g, baseX + 166, baseY + TYPE_MENU_SET, apdat_.resCom_.seb[TYPE_CLERK_ALL],
+												apdat_.DrawSeb(g, baseX + 166, baseY + 41, apdat_.resCom_.seb[33],
 													apdat_.resCom_.img[200], blink + 3);
 												g.SetFlipMode(1);
-												apdat_.DrawSeb(g, baseX + 14, baseY + TYPE_MENU_SET, apdat_.resCom_.seb[TYPE_CLERK_ALL],
+												apdat_.DrawSeb(g, baseX + 14, baseY + 41, apdat_.resCom_.seb[33],
 													apdat_.resCom_.img[200], blink + 5);
 												g.SetFlipMode(0);
-												surface.GameView.AddTouch(g, TYPE_CLERK_SKILL_SELECT, 223, 131,
-													apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 0, 851969,
-													bririlin.unity.surface.TouchOption.Create().Margin(30, TYPE_AREA_START, 30, 30));
+												surface.GameView.AddTouch(g, 32, 223, 131,
+													apdat_.resCom_.seb[28], 0, 851969,
+													bririlin.unity.surface.TouchOption.Create().Margin(30, 50, 30, 30));
 
 												baseX = 60;
 												baseY = 141;
 												g.SetColor(SC_WINDOW_BLUE);
 												g.DrawString("販売価格", (float) baseX, (float) baseY, 2);
 												g.DrawString("味", (float) baseX, (float) (baseY + 19), 2);
-												g.DrawString("魅力", (float) baseX, (float) (baseY + TYPE_MDEV_MENU_SELECT), 2);
+												g.DrawString("魅力", (float) baseX, (float) (baseY + 38), 2);
 												g.SetColor(SC_WINDOW_BLACK);
 												subPos = baseX + 140;
 												rowY = baseY;
 												int grade = data.Menu.GetPriceGrade(menu.GetMenuPrice());
 												// カーソル
-												apdat_.DrawSeb(g, subPos, rowY + 12, apdat_.resCom_.seb[TYPE_MENUSTREN_FOODSELECT],
-													apdat_.resCom_.img[TYPE_PAYSALARY_LIST], grade);
+												apdat_.DrawSeb(g, subPos, rowY + 12, apdat_.resCom_.seb[43],
+													apdat_.resCom_.img[55], grade);
 
 												grade = data.Menu.GetMenuPGrade(p_data.study_pt_taste);
-												apdat_.DrawSeb(g, subPos, rowY + 12 + 19, apdat_.resCom_.seb[TYPE_MENUSTREN_FOODSELECT],
-													apdat_.resCom_.img[TYPE_PAYSALARY_LIST], grade);
+												apdat_.DrawSeb(g, subPos, rowY + 12 + 19, apdat_.resCom_.seb[43],
+													apdat_.resCom_.img[55], grade);
 												grade = data.Menu.GetMenuPGrade(p_data.study_pt_charm);
-												apdat_.DrawSeb(g, subPos, rowY + 12 + TYPE_MDEV_MENU_SELECT,
-													apdat_.resCom_.seb[TYPE_MENUSTREN_FOODSELECT], apdat_.resCom_.img[TYPE_PAYSALARY_LIST],
+												apdat_.DrawSeb(g, subPos, rowY + 12 + 38,
+													apdat_.resCom_.seb[43], apdat_.resCom_.img[55],
 													grade);
 
 												// 数値
@@ -659,25 +659,25 @@ namespace form
 												if (page_ == 1)
 												{
 													// 材料ボックス
-													apdat_.DrawBox(g, 14, TYPE_CLERK_LIST, 134, 186);
+													apdat_.DrawBox(g, 14, 71, 134, 186);
 													// グラフ
 													baseX = -2;
 													baseY = 11;
 													DrawGraph_menuElement(g, baseX, baseY, PlayerData.mdev_graphParam1,
 														PlayerData.mdev_graphParam2, frame2_);
 
-													surface.GameView.AddTouch(g, TYPE_CLERK_SKILL_SELECT, 19, 129,
-														apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 3, 851968,
-														bririlin.unity.surface.TouchOption.Create().Margin(TYPE_AREA_START, 30, 30, 30));
-													apdat_.DrawBox(g, 136, TYPE_CLERK_LIST, 227, 186);
+													surface.GameView.AddTouch(g, 32, 19, 129,
+														apdat_.resCom_.seb[28], 3, 851968,
+														bririlin.unity.surface.TouchOption.Create().Margin(50, 30, 30, 30));
+													apdat_.DrawBox(g, 136, 71, 227, 186);
 													baseX = 144;
-													baseY = TYPE_CHANGE_NOWSTOREINDEX;
+													baseY = 86;
 													int[] values = menu.v_param_;
 													for (int i = 0; i < 8; i++)
 													{
 														rowY = baseY + 14*i;
-														apdat_.DrawSeb(g, baseX - 2, rowY, apdat_.resCom_.seb[TYPE_FOODSEARCH_MAIN],
-															apdat_.resCom_.img[TYPE_RECIPE_DICTIONARY], i);
+														apdat_.DrawSeb(g, baseX - 2, rowY, apdat_.resCom_.seb[57],
+															apdat_.resCom_.img[82], i);
 														g.SetColor(SC_WINDOW_BLACK);
 														int numColor = 0;
 														if (PlayerData.mdev_graphParam2[i] > PlayerData.mdev_graphParam1[i])
@@ -695,7 +695,7 @@ namespace form
 																numColor = 12;
 															}
 														}
-														apdat_.DrawNumImage(g, numColor, values[i], baseX + TYPE_MEDAL_GET, rowY + 1, 0, 4);
+														apdat_.DrawNumImage(g, numColor, values[i], baseX + 77, rowY + 1, 0, 4);
 														g.SetColor(Graphics.GetColorOfRGB(225, 222, 255));
 														g.DrawRect(baseX - 6, rowY - 1, 85f, 13f);
 													}
@@ -712,10 +712,10 @@ namespace form
 											if (type_ == TYPE_CLERK_LIST)
 											{
 												apdat_.DrawWindow(g, 230, 192, 0, "給料");
-												apdat_.DrawBox(g, 13, TYPE_GET_NEWMENU, 228, 199);
+												apdat_.DrawBox(g, 13, 65, 228, 199);
 
 												baseX = TYPE_AREA_START;
-												baseY = TYPE_AREA_START;
+												baseY = 50;
 												for (int i = scrollValue_; i < ary1.Size(); i++)
 												{
 													int row = i - scrollValue_;
@@ -869,15 +869,15 @@ namespace form
 																data.Job job = clerk.job_;
 																apdat_.DrawWindow(g, 222, 170, 0,
 																	LT("求人募集 <0>/<1>", ((page_ + 1) + "\t" + ary1.Size())));
-																apdat_.DrawBox(g, TYPE_MENU_INFO, 104, 212, 126);
+																apdat_.DrawBox(g, 34, 104, 212, 126);
 																apdat_.DrawBox(g, 15, 128, 224, 187);
 
 																surface.GameView.AddTouch(g, 1,
-																	TYPE_STORE_START - frame_%20/5,
-																	TYPE_PAYSALARY, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL],
+																	49 - frame_%20/5,
+																	54, apdat_.resCom_.seb[28],
 																	3, 16);
-																surface.GameView.AddTouch(g, 1, 188 + frame_%20/5, TYPE_PAYSALARY,
-																	apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 0, 18);
+																surface.GameView.AddTouch(g, 1, 188 + frame_%20/5, 54,
+																	apdat_.resCom_.seb[28], 0, 18);
 
 																// 名前
 																baseY = 121;
@@ -892,25 +892,25 @@ namespace form
 																int[] values = clerk.GetDispValue(job);
 																for (int i = 0; i < 4; i++)
 																{
-																	subPos = 21 + i%2*MENUSET_TOPINDEX;
+																	subPos = 21 + i%2*99;
 																	baseY = 144 + i/2*21;
 																	g.SetColor(Graphics.GetColorOfRGB(233, 233, 232));
 																	g.DrawRect(subPos, baseY, 91f, 16f);
 																	g.SetColor(Graphics.GetColorOfRGB(191, 239, 243));
 																	g.FillRect(subPos + 1, baseY + 1, 40f, 15f);
 																	g.SetColor(Graphics.GetColorOfRGB(233, 233, 232));
-																	g.DrawLine(subPos + 1 + TYPE_MDEV_CLERK_SELECT, baseY,
-																		subPos + 1 + TYPE_MDEV_CLERK_SELECT, baseY + 15, 1f);
+																	g.DrawLine(subPos + 1 + 40, baseY,
+																		subPos + 1 + 40, baseY + 15, 1f);
 																	g.SetColor(SC_WINDOW_BLUE);
 																	g.DrawString(ClerkData.PARAM_STR[i], (float) (subPos + 1 + 20),
 																		(float) (baseY + 3), 2);
 																	int gauge = game.GameUtil.RateConvert(values[i], (i == 3) ? 3 : 0, (i == 3) ? MENUSET_TOPINDEX : 999, 0,
 																		TYPE_STORE_START, true);
-																	g.SetColor(Graphics.GetColorOfRGB(133, 214, TYPE_RECIPE_GET));
-																	g.FillRect(subPos + TYPE_MENU_SELECT, baseY + 1, gauge, 15f);
-																	g.SetColor(Graphics.GetColorOfRGB(TYPE_MENU_EXPLAIN, TYPE_TVNEWS,
-																		TYPE_TVNEWS));
-																	g.DrawString(string.Empty + values[i], (float) (subPos + TYPE_JOB_MASTER),
+																	g.SetColor(Graphics.GetColorOfRGB(133, 214, 81));
+																	g.FillRect(subPos + 42, baseY + 1, gauge, 15f);
+																	g.SetColor(Graphics.GetColorOfRGB(92, 51,
+																		51));
+																	g.DrawString(string.Empty + values[i], (float) (subPos + 68),
 																		(float) (baseY + 3), 2);
 																}
 															}
@@ -919,15 +919,15 @@ namespace form
 																if (type_ == TYPE_PUMPKIN)
 																{
 																	apdat_.DrawWindow(g, 222, 165, 0, "パンプキン商会");
-																	apdat_.DrawBox(g, 16, TYPE_STORE_EXTEND, 224, 177);
+																	apdat_.DrawBox(g, 16, 75, 224, 177);
 																	apdat_.DrawBox(g, 16, 178, 224, 200);
 																	g.ClipRect(23f, 68f, 16f, 18f, true);
-																	apdat_.DrawSeb(g, TYPE_CLERK_JOBSELECT, 95,
-																		apdat_.resCom_.seb[TYPE_GET_NEWMENU], apdat_.resCom_.img[198],
+																	apdat_.DrawSeb(g, 31, 95,
+																		apdat_.resCom_.seb[65], apdat_.resCom_.img[198],
 																		1);
 																	g.PopClip();
 
-																	baseY = TYPE_CLERK_LIST;
+																	baseY = 71;
 																	g.SetColor(SC_WINDOW_BLACK);
 																	if(Jp())
 																	{
@@ -943,7 +943,7 @@ namespace form
 
 																	// 商品一覧
 																	baseX = 20;
-																	baseY = TYPE_MENUPROVIDE_MAIN;
+																	baseY = 90;
 																	for (int i = 0; i < p_data.pumpkin_sellItem.Size(); i++)
 																	{
 																		int row = i - scrollValue_;
@@ -1015,11 +1015,11 @@ namespace form
 																		}
 																		if (food.state_ == 0 && food.haveNum_ == 0)
 																		{
-																			g.DrawImage(apdat_.resCom_.img[TYPE_GET_MONEY],
+																			g.DrawImage(apdat_.resCom_.img[91],
 																				(float) (baseX - 3), (float) (rowY + 6));
 																		}
 																	}
-																	apdat_.DrawVerticalScroll2(g, 225, TYPE_STORE_POPULAR, 4, 103,
+																	apdat_.DrawVerticalScroll2(g, 225, 87, 4, 103,
 																		scrollValue_, (p_data.pumpkin_sellItem.Size() - 1), 6);
 																	int[] selected = (int[]) p_data.pumpkin_sellItem.ElementAt(select_);
 																	data.Food selectedFood = apdat_.food_[selected[0]];
@@ -1034,7 +1034,7 @@ namespace form
 																	if (type_ == TYPE_RECIPE_GET)
 																	{
 																		apdat_.DrawWindow(g, 222, 140, 0, "新規レシピ");
-																		apdat_.DrawBox(g, 12, TYPE_STORE_POPULAR, 228, 172);
+																		apdat_.DrawBox(g, 12, 87, 228, 172);
 
 																		// 名称
 																		data.Recipe recipe = apdat_.recipe_[recipe_index];
@@ -1053,7 +1053,7 @@ namespace form
 																		int offsetY = 1;
 
 																		PushFontSize(g, 10);
-																		baseY = TYPE_RECIPE_GET;
+																		baseY = 81;
 																		string title = LT("<0>の作り方", newMenu.name_);
 																		int titleWidth = 18 + font.StringWidth(title);
 																		g.DrawImage(apdat_.resCom_.img[112], (float) (120 - titleWidth/2), (float) baseY,
@@ -1067,21 +1067,21 @@ namespace form
 																		{
 																			if(Jp())
 																			{
-																				g.DrawImage(apdat_.resCom_.img[TYPE_GET_MONEY], 28f,
+																				g.DrawImage(apdat_.resCom_.img[91], 28f,
 																					(float) (baseY + 3));
 																			}else {
-																				g.DrawImage(apdat_.resCom_.img[TYPE_GET_MONEY], (float) (120 - titleWidth/2 - TYPE_CLERK_INFO),
+																				g.DrawImage(apdat_.resCom_.img[91], (float) (120 - titleWidth/2 - 26),
 																					(float) (baseY + 3));
 																			}
 																		}
 
 
 																		// 材料名
-																		subPos = TYPE_CLERK_JOBSELECT;
+																		subPos = 31;
 																		rowY = 109;
 																		for (int i = 0; i < 3; i++)
 																		{
-																			baseY = rowY + TYPE_GUEST_INFO_FROM_G*i;
+																			baseY = rowY + 25*i;
 
 																			if (i == 1)
 																			{
@@ -1105,7 +1105,7 @@ namespace form
 																			{
 																				// +
 																				apdat_.DrawSeb(g, subPos + 4,
-																					baseY + 15 - TYPE_GUEST_INFO_FROM_G,
+																					baseY + 15 - 25,
 																					apdat_.resCom_.seb[6],
 																					apdat_.resCom_.img[13], 14);
 																			}

@@ -41,7 +41,7 @@ namespace form
             {
                 err_line = 205;
                 apdat_.DrawWindow(g, 210, 110, 0, "メッセージ", -12);
-                apdat_.DrawBox(g, TYPE_CLERK_INFO, TYPE_MENUPROVIDE_MAIN, 213, 148, -12);
+                apdat_.DrawBox(g, 26, 90, 213, 148, -12);
                 if(text_ != null)
                 {
                     bririlin.unity.ui.TextLayout.Draw(g, text_, 26f, 105f, 187f, 32f,SC_WINDOW_BLACK, 6, TYPE_MENU_INFO);
@@ -94,11 +94,11 @@ namespace form
                     surface.GameView.AddTouch(4, 0x16, bririlin.unity.surface.TouchOption.Create(2));
                     if(GameDefines.isshowbutton){
                         g.DrawImage(cssReset, (float)sideButtonX, 80f);
-                        surface.GameView.AddTouch(g, 4, sideButtonX, TYPE_PUMPKIN, TYPE_MENUSTREN_FOODSELECT, TYPE_MENUSTREN_FOODSELECT, 0x160000);
+                        surface.GameView.AddTouch(g, 4, sideButtonX, 80, 43, 43, 0x160000);
                     }
                     if(GameDefines.siteArr[1] == "1"){
                         g.DrawImage(deleteMemo, (float)sideButtonX, 130f);
-                        surface.GameView.AddTouch(g, 4, sideButtonX, 130, TYPE_MENUSTREN_FOODSELECT, TYPE_MENUSTREN_FOODSELECT, 0x170000);
+                        surface.GameView.AddTouch(g, 4, sideButtonX, 130, 43, 43, 0x170000);
                     }
                 }else if(type_ == 6){
                     DrawMenu(g, 1);
@@ -126,8 +126,8 @@ namespace form
                     surface.GameView.AddTouch(4, 0x16, bririlin.unity.surface.TouchOption.Create(2));
                 }else if(type_ == 0){
                     apdat_.DrawWindow(g, 0xca, 122, 0, "会話ウィンドウ", -12);
-                    apdat_.DrawBox(g, TYPE_CLERK_INFO_FROM_MAIN, TYPE_RECIPE_DICTIONARY, 0xd6, 0x9f, -12);
-                    g.DrawImage(apdat_.resCom_.img[TYPE_MENU_SET], 174f, 157f);
+                    apdat_.DrawBox(g, 27, 82, 0xd6, 0x9f, -12);
+                    g.DrawImage(apdat_.resCom_.img[41], 174f, 157f);
                     textLay_.Draw(g, 37f, 90f);
                     int nameOffsetY = 0;
                     if(En())
@@ -137,10 +137,10 @@ namespace form
                     }
                     g.SetColor(SC_WINDOW_BLACK);
                     if(humanCharaIndex_ == -1){
-                        apdat_.DrawSeb(g, 193, 179, apdat_.resCom_.seb[TYPE_CLERK_ALL], apdat_.resCom_.img[200], 0);
+                        apdat_.DrawSeb(g, 193, 179, apdat_.resCom_.seb[33], apdat_.resCom_.img[200], 0);
                         g.DrawString(HISHOKO_NAME, 84f, (float)(0xa4 + nameOffsetY));
                     }else if(humanCharaIndex_ == -2){
-                        apdat_.DrawSeb(g, 193, 179, apdat_.resCom_.seb[TYPE_GET_NEWMENU], apdat_.resCom_.img[0xc6], 0);
+                        apdat_.DrawSeb(g, 193, 179, apdat_.resCom_.seb[65], apdat_.resCom_.img[0xc6], 0);
                         g.DrawString(PUMPKIN_NAME, 84f, (float)(0xa4 + nameOffsetY));
                     }else if(humanCharaIndex_ < 0x3e8){
                         data.Guest guest = apdat_.guest_[humanCharaIndex_ % 0x3e8];
@@ -160,7 +160,7 @@ namespace form
                     int eventId = eventIds_[page_];
                     apdat_.DrawWindow(g, 0xde, 170, 0, "イベント");
                     apdat_.DrawBox(g, 15, 0x8b, 0xe0, 0xca);
-                    int dy = TYPE_JOB_CHANGE_SETSKILL;
+                    int dy = 67;
                     if(eventId == 0){
                         g.DrawImage(apdat_.resCom_.img[130], 30f, (float)dy);
                     }else{
@@ -178,7 +178,7 @@ namespace form
                         bririlin.unity.ui.TextLayout.Draw(g, eventTexts_[page_], 28f, (float)dy, 182f, 46f, SC_WINDOW_BLACK, 6, TYPE_MENU_INFO);
                     }
                     g.PopClip();
-                    dy = TYPE_JOB_CHANGE_SETSKILL;
+                    dy = 67;
                     g.ClipRect(0f, dy, 240f, 79f, true);
                     int animIndex = frame_ / 2;
                     int animY;
@@ -188,8 +188,8 @@ namespace form
                             animIndex = EVENT_HAPPY_ANIME_OY.Length - 1;
                         }
                         animY = EVENT_HAPPY_ANIME_OY[animIndex]+ 0x94;
-                        apdat_.DrawSeb(g, 0x5f, animY, apdat_.resCom_.seb[TYPE_MASKCLERK], apdat_.resCom_.img[0x84], 0);
-                        apdat_.DrawSeb(g, 0x8f, animY, apdat_.resCom_.seb[TYPE_MASKCLERK], apdat_.resCom_.img[0x84], 1);
+                        apdat_.DrawSeb(g, 0x5f, animY, apdat_.resCom_.seb[59], apdat_.resCom_.img[0x84], 0);
+                        apdat_.DrawSeb(g, 0x8f, animY, apdat_.resCom_.seb[59], apdat_.resCom_.img[0x84], 1);
                     }else if(eventId == 1){
                         if(animIndex > (EVENT_SAD_ANIME_OY.Length - 1))
                         {
@@ -238,9 +238,9 @@ namespace form
                     {
                         apdat_.DrawWindow(g, 180 + widthExtra, 166, 0, MyFormBase.LT(title) + " " + (this.page_ + 1) + "/" + apdat_.manualTexts_.Length);
                     }
-                    surface.GameView.AddTouch(g, 1, (TYPE_MENUSTREN_UP - (((frame_ % 20) / 5)) - (widthExtra/2)), TYPE_FOODSEARCH_PLACE, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 3, 0x10);
-                    surface.GameView.AddTouch(g, 1, (0xc1 + (((frame_ % 20) / 5)) + (widthExtra / 2)), TYPE_FOODSEARCH_PLACE, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 0, 0x12);
-                    apdat_.DrawBox(g, TYPE_MENU_DEVELOP_FINISH - (widthExtra / 2) , 60, 203 + (widthExtra/2), 197);
+                    surface.GameView.AddTouch(g, 1, (44 - (((frame_ % 20) / 5)) - (widthExtra/2)), 56, apdat_.resCom_.seb[28], 3, 0x10);
+                    surface.GameView.AddTouch(g, 1, (0xc1 + (((frame_ % 20) / 5)) + (widthExtra / 2)), 56, apdat_.resCom_.seb[28], 0, 0x12);
+                    apdat_.DrawBox(g, 37 - (widthExtra / 2) , 60, 203 + (widthExtra/2), 197);
                     if(page_ == (apdat_.manualTexts_.Length - 1)){
                         g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
                         g.DrawString("このゲームについて", 120f, 80f, 2);
@@ -253,7 +253,7 @@ namespace form
                         }
                         g.DrawString("(C)サンプル工房", 120f, 182f, 2);
                         g.ClipRect(39f, 101f, 162f, 46f, true);
-                        g.DrawImage(apdat_.resMinigame_.img[10],  39f, 101f, TYPE_CLERK_INFO, TYPE_CLERK_INFO_FROM_MAIN, 162, TYPE_LEADER_STUDY2);
+                        g.DrawImage(apdat_.resMinigame_.img[10],  39f, 101f, 26, 27, 162, 46);
                         p_data.Draw_manual(g);
                         g.PopClip();
                     }else{
@@ -269,14 +269,14 @@ namespace form
                     {
                         apdat_.DrawWindow(g, 194, 186, 0, MyFormBase.LT("まんぷく新聞 ")+ " " + (this.page_ + 1) + "/" + this.pagesNum_);
                     }
-                    g.DrawImage(apdat_.resCom_.img[TYPE_CLERK_JOBOFFER], 35f, 59f);
+                    g.DrawImage(apdat_.resCom_.img[78], 35f, 59f);
                     g.SetColor(SC_WINDOW_BLUE);
                     g.DrawString(name_, 120f, 81f, 2);
                     if(pagesNum_ > 1){
-                        surface.GameView.AddTouch(g, 1, (TYPE_MENUSTREN_UP - ((frame_ % 20) / 5)), TYPE_LEADER_STUDY2, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 3, 0x10);
-                        surface.GameView.AddTouch(g, 1, (0xc1 + ((frame_ % 20) / 5)), TYPE_LEADER_STUDY2, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 0, 0x12);
+                        surface.GameView.AddTouch(g, 1, (44 - ((frame_ % 20) / 5)), 46, apdat_.resCom_.seb[28], 3, 0x10);
+                        surface.GameView.AddTouch(g, 1, (0xc1 + ((frame_ % 20) / 5)), 46, apdat_.resCom_.seb[28], 0, 0x12);
                     }
-                    apdat_.DrawBox(g, TYPE_CLERK_JOBSELECT, TYPE_RECIPE_DICTIONARY, 210, 0xd1);
+                    apdat_.DrawBox(g, 31, 82, 210, 0xd1);
                     textLay_.Draw(g, 41f, 106f, (page_ * 18) * 6);
                     surface.GameView.AddTouch(2, bririlin.unity.surface.TouchOption.Create(2));
                 }else if((type_ == 0x10) || (type_ == 0x12)){
@@ -290,14 +290,14 @@ namespace form
                     int boxWidth = game.GameUtil.RateConvert(frame_, 1, 3, 6, 0xe8, true);
                     int boxHeight = TYPE_AREA_INFO_FROM_M;
                     boxX = 120 - (boxWidth / 2);
-                    g.SetColor(Graphics.GetColorOfRGB(TYPE_MENUSTREN_FOODSELECT, TYPE_MENU_DEVELOP_FINISH, TYPE_CLERK_SKILL_SELECT));
+                    g.SetColor(Graphics.GetColorOfRGB(43, 37, 32));
                     g.DrawRect((float)boxX, (float)top, (float)(boxWidth - 1), (float)((boxHeight - 1) - 1));
                     g.DrawLine((float)boxX, (float)((top + boxHeight) - 2), (float)((boxX + boxWidth) - 1), (float)((top + boxHeight) - 2), 1f);
                     g.SetColor(Graphics.GetColorOfRGB(199, 184, 175));
                     g.DrawRect((float)(boxX + 1), (float)(top + 1), (float)(boxWidth - 3), (float)(boxHeight - 4));
                     g.SetColor(Graphics.GetColorOfRGB(0xa3, 150, 0x8d));
                     g.DrawRect((float)(boxX + 2), (float)(top + 2), (float)(boxWidth - 5), (float)(boxHeight - 6));
-                    g.SetColor(Graphics.GetColorOfRGB(TYPE_REFORM, TYPE_GUEST_INFOALL, TYPE_PAYSALARY_LIST));
+                    g.SetColor(Graphics.GetColorOfRGB(72, 61, 55));
                     g.FillRect((float)(boxX + 3), (float)(top + 3), (float)(boxWidth - 6), (float)(boxHeight - 7));
                     if(frame_ >= 3)
                     {
@@ -312,7 +312,7 @@ namespace form
                         }
                         if((frame_ % TYPE_AREA_START) < 30)
                         {
-                            apdat_.DrawSeb(g, 0xdf, 0x94, apdat_.resCom_.seb[TYPE_CLERK_MANAGER], apdat_.resCom_.img[TYPE_MENUSTREN_FOODSELECT], 0);
+                            apdat_.DrawSeb(g, 0xdf, 0x94, apdat_.resCom_.seb[29], apdat_.resCom_.img[43], 0);
                         }
                     }
                     surface.GameView.AddTouch(2, bririlin.unity.surface.TouchOption.Create(2));
@@ -350,7 +350,7 @@ namespace form
                             g.FillRect((float)(iconX - 0x13), (float)iconY, 38f, 38f);
                             g.SetColor(Graphics.GetColorOfRGB(0xff, 0xb2, 0xff));
                             g.DrawRect((float)((iconX - 0x13) - 2), (float)(iconY - 2), 41f, 41f);
-                            g.SetColor(Graphics.GetColorOfRGB(0xec, 0x73, TYPE_GET_GUEST));
+                            g.SetColor(Graphics.GetColorOfRGB(0xec, 0x73, 64));
                             g.DrawRect((float)((iconX - 0x13) - 1), (float)(iconY - 1), 39f, 39f);
                             g.SetColor(Graphics.GetColorOfRGB(0xf7, 0xc3, 170));
                             g.DrawRect((float)(iconX - 0x13), (float)iconY, 37f, 37f);
@@ -358,7 +358,7 @@ namespace form
                         }else{
                             g.SetColor(Graphics.GetColorOfRGB(240, 0xcf, 0x91));
                             g.FillRect((float)(iconX - 0x13), (float)iconY, 38f, 38f);
-                            g.SetColor(Graphics.GetColorOfRGB(0xca, TYPE_RECIPE_GET, TYPE_LEADER_STUDY));
+                            g.SetColor(Graphics.GetColorOfRGB(0xca, 81, 45));
                             g.DrawRect((float)((iconX - 0x13) - 2), (float)(iconY - 2), 41f, 41f);
                             g.SetColor(Graphics.GetColorOfRGB(0xe2, 0x93, 0x7b));
                             g.DrawRect((float)((iconX - 0x13) - 1), (float)(iconY - 1), 39f, 39f);
@@ -366,16 +366,16 @@ namespace form
                             g.DrawRect((float)(iconX - 0x13), (float)iconY, 37f, 37f);
                             surface.GameView.AddTouch(g, 3, (iconX - 0x13) - 30, (iconY - 30), 0x62, 0x62, 0xd0000 | storeIndex);
                         }
-                        apdat_.DrawSeb(g, iconX - 7, iconY + 3, apdat_.resCom_.seb[TYPE_PAYSALARY_LIST], apdat_.resCom_.img[TYPE_NEW_DISH_INFO], storeIndex);
+                        apdat_.DrawSeb(g, iconX - 7, iconY + 3, apdat_.resCom_.seb[55], apdat_.resCom_.img[70], storeIndex);
                         if(Jp())
                         {
-                            apdat_.DrawSeb(g, (iconX + 4), (iconY + TYPE_CLERK_SKILL_SELECT), apdat_.resCom_.seb[TYPE_AREA_INFO], apdat_.resCom_.img[TYPE_GET_NEWMENU], 3);
-                            apdat_.DrawSeb(g, (iconX - 10), (iconY + TYPE_CLERK_SKILL_SELECT), apdat_.resCom_.seb[TYPE_AREA_INFO], apdat_.resCom_.img[TYPE_GET_NEWMENU], storeIndex);
+                            apdat_.DrawSeb(g, (iconX + 4), (iconY + 32), apdat_.resCom_.seb[52], apdat_.resCom_.img[65], 3);
+                            apdat_.DrawSeb(g, (iconX - 10), (iconY + 32), apdat_.resCom_.seb[52], apdat_.resCom_.img[65], storeIndex);
                         }
                         else
                         {
-                            apdat_.DrawSeb(g, (iconX + 4) - 10 + 2, (iconY + TYPE_CLERK_SKILL_SELECT) + 1, apdat_.resCom_.seb[TYPE_AREA_INFO], apdat_.resCom_.img[TYPE_GET_NEWMENU], 3);
-                            apdat_.DrawSeb(g, ((iconX - 10) + 20) + 2, iconY + TYPE_CLERK_SKILL_SELECT, apdat_.resCom_.seb[TYPE_AREA_INFO], apdat_.resCom_.img[TYPE_GET_NEWMENU], storeIndex);
+                            apdat_.DrawSeb(g, (iconX + 4) - 10 + 2, (iconY + 32) + 1, apdat_.resCom_.seb[52], apdat_.resCom_.img[65], 3);
+                            apdat_.DrawSeb(g, ((iconX - 10) + 20) + 2, iconY + 32, apdat_.resCom_.seb[52], apdat_.resCom_.img[65], storeIndex);
                         }
                         if(storeIndex == page_)
                         {
@@ -394,7 +394,7 @@ namespace form
                     {
                         apdat_.DrawWindow(g, 222, 135, 0, "お客さん情報", -12);
                     }
-                    apdat_.DrawBox(g, 15, TYPE_STORE_EXTEND + (offsetY / 2), 0xe0, (TYPE_STORE_EXTEND + (offsetY / 2)) + 98);
+                    apdat_.DrawBox(g, 15, 75 + (offsetY / 2), 0xe0, (75 + (offsetY / 2)) + 98);
                     data.Guest guest = null;
                     if(type_ == TYPE_GUEST_INFO){
                         game.Human human = null;
@@ -419,7 +419,7 @@ namespace form
                     int infoX = 18;
                     int infoY = TYPE_CLERK_LIST + (offsetY / 2);
                     if(guest.generation_ < 6){
-                        apdat_.DrawSeb(g, infoX, infoY, apdat_.resCom_.seb[TYPE_GET_TABLE], apdat_.resCom_.img[TYPE_MEDAL_GET], guest.generation_);
+                        apdat_.DrawSeb(g, infoX, infoY, apdat_.resCom_.seb[63], apdat_.resCom_.img[77], guest.generation_);
                         g.SetColor(SC_WINDOW_BLACK);
                         g.DrawString(data.Generation.NAME[guest.generation_], (float)(infoX + 18), (float)(infoY + 2));
                     }
@@ -428,23 +428,23 @@ namespace form
                     g.DrawRect(19f, infoY, 200f, 37f);
                     g.SetColor(Graphics.GetColorOfRGB(222, 219, 219));
                     g.DrawLine(20f, infoY - 1, 218f, infoY - 1, 1f);
-                    g.DrawLine(20f, infoY + TYPE_MDEV_MENU_SELECT, 218f, infoY + TYPE_MDEV_MENU_SELECT, 1f);
-                    g.DrawLine(18f, infoY + 1, 18f, infoY + TYPE_MENU_DEVELOP, 1f);
-                    g.DrawLine(220f, infoY + 1, 220f, infoY + TYPE_MENU_DEVELOP, 1f);
+                    g.DrawLine(20f, infoY + 38, 218f, infoY + 38, 1f);
+                    g.DrawLine(18f, infoY + 1, 18f, infoY + 36, 1f);
+                    g.DrawLine(220f, infoY + 1, 220f, infoY + 36, 1f);
                     g.DrawLine(19f, (infoY + 1) + 1, 21f, (infoY - 1) + 1, 1f);
                     g.DrawLine(218f, (infoY - 1) + 1, 220f, (infoY + 1) + 1, 1f);
-                    g.DrawLine(220f, infoY + TYPE_MENU_DEVELOP, 218f, infoY + TYPE_MDEV_MENU_SELECT, 1f);
-                    g.DrawLine(21f, infoY + TYPE_MDEV_MENU_SELECT, 19f, infoY + TYPE_MENU_DEVELOP, 1f);
+                    g.DrawLine(220f, infoY + 36, 218f, infoY + 38, 1f);
+                    g.DrawLine(21f, infoY + 38, 19f, infoY + 36, 1f);
                     g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-                    g.FillRect(76f, infoY + TYPE_MENU_DEVELOP_FINISH, 3f, 6f);
+                    g.FillRect(76f, infoY + 37, 3f, 6f);
                     g.SetColor(Graphics.GetColorOfRGB(222, 219, 219));
-                    g.DrawLine(76f, infoY + TYPE_MDEV_MENU_SELECT, 76f, infoY + TYPE_MENU_SELECT, 1f);
+                    g.DrawLine(76f, infoY + 38, 76f, infoY + 42, 1f);
                     g.SetColor(Graphics.GetColorOfRGB(222, 219, 219));
-                    g.DrawLine(77f, infoY + TYPE_MENU_SELECT, 80f, infoY + TYPE_MDEV_FOOD_SELECT, 1f);
+                    g.DrawLine(77f, infoY + 42, 80f, infoY + 39, 1f);
                     g.SetColor(Graphics.GetColorOfRGB(223, 235, 239));
-                    g.DrawLine(77f, (infoY + TYPE_MENU_SELECT) - 1, 80f, (infoY + TYPE_MDEV_FOOD_SELECT) - 1, 1f);
+                    g.DrawLine(77f, (infoY + 42) - 1, 80f, (infoY + 39) - 1, 1f);
                     g.SetColor(Graphics.GetColorOfRGB(239, 237, 237));
-                    g.DrawLine(77f, (infoY + TYPE_MENU_SELECT) - 2, 80f, (infoY + TYPE_MDEV_FOOD_SELECT) - 2, 1f);
+                    g.DrawLine(77f, (infoY + 42) - 2, 80f, (infoY + 39) - 2, 1f);
                     infoX = TYPE_CLERK_INFO_FROM_ALL;
                     infoY = 95 + (offsetY / 2);
                     g.SetColor(SC_WINDOW_BLUE);
@@ -452,7 +452,7 @@ namespace form
                     g.DrawString(GetGuestMessage(guest), (float)infoX, (float)(infoY + 16));
                     game.HumanManager.Draw_human(g, tempDisp_human, TYPE_GET_NEWMENU, infoY + TYPE_FOODSEARCH_MAIN, guest.id_, 0, 1, false, null, 0);
                     g.SetColor(SC_WINDOW_BLACK);
-                    g.DrawString(guest.name_, 97f, (float)(infoY + TYPE_MDEV_FOOD_SELECT));
+                    g.DrawString(guest.name_, 97f, (float)(infoY + 39));
                     infoY = 164 + (offsetY / 2);
                     if(Jp())
                     {
@@ -492,8 +492,8 @@ namespace form
                         clerk = (data.ClerkData)ary2.ElementAt(page2_);
                         if(ary2.Size() > 1){
                             apdat_.DrawWindow(g, 222, 159, 0, MyFormBase.LT("店員情報 <0>/<1>", (page2_ + 1) + "\t" + ary2.Size()));
-                            surface.GameView.AddTouch(g, 1, (TYPE_STORE_START - ((frame_ % 20) / 5)), 60, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 3, 16);
-                            surface.GameView.AddTouch(g, 1, (188 + ((frame_ % 20) / 5)), 60, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 0, 18);
+                            surface.GameView.AddTouch(g, 1, (49 - ((frame_ % 20) / 5)), 60, apdat_.resCom_.seb[28], 3, 16);
+                            surface.GameView.AddTouch(g, 1, (188 + ((frame_ % 20) / 5)), 60, apdat_.resCom_.seb[28], 0, 18);
                         }else{
                             apdat_.DrawWindow(g, 222, 159, 0, "店員情報");
                         }
@@ -504,8 +504,8 @@ namespace form
                             apdat_.DrawWindow(g, 222, 159, 0, "店員情報");
                         }else{
                             apdat_.DrawWindow(g, 222, 159, 0, MyFormBase.LT("店員情報 <0>/<1>", (page2_ + 1) + "\t" + p_data.clerks_stock.Size()));
-                            surface.GameView.AddTouch(g, 1, (TYPE_STORE_START - ((frame_ % 20) / 5)), 60, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 3, 16);
-                            surface.GameView.AddTouch(g, 1, (188 + ((frame_ % 20) / 5)), 60, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 0, 18);
+                            surface.GameView.AddTouch(g, 1, (49 - ((frame_ % 20) / 5)), 60, apdat_.resCom_.seb[28], 3, 16);
+                            surface.GameView.AddTouch(g, 1, (188 + ((frame_ % 20) / 5)), 60, apdat_.resCom_.seb[28], 0, 18);
                         }
                     }else if(type_ == TYPE_CLERK_JOBOFFER){
                         clerk = (data.ClerkData)ary2.ElementAt(page2_);
@@ -513,18 +513,18 @@ namespace form
                             apdat_.DrawWindow(g, 222, 159, 0, "求人募集");
                         }else{
                             apdat_.DrawWindow(g, 222, 159, 0, MyFormBase.LT("求人募集 <0>/<1>", (page2_ + 1) + "\t" + ary2.Size()));
-                            surface.GameView.AddTouch(g, 1, (TYPE_STORE_START - ((frame_ % 20) / 5)), 60, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 3, 16);
-                            surface.GameView.AddTouch(g, 1, (188 + ((frame_ % 20) / 5)), 60, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 0, 18);
+                            surface.GameView.AddTouch(g, 1, (49 - ((frame_ % 20) / 5)), 60, apdat_.resCom_.seb[28], 3, 16);
+                            surface.GameView.AddTouch(g, 1, (188 + ((frame_ % 20) / 5)), 60, apdat_.resCom_.seb[28], 0, 18);
                         }
                     }
-                    apdat_.DrawBox(g, 16, TYPE_GUESTOLDER_MENUSELECT, 224, 177);
+                    apdat_.DrawBox(g, 16, 79, 224, 177);
                     int nameY = TYPE_STORE_EXTEND;
                     if((page_ == 0) || (page_ == 1)){
                         if(type_ == TYPE_CLERK_JOBOFFER){
                             g.SetColor(SC_WINDOW_BLACK);
                             g.DrawString(clerk.name_, 48f, (float)nameY);
                         }else if(clerk.nowStoreIndex != -1){
-                            apdat_.DrawSeb(g, TYPE_MAPCHANGE, nameY - 3, apdat_.resCom_.seb[TYPE_PAYSALARY_LIST], apdat_.resCom_.img[TYPE_NEW_DISH_INFO], clerk.nowStoreIndex);
+                            apdat_.DrawSeb(g, 23, nameY - 3, apdat_.resCom_.seb[55], apdat_.resCom_.img[70], clerk.nowStoreIndex);
                             g.SetColor(SC_WINDOW_BLACK);
                             g.DrawString(clerk.name_, 48f, (float)nameY);
                             if(Jp())
@@ -592,12 +592,12 @@ namespace form
                         if(type_ == 30)
                         {
                             Draw_btmMsg(g, "配属する", 181, 191);
-                            surface.GameView.AddTouch(g, 4, 145 + DLGSEL_TRECT[0][0], 191 + DLGSEL_TRECT[0][1], TYPE_STORE_NEWOPEN + DLGSEL_TRECT[0][2], 17 + DLGSEL_TRECT[0][3], 20);
+                            surface.GameView.AddTouch(g, 4, 145 + DLGSEL_TRECT[0][0], 191 + DLGSEL_TRECT[0][1], 73 + DLGSEL_TRECT[0][2], 17 + DLGSEL_TRECT[0][3], 20);
                         }
                         else
                         {
                             Draw_btmMsg(g, "食事支給", 181, 191);
-                            surface.GameView.AddTouch(g, 4, 145 + DLGSEL_TRECT[0][0], 191 + DLGSEL_TRECT[0][1], TYPE_STORE_NEWOPEN + DLGSEL_TRECT[0][2], 17 + DLGSEL_TRECT[0][3], 20);
+                            surface.GameView.AddTouch(g, 4, 145 + DLGSEL_TRECT[0][0], 191 + DLGSEL_TRECT[0][1], 73 + DLGSEL_TRECT[0][2], 17 + DLGSEL_TRECT[0][3], 20);
                         }
                     }else if(page_ == 1){
                         g.SetColor(SC_WINDOW_BLUE);
@@ -605,12 +605,12 @@ namespace form
                     }else{
                         Draw_btmMsg(g, "転職する", 193);
                     }
-                    apdat_.DrawVerticalScroll2(g, 225, TYPE_GET_MONEY, 4, 98, page_, 2 + (((ary1.Size() - 1) / 6) + 1) - 1, 1);
+                    apdat_.DrawVerticalScroll2(g, 225, 91, 4, 98, page_, 2 + (((ary1.Size() - 1) / 6) + 1) - 1, 1);
                     if(page_ == 0){
                         game.HumanManager.Draw_clerk(g, tempDisp_human, TYPE_JOB_CHANGE, 134, clerk.id_, 0, 1, clerk.jobInfo_, true, clerk.job_);
                         if(clerk.job_lv_[clerk.job_.id_] == 5)
                         {
-                            apdat_.DrawSeb(g, TYPE_GUESTOLDER_MENUSELECT, 125, apdat_.resCom_.seb[TYPE_MENU_DEVELOP_FINISH], apdat_.resCom_.img[TYPE_LEADER_STUDY], 1);
+                            apdat_.DrawSeb(g, 79, 125, apdat_.resCom_.seb[37], apdat_.resCom_.img[45], 1);
                         }
                         int paramX = 122;
                         int paramY;
@@ -622,7 +622,7 @@ namespace form
                             g.SetColor(Graphics.GetColorOfRGB(191, 239, 243));
                             g.FillRect(paramX + 1, paramY + 1, 40f, 15f);
                             g.SetColor(Graphics.GetColorOfRGB(233, 233, 232));
-                            g.DrawLine((paramX + 1) + TYPE_MDEV_CLERK_SELECT, paramY, (paramX + 1) + TYPE_MDEV_CLERK_SELECT, paramY + 15, 1f);
+                            g.DrawLine((paramX + 1) + 40, paramY, (paramX + 1) + 40, paramY + 15, 1f);
                             g.SetColor(SC_WINDOW_BLUE);
                             if(Jp())
                             {
@@ -641,23 +641,23 @@ namespace form
                             }else{
                                 barWidth = game.GameUtil.RateConvert(values[k], 0, 999, 0, TYPE_STORE_START, true);
                             }
-                            g.SetColor(Graphics.GetColorOfRGB(133, 214, TYPE_RECIPE_GET));
-                            g.FillRect(paramX + TYPE_MENU_SELECT, paramY + 1, barWidth, 15f);
-                            g.SetColor(Graphics.GetColorOfRGB(TYPE_MENU_EXPLAIN, TYPE_TVNEWS, TYPE_TVNEWS));
+                            g.SetColor(Graphics.GetColorOfRGB(133, 214, 81));
+                            g.FillRect(paramX + 42, paramY + 1, barWidth, 15f);
+                            g.SetColor(Graphics.GetColorOfRGB(92, 51, 51));
                             if(k == 3){
-                                apdat_.DrawNumImage(g, 3, (long)values[k], paramX + TYPE_JOB_MASTER, paramY + 4, 0, 2);
+                                apdat_.DrawNumImage(g, 3, (long)values[k], paramX + 68, paramY + 4, 0, 2);
                             }else{
-                                apdat_.DrawNumImage(g, 14, (long)values[k], paramX + TYPE_JOB_MASTER, paramY + 4, 0, 2);
+                                apdat_.DrawNumImage(g, 14, (long)values[k], paramX + 68, paramY + 4, 0, 2);
                             }
                         }
                         g.DrawImage(apdat_.resCom_.img[109], 41f, 137f);
                         paramX = TYPE_JOB_CHANGE_SETSKILL;
                         paramY = 141;
                         int energyWidth = (clerk.p_energy_ * 3) + 1;
-                        g.DrawImage(apdat_.resCom_.img[TYPE_AREA_START], (float)paramX, (float)paramY, 0, 0, energyWidth, 5);
+                        g.DrawImage(apdat_.resCom_.img[50], (float)paramX, (float)paramY, 0, 0, energyWidth, 5);
                         int gaugeWidth = game.GameUtil.RateConvert(clerk.now_energy_, 0, 100000, 0, 10, true) * 3;
-                        g.DrawImage(apdat_.resCom_.img[TYPE_AREA_START], (float)(paramX + 1), (float)(paramY + 1), 1, 5, gaugeWidth, 3);
-                        g.SetColor(Graphics.GetColorOfRGB(TYPE_TABLE_INFO, 103, 19));
+                        g.DrawImage(apdat_.resCom_.img[50], (float)(paramX + 1), (float)(paramY + 1), 1, 5, gaugeWidth, 3);
+                        g.SetColor(Graphics.GetColorOfRGB(47, 103, 19));
                         g.DrawLine((paramX + energyWidth) - 1, paramY, (paramX + energyWidth) - 1, (paramY + 5) - 1, 1f);
                         paramX = 21;
                         paramY = 153;
@@ -691,9 +691,9 @@ namespace form
                         }
                         else
                         {
-                            g.DrawImage(apdat_.resCom_.img[TYPE_PAYSALARY], (float)(paramX + 130), (float)paramY);
+                            g.DrawImage(apdat_.resCom_.img[54], (float)(paramX + 130), (float)paramY);
                         }
-                        g.SetColor(Graphics.GetColorOfRGB(TYPE_MENU_EXPLAIN, TYPE_TVNEWS, TYPE_TVNEWS));
+                        g.SetColor(Graphics.GetColorOfRGB(92, 51, 51));
                         int exp = clerk.job_exp_[clerk.job_.id_];
                         if(clerk.job_lv_[clerk.job_.id_] == 5)
                         {
@@ -703,8 +703,8 @@ namespace form
                         gaugeWidth = game.GameUtil.RateConvert(exp, 0, clerk.job_.exp_lv_[clerk.job_lv_[clerk.job_.id_]], 0, TYPE_JOB_MASTER, true);
                         g.SetColor(Graphics.GetColorOfRGB(242, 17, 13));
                         g.FillRect(151f, 181f, gaugeWidth, 3f);
-                        g.SetColor(Graphics.GetColorOfRGB(6, TYPE_GUEST_STOREEVA, 5));
-                        g.FillRect(151 + gaugeWidth, 181f, TYPE_JOB_MASTER - gaugeWidth, 3f);
+                        g.SetColor(Graphics.GetColorOfRGB(6, 85, 5));
+                        g.FillRect(151 + gaugeWidth, 181f, 68 - gaugeWidth, 3f);
                     }else if(page_ == 1){
                         g.SetColor(SC_WINDOW_BLACK);
                         g.DrawString("装備スキル", 120f, 95f, 2);
@@ -715,12 +715,12 @@ namespace form
                         }
                         for(int n = 0; n < 3; n++){
                             int rowY = 108 + (TYPE_GUEST_INFO_FROM_G * n);
-                            g.DrawImage(apdat_.resCom_.img[110], (float)skillX, (float)rowY, TYPE_FOODSEARCH_PLACE, 0, 145, TYPE_CLERK_INFO);
+                            g.DrawImage(apdat_.resCom_.img[110], (float)skillX, (float)rowY, 56, 0, 145, 26);
                             int touchMargin = TYPE_MDEV_CLERK_SELECT;
-                            surface.GameView.AddTouch(g, TYPE_CLERK_INFO_FROM_MAIN, (skillX - (touchMargin / 2)) - 10, rowY, 145 + touchMargin, TYPE_CLERK_INFO, 0x20000 | n);
+                            surface.GameView.AddTouch(g, 27, (skillX - (touchMargin / 2)) - 10, rowY, 145 + touchMargin, 26, 0x20000 | n);
                             if((n == 0) && (clerk.job_.learn_skillId[0] != -1))
                             {
-                                g.DrawImage(apdat_.resCom_.img[TYPE_MENUPROVIDE_MAIN], 18f, (float)(rowY + 2));
+                                g.DrawImage(apdat_.resCom_.img[90], 18f, (float)(rowY + 2));
                             }
                             int skillId = clerk.skill_equipId[n];
                             data.Skill skill = null;
@@ -730,10 +730,10 @@ namespace form
                             }
                             if(skill == null){
                                 g.SetColor(SC_WINDOW_GRAY);
-                                g.DrawString("設定なし", (float)(skillX + TYPE_AREA_INFO), (float)(rowY + 7), 2);
+                                g.DrawString("設定なし", (float)(skillX + 52), (float)(rowY + 7), 2);
                             }else{
                                 g.SetColor(SC_WINDOW_BLACK);
-                                g.DrawString(skill.dispName_, (float)(skillX + TYPE_AREA_INFO), (float)(rowY + 7), 2);
+                                g.DrawString(skill.dispName_, (float)(skillX + 52), (float)(rowY + 7), 2);
                             }
                             if(skill != null){
                                 g.SetColor(Graphics.GetColorOfRGB(227, 234, 237));
@@ -786,7 +786,7 @@ namespace form
                             g.SetColor(Graphics.GetColorOfRGB(234, 207, 188));
                             g.DrawRect(cellX + 1, cellY + 1, 97f, 28f);
                             g.SetColor(Graphics.GetColorOfRGB(247, 210, 147));
-                            g.DrawLine(cellX + 1, ((cellY + 1) + TYPE_CLERK_INFO_FROM_ALL) + 1, ((cellX + 1) + MENUSET_TOPINDEX) - 2, cellY + 30, 1f);
+                            g.DrawLine(cellX + 1, ((cellY + 1) + 28) + 1, ((cellX + 1) + 99) - 2, cellY + 30, 1f);
                             g.SetColor(Graphics.GetColorOfRGB(255, 252, 245));
                             g.FillRect(cellX + 2, cellY + 2, 96f, 14f);
                             g.SetColor(Graphics.GetColorOfRGB(254, 243, 233));
@@ -807,14 +807,14 @@ namespace form
                                 lvOffsetY = 3;
                                 lvOffsetX = -3;
                             }
-                            g.DrawString("Lv", (float)((cellX + TYPE_NEW_DISH_INFO) + lvOffsetX), (float)((cellY + 18) + lvOffsetY));
+                            g.DrawString("Lv", (float)((cellX + 70) + lvOffsetX), (float)((cellY + 18) + lvOffsetY));
                             if(bririlin.unity.util.Language.GetLanguageCode() == "zh-CN")
                             {
                                 bririlin.unity.ui.Font restoreFont = new bririlin.unity.ui.Font();
                                 restoreFont.SetSize(fontSize, true);
                                 g.SetFont(restoreFont);
                             }
-                            apdat_.DrawNumImage(g, 3, (long)entry[1], (cellX + TYPE_NEW_DISH_INFO) + 16, cellY + 17);
+                            apdat_.DrawNumImage(g, 3, (long)entry[1], (cellX + 70) + 16, cellY + 17);
                         }
                     }
                 }else{

@@ -31,13 +31,13 @@ namespace form
                 int compat = data.Menu.COMPATIBILITY_MENUFOOD[m.id_][food.id_];
                 if (this.page_ == 0)
                 {
-                    this.apdat_.DrawBox(g, 15, TYPE_AREA_START, 224, 194);
+                    this.apdat_.DrawBox(g, 15, 50, 224, 194);
                 }
                 int ox = 0;
                 int oy = 0;
                 if (this.page_ == 0)
                 {
-                    g.DrawImage(this.apdat_.resCom_.img[TYPE_STORE_NEWOPEN], 73f, 65f);
+                    g.DrawImage(this.apdat_.resCom_.img[73], 73f, 65f);
                     if (this.frame_ < anime_strenFinish[0])
                     {
                         g.DrawImage(this.apdat_.resCom_.img[112], 112f, 80f, m.icon_ % 15 * 16, m.icon_ / 15 * 16, 16, 16);
@@ -54,7 +54,7 @@ namespace form
                         else if (this.frame_ < TYPE_STORE_START)
                         {
                             int seek2 = (this.frame_ - 5 + 20) % 8 * 3 / 8;
-                            this.apdat_.DrawSeb(g, 120, TYPE_NEWGAME, this.apdat_.resCom_.seb[TYPE_JOB_CHANGE], this.apdat_.resCom_.img[TYPE_STORE_INFO_TOP], seek2);
+                            this.apdat_.DrawSeb(g, 120, 88, this.apdat_.resCom_.seb[66], this.apdat_.resCom_.img[84], seek2);
                         }
                     }
                     else
@@ -122,7 +122,7 @@ namespace form
                             {
                                 ofs = 0;
                             }
-                            this.apdat_.DrawSeb(g, 120, TYPE_STORE_NEWOPEN + ofs, this.apdat_.resCom_.seb[TYPE_JOB_MASTER], this.apdat_.resCom_.img[TYPE_MENUPROVIDE], setPlus);
+                            this.apdat_.DrawSeb(g, 120, 73 + ofs, this.apdat_.resCom_.seb[68], this.apdat_.resCom_.img[89], setPlus);
                         }
                     }
                     for (int i2 = 0; i2 < 3; i2++)
@@ -134,10 +134,10 @@ namespace form
                         g.SetColor(Graphics.GetColorOfRGB(191, 239, 243));
                         g.FillRect(so + 1, ofs + 1, 56f, 15f);
                         g.SetColor(Graphics.GetColorOfRGB(233, 233, 232));
-                        g.DrawLine(so + 1 + TYPE_FOODSEARCH_PLACE, ofs, so + 1 + TYPE_FOODSEARCH_PLACE, ofs + 15, 1f);
+                        g.DrawLine(so + 1 + 56, ofs, so + 1 + 56, ofs + 15, 1f);
                         g.SetColor(Graphics.GetColorOfRGB(233, 233, 232));
                         g.DrawLine(so + 1 + 128, ofs, so + 1 + 128, ofs + 15, 1f);
-                        g.SetColor(Graphics.GetColorOfRGB(238, 172, TYPE_JOB_CHANGE_SETSKILL));
+                        g.SetColor(Graphics.GetColorOfRGB(238, 172, 67));
                         g.FillRect(so + 1 + 128 + 1, ofs + 1, 57f, 15f);
                         g.SetColor(SC_WINDOW_BLUE);
                         if (MyFormBase.Jp())
@@ -184,11 +184,11 @@ namespace form
                     if (this.frame_ < anime_strenFinish[5])
                     {
                         graph_r = data.Menu.GetPriceGrade(m.GetMenuPrice());
-                        this.apdat_.DrawSeb(g, ox, oy + 12, this.apdat_.resCom_.seb[TYPE_MENUSTREN_FOODSELECT], this.apdat_.resCom_.img[TYPE_PAYSALARY_LIST], graph_r);
+                        this.apdat_.DrawSeb(g, ox, oy + 12, this.apdat_.resCom_.seb[43], this.apdat_.resCom_.img[55], graph_r);
                         graph_r = data.Menu.GetMenuPGrade(m.menu_taste_);
-                        this.apdat_.DrawSeb(g, ox, oy + 12 + 19, this.apdat_.resCom_.seb[TYPE_MENUSTREN_FOODSELECT], this.apdat_.resCom_.img[TYPE_PAYSALARY_LIST], graph_r);
+                        this.apdat_.DrawSeb(g, ox, oy + 12 + 19, this.apdat_.resCom_.seb[43], this.apdat_.resCom_.img[55], graph_r);
                         graph_r = data.Menu.GetMenuPGrade(m.menu_charm_);
-                        this.apdat_.DrawSeb(g, ox, oy + 12 + TYPE_MDEV_MENU_SELECT, this.apdat_.resCom_.seb[TYPE_MENUSTREN_FOODSELECT], this.apdat_.resCom_.img[TYPE_PAYSALARY_LIST], graph_r);
+                        this.apdat_.DrawSeb(g, ox, oy + 12 + 38, this.apdat_.resCom_.seb[43], this.apdat_.resCom_.img[55], graph_r);
                     }
                     else if (this.frame_ < anime_strenFinish[6])
                     {
@@ -197,44 +197,44 @@ namespace form
                         graph_r = data.Menu.GetPriceGrade(m.GetMenuPrice() + price_diff);
                         if (graph_r != data.Menu.GetPriceGrade(m.GetMenuPrice()))
                         {
-                            this.apdat_.DrawSeb(g, ox, oy + plus, this.apdat_.resCom_.seb[TYPE_MENUSTREN_FOODSELECT], this.apdat_.resCom_.img[TYPE_PAYSALARY_LIST], graph_r);
+                            this.apdat_.DrawSeb(g, ox, oy + plus, this.apdat_.resCom_.seb[43], this.apdat_.resCom_.img[55], graph_r);
                         }
                         else
                         {
-                            this.apdat_.DrawSeb(g, ox, oy + 12, this.apdat_.resCom_.seb[TYPE_MENUSTREN_FOODSELECT], this.apdat_.resCom_.img[TYPE_PAYSALARY_LIST], graph_r);
+                            this.apdat_.DrawSeb(g, ox, oy + 12, this.apdat_.resCom_.seb[43], this.apdat_.resCom_.img[55], graph_r);
                         }
                         g.PopClip();
                         g.ClipRect(ox - 10, oy + 19, 20f, 12f, true);
                         graph_r = data.Menu.GetMenuPGrade(m.menu_taste_ + taste_diff * 1000);
                         if (graph_r != data.Menu.GetMenuPGrade(m.menu_taste_))
                         {
-                            this.apdat_.DrawSeb(g, ox, oy + 19 + plus, this.apdat_.resCom_.seb[TYPE_MENUSTREN_FOODSELECT], this.apdat_.resCom_.img[TYPE_PAYSALARY_LIST], graph_r);
+                            this.apdat_.DrawSeb(g, ox, oy + 19 + plus, this.apdat_.resCom_.seb[43], this.apdat_.resCom_.img[55], graph_r);
                         }
                         else
                         {
-                            this.apdat_.DrawSeb(g, ox, oy + 19 + 12, this.apdat_.resCom_.seb[TYPE_MENUSTREN_FOODSELECT], this.apdat_.resCom_.img[TYPE_PAYSALARY_LIST], graph_r);
+                            this.apdat_.DrawSeb(g, ox, oy + 19 + 12, this.apdat_.resCom_.seb[43], this.apdat_.resCom_.img[55], graph_r);
                         }
                         g.PopClip();
-                        g.ClipRect(ox - 10, oy + TYPE_MDEV_MENU_SELECT, 20f, 12f, true);
+                        g.ClipRect(ox - 10, oy + 38, 20f, 12f, true);
                         graph_r = data.Menu.GetMenuPGrade(m.menu_charm_ + charm_diff * 1000);
                         if (graph_r != data.Menu.GetMenuPGrade(m.menu_charm_))
                         {
-                            this.apdat_.DrawSeb(g, ox, oy + TYPE_MDEV_MENU_SELECT + plus, this.apdat_.resCom_.seb[TYPE_MENUSTREN_FOODSELECT], this.apdat_.resCom_.img[TYPE_PAYSALARY_LIST], graph_r);
+                            this.apdat_.DrawSeb(g, ox, oy + 38 + plus, this.apdat_.resCom_.seb[43], this.apdat_.resCom_.img[55], graph_r);
                         }
                         else
                         {
-                            this.apdat_.DrawSeb(g, ox, oy + TYPE_MDEV_MENU_SELECT + 12, this.apdat_.resCom_.seb[TYPE_MENUSTREN_FOODSELECT], this.apdat_.resCom_.img[TYPE_PAYSALARY_LIST], graph_r);
+                            this.apdat_.DrawSeb(g, ox, oy + 38 + 12, this.apdat_.resCom_.seb[43], this.apdat_.resCom_.img[55], graph_r);
                         }
                         g.PopClip();
                     }
                     else
                     {
                         graph_r = data.Menu.GetPriceGrade(m.GetMenuPrice() + price_diff);
-                        this.apdat_.DrawSeb(g, ox, oy + 12, this.apdat_.resCom_.seb[TYPE_MENUSTREN_FOODSELECT], this.apdat_.resCom_.img[TYPE_PAYSALARY_LIST], graph_r);
+                        this.apdat_.DrawSeb(g, ox, oy + 12, this.apdat_.resCom_.seb[43], this.apdat_.resCom_.img[55], graph_r);
                         graph_r = data.Menu.GetMenuPGrade(m.menu_taste_ + taste_diff * 1000);
-                        this.apdat_.DrawSeb(g, ox, oy + 12 + 19, this.apdat_.resCom_.seb[TYPE_MENUSTREN_FOODSELECT], this.apdat_.resCom_.img[TYPE_PAYSALARY_LIST], graph_r);
+                        this.apdat_.DrawSeb(g, ox, oy + 12 + 19, this.apdat_.resCom_.seb[43], this.apdat_.resCom_.img[55], graph_r);
                         graph_r = data.Menu.GetMenuPGrade(m.menu_charm_ + charm_diff * 1000);
-                        this.apdat_.DrawSeb(g, ox, oy + 12 + TYPE_MDEV_MENU_SELECT, this.apdat_.resCom_.seb[TYPE_MENUSTREN_FOODSELECT], this.apdat_.resCom_.img[TYPE_PAYSALARY_LIST], graph_r);
+                        this.apdat_.DrawSeb(g, ox, oy + 12 + 38, this.apdat_.resCom_.seb[43], this.apdat_.resCom_.img[55], graph_r);
                     }
                     ox = base_x + 95;
                     oy = base_y + 19;
@@ -395,12 +395,12 @@ namespace form
                 }
                 else if (this.page_ == 1)
                 {
-                    this.apdat_.DrawBox(g, 14, TYPE_CLERK_LIST, 134, 186);
+                    this.apdat_.DrawBox(g, 14, 71, 134, 186);
                     ox = -2;
                     oy = 11;
                     this.DrawGraph_menuElement(g, ox, oy, data.PlayerData.mdev_graphParam1, data.PlayerData.mdev_graphParam2, this.frame2_);
-                    surface.GameView.AddTouch(g, TYPE_CLERK_SKILL_SELECT, 19, 129, this.apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 3, 851968, TouchOption.Create().Margin(TYPE_AREA_START, 30, 30, 30));
-                    this.apdat_.DrawBox(g, 136, TYPE_CLERK_LIST, 227, 186);
+                    surface.GameView.AddTouch(g, 32, 19, 129, this.apdat_.resCom_.seb[28], 3, 851968, TouchOption.Create().Margin(50, 30, 30, 30));
+                    this.apdat_.DrawBox(g, 136, 71, 227, 186);
                     ox = 144;
                     oy = TYPE_CHANGE_NOWSTOREINDEX;
                     int[] graph_value = data.PlayerData.menu_stren.v_param_;
@@ -408,7 +408,7 @@ namespace form
                     while (i3 < 8)
                     {
                         int sepposy = oy + 14 * i3;
-                        this.apdat_.DrawSeb(g, ox - 2, sepposy, this.apdat_.resCom_.seb[TYPE_FOODSEARCH_MAIN], this.apdat_.resCom_.img[TYPE_RECIPE_DICTIONARY], i3);
+                        this.apdat_.DrawSeb(g, ox - 2, sepposy, this.apdat_.resCom_.seb[57], this.apdat_.resCom_.img[82], i3);
                         g.SetColor(SC_WINDOW_BLACK);
                         int graph_c = 0;
                         if (data.PlayerData.mdev_graphParam2[i3] > data.PlayerData.mdev_graphParam1[i3])
@@ -423,7 +423,7 @@ namespace form
                         {
                             graph_c = 12;
                         }
-                        this.apdat_.DrawNumImage(g, graph_c, (long)graph_value[i3], ox + TYPE_MEDAL_GET, sepposy + 1, 0, 4);
+                        this.apdat_.DrawNumImage(g, graph_c, (long)graph_value[i3], ox + 77, sepposy + 1, 0, 4);
                         g.SetColor(Graphics.GetColorOfRGB(225, 222, 255));
                         g.DrawRect(ox - 6, sepposy - 1, 85f, 13f);
                         i3 = i3 + 1;
@@ -442,9 +442,9 @@ namespace form
             {
                 int padding_y = 1;
                 this.apdat_.DrawWindow(g, 217, 160 + padding_y, 0, MyFormBase.LT("食材 <0>/<1>", (this.page_ + 1) + "\t" + data.Menu.subwin_disp.Length));
-                surface.GameView.AddTouch(g, 1, TYPE_STORE_START - this.frame_ % 20 / 5, 8 + (240 - (160 + padding_y)) / 2 + 12, this.apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 3, 16);
-                surface.GameView.AddTouch(g, 1, 188 + this.frame_ % 20 / 5, 8 + (240 - (160 + padding_y)) / 2 + 12, this.apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 0, 18);
-                this.apdat_.DrawBox(g, 20, TYPE_STORE_EXTEND - padding_y / 2, 221, TYPE_STORE_EXTEND - padding_y / 2 + 106);
+                surface.GameView.AddTouch(g, 1, 49 - this.frame_ % 20 / 5, 8 + (240 - (160 + padding_y)) / 2 + 12, this.apdat_.resCom_.seb[28], 3, 16);
+                surface.GameView.AddTouch(g, 1, 188 + this.frame_ % 20 / 5, 8 + (240 - (160 + padding_y)) / 2 + 12, this.apdat_.resCom_.seb[28], 0, 18);
+                this.apdat_.DrawBox(g, 20, 75 - padding_y / 2, 221, 75 - padding_y / 2 + 106);
                 int plus_y = TYPE_STORE_MOVE - padding_y / 2;
                 g.SetColor(SC_WINDOW_BLACK);
                 g.DrawString(data.Menu.CATEGORY_F_NAME[data.Menu.subwin_categoryId[this.page_]], 30f, (float)plus_y, 1);
@@ -544,12 +544,12 @@ namespace form
                         g.SetColor(SC_WINDOW_BLACK);
                         if (MyFormBase.Jp())
                         {
-                            g.DrawString("食材を外す", (float)(ox + TYPE_MAPCHANGE), (float)(oy2 + 3));
+                            g.DrawString("食材を外す", (float)(ox + 23), (float)(oy2 + 3));
                         }
                         else
                         {
                             MyFormBase.PushFontSize(g, 10);
-                            g.DrawString("食材を外す", (float)(ox + TYPE_MAPCHANGE), (float)(oy2 + 3 + 1));
+                            g.DrawString("食材を外す", (float)(ox + 23), (float)(oy2 + 3 + 1));
                             MyFormBase.BackFontSize(g);
                         }
                     }
@@ -569,22 +569,22 @@ namespace form
                         }
                         if (MyFormBase.Jp())
                         {
-                            g.DrawString(food.name_, (float)(ox + TYPE_MAPCHANGE), (float)(oy2 + 3));
+                            g.DrawString(food.name_, (float)(ox + 23), (float)(oy2 + 3));
                         }
                         else
                         {
                             MyFormBase.PushFontSize(g, 10);
-                            g.DrawString(food.name_, (float)(ox + TYPE_MAPCHANGE), (float)(oy2 + 3 + 1));
+                            g.DrawString(food.name_, (float)(ox + 23), (float)(oy2 + 3 + 1));
                             MyFormBase.BackFontSize(g);
                         }
                         this.Draw_star(g, ox + 109, oy2 + 3, food.star_, 6);
                         g.DrawString(MyFormBase.LT("<0>個", (long)food.haveNum_), (float)(ox + 178), (float)(oy2 + 3), 4);
                         if (food.new_)
                         {
-                            g.DrawImage(this.apdat_.resCom_.img[TYPE_GET_MONEY], (float)(ox - 4), (float)(oy2 + 8));
+                            g.DrawImage(this.apdat_.resCom_.img[91], (float)(ox - 4), (float)(oy2 + 8));
                         }
                     }
-                    surface.GameView.AddTouch(g, 11, ox + 19, oy2 + 1, 163, 16, 131072 | i4, TouchOption.Create(16).Margin(TYPE_CLERK_MANAGER, TYPE_CLERK_MANAGER, 0, 0));
+                    surface.GameView.AddTouch(g, 11, ox + 19, oy2 + 1, 163, 16, 131072 | i4, TouchOption.Create(16).Margin(29, 29, 0, 0));
                 }
                 ox = 30;
                 plus_y = TYPE_GET_MONEY - padding_y / 2;
@@ -596,15 +596,15 @@ namespace form
                 {
                     TouchOption go = TouchOption.Create();
                     TouchOption go2 = TouchOption.Create();
-                    surface.GameView.AddTouch(g, 2, ox - TYPE_GUEST_INFO_FROM_G - 5, plus_y, TYPE_NEW_DISH_INFO, 30, 1376456, go);
-                    surface.GameView.AddTouch(g, 2, ox - TYPE_GUEST_INFO_FROM_G - 5, plus_y + upArrowHei, TYPE_NEW_DISH_INFO, 30, 1376456, go2);
+                    surface.GameView.AddTouch(g, 2, ox - 25 - 5, plus_y, 70, 30, 1376456, go);
+                    surface.GameView.AddTouch(g, 2, ox - 25 - 5, plus_y + upArrowHei, 70, 30, 1376456, go2);
                 }
                 else
                 {
                     TouchOption go3 = TouchOption.Create();
                     TouchOption go4 = TouchOption.Create();
-                    surface.GameView.AddTouch(g, TYPE_CLERK_ALL, ox, plus_y + TYPE_MENU_DEVELOP_FINISH, this.apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 0, 17, go3.Margin(TYPE_MDEV_CLERK_SELECT, TYPE_MDEV_CLERK_SELECT, TYPE_LEADER_STUDY, 0));
-                    surface.GameView.AddTouch(g, TYPE_CLERK_ALL, ox, plus_y + upArrowHei - TYPE_MAPCHANGE, this.apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 1, 19, go4.Margin(TYPE_MDEV_CLERK_SELECT, TYPE_MDEV_CLERK_SELECT, -15, 60));
+                    surface.GameView.AddTouch(g, 33, ox, plus_y + 37, this.apdat_.resCom_.seb[28], 0, 17, go3.Margin(40, 40, 45, 0));
+                    surface.GameView.AddTouch(g, 33, ox, plus_y + upArrowHei - 23, this.apdat_.resCom_.seb[28], 1, 19, go4.Margin(40, 40, -15, 60));
                 }
                 int fi2 = ((java.lang.JInteger)data.Menu.subwin_disp[this.page_].ElementAt(this.select_)).IntValue();
                 if (fi2 != -1)
@@ -616,7 +616,7 @@ namespace form
             else if (this.type_ == TYPE_MDEV_CLERK_SELECT)
             {
                 this.apdat_.DrawWindow(g, 217, 185, 0, "シェフ選択");
-                this.apdat_.DrawBox(g, 20, TYPE_SETLAYOUT, 221, 168);
+                this.apdat_.DrawBox(g, 20, 62, 221, 168);
                 this.apdat_.DrawBox(g, 20, 170, 221, 211);
                 int ox;
                 int oy = 60;
@@ -658,7 +658,7 @@ namespace form
                     g.SetColor(Graphics.GetColorOfRGB(191, 239, 243));
                     g.FillRect(sox + 1, soy + 1, 40f, 15f);
                     g.SetColor(Graphics.GetColorOfRGB(233, 233, 232));
-                    g.DrawLine(sox + 1 + TYPE_MDEV_CLERK_SELECT, soy, sox + 1 + TYPE_MDEV_CLERK_SELECT, soy + 15, 1f);
+                    g.DrawLine(sox + 1 + 40, soy, sox + 1 + 40, soy + 15, 1f);
                     g.SetColor(SC_WINDOW_BLUE);
                     if (MyFormBase.Jp())
                     {
@@ -679,10 +679,10 @@ namespace form
                     {
                         xx = game.GameUtil.RateConvert(clerk_v[2], 0, 999, 0, TYPE_STORE_START, true);
                     }
-                    g.SetColor(Graphics.GetColorOfRGB(133, 214, TYPE_RECIPE_GET));
-                    g.FillRect(sox + TYPE_MENU_SELECT, soy + 1, xx, 15f);
-                    g.SetColor(Graphics.GetColorOfRGB(TYPE_MENU_EXPLAIN, TYPE_TVNEWS, TYPE_TVNEWS));
-                    g.DrawString(string.Empty + clerk_v[i6 + 2], (float)(sox + TYPE_JOB_MASTER), (float)(soy + 3), 2);
+                    g.SetColor(Graphics.GetColorOfRGB(133, 214, 81));
+                    g.FillRect(sox + 42, soy + 1, xx, 15f);
+                    g.SetColor(Graphics.GetColorOfRGB(92, 51, 51));
+                    g.DrawString(string.Empty + clerk_v[i6 + 2], (float)(sox + 68), (float)(soy + 3), 2);
                 }
                 ox = TYPE_GUEST_INFO;
                 oy = TYPE_CLERK_JOBOFFER;
@@ -703,7 +703,7 @@ namespace form
                         g.SetColor(SC_WINDOW_SELECT);
                         g.FillRect(ox, row_y, 190f, 16f);
                     }
-                    surface.GameView.AddTouch(g, 11, ox, row_y, 190, 16, 131072 | i8, TouchOption.Create(16).Margin(TYPE_CLERK_MANAGER, TYPE_CLERK_MANAGER, 0, 0));
+                    surface.GameView.AddTouch(g, 11, ox, row_y, 190, 16, 131072 | i8, TouchOption.Create(16).Margin(29, 29, 0, 0));
                     int clerk_temp_id = ((java.lang.JInteger)data.Menu.subwin_disp[0].ElementAt(i8)).IntValue();
                     data.ClerkData temp_clerk = this.apdat_.clerkData_[clerk_temp_id];
                     g.ClipRect(ox + 3, row_y, 16f, 16f, true);
@@ -712,12 +712,12 @@ namespace form
                     g.SetColor(SC_WINDOW_BLACK);
                     if (MyFormBase.Jp())
                     {
-                        g.DrawString(temp_clerk.name_, (float)(ox + TYPE_GUEST_INFO_FROM_G), (float)(row_y + 2));
+                        g.DrawString(temp_clerk.name_, (float)(ox + 25), (float)(row_y + 2));
                     }
                     else
                     {
                         MyFormBase.PushFontSize(g, 10);
-                        g.DrawString(temp_clerk.name_, (float)(ox + TYPE_GUEST_INFO_FROM_G - 2), (float)(row_y + 2 + 1));
+                        g.DrawString(temp_clerk.name_, (float)(ox + 25 - 2), (float)(row_y + 2 + 1));
                         MyFormBase.BackFontSize(g);
                     }
                     this.apdat_.DrawNumImage(g, 6, (long)temp_clerk.study_num_, ox + 125, row_y + 5, 0, 4);
@@ -737,21 +737,21 @@ namespace form
                 {
                     TouchOption t1 = TouchOption.Create(2);
                     TouchOption t2 = TouchOption.Create(2);
-                    surface.GameView.AddTouch(g, 2, ox - TYPE_GUEST_INFO_FROM_G - 5, oy, TYPE_NEW_DISH_INFO, 30, 1376456, t1);
-                    surface.GameView.AddTouch(g, 2, ox - TYPE_GUEST_INFO_FROM_G - 5, oy + upArrowHei - 30, TYPE_NEW_DISH_INFO, 60, 1376456, t2);
+                    surface.GameView.AddTouch(g, 2, ox - 25 - 5, oy, 70, 30, 1376456, t1);
+                    surface.GameView.AddTouch(g, 2, ox - 25 - 5, oy + upArrowHei - 30, 70, 60, 1376456, t2);
                 }
                 else
                 {
                     TouchOption t1 = TouchOption.Create(2);
                     TouchOption t2 = TouchOption.Create(2);
-                    surface.GameView.AddTouch(g, TYPE_CLERK_ALL, ox, oy + TYPE_MENU_DEVELOP_FINISH, this.apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 0, 17, t1.Margin(TYPE_MDEV_CLERK_SELECT, TYPE_MDEV_CLERK_SELECT, TYPE_LEADER_STUDY, 0));
-                    surface.GameView.AddTouch(g, TYPE_CLERK_ALL, ox, oy + upArrowHei - TYPE_MAPCHANGE, this.apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 1, 19, t2.Margin(TYPE_MDEV_CLERK_SELECT, TYPE_MDEV_CLERK_SELECT, 15, 60));
+                    surface.GameView.AddTouch(g, 33, ox, oy + 37, this.apdat_.resCom_.seb[28], 0, 17, t1.Margin(40, 40, 45, 0));
+                    surface.GameView.AddTouch(g, 33, ox, oy + upArrowHei - 23, this.apdat_.resCom_.seb[28], 1, 19, t2.Margin(40, 40, 15, 60));
                 }
             }
             else if ((this.type_ == TYPE_MENU_SET) || (this.type_ == TYPE_GUESTOLDER_MENUSELECT))
             {
                 this.apdat_.DrawWindow(g, 228, 200, 0, "店内メニュー");
-                this.apdat_.DrawBox(g, 9, TYPE_PAYSALARY_LIST, 231, 174);
+                this.apdat_.DrawBox(g, 9, 55, 231, 174);
                 this.apdat_.DrawBox(g, 9, 176, 231, 217);
                 int base_x;
                 int base_y = TYPE_TVNEWS;
@@ -762,15 +762,15 @@ namespace form
                 }
                 else if (this.page_ == 0)
                 {
-                    surface.GameView.AddTouch(g, 10, TYPE_AREA_START, base_y, 140, 16, 917603);
+                    surface.GameView.AddTouch(g, 10, 50, base_y, 140, 16, 917603);
                 }
                 int cell_x;
                 int cell_y;
                 if ((this.p_data.nowStoreNum >= 2) && (this.page_ == 0))
                 {
                     int margin2 = this.p_data.nowStoreNum;
-                    surface.GameView.AddTouch(g, TYPE_CLERK_SKILL_SELECT, TYPE_MDEV_MENU_SELECT, TYPE_FOODSEARCH_MAIN, this.apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 3, 1310720 | (data.Menu.menuSet_storeIndex - 1 + margin2) % margin2, TouchOption.Create().Margin(TYPE_AREA_START, 30, 30, 30));
-                    surface.GameView.AddTouch(g, TYPE_CLERK_SKILL_SELECT, 199, TYPE_FOODSEARCH_MAIN, this.apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 0, 1310720 | (data.Menu.menuSet_storeIndex + 1 + margin2) % margin2, TouchOption.Create().Margin(30, TYPE_AREA_START, 30, 30));
+                    surface.GameView.AddTouch(g, 32, 38, 57, this.apdat_.resCom_.seb[28], 3, 1310720 | (data.Menu.menuSet_storeIndex - 1 + margin2) % margin2, TouchOption.Create().Margin(50, 30, 30, 30));
+                    surface.GameView.AddTouch(g, 32, 199, 57, this.apdat_.resCom_.seb[28], 0, 1310720 | (data.Menu.menuSet_storeIndex + 1 + margin2) % margin2, TouchOption.Create().Margin(30, 50, 30, 30));
                 }
                 g.SetColor(SC_WINDOW_BLACK);
                 if (MyFormBase.Jp())
@@ -801,11 +801,11 @@ namespace form
                         {
                             int menu_set_margin_r = 10;
                             int menu_set_margin_b = 10;
-                            surface.GameView.AddTouch(g, TYPE_CLERK_INFO_FROM_MAIN, cell_x - menu_set_margin_r / 2, cell_y - menu_set_margin_b / 2, TYPE_GET_NEWMENU + menu_set_margin_r, TYPE_CLERK_INFO_FROM_MAIN + menu_set_margin_b, 917504 | i9);
+                            surface.GameView.AddTouch(g, 27, cell_x - menu_set_margin_r / 2, cell_y - menu_set_margin_b / 2, 65 + menu_set_margin_r, 27 + menu_set_margin_b, 917504 | i9);
                         }
                         else
                         {
-                            surface.GameView.AddTouch(g, 10, cell_x, cell_y, TYPE_GET_NEWMENU, TYPE_CLERK_INFO_FROM_MAIN, 917504 | i9, TouchOption.Create(16).Margin(10, 10, 0, 0));
+                            surface.GameView.AddTouch(g, 10, cell_x, cell_y, 65, 27, 917504 | i9, TouchOption.Create(16).Margin(10, 10, 0, 0));
                         }
                     }
                     if (menu_set[i9] == MENUSET_TOPINDEX)
@@ -827,16 +827,16 @@ namespace form
                         this.Draw_star(g, cell_x + TYPE_CLERK_INFO_FROM_MAIN, cell_y + 3, menu.rank_, 6);
                         if (MyFormBase.Jp())
                         {
-                            this.apdat_.DrawNumImageComma(g, 14, menu.GetMenuPrice(), cell_x + TYPE_PAYSALARY, cell_y + 17, 0, 0, 4);
-                            this.apdat_.DrawSeb(g, cell_x + TYPE_PAYSALARY, cell_y + 17, this.apdat_.resCom_.seb[14], this.apdat_.resCom_.img[20], 12);
+                            this.apdat_.DrawNumImageComma(g, 14, menu.GetMenuPrice(), cell_x + 54, cell_y + 17, 0, 0, 4);
+                            this.apdat_.DrawSeb(g, cell_x + 54, cell_y + 17, this.apdat_.resCom_.seb[14], this.apdat_.resCom_.img[20], 12);
                         }
                         else
                         {
-                            this.apdat_.DrawMoney_en(g, 14, (long)menu.GetMenuPrice(), cell_x + TYPE_PAYSALARY + 8, cell_y + 17, 0, 0, 4);
+                            this.apdat_.DrawMoney_en(g, 14, (long)menu.GetMenuPrice(), cell_x + 54 + 8, cell_y + 17, 0, 0, 4);
                         }
                         if (menu.new_)
                         {
-                            g.DrawImage(this.apdat_.resCom_.img[TYPE_GET_MONEY], (float)(cell_x + 3), (float)(cell_y + 13));
+                            g.DrawImage(this.apdat_.resCom_.img[91], (float)(cell_x + 3), (float)(cell_y + 13));
                         }
                     }
                     i9 = i9 + 1;
@@ -866,7 +866,7 @@ namespace form
                         base_y = 193;
                         g.DrawImage(this.apdat_.resCom_.img[112], (float)base_x, (float)base_y, menu.icon_ % 15 * 16, menu.icon_ / 15 * 16, 16, 16);
                         g.SetColor(SC_WINDOW_BLACK);
-                        g.DrawString(menu.name_, (float)(base_x + TYPE_GUEST_INFO), (float)(base_y + 2));
+                        g.DrawString(menu.name_, (float)(base_x + 24), (float)(base_y + 2));
                         g.SetColor(SC_WINDOW_BLUE);
                         if (MyFormBase.Jp())
                         {
@@ -882,9 +882,9 @@ namespace form
                             MyFormBase.BackFontSize(g);
                         }
                         int get_taste_charm = data.Menu.GetMenuPGrade(menu.menu_taste_);
-                        this.apdat_.DrawSeb(g, 110, 223, this.apdat_.resCom_.seb[TYPE_MENUSTREN_FOODSELECT], this.apdat_.resCom_.img[TYPE_PAYSALARY_LIST], get_taste_charm);
+                        this.apdat_.DrawSeb(g, 110, 223, this.apdat_.resCom_.seb[43], this.apdat_.resCom_.img[55], get_taste_charm);
                         get_taste_charm = data.Menu.GetMenuPGrade(menu.menu_charm_);
-                        this.apdat_.DrawSeb(g, 197, 223, this.apdat_.resCom_.seb[TYPE_MENUSTREN_FOODSELECT], this.apdat_.resCom_.img[TYPE_PAYSALARY_LIST], get_taste_charm);
+                        this.apdat_.DrawSeb(g, 197, 223, this.apdat_.resCom_.seb[43], this.apdat_.resCom_.img[55], get_taste_charm);
                     }
                 }
                 if (this.page_ == 1)
@@ -906,26 +906,26 @@ namespace form
                         "入れ替え",
                         "能力を見る"
                     };
-                    g.SetColor(Graphics.GetColorOfRGB(122, 104, TYPE_MENU_EXPLAIN));
+                    g.SetColor(Graphics.GetColorOfRGB(122, 104, 92));
                     g.DrawRect(o_x, o_y, h, plus * 3 + 1);
                     int i10 = 0;
                     while (i10 < str.Length)
                     {
                         int st_y = o_y + plus * i10;
-                        g.SetColor(Graphics.GetColorOfRGB(97, TYPE_MENUSTREN_UP, 12));
+                        g.SetColor(Graphics.GetColorOfRGB(97, 44, 12));
                         g.DrawRect(o_x + 1, st_y + 1, h - 2, plus - 1);
                         if (i10 == this.select_)
                         {
-                            g.SetColor(Graphics.GetColorOfRGB(255, TYPE_JOB_CHANGE_SETSKILL, 120));
+                            g.SetColor(Graphics.GetColorOfRGB(255, 67, 120));
                         }
                         else
                         {
-                            g.SetColor(Graphics.GetColorOfRGB(127, TYPE_FOODSEARCH_PLACE, TYPE_LEADER_STUDY2));
+                            g.SetColor(Graphics.GetColorOfRGB(127, 56, 46));
                         }
                         g.FillRect(o_x + 2, st_y + 2, h - 3, plus - 2);
                         int stepnowarea = TYPE_PUMPKIN;
                         int stepv2 = TYPE_MDEV_CLERK_SELECT;
-                        surface.GameView.AddTouch(g, TYPE_CLERK_INFO_FROM_MAIN, o_x + 2 - stepnowarea / 2, st_y + 2 - stepv2 / 2, h - 3 + stepnowarea, plus - 2 + stepv2, 131072 | i10);
+                        surface.GameView.AddTouch(g, 27, o_x + 2 - stepnowarea / 2, st_y + 2 - stepv2 / 2, h - 3 + stepnowarea, plus - 2 + stepv2, 131072 | i10);
                         g.SetColor(SC_WINDOW_WHITE);
                         g.DrawString(str[i10], (float)(o_x + (h / 2 + 1)), (float)(st_y + (plus - 12) / 2 + 1), 2);
                         if (i10 == this.select_)
@@ -940,7 +940,7 @@ namespace form
             else if (this.type_ == TYPE_LEADER_STUDY)
             {
                 this.apdat_.DrawWindow(g, 228, 200, 0, "経営計画");
-                this.apdat_.DrawBox(g, 9, TYPE_FOODSEARCH_PLACE, 227, 217);
+                this.apdat_.DrawBox(g, 9, 56, 227, 217);
                 g.SetColor(SC_WINDOW_BLACK);
                 g.DrawString("経営計画を指示", 120f, 53f, 2);
                 int ofsx = 20;
@@ -961,23 +961,23 @@ namespace form
                     int py = ofsy + TYPE_TVNEWS * i11;
                     if (m2 != null)
                     {
-                        g.DrawImage(this.apdat_.resCom_.img[TYPE_GUESTOLDER_MENUSELECT], (float)(px + 14), (float)(py + 14), m2.icon_ % 6 * 20, m2.icon_ / 6 * 20, 20, 20);
+                        g.DrawImage(this.apdat_.resCom_.img[79], (float)(px + 14), (float)(py + 14), m2.icon_ % 6 * 20, m2.icon_ / 6 * 20, 20, 20);
                     }
                     g.SetColor(Graphics.GetColorOfRGB(242, 221, 225));
-                    g.DrawLine(12f, py + TYPE_STORE_START, 225f, py + TYPE_STORE_START, 1f);
+                    g.DrawLine(12f, py + 49, 225f, py + 49, 1f);
                     g.SetColor(Graphics.GetColorOfRGB(242, 221, 225));
                     if (m2 != null)
                     {
-                        g.DrawString(m2.name_, (float)(px + TYPE_GUEST_INFO), (float)(py + TYPE_MENU_INFO), 2);
+                        g.DrawString(m2.name_, (float)(px + 24), (float)(py + 34), 2);
                     }
                     else
                     {
-                        g.DrawString("設定なし", (float)(px + TYPE_GUEST_INFO), (float)(py + TYPE_MENU_INFO), 2);
+                        g.DrawString("設定なし", (float)(px + 24), (float)(py + 34), 2);
                     }
                     if (i11 == this.select_)
                     {
                         g.SetColor(SC_WINDOW_SELECT);
-                        g.FillRect(px + TYPE_FOODSEARCH_LIST, py, 143f, 17f);
+                        g.FillRect(px + 58, py, 143f, 17f);
                     }
                     if (m2 != null)
                     {
@@ -992,19 +992,19 @@ namespace form
                     g.SetColor(SC_WINDOW_BLACK);
                     if (m2 != null)
                     {
-                        g.DrawString("実施中のこり", (float)(px + TYPE_MEDAL_GET), (float)(py + 19));
+                        g.DrawString("実施中のこり", (float)(px + 77), (float)(py + 19));
                         int tmp_hour = m2.acting_cnt / 10800 + 1;
                         g.DrawString(MyFormBase.LT("<0>日", (long)tmp_hour), (float)(px + 191), (float)(py + 19), 4);
                     }
                     g.SetColor(SC_WINDOW_BLACK);
-                    g.DrawString("担当", (float)(px + TYPE_MEDAL_GET), (float)(py + TYPE_MENU_GRAPH));
-                    g.DrawString(MyFormBase.LT("<0>号店", (long)(i11 + 1)), (float)(px + 119), (float)(py + TYPE_MENU_GRAPH));
+                    g.DrawString("担当", (float)(px + 77), (float)(py + 35));
+                    g.DrawString(MyFormBase.LT("<0>号店", (long)(i11 + 1)), (float)(px + 119), (float)(py + 35));
                 }
             }
             else if (this.type_ == TYPE_LEADER_STUDY2)
             {
                 this.apdat_.DrawWindow(g, 228, 200, 0, "経営計画");
-                this.apdat_.DrawBox(g, 9, TYPE_PAYSALARY, 227, 176);
+                this.apdat_.DrawBox(g, 9, 54, 227, 176);
                 this.apdat_.DrawBox(g, 9, 178, 227, 216);
                 if (this.ary1.Size() == 0)
                 {
@@ -1027,7 +1027,7 @@ namespace form
                     data.ManagePlan m3 = (data.ManagePlan)this.ary1.ElementAt(i12);
                     int tmp_x = tmp_space;
                     int tmp_y2 = tmp_y + 22 * tmpi;
-                    g.DrawImage(this.apdat_.resCom_.img[TYPE_GUESTOLDER_MENUSELECT], (float)tmp_space, (float)tmp_y2, m3.icon_ % 6 * 20, m3.icon_ / 6 * 20, 20, 20);
+                    g.DrawImage(this.apdat_.resCom_.img[79], (float)tmp_space, (float)tmp_y2, m3.icon_ % 6 * 20, m3.icon_ / 6 * 20, 20, 20);
                     if (this.select_ == i12)
                     {
                         g.SetColor(SC_WINDOW_SELECT);
@@ -1098,10 +1098,10 @@ namespace form
                     MyFormBase.BackFontSize(g);
                     if (m3.new_)
                     {
-                        g.DrawImage(this.apdat_.resCom_.img[TYPE_GET_MONEY], (float)(tmp_x - 2), (float)(tmp_y2 + 9));
+                        g.DrawImage(this.apdat_.resCom_.img[91], (float)(tmp_x - 2), (float)(tmp_y2 + 9));
                     }
                 }
-                this.apdat_.DrawVerticalScroll2(g, 228, TYPE_JOB_CHANGE_SETSKILL, 4, 121, this.scrollValue_, this.ary1.Size() - 1, 5);
+                this.apdat_.DrawVerticalScroll2(g, 228, 67, 4, 121, this.scrollValue_, this.ary1.Size() - 1, 5);
                 g.SetColor(SC_WINDOW_BLACK);
                 if (MyFormBase.Jp())
                 {
@@ -1191,7 +1191,7 @@ namespace form
                     g.DrawLine(121f, tmpy2, 218f, tmpy2, 1f);
                     g.DrawLine(121f, tmpy2 + 17, 218f, tmpy2 + 17, 1f);
                     g.DrawLine(180f, tmpy2, 180f, tmpy2 + 17 - 1, 1f);
-                    this.apdat_.DrawSeb(g, 124, tmpy2 + 1, this.apdat_.resCom_.seb[TYPE_GET_TABLE], this.apdat_.resCom_.img[TYPE_MEDAL_GET], gen_ary[i13]);
+                    this.apdat_.DrawSeb(g, 124, tmpy2 + 1, this.apdat_.resCom_.seb[63], this.apdat_.resCom_.img[77], gen_ary[i13]);
                     g.SetColor(SC_WINDOW_BLACK);
                     if (MyFormBase.Jp())
                     {
@@ -2005,7 +2005,7 @@ namespace form
             for (int i = 0; i < data.Menu.V_PARAM_NUM; i++)
             {
                 int y = 96 + 14 * i;
-                apdat_.DrawSeb(g, 142, y, apdat_.resCom_.seb[TYPE_FOODSEARCH_MAIN], apdat_.resCom_.img[TYPE_RECIPE_DICTIONARY], i);
+                apdat_.DrawSeb(g, 142, y, apdat_.resCom_.seb[57], apdat_.resCom_.img[82], i);
                 apdat_.DrawNumImage(g, 14, values[i], 221, y + 1, 0, 4);
             }
         }
@@ -2092,7 +2092,7 @@ namespace form
                 }
                 if (menu.new_)
                 {
-                    g.DrawImage(apdat_.resCom_.img[TYPE_GET_MONEY], 17, y + 9);
+                    g.DrawImage(apdat_.resCom_.img[91], 17, y + 9);
                 }
             }
             apdat_.DrawVerticalScroll2(g, 220, 63, 4, 122, scrollValue_, num - 1, 6);

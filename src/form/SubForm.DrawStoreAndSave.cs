@@ -29,12 +29,12 @@ public partial class SubForm : MyFormBase{
             //-----------------------
             // 背景
             //-----------------------
-            apdat_.DrawBox(g,12,TYPE_STORE_POPULAR, 228,12+16*10);//customframe
+            apdat_.DrawBox(g,12,87, 228,12+16*10);//customframe
             //矢印
             surface.GameView.AddTouch(
-                g, 1, TYPE_STORE_START - frame_ % 20 / 5, TYPE_NEW_DISH_INFO, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 3, 16);
+                g, 1, 49 - frame_ % 20 / 5, 70, apdat_.resCom_.seb[28], 3, 16);
             surface.GameView.AddTouch(
-                g, 1, 162 + 26 + frame_ % 20 / 5, TYPE_NEW_DISH_INFO, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 0, 18);
+                g, 1, 162 + 26 + frame_ % 20 / 5, 70, apdat_.resCom_.seb[28], 0, 18);
             surface.GameView.AddTouch(2, TouchOption.Create(2));
 
             int xx, yy, x, y;
@@ -55,7 +55,7 @@ public partial class SubForm : MyFormBase{
             //タイトル
             PushFontSize(g, 10);
 
-            y = TYPE_RECIPE_GET;
+            y = 81;
             string title = LT("<0>の作り方", de_menu.name_);
             int title_width = 18 + font.StringWidth(title);
             g.DrawImage(apdat_.resCom_.img[112], 120 - title_width / 2,
@@ -70,11 +70,11 @@ public partial class SubForm : MyFormBase{
             {   //すでに見つけているかどうか
                 if (Jp())
                 {
-                    g.DrawImage(apdat_.resCom_.img[TYPE_GET_MONEY], 28, y + 3);
+                    g.DrawImage(apdat_.resCom_.img[91], 28, y + 3);
                 }
                 else
                 {
-                    g.DrawImage(apdat_.resCom_.img[TYPE_GET_MONEY], 120 - title_width / 2 - TYPE_CLERK_INFO, y + 3);
+                    g.DrawImage(apdat_.resCom_.img[91], 120 - title_width / 2 - 26, y + 3);
                 }
             }
 
@@ -84,7 +84,7 @@ public partial class SubForm : MyFormBase{
             y = 109;
             for (int i = 0; i < 3; i++)
             {
-                yy = y + TYPE_GUEST_INFO_FROM_G * i;
+                yy = y + 25 * i;
                 if (i == 1)
                 {
                     if (foodA == null) { continue; }
@@ -96,7 +96,7 @@ public partial class SubForm : MyFormBase{
 
                 if (i != 0)
                 {
-                    apdat_.DrawSeb(g, xx + 4, yy + 15 - TYPE_GUEST_INFO_FROM_G, apdat_.resCom_.seb[6], apdat_.resCom_.img[13], 14);
+                    apdat_.DrawSeb(g, xx + 4, yy + 15 - 25, apdat_.resCom_.seb[6], apdat_.resCom_.img[13], 14);
                 }
 
                 bool have = false;
@@ -237,37 +237,37 @@ public partial class SubForm : MyFormBase{
             int s_num = p_data.nowStoreNum + 1;
 
             apdat_.DrawWindow(g, 221, 160 + 16, 0, LT("店舗情報 <0>/<1>", (page_ + 1) + "\t" + s_num));
-            apdat_.DrawBox(g, 16, TYPE_JOB_CHANGE_SETSKILL, 223, 188);
+            apdat_.DrawBox(g, 16, 67, 223, 188);
 
             surface.GameView.AddTouch(
-                 g, 1, TYPE_STORE_START - frame_ % 20 / 5, TYPE_TVNEWS, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 3, 16);
+                 g, 1, 49 - frame_ % 20 / 5, 51, apdat_.resCom_.seb[28], 3, 16);
             surface.GameView.AddTouch(
-                g, 1, 162 + 26 + frame_ % 20 / 5, TYPE_TVNEWS, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 0, 18);
+                g, 1, 162 + 26 + frame_ % 20 / 5, 51, apdat_.resCom_.seb[28], 0, 18);
 
             if (select_ == 0 && page_ != 0)
             {
                 Draw_storePopularBar(g, page_ - 1);
-                apdat_.DrawVerticalScroll2(g, 224, TYPE_GUESTOLDER_MENUSELECT, 4, 122, select_, max - 1, 1);
+                apdat_.DrawVerticalScroll2(g, 224, 79, 4, 122, select_, max - 1, 1);
                 return;
             }
             else if (select_ == 1)
             {
                 if (page_ == 0) { Draw_storeIncomeGraph(g, -1); }
                 else { Draw_storeIncomeGraph(g, page_ - 1); }
-                apdat_.DrawVerticalScroll2(g, 224, TYPE_GUESTOLDER_MENUSELECT, 4, 122, select_, max - 1, 1);
+                apdat_.DrawVerticalScroll2(g, 224, 79, 4, 122, select_, max - 1, 1);
                 return;
             }
             else if (select_ == 2 || select_ == 3)
             {
                 Draw_storeReport(g);
-                apdat_.DrawVerticalScroll2(g, 224, TYPE_GUESTOLDER_MENUSELECT, 4, 122, select_, max - 1, 1);
+                apdat_.DrawVerticalScroll2(g, 224, 79, 4, 122, select_, max - 1, 1);
                 return;
             }
 
 
             //全店舗
             int x = 0, y = 0;
-            y = TYPE_GET_GUEST;
+            y = 64;
             g.SetColor(SC_WINDOW_BLACK);
             if (Jp())
             {
@@ -308,8 +308,8 @@ public partial class SubForm : MyFormBase{
             g.PopClip();
 
             //創業
-            x = TYPE_MAPCHANGE;
-            y = TYPE_STORE_POPULAR;
+            x = 23;
+            y = 87;
             g.SetColor(SC_WINDOW_BLACK);
             g.DrawString(LT("創業 <0>年", apdat_.save_.ints[1] + 1), 120, y, 2);
 
@@ -393,7 +393,7 @@ public partial class SubForm : MyFormBase{
                 BackFontSize(g);
             }
 
-            apdat_.DrawVerticalScroll2(g, 224, TYPE_GUESTOLDER_MENUSELECT, 4, 122, select_, max - 1, 1);
+            apdat_.DrawVerticalScroll2(g, 224, 79, 4, 122, select_, max - 1, 1);
         }
         #endregion
 
@@ -405,17 +405,17 @@ public partial class SubForm : MyFormBase{
         else if (type_ == TYPE_CLERK_ALL)
         {
             apdat_.DrawWindow(g, 217, 159 + 16, 0, LT("店員一覧 <0>/4", (page_ + 1)));
-            apdat_.DrawBox(g, 20, TYPE_NEW_DISH, 221, 205);//customframe
+            apdat_.DrawBox(g, 20, 69, 221, 205);//customframe
 
             //指標
             surface.GameView.AddTouch(
-                g, 1, TYPE_STORE_START - frame_ % 20 / 5, TYPE_AREA_INFO, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 3, 16);
+                g, 1, 49 - frame_ % 20 / 5, 52, apdat_.resCom_.seb[28], 3, 16);
             surface.GameView.AddTouch(
-                g, 1, 162 + 26 + frame_ % 20 / 5, TYPE_AREA_INFO, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 0, 18);
+                g, 1, 162 + 26 + frame_ % 20 / 5, 52, apdat_.resCom_.seb[28], 0, 18);
             int xx, y, yy;
             int x_offset= 0;
             //タイトル
-            y = TYPE_JOB_CHANGE_SETSKILL;
+            y = 67;
             g.SetColor(SC_WINDOW_BLACK);
             if (page_ == 0)
             {
@@ -525,7 +525,7 @@ public partial class SubForm : MyFormBase{
 
             //基本データ
             xx = TYPE_GUEST_INFO;
-            y = TYPE_GUEST_STOREEVA;
+            y = 85;
             for (int i = scrollValue_; i < p_data.clerks.Size(); i++)
             {
                 int diff_i = i - scrollValue_;
@@ -556,7 +556,7 @@ public partial class SubForm : MyFormBase{
 
                     if (Jp())
                     {
-                        g.DrawString(clerk.name_, xx + TYPE_GUEST_INFO_FROM_G, yy + 2);
+                        g.DrawString(clerk.name_, xx + 25, yy + 2);
                         apdat_.DrawNumImage(g, 6, data[2], xx + 121, yy + 4, 0, 4);
                         apdat_.DrawNumImage(g, 6, data[3], xx + 173, yy + 4, 0, 4);
 
@@ -565,7 +565,7 @@ public partial class SubForm : MyFormBase{
                     {
                         x_offset = 1;
                         PushFontSize(g, 10);
-                        g.DrawString(clerk.name_, xx + TYPE_GUEST_INFO_FROM_G, yy + 2+x_offset);
+                        g.DrawString(clerk.name_, xx + 25, yy + 2+x_offset);
                         BackFontSize(g);
                         apdat_.DrawNumImage(g, 6, data[2], xx + 121 + 10, yy + 4, 0, 4);
                         apdat_.DrawNumImage(g, 6, data[3], xx + 173 + 8, yy + 4, 0, 4);
@@ -576,15 +576,15 @@ public partial class SubForm : MyFormBase{
                 {
                     if (Jp())
                     {
-                        apdat_.DrawNumImage(g, 6, data[0], xx + TYPE_STORE_START, yy + 4, 0, 4);
-                        apdat_.DrawNumImage(g, 6, data[1], xx + TYPE_MENU_EXPLAIN, yy + 4, 0, 4);
+                        apdat_.DrawNumImage(g, 6, data[0], xx + 49, yy + 4, 0, 4);
+                        apdat_.DrawNumImage(g, 6, data[1], xx + 92, yy + 4, 0, 4);
                         apdat_.DrawNumImageComma(g, 6, clerk.salary_, 195, yy + 4, 0, 0, 4);
                         apdat_.DrawSeb(g, 195, yy + 4, apdat_.resCom_.seb[6], apdat_.resCom_.img[13], 12);
                     }
                     else
                     {
-                        apdat_.DrawNumImage(g, 6, data[0], xx + TYPE_STORE_START + 12, yy + 4, 0, 4);
-                        apdat_.DrawNumImage(g, 6, data[1], xx + TYPE_MENU_EXPLAIN + 16, yy + 4, 0, 4);
+                        apdat_.DrawNumImage(g, 6, data[0], xx + 49 + 12, yy + 4, 0, 4);
+                        apdat_.DrawNumImage(g, 6, data[1], xx + 92 + 16, yy + 4, 0, 4);
                         apdat_.DrawMoney_en(g, 6, clerk.salary_, 205, yy + 4, 0, 0, 4);
                     }
                 }
@@ -598,17 +598,17 @@ public partial class SubForm : MyFormBase{
                             num++;
                         }
                     }
-                    apdat_.DrawNumImage(g, 6, num, xx + TYPE_AREA_INFO, yy + 4, 0, 4);
+                    apdat_.DrawNumImage(g, 6, num, xx + 52, yy + 4, 0, 4);
 
 
                     g.SetColor(SC_WINDOW_BLACK);
                     if (Jp())
                     {
-                        g.DrawString("ヵ月", xx + TYPE_AREA_INFO, yy + 3);
+                        g.DrawString("ヵ月", xx + 52, yy + 3);
                     }
                     else
                     {
-                        g.DrawString("ヵ月", xx + TYPE_AREA_INFO + 6, yy + 3);
+                        g.DrawString("ヵ月", xx + 52 + 6, yy + 3);
                     }
 
                     if (Jp())
@@ -624,8 +624,8 @@ public partial class SubForm : MyFormBase{
                 }
                 else if (page_ == 3)//仕事
                 {
-                    apdat_.DrawNumImage(g, 6, clerk.job_lv_[clerk.job_id_], xx + TYPE_TABLE_CHANGE, yy + 4, 0, 4);
-                    apdat_.DrawNumImage(g, 6, clerk.lvUp_num_, xx + TYPE_MENUPROVIDE_MAIN, yy + 4, 0, 4);
+                    apdat_.DrawNumImage(g, 6, clerk.job_lv_[clerk.job_id_], xx + 48, yy + 4, 0, 4);
+                    apdat_.DrawNumImage(g, 6, clerk.lvUp_num_, xx + 90, yy + 4, 0, 4);
 
                     g.SetColor(SC_WINDOW_BLACK);
                     if (clerk.nowStoreIndex != -1)
@@ -638,7 +638,7 @@ public partial class SubForm : MyFormBase{
                     }
                 }
             }
-            apdat_.DrawVerticalScroll2(g, 222, TYPE_RECIPE_GET, 4, 136, scrollValue_, p_data.clerks.Size() - 1, 8);
+            apdat_.DrawVerticalScroll2(g, 222, 81, 4, 136, scrollValue_, p_data.clerks.Size() - 1, 8);
 
         }
         #endregion
@@ -650,7 +650,7 @@ public partial class SubForm : MyFormBase{
             // 背景
             //-----------------------
             apdat_.DrawWindow(g, 221, 160 + 16, 0, "店舗情報");
-            apdat_.DrawBox(g, 16, TYPE_JOB_CHANGE_SETSKILL, 223, 188);//customframe
+            apdat_.DrawBox(g, 16, 67, 223, 188);//customframe
             Draw_storePopularBar(g, nowStore_index);
             surface.GameView.AddTouch(2, TouchOption.Create(2));
         }
@@ -660,25 +660,25 @@ public partial class SubForm : MyFormBase{
         else if (type_ == TYPE_NEWGAME)
         {
             apdat_.DrawWindow(g, 221, 159, 0, "新規開店");
-            apdat_.DrawBox(g, 18, TYPE_MEDAL_INFO, 226, 103);
+            apdat_.DrawBox(g, 18, 76, 226, 103);
             apdat_.DrawBox(g, 18, 105, 226, 179);
 		
 		    int y, x, yy;
-            y = TYPE_STORE_MOVE;
+            y = 74;
             //タイトル
             g.SetColor(SC_WINDOW_BLACK);
             g.DrawString("開店の準備", 120, y, 2);
             g.ClipRect(0, 70, 240, 18, true);
             if(Jp())
             {
-            apdat_.DrawSeb(g, 185, y + TYPE_MAPCHANGE, apdat_.resCom_.seb[TYPE_CLERK_ALL], apdat_.resCom_.img[200], 0);
-            apdat_.DrawSeb(g, TYPE_FOODSEARCH_PLACE, y + TYPE_MAPCHANGE, apdat_.resCom_.seb[TYPE_SETLAYOUT], apdat_.resCom_.img[199], 1);
+            apdat_.DrawSeb(g, 185, y + 23, apdat_.resCom_.seb[33], apdat_.resCom_.img[200], 0);
+            apdat_.DrawSeb(g, 56, y + 23, apdat_.resCom_.seb[62], apdat_.resCom_.img[199], 1);
             }
             else
             {
                 int offset_x = 18;
-            apdat_.DrawSeb(g, 185 + offset_x, y + TYPE_MAPCHANGE, apdat_.resCom_.seb[TYPE_CLERK_ALL], apdat_.resCom_.img[200], 0);
-            apdat_.DrawSeb(g, TYPE_FOODSEARCH_PLACE - offset_x, y + TYPE_MAPCHANGE, apdat_.resCom_.seb[TYPE_SETLAYOUT], apdat_.resCom_.img[199], 1);
+            apdat_.DrawSeb(g, 185 + offset_x, y + 23, apdat_.resCom_.seb[33], apdat_.resCom_.img[200], 0);
+            apdat_.DrawSeb(g, 56 - offset_x, y + 23, apdat_.resCom_.seb[62], apdat_.resCom_.img[199], 1);
             }
             g.PopClip();
             
@@ -718,9 +718,9 @@ public partial class SubForm : MyFormBase{
             }
 
             surface.GameView.AddTouch(
-                g, 18, 111, y + 4, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 3, 16, TouchOption.Create().Margin(30, 5, 20, 20));
+                g, 18, 111, y + 4, apdat_.resCom_.seb[28], 3, 16, TouchOption.Create().Margin(30, 5, 20, 20));
             surface.GameView.AddTouch(
-                g, 18, 212, y + 4, apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL], 0, 18, TouchOption.Create().Margin(5, 20, 20, 20));
+                g, 18, 212, y + 4, apdat_.resCom_.seb[28], 0, 18, TouchOption.Create().Margin(5, 20, 20, 20));
 
             if (select_ == 1)
             {
@@ -729,7 +729,7 @@ public partial class SubForm : MyFormBase{
             }
 
             surface.GameView.AddTouch(
-                g, TYPE_CLERK_INFO_FROM_MAIN, 119, y-2-5, TYPE_CHANGE_NOWSTOREINDEX, TYPE_CLERK_INFO_FROM_MAIN, 131073);
+                g, 27, 119, y-2-5, 86, 27, 131073);
 
             g.SetColor(SC_WINDOW_BLACK);
             g.DrawString(NEWGAME_BFORM_STR[p_data.initMenuSelect_], 162, y, 2);
@@ -758,7 +758,7 @@ public partial class SubForm : MyFormBase{
                     }
                     else
                     {
-                        x = TYPE_MEDAL_GET;
+                        x = 77;
                         g.DrawImage(
                                apdat_.resCom_.img[112], x, yy,
                                menu.icon_ % 15 * 16, menu.icon_ / 15 * 16,
@@ -821,34 +821,34 @@ public partial class SubForm : MyFormBase{
             apdat_.DrawWindow(g, 222, 169, 0, "イベント");
             apdat_.DrawBox(g, 15, 141, 224, 187);//customframe
 
-            int x = 30, y = TYPE_CLERK_LIST;
+            int x = 30, y = 71;
             //店員顔
             g.DrawImage(apdat_.resCom_.img[130], 30, y);
             game.HumanManager.Draw_clerk(
                 g, tempDisp_human, 120, y + TYPE_CLERK_LIST, clerk.id_, 13, 2, clerk.jobInfo_, false, clerk.job_);
 
             //料理
-            int dish_x = 120; y = y + TYPE_CLERK_LIST;
+            int dish_x = 120; y = y + 71;
 
             if (frame_>= anime_menuProvide_fuki[0])
             {
                 int sizeX_fuki = 60;
-                y = TYPE_STORE_POPULAR;
+                y = 87;
                 if (frame_ < anime_menuProvide_fuki[1])
                 {
-                    apdat_.DrawSeb(g, 120 - sizeX_fuki / 2 - 6, y, apdat_.resCom_.seb[TYPE_MAPCHANGE], apdat_.resCom_.img[TYPE_MENU_DEVELOP_FINISH], 0);
-                    apdat_.DrawSeb(g, 120 + sizeX_fuki / 2, y, apdat_.resCom_.seb[TYPE_MAPCHANGE], apdat_.resCom_.img[TYPE_MENU_DEVELOP_FINISH], 1);
-                    g.DrawImage(apdat_.resCom_.img[TYPE_MENU_DEVELOP_FINISH], 120 - sizeX_fuki / 2, y,
-                        TYPE_MENU_DEVELOP - sizeX_fuki / 2, 0, sizeX_fuki, 21);
+                    apdat_.DrawSeb(g, 120 - sizeX_fuki / 2 - 6, y, apdat_.resCom_.seb[23], apdat_.resCom_.img[37], 0);
+                    apdat_.DrawSeb(g, 120 + sizeX_fuki / 2, y, apdat_.resCom_.seb[23], apdat_.resCom_.img[37], 1);
+                    g.DrawImage(apdat_.resCom_.img[37], 120 - sizeX_fuki / 2, y,
+                        36 - sizeX_fuki / 2, 0, sizeX_fuki, 21);
                     g.SetColor(SC_WINDOW_BLACK);
                     g.DrawString(LT(Menu.MENUPROVIDE_MEM[0]), 120, y + 3, 2);
                 }
                 else if (frame_ >= anime_menuProvide_fuki[2])
                 {
-                    apdat_.DrawSeb(g, 120 - sizeX_fuki / 2 - 6, y, apdat_.resCom_.seb[TYPE_MAPCHANGE], apdat_.resCom_.img[TYPE_MENU_DEVELOP_FINISH], 0);
-                    apdat_.DrawSeb(g, 120 + sizeX_fuki / 2, y, apdat_.resCom_.seb[TYPE_MAPCHANGE], apdat_.resCom_.img[TYPE_MENU_DEVELOP_FINISH], 1);
-                    g.DrawImage(apdat_.resCom_.img[TYPE_MENU_DEVELOP_FINISH], 120 - sizeX_fuki / 2, y,
-                        TYPE_MENU_DEVELOP - sizeX_fuki / 2, 0, sizeX_fuki, 21);
+                    apdat_.DrawSeb(g, 120 - sizeX_fuki / 2 - 6, y, apdat_.resCom_.seb[23], apdat_.resCom_.img[37], 0);
+                    apdat_.DrawSeb(g, 120 + sizeX_fuki / 2, y, apdat_.resCom_.seb[23], apdat_.resCom_.img[37], 1);
+                    g.DrawImage(apdat_.resCom_.img[37], 120 - sizeX_fuki / 2, y,
+                        36 - sizeX_fuki / 2, 0, sizeX_fuki, 21);
                     g.SetColor(SC_WINDOW_BLACK);
                     int fuki_type = 1;
                     if (Menu.MENUPROVIDE_UPPARAM[2]>0 && Menu.MENUPROVIDE_UPPARAM[2] < 5)
@@ -870,15 +870,15 @@ public partial class SubForm : MyFormBase{
             else if (frame_ < TYPE_AREA_START)
             {
                 int tempA_frame = frame_ - 10;
-                y = GameUtil.RateConvert(tempA_frame, 0, 30, TYPE_FOOD_EXPLAIN, 135, true);
+                y = GameUtil.RateConvert(tempA_frame, 0, 30, 93, 135, true);
                 g.DrawImage(apdat_.resCom_.img[112], 112, y - 16, menu.icon_ % 15*16, menu.icon_ / 15*16, 16, 16);
             }
             else if (frame_ < TYPE_SETLAYOUT)
             {
                 int tempA_frame = frame_ - TYPE_AREA_START;
                 int temp_num = tempA_frame % 12 / 4 ;
-                apdat_.DrawSeb(g, 120, 127, apdat_.resCom_.seb[TYPE_JOB_CHANGE],
-                   apdat_.resCom_.img[TYPE_STORE_INFO_TOP], temp_num);
+                apdat_.DrawSeb(g, 120, 127, apdat_.resCom_.seb[66],
+                   apdat_.resCom_.img[84], temp_num);
             }
 
 
@@ -935,11 +935,11 @@ public partial class SubForm : MyFormBase{
                  type_ == TYPE_FOOD_EXPLAIN)
         {
             apdat_.DrawWindow(g, 222, 140, 0, "説明");
-            apdat_.DrawBox(g, 12, TYPE_STORE_POPULAR, 228, 172);//customframe
+            apdat_.DrawBox(g, 12, 87, 228, 172);//customframe
 
             int x = 0;
             int y = 0;
-            y = TYPE_RECIPE_GET;
+            y = 81;
             if (type_ == TYPE_MENU_EXPLAIN)
             {
                 Menu menu = apdat_.menu_[value1_];

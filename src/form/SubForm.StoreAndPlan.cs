@@ -74,12 +74,12 @@ namespace form {
 				Draw_heart ( g, ui + 4, ys + 1 + 7, 2, false );
 
 				ui = ui + 14;
-				g.SetColor ( Graphics.GetColorOfRGB ( 104, TYPE_MAPCHANGE, TYPE_MDEV_CLERK_SELECT ) );
+				g.SetColor ( Graphics.GetColorOfRGB ( 104, 23, 40 ) );
 				//比率ｹﾞｰｼﾞ
 				g.DrawRect ( ui, ys + 5, 91, 5 );
 
 				//地域人口
-				g.SetColor ( Graphics.GetColorOfRGB ( TYPE_LEADER_STUDY2, TYPE_GET_NEWMENU, TYPE_LEADER_STUDY2 ) );
+				g.SetColor ( Graphics.GetColorOfRGB ( 46, 65, 46 ) );
 				g.FillRect ( ui + 2 - 1, ys + 5 + 1, 90, 4 );
 
 				//店舗人気
@@ -105,7 +105,7 @@ namespace form {
 			ys = anc;
 			g.SetColor ( Graphics.GetColorOfRGB ( 221, 190, 195 ) );
 			g.DrawRect ( ui, ys, 195, 102 );
-			g.DrawLine ( ui + TYPE_FOODSEARCH_MAIN, ys, ui + TYPE_FOODSEARCH_MAIN, ys + 102 - 1, 1 );
+			g.DrawLine ( ui + 57, ys, ui + 57, ys + 102 - 1, 1 );
 
 			//地域人口と店舗人気
 			if ( Jp () ) {
@@ -489,7 +489,7 @@ namespace form {
 		//ｺﾝﾌｨｸﾞ画面
 		private void DrawConfig_jp ( Graphics g ) {
 			int[] ret = DrawWindow ( g, 210, 210, "設定", 4, 4, 
-				TYPE_MDEV_FOOD_SELECT, TYPE_PUMPKIN, WNDFLAG_BOX );
+				39, 80, WNDFLAG_BOX );
 
 			int x = ret [ WNDRET_BOX_LEFT ] + 10;
 			int y = ret [ WNDRET_BOX_TOP ] + 10;
@@ -521,7 +521,7 @@ namespace form {
 				}
 
 				int i2 = x + 30;
-				surface.GameView.AddTouch ( g, 6, -120, y - 6, 120 + i2, TYPE_GUEST_INFO, ( 1 << 17 ) | i );
+				surface.GameView.AddTouch ( g, 6, -120, y - 6, 120 + i2, 24, ( 1 << 17 ) | i );
 
 				g.SetColor ( 30, 30, 30 );
 				g.DrawString ( CONFIG_NAMES [ i ], x, y );
@@ -536,14 +536,14 @@ namespace form {
 
 					// 減らす
 					surface.GameView.AddTouch ( g, 21, i2, y - 6, setValLeft + 20 - i2,
-					                    TYPE_GUEST_INFO, ( 1 << 17 ) | i, TouchOption.Create ().ExtendValues ( 65552 ) );
+					                    24, ( 1 << 17 ) | i, TouchOption.Create ().ExtendValues ( 65552 ) );
 					// 増やす
 					surface.GameView.AddTouch ( g, 20, setValRight - 20, y - 6, 240,
-					                    TYPE_GUEST_INFO, ( 1 << 17 ) | i, TouchOption.Create ().ExtendValues ( 65554 ) );
+					                    24, ( 1 << 17 ) | i, TouchOption.Create ().ExtendValues ( 65554 ) );
 					// ドラッグ
 					// 小さすぎると、なかなか動かせないので端に
 					surface.GameView.AddTouch ( g, 19, setValLeft + 25, y - 6, setValRight - setValLeft - 50,
-					                    TYPE_GUEST_INFO, CONFIG_VALUES [ i ], TouchOption.Drag ( g.GetOriginX () + setValLeft + 25, g.GetOriginY (), setValRight - setValLeft - 50, 0, 6, 0 ).Flag ( 4 ).ExtendValues ( ( 1 << 17 ) | i ) );
+					                    24, CONFIG_VALUES [ i ], TouchOption.Drag ( g.GetOriginX () + setValLeft + 25, g.GetOriginY (), setValRight - setValLeft - 50, 0, 6, 0 ).Flag ( 4 ).ExtendValues ( ( 1 << 17 ) | i ) );
 				} else {
 					for ( int j2 = 0 ; j2 < CONFIG_VALUE_NAMES [ i ].Length ; j2++ ) {
 						int[] range = apdat_.GetEvenlyDivisionArea ( setValLeft, setValRight, 2, j2, 2 );
@@ -563,7 +563,7 @@ namespace form {
 						}
 						if ( slcFlg ) {
 							g.SetColor ( 159, 189, 255 );
-							g.FillRect ( range [ 0 ] + ( range [ 1 ] - range [ 0 ] ) / 2 - TYPE_CLERK_INFO - 1, y - 1, 54, 14 );
+							g.FillRect ( range [ 0 ] + ( range [ 1 ] - range [ 0 ] ) / 2 - 26 - 1, y - 1, 54, 14 );
 						}
 						g.SetColor ( 30, 30, 30 );
 						if ( i == CONFIG_SPEED && j2 == 0 && apdat_.sysSave_.ints [ 9 ] == 0 ) {
@@ -595,10 +595,10 @@ namespace form {
 							}
 						}
 						if ( j2 == 0 ) {
-							surface.GameView.AddTouch ( g, 6, i2, y - 6, range [ 1 ] + 2 - i2, TYPE_GUEST_INFO,
+							surface.GameView.AddTouch ( g, 6, i2, y - 6, range [ 1 ] + 2 - i2, 24,
 							                    Tv ( CONFIG_VALUES [ i ], tv ), TouchOption.Create ().ExtendValues ( ( 1 << 17 ) | i ) );
 						} else {
-							surface.GameView.AddTouch ( g, 6, range [ 0 ] - 2, y - 6, 240, TYPE_GUEST_INFO,
+							surface.GameView.AddTouch ( g, 6, range [ 0 ] - 2, y - 6, 240, 24,
 							                    Tv ( CONFIG_VALUES [ i ], tv ), TouchOption.Create ().ExtendValues ( ( 1 << 17 ) | i ) );
 						}
 					}
@@ -1239,7 +1239,7 @@ namespace form {
 					g.DrawString ( LT ( "<0>人", fs.capacity_ ), 150, y + 6, 4 );
 					g.DrawString ( LT ( "のこり<0>", fs.haveNum_ ), 216, y + 6, 4 );
 					if ( fs.new_ ) {
-						g.DrawImage ( apdat_.resCom_.img [ TYPE_GET_MONEY ], 16, y + 9 );
+						g.DrawImage ( apdat_.resCom_.img [ 91 ], 16, y + 9 );
 					}
 				}
 			} else if ( type_ == TYPE_FOODSEARCH_PLACE ) {

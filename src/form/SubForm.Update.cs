@@ -1102,7 +1102,7 @@ void AddMenu(int menuId, int state) {
 
     private void DrawConfig_en(Graphics g)
     {
-        int[] ret = DrawWindow(g, 210, 210, "設定", 4, 4, TYPE_MDEV_FOOD_SELECT, TYPE_PUMPKIN, WNDFLAG_BOX);
+        int[] ret = DrawWindow(g, 210, 210, "設定", 4, 4, 39, 80, WNDFLAG_BOX);
         int x = ret[WNDRET_BOX_LEFT] + 10;
         int y = ret[WNDRET_BOX_TOP] + 10;
         int setValLeft = x + 75;

@@ -564,7 +564,7 @@ namespace main
 			int GHeight_org = 240;
 			OY += form.GameForm.VIEW_Y / 2;
 			//窓描画
-			g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(255, 235, EVENT_ONESEAT_NONE));
+			g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(255, 235, 207));
 			g.FillRect(RESCOM_IMG_DEVEL_PAN - (GWidth / 2), OY + (GHeight_org / 2) - (GHeight / 2) + GTop, GWidth, (GHeight));
 			//周りの枠
 			g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(199, 146, 105));
@@ -596,7 +596,7 @@ namespace main
 			BoxY2 += (form.GameForm.VIEW_Y / 2) + OY;
 			g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(255, 255, 255));
 			g.FillRect(BoxX1, BoxY1, (w), (h));
-			g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(232, EVENT_INIT_END_FS, 161));
+			g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(232, 187, 161));
 			g.DrawRect(BoxX1, BoxY1, w - 1, h - 1);
 			g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(242, 221, 225));
 			g.DrawRect(BoxX1 + 1, BoxY1 + 1, (w - 2) - 1, (h - 2) - 1);

@@ -23,7 +23,7 @@ namespace main
 			{
 				maximum = largeChange - 1;
 			}
-			g.SetColor(Graphics.GetColorOfRGB(78, 85, EVENT_INIT_LVUP));
+			g.SetColor(Graphics.GetColorOfRGB(78, 85, 205));
 			g.FillRect(x + 1, y, 1, h - 2);
 			g.SetColor(Graphics.GetColorOfRGB(53, 23, 216));
 			g.FillRect(x, y, w, 1);
@@ -41,7 +41,7 @@ namespace main
 				return ;
 			g.SetColor(Graphics.GetColorOfRGB(53, 23, 216));
 			g.FillRect(x, y1, w, h1);
-			g.SetColor(Graphics.GetColorOfRGB(78, 85, EVENT_INIT_LVUP));
+			g.SetColor(Graphics.GetColorOfRGB(78, 85, 205));
 			g.FillRect(x, y1, 1, 1);
 			g.FillRect(x + w - 1, y1, 1, 1);
 			g.FillRect(x, y1 + h1 - 1, 1, 1);
@@ -65,7 +65,7 @@ namespace main
 			{
 				maximum = largeChange - 1;
 			}
-			g.SetColor(Graphics.GetColorOfRGB(78, 85, EVENT_INIT_LVUP));
+			g.SetColor(Graphics.GetColorOfRGB(78, 85, 205));
 			g.FillRect(x, y + 1, w - 2, 1);
 			g.SetColor(Graphics.GetColorOfRGB(53, 23, 216));
 			g.FillRect(x, y, 1, h);
@@ -83,7 +83,7 @@ namespace main
 				return ;
 			g.SetColor(Graphics.GetColorOfRGB(53, 23, 216));
 			g.FillRect(x1, y, w1, h);
-			g.SetColor(Graphics.GetColorOfRGB(78, 85, EVENT_INIT_LVUP));
+			g.SetColor(Graphics.GetColorOfRGB(78, 85, 205));
 			g.FillRect(x1, y, 1, 1);
 			g.FillRect(x1, y + h - 1, 1, 1);
 			g.FillRect(x1 + w1 - 1, y, 1, 1);
