@@ -46,9 +46,9 @@ namespace form
                 int i = 0;
                 for (; i < 8; i++)
                 {
-                    num5 = game.GameUtil.RateConvert(frame, 0, TYPE_GUEST_INFO_FROM_G, param1[i], param2
+                    num5 = game.GameUtil.RateConvert(frame, 0, 25, param1[i], param2
                         [i], true);
-                    num6 = game.GameUtil.RateConvert(frame, 0, TYPE_GUEST_INFO_FROM_G, param1[(i + 1)
+                    num6 = game.GameUtil.RateConvert(frame, 0, 25, param1[(i + 1)
                          % 8], param2[(i + 1) % 8], true);
                     num = ox + game.GameUtil.RateConvert(num5, 0, 100, MENUGRAPH_POINTPOS[8][0], MENUGRAPH_POINTPOS
                         [i][0], true);
@@ -161,7 +161,7 @@ namespace form
                     }
                 }
             }
-            int[] array = new int[] { 60, TYPE_GUEST_STOREEVA, 95, MENUSET_TOPINDEX, 100 };
+            int[] array = new int[] { 60, 85, 95, 99, 100 };
             for (int i = 0; i < 3; i++)
             {
                 int num = game.GameUtil.Random(array[array.Length - 1]);
@@ -207,7 +207,7 @@ namespace form
             int num, num2;
             if (nowStore_index == -1)
             {
-                num2 = TYPE_GET_GUEST;
+                num2 = 64;
                 g.SetColor(SC_WINDOW_BLACK);
                 if (Jp())
                 {
@@ -227,21 +227,21 @@ namespace form
                 g.ClipRect(0, num2 - 5, 240, 20, true);
                 if (Jp())
                 {
-                    game.HumanManager.Draw_clerk(g, tempDisp_human, TYPE_MENU_SELECT, num2 + TYPE_CLERK_INFO
+                    game.HumanManager.Draw_clerk(g, tempDisp_human, 42, num2 + 26
                         , clerkData.id_, 13, 1, clerkData.jobInfo_, false, clerkData.job_);
-                    game.HumanManager.Draw_clerk(g, tempDisp_human, 198, num2 + TYPE_CLERK_INFO, clerkData2
+                    game.HumanManager.Draw_clerk(g, tempDisp_human, 198, num2 + 26, clerkData2
                         .id_, 13, 2, clerkData2.jobInfo_, false, clerkData2.job_);
                 }
                 else
                 {
-                    game.HumanManager.Draw_clerk(g, tempDisp_human, TYPE_MENU_DEVELOP, num2 + TYPE_CLERK_INFO
+                    game.HumanManager.Draw_clerk(g, tempDisp_human, 36, num2 + 26
                         , clerkData.id_, 13, 1, clerkData.jobInfo_, false, clerkData.job_);
-                    game.HumanManager.Draw_clerk(g, tempDisp_human, 204, num2 + TYPE_CLERK_INFO, clerkData2
+                    game.HumanManager.Draw_clerk(g, tempDisp_human, 204, num2 + 26, clerkData2
                         .id_, 13, 2, clerkData2.jobInfo_, false, clerkData2.job_);
                 }
                 g.PopClip();
                 p_data.SetStoreIncomeGraph(nowStore_index);
-                num = TYPE_FOODSEARCH_MAIN;
+                num = 57;
                 num2 = 136;
                 int num3 = 0;
                 if (p_data.storeIncome_min != 0)
@@ -269,7 +269,7 @@ namespace form
                             {
                                 if (j == 2)
                                 {
-                                    num6 = TYPE_CLERK_INFO_FROM_MAIN;
+                                    num6 = 27;
                                 }
                             }
                         }
@@ -277,24 +277,24 @@ namespace form
                         {
                             if (j == 1)
                             {
-                                num6 = TYPE_MENU_DEVELOP_FINISH;
+                                num6 = 37;
                             }
                             else
                             {
                                 if (j == 2)
                                 {
-                                    num6 = TYPE_LEADER_STUDY2;
+                                    num6 = 46;
                                 }
                             }
                         }
                         int num7 = game.GameUtil.RateConvert(java.lang.JMath.Abs(p_data.storeIncome[j][i])
-                            , p_data.storeIncome_min, p_data.storeIncome_max, num3, TYPE_TABLE_CHANGE, false
+                            , p_data.storeIncome_min, p_data.storeIncome_max, num3, 48, false
                             );
                         if (num7 <= 0)
                         {
                             continue;
                         }
-                        if (num7 > TYPE_CLERK_INFO)
+                        if (num7 > 26)
                         {
                             g.DrawImage(apdat_.resCom_.img[65], num4, num5 - 26, num6
                                 , 0, 9, 26);
@@ -349,7 +349,7 @@ namespace form
                         {
                             if (i == 2)
                             {
-                                num10 = TYPE_CLERK_INFO_FROM_MAIN;
+                                num10 = 27;
                             }
                         }
                     }
@@ -357,13 +357,13 @@ namespace form
                     {
                         if (i == 1)
                         {
-                            num10 = TYPE_MENU_DEVELOP_FINISH;
+                            num10 = 37;
                         }
                         else
                         {
                             if (i == 2)
                             {
-                                num10 = TYPE_LEADER_STUDY2;
+                                num10 = 46;
                             }
                         }
                     }
@@ -391,7 +391,7 @@ namespace form
                 return;
             }
             data.Store store = p_data.now_store[nowStore_index];
-            num2 = TYPE_GET_GUEST;
+            num2 = 64;
             g.SetColor(SC_WINDOW_BLACK);
             if (Jp())
             {
@@ -412,21 +412,21 @@ namespace form
             g.ClipRect(0, num2 - 5, 240, 20, true);
             if (Jp())
             {
-                game.HumanManager.Draw_clerk(g, tempDisp_human, TYPE_MENU_SELECT, num2 + TYPE_CLERK_INFO
+                game.HumanManager.Draw_clerk(g, tempDisp_human, 42, num2 + 26
                     , clerkData3.id_, 13, 1, clerkData3.jobInfo_, false, clerkData3.job_);
-                game.HumanManager.Draw_clerk(g, tempDisp_human, 198, num2 + TYPE_CLERK_INFO, clerkData4
+                game.HumanManager.Draw_clerk(g, tempDisp_human, 198, num2 + 26, clerkData4
                     .id_, 13, 2, clerkData4.jobInfo_, false, clerkData4.job_);
             }
             else
             {
-                game.HumanManager.Draw_clerk(g, tempDisp_human, TYPE_MENU_DEVELOP, num2 + TYPE_CLERK_INFO
+                game.HumanManager.Draw_clerk(g, tempDisp_human, 36, num2 + 26
                     , clerkData3.id_, 13, 1, clerkData3.jobInfo_, false, clerkData3.job_);
-                game.HumanManager.Draw_clerk(g, tempDisp_human, 204, num2 + TYPE_CLERK_INFO, clerkData4
+                game.HumanManager.Draw_clerk(g, tempDisp_human, 204, num2 + 26, clerkData4
                     .id_, 13, 2, clerkData4.jobInfo_, false, clerkData4.job_);
             }
             g.PopClip();
             p_data.SetStoreIncomeGraph(nowStore_index);
-            num = TYPE_FOODSEARCH_MAIN;
+            num = 57;
             num2 = 136;
             int num11 = 0;
             if (p_data.storeIncome_min != 0)
@@ -438,11 +438,11 @@ namespace form
                 int num4 = num + i * 12;
                 int num5 = num2;
                 int num12 = game.GameUtil.RateConvert(java.lang.JMath.Abs(p_data.storeIncome[nowStore_index
-                    ][i]), p_data.storeIncome_min, p_data.storeIncome_max, num11, TYPE_TABLE_CHANGE,
+                    ][i]), p_data.storeIncome_min, p_data.storeIncome_max, num11, 48,
                      true);
                 if (p_data.storeIncome[nowStore_index][i] >= 0)
                 {
-                    if (num12 > TYPE_CLERK_INFO)
+                    if (num12 > 26)
                     {
                         g.DrawImage(apdat_.resCom_.img[65], num4, num5 - 26, 0, 
                             0, 9, 26);
@@ -457,7 +457,7 @@ namespace form
                 }
                 else
                 {
-                    if (num12 > TYPE_CLERK_INFO)
+                    if (num12 > 26)
                     {
                         g.DrawImage(apdat_.resCom_.img[65], num4, num5 - 26, 9, 
                             0, 9, 26);
@@ -490,7 +490,7 @@ namespace form
 
         public void Draw_storeReport(bririlin.unity.ui.Graphics g)
         {
-            int num = TYPE_GET_GUEST;
+            int num = 64;
             g.SetColor(SC_WINDOW_BLACK);
             if (Jp())
             {
@@ -509,20 +509,20 @@ namespace form
             g.ClipRect(0, num - 5, 240, 20, true);
             if (Jp())
             {
-                game.HumanManager.Draw_clerk(g, tempDisp_human, TYPE_MENU_SELECT, num + TYPE_CLERK_INFO
+                game.HumanManager.Draw_clerk(g, tempDisp_human, 42, num + 26
                     , clerkData.id_, 13, 1, clerkData.jobInfo_, false, clerkData.job_);
-                game.HumanManager.Draw_clerk(g, tempDisp_human, 198, num + TYPE_CLERK_INFO, clerkData2
+                game.HumanManager.Draw_clerk(g, tempDisp_human, 198, num + 26, clerkData2
                     .id_, 13, 2, clerkData2.jobInfo_, false, clerkData2.job_);
             }
             else
             {
-                game.HumanManager.Draw_clerk(g, tempDisp_human, TYPE_MENU_DEVELOP, num + TYPE_CLERK_INFO
+                game.HumanManager.Draw_clerk(g, tempDisp_human, 36, num + 26
                     , clerkData.id_, 13, 1, clerkData.jobInfo_, false, clerkData.job_);
-                game.HumanManager.Draw_clerk(g, tempDisp_human, 204, num + TYPE_CLERK_INFO, clerkData2
+                game.HumanManager.Draw_clerk(g, tempDisp_human, 204, num + 26, clerkData2
                     .id_, 13, 2, clerkData2.jobInfo_, false, clerkData2.job_);
             }
             g.PopClip();
-            num = TYPE_GUEST_STOREEVA;
+            num = 85;
             g.SetColor(SC_WINDOW_BLACK);
             if (Jp())
             {

@@ -57,7 +57,7 @@ namespace form {
 
         // ﾒﾆｭｰ一覧
         x_=18;
-        y_=TYPE_AREA_START;
+        y_=50;
         g.SetColor(Graphics.GetColorOfRGB(243, 223, 208));
         g.DrawRect(x_, y_, 53, 130);
         g.SetColor(Graphics.GetColorOfRGB(239, 206, 191));
@@ -69,8 +69,8 @@ namespace form {
         int offsetX=0;	// selectFlag表示のための相対位置
         int offsetY=-18;
         int space=12;
-        x_=TYPE_LEADER_STUDY2+offsetX;
-        y_=TYPE_CHANGE_NOWSTOREINDEX+offsetY;
+        x_=46+offsetX;
+        y_=86+offsetY;
 
         for(int i=0;i<p_data.clerkM_menu.Size();i=(i+1)|0) {
           disp_menu=(int[])(p_data.clerkM_menu.ElementAt(i));
@@ -94,7 +94,7 @@ namespace form {
               g.DrawString(str, x_, yoffset_, Graphics.TOP|Graphics.HCENTER);
 
               // 基本ページならカーソル表示
-              if(page2_==0)apdat_.resCom_.seb[TYPE_CLERK_JOBSELECT].Draw(g, x_-TYPE_CLERK_INFO_FROM_MAIN, yoffset_+6, apdat_.resCom_.img, -1);
+              if(page2_==0)apdat_.resCom_.seb[31].Draw(g, x_-27, yoffset_+6, apdat_.resCom_.img, -1);
 
             }
             else {
@@ -121,7 +121,7 @@ namespace form {
               g.DrawString(str, x_, yoffset_+dy, Graphics.TOP|Graphics.HCENTER);
 
               // 基本ページならカーソル表示
-              if(page2_==0)apdat_.resCom_.seb[TYPE_CLERK_JOBSELECT].Draw(g, x_-TYPE_CLERK_INFO_FROM_MAIN, yoffset_+6, apdat_.resCom_.img, -1);
+              if(page2_==0)apdat_.resCom_.seb[31].Draw(g, x_-27, yoffset_+6, apdat_.resCom_.img, -1);
 
             }
             else {
@@ -131,7 +131,7 @@ namespace form {
             BackFontSize(g);
           }
           if(page2_!=3) {
-            int w2=TYPE_AREA_START;
+            int w2=50;
             int h2=10;
             GameView.AddTouch(g, 27, x_-23-w2/2-30, yoffset_-1-h2/2, 44+w2, 14+h2, 0x110000|(0+i));
           }
@@ -143,8 +143,8 @@ namespace form {
         // 対象店舗
         disp_menu=(int[])(p_data.clerkM_menu.ElementAt(page_));
         if(disp_menu[0]==0) {
-          x_=TYPE_STORE_EXTEND;
-          y_=TYPE_AREA_START;
+          x_=75;
+          y_=50;
           g.SetColor(Graphics.GetColorOfRGB(243, 223, 208));
           g.DrawRect(x_, y_, 147, 51);
           g.SetColor(Graphics.GetColorOfRGB(239, 206, 191));
@@ -165,7 +165,7 @@ namespace form {
             apdat_.DrawSeb(g, temp_x_+16, y_+18, apdat_.resCom_.seb[7], apdat_.resCom_.img[14], 10);
 
 
-            x_=temp_x_+TYPE_CLERK_INFO_FROM_ALL+i*21;
+            x_=temp_x_+28+i*21;
             g.DrawImage(apdat_.resCom_.img[104], x_, y_);
 
 
@@ -188,18 +188,18 @@ namespace form {
               ClerkData clerkData=apdat_.clerkData_[clerk_index];
               if(page2_==3&&p_data.s1_page2==1&&i==p_data.s1_aryIndex) {
                 g.ClipRect(x_, y_-24, 20, 41, true);
-                HumanManager.Draw_clerk(g, tempDisp_human, x_+11, y_+TYPE_CLERK_INFO_FROM_MAIN-4, clerkData.id_, 0, 1, 2, false, clerkData.job_);
+                HumanManager.Draw_clerk(g, tempDisp_human, x_+11, y_+27-4, clerkData.id_, 0, 1, 2, false, clerkData.job_);
               }
               else if(page2_==1&&i==select_) {}
               else if(clerk_index==p_data.s1_clerkId) {
                 if(frame_%20<10) {
                   g.ClipRect(x_, y_+1, 20, 16, true);
-                  HumanManager.Draw_clerk(g, tempDisp_human, x_+11, y_+TYPE_CLERK_INFO_FROM_MAIN, clerkData.id_, 0, 1, 2, false, clerkData.job_);
+                  HumanManager.Draw_clerk(g, tempDisp_human, x_+11, y_+27, clerkData.id_, 0, 1, 2, false, clerkData.job_);
                 }
               }
               else {
                 g.ClipRect(x_, y_+1, 20, 16, true);
-                HumanManager.Draw_clerk(g, tempDisp_human, x_+11, y_+TYPE_CLERK_INFO_FROM_MAIN, clerkData.id_, 0, 1, 2, false, clerkData.job_);
+                HumanManager.Draw_clerk(g, tempDisp_human, x_+11, y_+27, clerkData.id_, 0, 1, 2, false, clerkData.job_);
               }
               g.PopClip();
               apdat_.DrawNumImage(g, 7, clerkData.lvUp_num_, x_+10, y_+19, 1, 18);
@@ -216,7 +216,7 @@ namespace form {
           }
 
           if(page2_==1) {
-            x_=temp_x_+TYPE_CLERK_INFO_FROM_ALL+select_*21;
+            x_=temp_x_+28+select_*21;
 
 
             int index=p_data.s1_clerkId;
@@ -231,19 +231,19 @@ namespace form {
             if(index!=-1) {
               ClerkData clerkData=apdat_.clerkData_[index];
               g.ClipRect(x_, y_-24, 20, 41, true);
-              HumanManager.Draw_clerk(g, tempDisp_human, x_+11, y_+TYPE_CLERK_INFO_FROM_MAIN-4, clerkData.id_, 0, 1, 2, false, clerkData.job_);
+              HumanManager.Draw_clerk(g, tempDisp_human, x_+11, y_+27-4, clerkData.id_, 0, 1, 2, false, clerkData.job_);
               if(p_data.s1_clerkId!=-1) {
                 g.DrawImage(apdat_.resCom_.img[98], x_+4, y_-13);
               }
               else {
-                apdat_.resCom_.seb[TYPE_CLERK_SKILL_SELECT].Draw(g, x_+12, y_-12, apdat_.resCom_.img, -1);
+                apdat_.resCom_.seb[32].Draw(g, x_+12, y_-12, apdat_.resCom_.img, -1);
               }
               g.PopClip();
             }
             // 選択が店員じゃない場合
             // 新規追加用ｶｰｿﾙ
             else {
-              apdat_.resCom_.seb[TYPE_CLERK_SKILL_SELECT].Draw(g, x_+12, y_-12+4, apdat_.resCom_.img, -1);
+              apdat_.resCom_.seb[32].Draw(g, x_+12, y_-12+4, apdat_.resCom_.img, -1);
             }
 
           }
@@ -251,7 +251,7 @@ namespace form {
 
         // 対象店舗（ホール側）
         if(disp_menu[0]==0) {
-          x_=TYPE_STORE_EXTEND;
+          x_=75;
           y_=103;
           g.SetColor(Graphics.GetColorOfRGB(243, 223, 208));
           g.DrawRect(x_, y_, 147, 77);
@@ -270,8 +270,8 @@ namespace form {
 
           for(int i=0;i<clerk_.Length;i=(i+1)|0) {
 
-            x_=temp_x_+TYPE_CLERK_INFO_FROM_ALL+(i%5)*21;
-            y_=103+21+(int)System.Math.Floor((float)i/5)*TYPE_CLERK_INFO_FROM_MAIN;
+            x_=temp_x_+28+(i%5)*21;
+            y_=103+21+(int)System.Math.Floor((float)i/5)*27;
             g.DrawImage(apdat_.resCom_.img[104], x_, y_);
 
             // 選択状態なら背景を変える
@@ -296,23 +296,23 @@ namespace form {
 
               // 新規用
               if(page2_==2&&i==select_) {
-                apdat_.resCom_.seb[TYPE_CLERK_SKILL_SELECT].Draw(g, x_+12, y_-12+4, apdat_.resCom_.img, -1);
+                apdat_.resCom_.seb[32].Draw(g, x_+12, y_-12+4, apdat_.resCom_.img, -1);
               }
             }
             else {
               ClerkData clerkData=apdat_.clerkData_[index];
               g.ClipRect(x_, y_-24, 20, 41, true);
               if(page2_==3&&p_data.s1_page2==2&&i==p_data.s1_aryIndex) {
-                HumanManager.Draw_clerk(g, tempDisp_human, x_+11, y_+TYPE_CLERK_INFO_FROM_MAIN-4, clerkData.id_, 13, 1, 1, false, clerkData.job_);
+                HumanManager.Draw_clerk(g, tempDisp_human, x_+11, y_+27-4, clerkData.id_, 13, 1, 1, false, clerkData.job_);
               }
               else if(page2_==2&&i==select_) {}
               else if(index==p_data.s1_clerkId) {
                 if(frame_%20<10) {
-                  HumanManager.Draw_clerk(g, tempDisp_human, x_+11, y_+TYPE_CLERK_INFO_FROM_MAIN, clerkData.id_, 13, 1, 1, false, clerkData.job_);
+                  HumanManager.Draw_clerk(g, tempDisp_human, x_+11, y_+27, clerkData.id_, 13, 1, 1, false, clerkData.job_);
                 }
               }
               else {
-                HumanManager.Draw_clerk(g, tempDisp_human, x_+11, y_+TYPE_CLERK_INFO_FROM_MAIN, clerkData.id_, 13, 1, 1, false, clerkData.job_);
+                HumanManager.Draw_clerk(g, tempDisp_human, x_+11, y_+27, clerkData.id_, 13, 1, 1, false, clerkData.job_);
               }
               g.PopClip();
               apdat_.DrawNumImage(g, 7, clerkData.lvUp_num_, x_+10, y_+19, 1, 18);
@@ -338,8 +338,8 @@ namespace form {
 
 
           if(page2_==2) {
-            x_=temp_x_+TYPE_CLERK_INFO_FROM_ALL+(select_%5)*21;
-            y_=103+21+(int)System.Math.Floor((float)select_/5)*TYPE_CLERK_INFO_FROM_MAIN;
+            x_=temp_x_+28+(select_%5)*21;
+            y_=103+21+(int)System.Math.Floor((float)select_/5)*27;
 
 
             int index=p_data.s1_clerkId;
@@ -354,19 +354,19 @@ namespace form {
             if(index!=-1) {
               ClerkData clerkData=apdat_.clerkData_[index];
               g.ClipRect(x_, y_-24, 20, 41, true);
-              HumanManager.Draw_clerk(g, tempDisp_human, x_+11, y_+TYPE_CLERK_INFO_FROM_MAIN-4, clerkData.id_, 13, 1, 1, false, clerkData.job_);
+              HumanManager.Draw_clerk(g, tempDisp_human, x_+11, y_+27-4, clerkData.id_, 13, 1, 1, false, clerkData.job_);
               if(p_data.s1_clerkId!=-1) {
                 g.DrawImage(apdat_.resCom_.img[98], x_+4, y_-13);
               }
               else {
-                apdat_.resCom_.seb[TYPE_CLERK_SKILL_SELECT].Draw(g, x_+12, y_-12, apdat_.resCom_.img, -1);
+                apdat_.resCom_.seb[32].Draw(g, x_+12, y_-12, apdat_.resCom_.img, -1);
               }
               g.PopClip();
             }
             // 選択が店員じゃない場合
             // 新規追加用ｶｰｿﾙ
             else {
-              apdat_.resCom_.seb[TYPE_CLERK_SKILL_SELECT].Draw(g, x_+12, y_-12+4, apdat_.resCom_.img, -1);
+              apdat_.resCom_.seb[32].Draw(g, x_+12, y_-12+4, apdat_.resCom_.img, -1);
             }
 
 
@@ -377,8 +377,8 @@ namespace form {
 
         // 控室
         if(disp_menu[0]==1) {
-          x_=TYPE_STORE_EXTEND;
-          y_=TYPE_AREA_START;
+          x_=75;
+          y_=50;
           g.SetColor(Graphics.GetColorOfRGB(243, 223, 208));
           g.DrawRect(x_, y_, 147, 130);
           g.SetColor(Graphics.GetColorOfRGB(239, 206, 191));
@@ -408,8 +408,8 @@ namespace form {
             int index=((JInteger)p_data.clerks_stock.ElementAt(i)).IntValue();
 
 
-            x_=temp_x_+TYPE_CLERK_INFO_FROM_ALL+(disp_i%5)*21;
-            y_=TYPE_AREA_START+21+(int)System.Math.Floor((float)disp_i/5)*TYPE_CLERK_INFO_FROM_MAIN;
+            x_=temp_x_+28+(disp_i%5)*21;
+            y_=50+21+(int)System.Math.Floor((float)disp_i/5)*27;
             g.DrawImage(apdat_.resCom_.img[104], x_, y_);
 
             // 選択状態なら背景を変える
@@ -427,25 +427,25 @@ namespace form {
             if(index==-1) {
               g.DrawImage(apdat_.resCom_.img[103], x_+6, y_+5);
               if(page2_==1&&i==select_) {
-                apdat_.resCom_.seb[TYPE_CLERK_SKILL_SELECT].Draw(g, x_+12, y_-12+4, apdat_.resCom_.img, -1);
+                apdat_.resCom_.seb[32].Draw(g, x_+12, y_-12+4, apdat_.resCom_.img, -1);
               }
             }
             else {
               ClerkData clerkData=apdat_.clerkData_[index];
               g.ClipRect(x_, y_-24, 20, 41, true);
               if(page2_==3&&p_data.s1_page2==5&&i==p_data.s1_aryIndex) {
-                HumanManager.Draw_clerk(g, tempDisp_human, x_+11, y_+TYPE_CLERK_INFO_FROM_MAIN-4, clerkData.id_, 13, 1, clerkData.jobInfo_, false, clerkData.job_);
+                HumanManager.Draw_clerk(g, tempDisp_human, x_+11, y_+27-4, clerkData.id_, 13, 1, clerkData.jobInfo_, false, clerkData.job_);
               }
               else if(page2_==5&&i==select_) {}
               else {
                 if(index==p_data.s1_clerkId) {
                   if(frame_%20<10) {
-                    HumanManager.Draw_clerk(g, tempDisp_human, x_+11, y_+TYPE_CLERK_INFO_FROM_MAIN, clerkData.id_, 13, 1, clerkData.jobInfo_, false, clerkData.job_);
+                    HumanManager.Draw_clerk(g, tempDisp_human, x_+11, y_+27, clerkData.id_, 13, 1, clerkData.jobInfo_, false, clerkData.job_);
                   }
 
                 }
                 else {
-                  HumanManager.Draw_clerk(g, tempDisp_human, x_+11, y_+TYPE_CLERK_INFO_FROM_MAIN, clerkData.id_, 13, 1, clerkData.jobInfo_, false, clerkData.job_);
+                  HumanManager.Draw_clerk(g, tempDisp_human, x_+11, y_+27, clerkData.id_, 13, 1, clerkData.jobInfo_, false, clerkData.job_);
                 }
               }
               g.PopClip();
@@ -468,18 +468,18 @@ namespace form {
 
             int disp_i=select_-scrollValue_*5;
             if(disp_i>=0&&disp_i<20) {
-              x_=temp_x_+TYPE_CLERK_INFO_FROM_ALL+(disp_i%5)*21;
-              y_=TYPE_AREA_START+21+(int)System.Math.Floor((float)disp_i/5)*TYPE_CLERK_INFO_FROM_MAIN;
+              x_=temp_x_+28+(disp_i%5)*21;
+              y_=50+21+(int)System.Math.Floor((float)disp_i/5)*27;
 
               int index=((JInteger)p_data.clerks_stock.ElementAt(select_)).IntValue();
               ClerkData clerkData=apdat_.clerkData_[index];
               g.ClipRect(x_, y_-24, 20, 41, true);
-              HumanManager.Draw_clerk(g, tempDisp_human, x_+11, y_+TYPE_CLERK_INFO_FROM_MAIN-4, clerkData.id_, 13, 1, clerkData.jobInfo_, false, clerkData.job_);
+              HumanManager.Draw_clerk(g, tempDisp_human, x_+11, y_+27-4, clerkData.id_, 13, 1, clerkData.jobInfo_, false, clerkData.job_);
               if(p_data.s1_clerkId!=-1) {
                 g.DrawImage(apdat_.resCom_.img[98], x_+4, y_-13);
               }
               else {
-                apdat_.resCom_.seb[TYPE_CLERK_SKILL_SELECT].Draw(g, x_+12, y_-12, apdat_.resCom_.img, -1);
+                apdat_.resCom_.seb[32].Draw(g, x_+12, y_-12, apdat_.resCom_.img, -1);
               }
               g.PopClip();
 
@@ -495,7 +495,7 @@ namespace form {
 
           x_=12;
           y_=183;
-          int w=TYPE_MDEV_CLERK_SELECT;
+          int w=40;
           g.SetColor(Graphics.GetColorOfRGB(253, 210, 189));
           g.DrawRect(x_, y_, w, 45);
           g.SetColor(Graphics.GetColorOfRGB(255, 254, 251));
@@ -516,7 +516,7 @@ namespace form {
 
             apdat_.DrawSeb(g, x_+8, y_+5, apdat_.resCom_.seb[7], apdat_.resCom_.img[14], 10);
             apdat_.DrawNumImage(g, 7, clerkData.lvUp_num_, x_+8+19, y_+5, 1, 20);
-            HumanManager.Draw_clerk(g, tempDisp_human, x_+8+10, y_+TYPE_MDEV_CLERK_SELECT, clerkData.id_, 0, 1, clerkData.jobInfo_, true, clerkData.job_);
+            HumanManager.Draw_clerk(g, tempDisp_human, x_+8+10, y_+40, clerkData.id_, 0, 1, clerkData.jobInfo_, true, clerkData.job_);
 
 
             // 新ﾏｰｸ
@@ -526,7 +526,7 @@ namespace form {
           }
 
 
-          x_=TYPE_FOODSEARCH_MAIN;
+          x_=57;
           y_=183;
           int w_=170;
           g.SetColor(Graphics.GetColorOfRGB(253, 210, 189));
@@ -553,7 +553,7 @@ namespace form {
               select_clerk=p_data.s1_clerkId;
             }
 
-            x_=TYPE_FOODSEARCH_MAIN;
+            x_=57;
             y_=183;
             ClerkData clerkData=apdat_.clerkData_[select_clerk];
 
@@ -561,7 +561,7 @@ namespace form {
 
             apdat_.DrawSeb(g, x_+8, y_+5, apdat_.resCom_.seb[7], apdat_.resCom_.img[14], 10);
             apdat_.DrawNumImage(g, 7, clerkData.lvUp_num_, x_+8+19, y_+5, 1, 20);
-            HumanManager.Draw_clerk(g, tempDisp_human, x_+8+10, y_+TYPE_MDEV_CLERK_SELECT, clerkData.id_, 0, 1, clerkData.jobInfo_, true, clerkData.job_);
+            HumanManager.Draw_clerk(g, tempDisp_human, x_+8+10, y_+40, clerkData.id_, 0, 1, clerkData.jobInfo_, true, clerkData.job_);
 
 
             // 新ﾏｰｸ
@@ -575,7 +575,7 @@ namespace form {
 
               // 日本語表示拡大対応
               if(MyFormBase.Jp()==true) {
-                x2_=x_+TYPE_MENU_DEVELOP+i%2*TYPE_MEDAL_GET;
+                x2_=x_+36+i%2*77;
                 yoffset_=y_+10+(int)System.Math.Floor((float)i/2)*15;
                 g.SetColor(SC_WINDOW_BLUE);
                 g.DrawString(ClerkData.PARAM_STR[i], x2_, yoffset_, Graphics.LEFT);
@@ -583,7 +583,7 @@ namespace form {
               }
               // 日本語以外は表示拡大する
               else {
-                x2_=x_+TYPE_MENU_DEVELOP+i%2*TYPE_JOB_CHANGE_SETSKILL;
+                x2_=x_+36+i%2*67;
                 yoffset_=y_+10+(int)System.Math.Floor((float)i/2)*15;
                 g.SetColor(SC_WINDOW_BLUE);
                 int dy=2;
@@ -595,7 +595,7 @@ namespace form {
             }
           }
           else if(p_data.s1_clerkId!=-1) {
-            x_=TYPE_FOODSEARCH_MAIN;
+            x_=57;
             y_=183;
             g.DrawImage(apdat_.resCom_.img[103], x_+18-5, y_+40-12);
 
@@ -655,7 +655,7 @@ namespace form {
 
             apdat_.DrawSeb(g, x_+8, y_+5, apdat_.resCom_.seb[7], apdat_.resCom_.img[14], 10);
             apdat_.DrawNumImage(g, 7, clerkData.lvUp_num_, x_+8+19, y_+5, 1, 20);
-            HumanManager.Draw_clerk(g, tempDisp_human, x_+8+10, y_+TYPE_MDEV_CLERK_SELECT, clerkData.id_, 0, 1, clerkData.jobInfo_, true, clerkData.job_);
+            HumanManager.Draw_clerk(g, tempDisp_human, x_+8+10, y_+40, clerkData.id_, 0, 1, clerkData.jobInfo_, true, clerkData.job_);
 
 
             // 新ﾏｰｸ
@@ -672,7 +672,7 @@ namespace form {
 
               // 日本語拡大非対応
               if(MyFormBase.Jp()==true) {
-                x2_=x_+TYPE_FOODSEARCH_PLACE+i%2*TYPE_MEDAL_GET;
+                x2_=x_+56+i%2*77;
                 yoffset_=y_+10+(int)System.Math.Floor((float)i/2)*15;
                 g.SetColor(SC_WINDOW_BLUE);
                 g.DrawString(ClerkData.PARAM_STR[i], x2_, yoffset_, Graphics.LEFT);
@@ -684,7 +684,7 @@ namespace form {
                 int dy=1;
 
                 PushFontSize(g, 10);
-                x2_=x_+TYPE_FOODSEARCH_PLACE-7+i%2*TYPE_MEDAL_GET;
+                x2_=x_+56-7+i%2*77;
                 yoffset_=y_+10+(int)System.Math.Floor((float)i/2)*15;
                 g.SetColor(SC_WINDOW_BLUE);
                 g.DrawString(ClerkData.PARAM_STR[i], x2_, yoffset_+dy, Graphics.LEFT);
@@ -757,26 +757,26 @@ namespace form {
 
 
 
-          x_=TYPE_MENU_GRAPH+index%5*21;
+          x_=35+index%5*21;
 
 
           if(p_data.s1_page2==1) {
-            y_=TYPE_RECIPE_GET;
+            y_=81;
           }
           else if(p_data.s1_page2==2) {
-            y_=134+(int)System.Math.Floor((float)index/5)*TYPE_CLERK_INFO_FROM_MAIN;
+            y_=134+(int)System.Math.Floor((float)index/5)*27;
           }
           else if(p_data.s1_page2==5) {
-            y_=TYPE_RECIPE_GET+(int)System.Math.Floor((float)index/5)*TYPE_CLERK_INFO_FROM_MAIN;
+            y_=81+(int)System.Math.Floor((float)index/5)*27;
           }
 
 
 
           string[] str={"入れ替え", "能力を見る", "控室へ"};
-          int w=TYPE_STORE_EXTEND;
-          int h=TYPE_CLERK_INFO;
-          int w2=TYPE_PUMPKIN;
-          int h2=TYPE_MDEV_CLERK_SELECT;
+          int w=75;
+          int h=26;
+          int w2=80;
+          int h2=40;
 
           g.SetColor(Graphics.GetColorOfRGB(122, 104, 92));
           if(p_data.s1_page2!=5) {
@@ -860,7 +860,7 @@ namespace form {
         apdat_.DrawBox(g, 34, 104, 212, 126);
         apdat_.DrawBox(g, 15, 128, 224, 187);
 
-        y_=TYPE_JOB_MASTER;
+        y_=68;
 
 
         if(clerkData.nowStoreIndex!=-1) {
@@ -914,16 +914,16 @@ namespace form {
         }
 
 
-        HumanManager.Draw_clerk(g, tempDisp_human, TYPE_MENUPROVIDE_MAIN, y_, clerkData_index, 0, 1, clerkData.jobInfo_, true, clerkData.job_, clerkData.sex_);
+        HumanManager.Draw_clerk(g, tempDisp_human, 90, y_, clerkData_index, 0, 1, clerkData.jobInfo_, true, clerkData.job_, clerkData.sex_);
 
 
-        int index=frame_%TYPE_MENU_SELECT/14;
+        int index=frame_%42/14;
         for(int i=0;i<3;i=(i+1)|0) {
           if(i==index) {
-            apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL].DrawFrame(g, 110+i*8, y_-13, apdat_.resCom_.img, 3, -1);
+            apdat_.resCom_.seb[28].DrawFrame(g, 110+i*8, y_-13, apdat_.resCom_.img, 3, -1);
           }
           else {
-            apdat_.resCom_.seb[TYPE_CLERK_INFO_FROM_ALL].DrawFrame(g, 110+i*8, y_-13, apdat_.resCom_.img, 1, -1);
+            apdat_.resCom_.seb[28].DrawFrame(g, 110+i*8, y_-13, apdat_.resCom_.img, 1, -1);
           }
         }
 
@@ -978,7 +978,7 @@ namespace form {
         // 日本語以外は拡大
         else {
 
-          x_=TYPE_MENUPROVIDE_MAIN;
+          x_=90;
 
           PushFontSize(g, 11);
           g.DrawString("固有ｽｷﾙ", 21, y_);
@@ -997,7 +997,7 @@ namespace form {
         int[] dispValue=clerkData.GetDispValue(job);
         for(int i=0;i<4;i=(i+1)|0) {
 
-          x_=21+i%2*MENUSET_TOPINDEX;
+          x_=21+i%2*99;
           y_=144+(int)System.Math.Floor((float)i/2)*21;
 
           g.SetColor(Graphics.GetColorOfRGB(233, 233, 232));
@@ -1020,7 +1020,7 @@ namespace form {
             BackFontSize(g);
           }
 
-          int w=GameUtil.RateConvert(dispValue[i], 0, 999, 0, TYPE_STORE_START, true);
+          int w=GameUtil.RateConvert(dispValue[i], 0, 999, 0, 49, true);
           g.SetColor(Graphics.GetColorOfRGB(133, 214, 81));
           g.FillRect(x_+42, y_+1, w, 15);
           g.SetColor(Graphics.GetColorOfRGB(92, 51, 51));
@@ -1030,12 +1030,12 @@ namespace form {
             }
 
           }
-          else if(job.clerkParam_rate_[i]>=TYPE_PUMPKIN) {
+          else if(job.clerkParam_rate_[i]>=80) {
             for(int j=0;j<2;j=(j+1)|0) {
               apdat_.DrawSeb(g, x_+51+j*10, y_+4, apdat_.resCom_.seb[6], apdat_.resCom_.img[13], 14);
             }
           }
-          else if(job.clerkParam_rate_[i]>=TYPE_AREA_START) {
+          else if(job.clerkParam_rate_[i]>=50) {
             apdat_.DrawSeb(g, x_+51, y_+4, apdat_.resCom_.seb[6], apdat_.resCom_.img[13], 14);
           }
           else {
@@ -1072,8 +1072,8 @@ namespace form {
         }
 
 
-        x_=TYPE_MDEV_MENU_SELECT;
-        y_=TYPE_CLERK_JOBOFFER;
+        x_=38;
+        y_=78;
         int h=16;
         for(int i=0;i<ary1.Size();i=(i+1)|0) {
 
@@ -1126,7 +1126,7 @@ namespace form {
 
 
         x_=210-90;
-        y_=TYPE_MENU_DEVELOP_FINISH;
+        y_=37;
         int h2=193;
 
 
@@ -1163,8 +1163,8 @@ namespace form {
         surface.GameView.AddTouch(g, 1, 188+(frame_%20)/5, 55, apdat_.resCom_.seb[28], 0, 18);
 
 
-        x_=TYPE_LEADER_STUDY2;
-        y_=TYPE_STORE_MOVE;
+        x_=46;
+        y_=74;
 
         if(menu==null) {
           g.SetColor(SC_WINDOW_BLACK);
@@ -1185,7 +1185,7 @@ namespace form {
           g.SetColor(SC_WINDOW_BLUE);
           g.DrawString("タッチで入れ替えができます", 120, 202, Graphics.TOP|Graphics.HCENTER);
 
-          Draw_star(g, 189, TYPE_NEW_DISH, menu.rank_, 6);
+          Draw_star(g, 189, 69, menu.rank_, 6);
         }
 
         if(select_==0) {
@@ -1193,14 +1193,14 @@ namespace form {
           apdat_.DrawBox(g, 10, 72, 223, 187);
 
 
-          x_=TYPE_CLERK_SKILL_SELECT;
+          x_=32;
           y_=117;
 
           g.SetColor(SC_WINDOW_BLACK);
           for(int i=0;i<3;i=(i+1)|0) {
 
 
-            x_=TYPE_PAYSALARY;
+            x_=54;
             y_=96+i*17;
             g.SetColor(Graphics.GetColorOfRGB(233, 233, 232));
             g.DrawRect(x_, y_, 131, 16);
@@ -1252,7 +1252,7 @@ namespace form {
               int p=menu.GetMenuPrice();
               int len=java.lang.StringEx.Length(JString.ValueOf(p))*8+8;
 
-              int posX=x_+TYPE_MEDAL_INFO-len/2;
+              int posX=x_+76-len/2;
 
               // 日本語
               if(MyFormBase.Jp()==true) {
@@ -1349,7 +1349,7 @@ namespace form {
 
 
           x_=140;
-          y_=TYPE_STORE_POPULAR;
+          y_=87;
 
           int[] value_ = menu.v_param_;
           for(int i=0;i<8;i=(i+1)|0) {

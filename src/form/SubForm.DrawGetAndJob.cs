@@ -28,7 +28,7 @@ namespace form
 				apdat_.DrawBox(g, 15, 139, 224, 202);
 
 				data.FurnitureSet furnitureSet = apdat_.furnitureSet_[furnitureSet_index];
-				iconX = TYPE_MEDAL_GET;
+				iconX = 77;
 				baseY = 72;
 				g.DrawImage(apdat_.resCom_.img[130], 30f, (float) (baseY - 4));
 				g.DrawImage(apdat_.resCom_.img[73], (float) iconX, (float) (baseY - 2));
@@ -52,7 +52,7 @@ namespace form
 						apdat_.resCom_.img[199], 1);
 				}
 				g.ClipRect(82f, 73f, 82f, 67f, true);
-				Draw_furnitureSet(g, iconX + TYPE_FOODSEARCH_LIST, baseY + 20, furnitureSet, null);
+				Draw_furnitureSet(g, iconX + 58, baseY + 20, furnitureSet, null);
 				g.PopClip();
 
 				baseY = 176;
@@ -77,7 +77,7 @@ namespace form
 					apdat_.DrawBox(g, 15, 139, 224, 202);
 
 					data.Guest guest = apdat_.guest_[guest_index];
-					iconX = TYPE_MEDAL_GET;
+					iconX = 77;
 					baseY = 72;
 					g.DrawImage(apdat_.resCom_.img[130], 30f, (float) (baseY - 4));
 					g.DrawImage(apdat_.resCom_.img[73], (float) iconX, (float) (baseY - 2));
@@ -85,7 +85,7 @@ namespace form
 					bool animate = true;
 					subPos = 143;
 					int[] charaX = new int[]
-						{TYPE_PAYSALARY, 188};
+						{54, 188};
 					for (int i = 0; i < 2; i++)
 					{
 						int delay = 0;
@@ -98,11 +98,11 @@ namespace form
 							p_data.Draw_miniChara(g, charaX[i], subPos, frame_ - anime_getTable[1] - delay, i%2, animate);
 						}
 					}
-					game.HumanManager.Draw_human(g, tempDisp_human, 120, baseY + TYPE_TVNEWS, guest.id_, 0, 2, true, null, 0);
+					game.HumanManager.Draw_human(g, tempDisp_human, 120, baseY + 51, guest.id_, 0, 2, true, null, 0);
 
 
 					baseY = 168;
-					int revealHeight = game.GameUtil.RateConvert(frame_, anime_getTable[0], anime_getTable[1], 0, TYPE_CLERK_MANAGER,
+					int revealHeight = game.GameUtil.RateConvert(frame_, anime_getTable[0], anime_getTable[1], 0, 29,
 						true);
 					g.SetColor(SC_WINDOW_BLACK);
 					g.ClipRect(0f, baseY, 240f, revealHeight, true);
@@ -119,7 +119,7 @@ namespace form
 						apdat_.DrawBox(g, 15, 139, 224, 202);
 
 						data.Menu menu = apdat_.menu_[menu_index];
-						iconX = TYPE_MEDAL_GET;
+						iconX = 77;
 						baseY = 72;
 						g.DrawImage(apdat_.resCom_.img[130], 30f, (float) (baseY - 4));
 						g.DrawImage(apdat_.resCom_.img[73], (float) iconX, (float) (baseY - 2));
@@ -127,7 +127,7 @@ namespace form
 						bool animate = true;
 						subPos = 143;
 						int[] charaX = new int[]
-							{TYPE_PAYSALARY, 188};
+							{54, 188};
 						for (int i = 0; i < 2; i++)
 						{
 							int delay = 0;
@@ -145,7 +145,7 @@ namespace form
 
 
 						baseY = 168;
-						int revealHeight = game.GameUtil.RateConvert(frame_, anime_getTable[0], anime_getTable[1], 0, TYPE_CLERK_MANAGER,
+						int revealHeight = game.GameUtil.RateConvert(frame_, anime_getTable[0], anime_getTable[1], 0, 29,
 							true);
 						g.SetColor(SC_WINDOW_BLACK);
 						g.ClipRect(0f, baseY, 240f, revealHeight, true);
@@ -166,13 +166,13 @@ namespace form
 							baseY = 71;
 							g.DrawImage(apdat_.resCom_.img[130], 30f, (float) baseY);
 
-							game.HumanManager.Draw_clerk(g, tempDisp_human, 120, baseY + TYPE_CLERK_LIST, clerk.id_, 13, 2,
+							game.HumanManager.Draw_clerk(g, tempDisp_human, 120, baseY + 71, clerk.id_, 13, 2,
 								clerk.jobInfo_, false, clerk.job_);
 
 							subPos = 120;
 							baseY += 71;
-							int barWidth = TYPE_GUEST_INFO_FROM_G;
-							int barHeight = TYPE_CLERK_MANAGER;
+							int barWidth = 25;
+							int barHeight = 29;
 							if (frame_ < anime_jobChange[0])
 							{
 							}
@@ -191,7 +191,7 @@ namespace form
 								{
 									if (frame_ < anime_jobChange[2])
 									{
-										int shakeStep = (frame_ - anime_jobChange[1])%TYPE_GUEST_INFO_FROM_G/5;
+										int shakeStep = (frame_ - anime_jobChange[1])%25/5;
 										int shakeX = 0;
 										if (shakeStep == 1)
 										{
@@ -292,11 +292,11 @@ namespace form
 								int gauge = 0;
 								if (i == 3)
 								{
-									gauge = game.GameUtil.RateConvert(values[i], 3, MENUSET_TOPINDEX, 0, TYPE_STORE_START, true);
+									gauge = game.GameUtil.RateConvert(values[i], 3, 99, 0, 49, true);
 								}
 								else
 								{
-									gauge = game.GameUtil.RateConvert(values[i], 0, 999, 0, TYPE_STORE_START, true);
+									gauge = game.GameUtil.RateConvert(values[i], 0, 999, 0, 49, true);
 								}
 								g.SetColor(Graphics.GetColorOfRGB(133, 214, 81));
 								g.FillRect(subPos + 42, baseY + 1, gauge, 15f);
@@ -377,7 +377,7 @@ namespace form
 									baseY = 108 + 25*slot;
 									g.DrawImage(apdat_.resCom_.img[110], (float) subPos, (float) baseY, 56, 0,
 										145, 26);
-									int touchMargin = TYPE_MDEV_CLERK_SELECT;
+									int touchMargin = 40;
 									surface.GameView.AddTouch(g, 27, subPos - touchMargin/2 - 10, baseY, 145 + touchMargin,
 										26, (131072 | slot));
 									int skillId = clerk.skill_equipId[slot];
@@ -428,7 +428,7 @@ namespace form
 								g.SetColor(Graphics.GetColorOfRGB(242, 204, 198));
 
 								g.DrawLine(subPos - 1, 108f, subPos - 1, 183f, 1f);
-								apdat_.resCom_.seb[30].Draw(g, (float) (subPos + 150), (float) (113 + TYPE_GUEST_INFO_FROM_G*select_ + 8),
+								apdat_.resCom_.seb[30].Draw(g, (float) (subPos + 150), (float) (113 + 25*select_ + 8),
 									apdat_.resCom_.img, -1);
 							}
 							else
@@ -446,7 +446,7 @@ namespace form
 									int frameIndex = frame_%12/6;
 									apdat_.DrawSeb(g, 120, baseY + 34, apdat_.resCom_.seb[58],
 										apdat_.resCom_.img[71], frameIndex);
-									game.HumanManager.Draw_clerk(g, tempDisp_human, 120, baseY + TYPE_CLERK_LIST, clerk.id_, 13, 1,
+									game.HumanManager.Draw_clerk(g, tempDisp_human, 120, baseY + 71, clerk.id_, 13, 1,
 										clerk.jobInfo_, false, clerk.job_);
 
 
@@ -503,12 +503,12 @@ namespace form
 											accel = (int) game.GameUtil.SetAStop(-8000, 10);
 											offset = velocity*step + accel*step*(step + 1)/2;
 											game.HumanManager.Draw_clerk(g, tempDisp_human, 120,
-												baseY + TYPE_CLERK_LIST + offset/1000, PlayerData.menuDev_selectClerk.id_, 18, 2,
+												baseY + 71 + offset/1000, PlayerData.menuDev_selectClerk.id_, 18, 2,
 												PlayerData.menuDev_selectClerk.jobInfo_, false, PlayerData.menuDev_selectClerk.job_);
 										}
 										else
 										{
-											game.HumanManager.Draw_clerk(g, tempDisp_human, 120, baseY + TYPE_CLERK_LIST,
+											game.HumanManager.Draw_clerk(g, tempDisp_human, 120, baseY + 71,
 												PlayerData.menuDev_selectClerk.id_, 13, 2, PlayerData.menuDev_selectClerk.jobInfo_,
 												false, PlayerData.menuDev_selectClerk.job_);
 										}
@@ -536,13 +536,13 @@ namespace form
 										}
 										if (page_ == 2)
 										{
-											step = frame_%TYPE_CLERK_INFO_FROM_ALL/7;
+											step = frame_%28/7;
 											apdat_.DrawSeb(g, 120, baseY + 36, apdat_.resCom_.seb[51],
 												apdat_.resCom_.img[64], step);
 										}
 
 										subPos = 129;
-										rowY = baseY + TYPE_MENUSTREN_FOODSELECT + TYPE_MAPCHANGE;
+										rowY = baseY + 43 + 23;
 										g.DrawImage(apdat_.resCom_.img[122], (float) (subPos - 39), (float) (rowY - 10));
 										apdat_.DrawSeb(g, subPos, rowY, apdat_.resCom_.seb[39],
 											apdat_.resCom_.img[121], 0);
@@ -581,9 +581,9 @@ namespace form
 											rightClerk = apdat_.clerkData_[
 												((JInteger) p_data.clerks.ElementAt(p_data.subWin_topClerkId + 1)).IntValue()];
 											g.ClipRect(0f, baseY, 240f, 15f, true);
-											game.HumanManager.Draw_clerk(g, tempDisp_human, TYPE_MENU_SELECT, baseY + TYPE_CLERK_INFO,
+											game.HumanManager.Draw_clerk(g, tempDisp_human, 42, baseY + 26,
 												leftClerk.id_, 13, 1, leftClerk.jobInfo_, false, leftClerk.job_);
-											game.HumanManager.Draw_clerk(g, tempDisp_human, 198, baseY + TYPE_CLERK_INFO, rightClerk.id_, 13, 2,
+											game.HumanManager.Draw_clerk(g, tempDisp_human, 198, baseY + 26, rightClerk.id_, 13, 2,
 												rightClerk.jobInfo_, false, rightClerk.job_);
 											g.PopClip();
 
@@ -598,7 +598,7 @@ namespace form
 													(int) (menu.icon_%15)*16, (int) (menu.icon_/15)*16, 16, 16);
 												g.SetColor(SC_WINDOW_BLACK);
 												g.DrawString(menu.name_, 119f, (float) (baseY + 10));
-												Draw_star(g, baseX + TYPE_STORE_POPULAR, baseY + TYPE_CLERK_INFO, menu.rank_, 6);
+												Draw_star(g, baseX + 87, baseY + 26, menu.rank_, 6);
 
 												int blink = 0;
 												if (frame_%6*2 < 6)
@@ -714,7 +714,7 @@ namespace form
 												apdat_.DrawWindow(g, 230, 192, 0, "給料");
 												apdat_.DrawBox(g, 13, 65, 228, 199);
 
-												baseX = TYPE_AREA_START;
+												baseX = 50;
 												baseY = 50;
 												for (int i = scrollValue_; i < ary1.Size(); i++)
 												{
@@ -904,8 +904,8 @@ namespace form
 																	g.SetColor(SC_WINDOW_BLUE);
 																	g.DrawString(ClerkData.PARAM_STR[i], (float) (subPos + 1 + 20),
 																		(float) (baseY + 3), 2);
-																	int gauge = game.GameUtil.RateConvert(values[i], (i == 3) ? 3 : 0, (i == 3) ? MENUSET_TOPINDEX : 999, 0,
-																		TYPE_STORE_START, true);
+																	int gauge = game.GameUtil.RateConvert(values[i], (i == 3) ? 3 : 0, (i == 3) ? 99 : 999, 0,
+																		49, true);
 																	g.SetColor(Graphics.GetColorOfRGB(133, 214, 81));
 																	g.FillRect(subPos + 42, baseY + 1, gauge, 15f);
 																	g.SetColor(Graphics.GetColorOfRGB(92, 51,

@@ -13,7 +13,7 @@ namespace form
         private void _draw(Graphics g)
         {
             bririlin.unity.ui.Image cssReset = apdat_.resCom_.img[205];
-            int sideButtonX = view_.GetGameWidth() - TYPE_TABLE_CHANGE;
+            int sideButtonX = view_.GetGameWidth() - 48;
             bririlin.unity.ui.Image deleteMemo = apdat_.resCom_.img[206];
             err_method = "_draw()";
             if ((untilActiveHide_ || wait_ > 0))
@@ -44,7 +44,7 @@ namespace form
                 apdat_.DrawBox(g, 26, 90, 213, 148, -12);
                 if(text_ != null)
                 {
-                    bririlin.unity.ui.TextLayout.Draw(g, text_, 26f, 105f, 187f, 32f,SC_WINDOW_BLACK, 6, TYPE_MENU_INFO);
+                    bririlin.unity.ui.TextLayout.Draw(g, text_, 26f, 105f, 187f, 32f,SC_WINDOW_BLACK, 6, 34);
                 }
                 err_line = 206;
                 if((type_ != 14) || ((saveState_ == 2) && (selectButtons_ != null) && (currentFont != null)))
@@ -73,7 +73,7 @@ namespace form
                         {
                             continue;
                         }
-                        int buttonX = (120 - ((selectButtons_.Length - 1) * TYPE_REFORM)/2) + (j*TYPE_REFORM);
+                        int buttonX = (120 - ((selectButtons_.Length - 1) * 72)/2) + (j*72);
                         if(j == select_)
                         {
                             g.SetColor(SC_WINDOW_SELECT);
@@ -167,7 +167,7 @@ namespace form
                         g.DrawImage(apdat_.resCom_.img[0x83], 30f, (float)dy);
                     }
                     dy = 0x9f;
-                    int clipHeight = game.GameUtil.RateConvert(frame_, 5, 60, 0, TYPE_TABLE_CHANGE, true);
+                    int clipHeight = game.GameUtil.RateConvert(frame_, 5, 60, 0, 48, true);
                     g.ClipRect(0f, dy, 240f, clipHeight, true);
                     if(Jp())
                     {
@@ -175,7 +175,7 @@ namespace form
                     }
                     else
                     {
-                        bririlin.unity.ui.TextLayout.Draw(g, eventTexts_[page_], 28f, (float)dy, 182f, 46f, SC_WINDOW_BLACK, 6, TYPE_MENU_INFO);
+                        bririlin.unity.ui.TextLayout.Draw(g, eventTexts_[page_], 28f, (float)dy, 182f, 46f, SC_WINDOW_BLACK, 6, 34);
                     }
                     g.PopClip();
                     dy = 67;
@@ -204,7 +204,7 @@ namespace form
                     {
                         happy = false;
                     }
-                    int[] charaXs = new int[] { TYPE_MENUSTREN_UP, TYPE_GET_NEWMENU, 0xae, 0xc4 };
+                    int[] charaXs = new int[] { 44, 65, 0xae, 0xc4 };
                     for(int m = 0; m < 4; m++){
                         p_data.Draw_miniChara(g, charaXs[m], 143, frame_, m / 2, happy);
                     }
@@ -227,7 +227,7 @@ namespace form
                     int widthExtra = 0;
                     if(!Jp())
                     {
-                        widthExtra = TYPE_MDEV_CLERK_SELECT;
+                        widthExtra = 40;
                     }
                     string title = "遊び方";
                     if(Jp())
@@ -257,7 +257,7 @@ namespace form
                         p_data.Draw_manual(g);
                         g.PopClip();
                     }else{
-                        textLay_.Draw(g, (float)(TYPE_TABLE_CHANGE - (widthExtra/2)), 80f);
+                        textLay_.Draw(g, (float)(48 - (widthExtra/2)), 80f);
                     }
                     surface.GameView.AddTouch(2, bririlin.unity.surface.TouchOption.Create(2));
                 }else if(type_ == 15){
@@ -288,7 +288,7 @@ namespace form
                     int boxX = 4;
                     int top = 108;
                     int boxWidth = game.GameUtil.RateConvert(frame_, 1, 3, 6, 0xe8, true);
-                    int boxHeight = TYPE_AREA_INFO_FROM_M;
+                    int boxHeight = 53;
                     boxX = 120 - (boxWidth / 2);
                     g.SetColor(Graphics.GetColorOfRGB(43, 37, 32));
                     g.DrawRect((float)boxX, (float)top, (float)(boxWidth - 1), (float)((boxHeight - 1) - 1));
@@ -308,9 +308,9 @@ namespace form
                         }
                         else
                         {
-                            g.DrawString2(text_, 120f, 135f, TYPE_MENU_INFO);
+                            g.DrawString2(text_, 120f, 135f, 34);
                         }
-                        if((frame_ % TYPE_AREA_START) < 30)
+                        if((frame_ % 50) < 30)
                         {
                             apdat_.DrawSeb(g, 0xdf, 0x94, apdat_.resCom_.seb[29], apdat_.resCom_.img[43], 0);
                         }
@@ -323,7 +323,7 @@ namespace form
                     int originY = 0 - g.GetOriginY();
                     int visibleWidth = GameForm.VIEW_W;
                     int viewHeight = GameForm.VIEW_H;
-                    int bandHeight = TYPE_PUMPKIN;
+                    int bandHeight = 80;
                     g.SetRenderMode(0, 0xff, 0xff);
                     g.SetColor(Graphics.GetColorOfRGB(60, 60, 60, 100));
                     g.FillRect(left, ((originY + viewHeight) / 2) - (bandHeight / 2), visibleWidth, bandHeight);
@@ -379,7 +379,7 @@ namespace form
                         }
                         if(storeIndex == page_)
                         {
-                            apdat_.resCom_.seb[30].Draw(g, (float)(iconX + TYPE_CLERK_INFO), (float)(iconY + 0x13), apdat_.resCom_.img, -1);
+                            apdat_.resCom_.seb[30].Draw(g, (float)(iconX + 26), (float)(iconY + 0x13), apdat_.resCom_.img, -1);
                         }
                         storeCount++;
                     }
@@ -417,13 +417,13 @@ namespace form
                         guest = apdat_.guest_[guest_index];
                     }
                     int infoX = 18;
-                    int infoY = TYPE_CLERK_LIST + (offsetY / 2);
+                    int infoY = 71 + (offsetY / 2);
                     if(guest.generation_ < 6){
                         apdat_.DrawSeb(g, infoX, infoY, apdat_.resCom_.seb[63], apdat_.resCom_.img[77], guest.generation_);
                         g.SetColor(SC_WINDOW_BLACK);
                         g.DrawString(data.Generation.NAME[guest.generation_], (float)(infoX + 18), (float)(infoY + 2));
                     }
-                    infoY = TYPE_GET_MONEY + (offsetY / 2);
+                    infoY = 91 + (offsetY / 2);
                     g.SetColor(Graphics.GetColorOfRGB(239, 237, 237));
                     g.DrawRect(19f, infoY, 200f, 37f);
                     g.SetColor(Graphics.GetColorOfRGB(222, 219, 219));
@@ -445,12 +445,12 @@ namespace form
                     g.DrawLine(77f, (infoY + 42) - 1, 80f, (infoY + 39) - 1, 1f);
                     g.SetColor(Graphics.GetColorOfRGB(239, 237, 237));
                     g.DrawLine(77f, (infoY + 42) - 2, 80f, (infoY + 39) - 2, 1f);
-                    infoX = TYPE_CLERK_INFO_FROM_ALL;
+                    infoX = 28;
                     infoY = 95 + (offsetY / 2);
                     g.SetColor(SC_WINDOW_BLUE);
                     g.DrawString(MyFormBase.LT("お店に点をつけるなら <0>点…。", (long)guest.storeEva_highScore), (float)infoX, (float)infoY);
                     g.DrawString(GetGuestMessage(guest), (float)infoX, (float)(infoY + 16));
-                    game.HumanManager.Draw_human(g, tempDisp_human, TYPE_GET_NEWMENU, infoY + TYPE_FOODSEARCH_MAIN, guest.id_, 0, 1, false, null, 0);
+                    game.HumanManager.Draw_human(g, tempDisp_human, 65, infoY + 57, guest.id_, 0, 1, false, null, 0);
                     g.SetColor(SC_WINDOW_BLACK);
                     g.DrawString(guest.name_, 97f, (float)(infoY + 39));
                     infoY = 164 + (offsetY / 2);
@@ -518,7 +518,7 @@ namespace form
                         }
                     }
                     apdat_.DrawBox(g, 16, 79, 224, 177);
-                    int nameY = TYPE_STORE_EXTEND;
+                    int nameY = 75;
                     if((page_ == 0) || (page_ == 1)){
                         if(type_ == TYPE_CLERK_JOBOFFER){
                             g.SetColor(SC_WINDOW_BLACK);
@@ -607,7 +607,7 @@ namespace form
                     }
                     apdat_.DrawVerticalScroll2(g, 225, 91, 4, 98, page_, 2 + (((ary1.Size() - 1) / 6) + 1) - 1, 1);
                     if(page_ == 0){
-                        game.HumanManager.Draw_clerk(g, tempDisp_human, TYPE_JOB_CHANGE, 134, clerk.id_, 0, 1, clerk.jobInfo_, true, clerk.job_);
+                        game.HumanManager.Draw_clerk(g, tempDisp_human, 66, 134, clerk.id_, 0, 1, clerk.jobInfo_, true, clerk.job_);
                         if(clerk.job_lv_[clerk.job_.id_] == 5)
                         {
                             apdat_.DrawSeb(g, 79, 125, apdat_.resCom_.seb[37], apdat_.resCom_.img[45], 1);
@@ -637,9 +637,9 @@ namespace form
                             }
                             int barWidth = 0;
                             if(k == 3){
-                                barWidth = game.GameUtil.RateConvert(values[k], 3, MENUSET_TOPINDEX, 0, TYPE_STORE_START, true);
+                                barWidth = game.GameUtil.RateConvert(values[k], 3, 99, 0, 49, true);
                             }else{
-                                barWidth = game.GameUtil.RateConvert(values[k], 0, 999, 0, TYPE_STORE_START, true);
+                                barWidth = game.GameUtil.RateConvert(values[k], 0, 999, 0, 49, true);
                             }
                             g.SetColor(Graphics.GetColorOfRGB(133, 214, 81));
                             g.FillRect(paramX + 42, paramY + 1, barWidth, 15f);
@@ -651,7 +651,7 @@ namespace form
                             }
                         }
                         g.DrawImage(apdat_.resCom_.img[109], 41f, 137f);
-                        paramX = TYPE_JOB_CHANGE_SETSKILL;
+                        paramX = 67;
                         paramY = 141;
                         int energyWidth = (clerk.p_energy_ * 3) + 1;
                         g.DrawImage(apdat_.resCom_.img[50], (float)paramX, (float)paramY, 0, 0, energyWidth, 5);
@@ -700,7 +700,7 @@ namespace form
                             exp = 0;
                         }
                         g.DrawString(string.Empty + exp, (float)(paramX + 197), (float)(paramY - 2), 4);
-                        gaugeWidth = game.GameUtil.RateConvert(exp, 0, clerk.job_.exp_lv_[clerk.job_lv_[clerk.job_.id_]], 0, TYPE_JOB_MASTER, true);
+                        gaugeWidth = game.GameUtil.RateConvert(exp, 0, clerk.job_.exp_lv_[clerk.job_lv_[clerk.job_.id_]], 0, 68, true);
                         g.SetColor(Graphics.GetColorOfRGB(242, 17, 13));
                         g.FillRect(151f, 181f, gaugeWidth, 3f);
                         g.SetColor(Graphics.GetColorOfRGB(6, 85, 5));
@@ -708,15 +708,15 @@ namespace form
                     }else if(page_ == 1){
                         g.SetColor(SC_WINDOW_BLACK);
                         g.DrawString("装備スキル", 120f, 95f, 2);
-                        int skillX = TYPE_STORE_START;
+                        int skillX = 49;
                         if(En())
                         {
                             skillX += 6;
                         }
                         for(int n = 0; n < 3; n++){
-                            int rowY = 108 + (TYPE_GUEST_INFO_FROM_G * n);
+                            int rowY = 108 + (25 * n);
                             g.DrawImage(apdat_.resCom_.img[110], (float)skillX, (float)rowY, 56, 0, 145, 26);
-                            int touchMargin = TYPE_MDEV_CLERK_SELECT;
+                            int touchMargin = 40;
                             surface.GameView.AddTouch(g, 27, (skillX - (touchMargin / 2)) - 10, rowY, 145 + touchMargin, 26, 0x20000 | n);
                             if((n == 0) && (clerk.job_.learn_skillId[0] != -1))
                             {
@@ -763,7 +763,7 @@ namespace form
                         g.DrawLine(skillX - 1, 108f, skillX - 1, 183f, 1f);
                         if(type_ != TYPE_CLERK_JOBOFFER)
                         {
-                            apdat_.resCom_.seb[30].Draw(g, (float)(skillX + 150), (float)((113 + (TYPE_GUEST_INFO_FROM_G * select_)) + 8), apdat_.resCom_.img, -1);
+                            apdat_.resCom_.seb[30].Draw(g, (float)(skillX + 150), (float)((113 + (25 * select_)) + 8), apdat_.resCom_.img, -1);
                         }
                     }else{
                         if(ary1 == null)
@@ -773,7 +773,7 @@ namespace form
                         int jobPage = page_ - 2;
                         for(int cell = 0; cell < 6; cell++){
                             int cellX = 19 + ((cell % 2) * 102);
-                            int cellY = TYPE_FOOD_EXPLAIN + ((cell / 2) * TYPE_CLERK_JOBSELECT);
+                            int cellY = 93 + ((cell / 2) * 31);
                             int jobIndex = (jobPage * 6) + cell;
                             if(jobIndex >= ary1.Size())
                             {

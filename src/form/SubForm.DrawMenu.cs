@@ -41,17 +41,17 @@ namespace form
                     if (this.frame_ < anime_strenFinish[0])
                     {
                         g.DrawImage(this.apdat_.resCom_.img[112], 112f, 80f, m.icon_ % 15 * 16, m.icon_ / 15 * 16, 16, 16);
-                        this.Draw_star(g, 131, TYPE_RECIPE_DICTIONARY, m.rank_, 6);
+                        this.Draw_star(g, 131, 82, m.rank_, 6);
                         if (this.frame_ < 5)
                         {
                         }
-                        else if (this.frame_ < TYPE_GUEST_INFO_FROM_G)
+                        else if (this.frame_ < 25)
                         {
                             int seek = this.frame_ - 5;
-                            int food_y = game.GameUtil.RateConvert(seek, 0, 19, TYPE_GET_GUEST, 96, true);
+                            int food_y = game.GameUtil.RateConvert(seek, 0, 19, 64, 96, true);
                             g.DrawImage(this.apdat_.resCom_.img[111], 112f, (float)(food_y - 16), food.icon_ % 15 * 16, food.icon_ / 15 * 16, 16, 16);
                         }
-                        else if (this.frame_ < TYPE_STORE_START)
+                        else if (this.frame_ < 49)
                         {
                             int seek2 = (this.frame_ - 5 + 20) % 8 * 3 / 8;
                             this.apdat_.DrawSeb(g, 120, 88, this.apdat_.resCom_.seb[66], this.apdat_.resCom_.img[84], seek2);
@@ -60,7 +60,7 @@ namespace form
                     else
                     {
                         g.DrawImage(this.apdat_.resCom_.img[112], 112f, 80f, m.icon_ % 15 * 16, m.icon_ / 15 * 16, 16, 16);
-                        this.Draw_star(g, 131, TYPE_RECIPE_DICTIONARY, m.rank_, 6);
+                        this.Draw_star(g, 131, 82, m.rank_, 6);
                     }
                     g.SetColor(SC_WINDOW_BLACK);
                     if (MyFormBase.Jp())
@@ -85,7 +85,7 @@ namespace form
                     int ofs = 132;
                     int[] taste_charm = new int[]
                     {
-                        TYPE_TABLE_CHANGE,
+                        48,
                         192
                     };
                     for (int i2 = 0; i2 < taste_charm.Length; i2++)
@@ -127,7 +127,7 @@ namespace form
                     }
                     for (int i2 = 0; i2 < 3; i2++)
                     {
-                        int so = TYPE_CLERK_INFO;
+                        int so = 26;
                         ofs = 142 + i2 * 19;
                         g.SetColor(Graphics.GetColorOfRGB(233, 233, 232));
                         g.DrawRect(so, ofs, 187f, 16f);
@@ -176,7 +176,7 @@ namespace form
                     }
                     ox = 0;
                     oy = 0;
-                    int base_x = TYPE_AREA_START;
+                    int base_x = 50;
                     int base_y = 145;
                     ox = base_x + 136;
                     oy = base_y;
@@ -192,7 +192,7 @@ namespace form
                     }
                     else if (this.frame_ < anime_strenFinish[6])
                     {
-                        int plus = game.GameUtil.RateConvert(this.frame_, anime_strenFinish[5], anime_strenFinish[6] - 15, TYPE_GUEST_INFO, 12, true);
+                        int plus = game.GameUtil.RateConvert(this.frame_, anime_strenFinish[5], anime_strenFinish[6] - 15, 24, 12, true);
                         g.ClipRect(ox - 10, oy, 20f, 12f, true);
                         graph_r = data.Menu.GetPriceGrade(m.GetMenuPrice() + price_diff);
                         if (graph_r != data.Menu.GetPriceGrade(m.GetMenuPrice()))
@@ -402,7 +402,7 @@ namespace form
                     surface.GameView.AddTouch(g, 32, 19, 129, this.apdat_.resCom_.seb[28], 3, 851968, TouchOption.Create().Margin(50, 30, 30, 30));
                     this.apdat_.DrawBox(g, 136, 71, 227, 186);
                     ox = 144;
-                    oy = TYPE_CHANGE_NOWSTOREINDEX;
+                    oy = 86;
                     int[] graph_value = data.PlayerData.menu_stren.v_param_;
                     int i3 = 0;
                     while (i3 < 8)
@@ -445,7 +445,7 @@ namespace form
                 surface.GameView.AddTouch(g, 1, 49 - this.frame_ % 20 / 5, 8 + (240 - (160 + padding_y)) / 2 + 12, this.apdat_.resCom_.seb[28], 3, 16);
                 surface.GameView.AddTouch(g, 1, 188 + this.frame_ % 20 / 5, 8 + (240 - (160 + padding_y)) / 2 + 12, this.apdat_.resCom_.seb[28], 0, 18);
                 this.apdat_.DrawBox(g, 20, 75 - padding_y / 2, 221, 75 - padding_y / 2 + 106);
-                int plus_y = TYPE_STORE_MOVE - padding_y / 2;
+                int plus_y = 74 - padding_y / 2;
                 g.SetColor(SC_WINDOW_BLACK);
                 g.DrawString(data.Menu.CATEGORY_F_NAME[data.Menu.subwin_categoryId[this.page_]], 30f, (float)plus_y, 1);
                 g.SetColor(Graphics.GetColorOfRGB(203, 172, 127));
@@ -519,7 +519,7 @@ namespace form
                     MyFormBase.BackFontSize(g);
                 }
                 int ox = 30;
-                plus_y = TYPE_GET_MONEY - padding_y / 2;
+                plus_y = 91 - padding_y / 2;
                 int i4 = 0;
                 for (; i4 < data.Menu.subwin_disp[this.page_].Size(); i4++)
                 {
@@ -587,10 +587,10 @@ namespace form
                     surface.GameView.AddTouch(g, 11, ox + 19, oy2 + 1, 163, 16, 131072 | i4, TouchOption.Create(16).Margin(29, 29, 0, 0));
                 }
                 ox = 30;
-                plus_y = TYPE_GET_MONEY - padding_y / 2;
+                plus_y = 91 - padding_y / 2;
                 this.apdat_.DrawVerticalScroll2(g, ox + 192, plus_y - 3, 4, 105, this.scrollValue_, data.Menu.subwin_disp[this.page_].Size() - 1, 6);
                 ox = 120;
-                plus_y = TYPE_TVNEWS - padding_y / 2;
+                plus_y = 51 - padding_y / 2;
                 int upArrowHei = 169;
                 if (this.udArrowCnt == 0)
                 {
@@ -651,7 +651,7 @@ namespace form
                 int[] clerk_v = clerk.disp_v;
                 for (int i6 = 0; i6 < 2; i6++)
                 {
-                    int sox = TYPE_CLERK_INFO + i6 % 2 * 98;
+                    int sox = 26 + i6 % 2 * 98;
                     int soy = 202 + i6 / 2 * 21;
                     g.SetColor(Graphics.GetColorOfRGB(233, 233, 232));
                     g.DrawRect(sox, soy, 91f, 16f);
@@ -673,19 +673,19 @@ namespace form
                     int xx = 0;
                     if (i6 == 1)
                     {
-                        xx = game.GameUtil.RateConvert(clerk_v[3], 3, MENUSET_TOPINDEX, 0, TYPE_STORE_START, true);
+                        xx = game.GameUtil.RateConvert(clerk_v[3], 3, 99, 0, 49, true);
                     }
                     else
                     {
-                        xx = game.GameUtil.RateConvert(clerk_v[2], 0, 999, 0, TYPE_STORE_START, true);
+                        xx = game.GameUtil.RateConvert(clerk_v[2], 0, 999, 0, 49, true);
                     }
                     g.SetColor(Graphics.GetColorOfRGB(133, 214, 81));
                     g.FillRect(sox + 42, soy + 1, xx, 15f);
                     g.SetColor(Graphics.GetColorOfRGB(92, 51, 51));
                     g.DrawString(string.Empty + clerk_v[i6 + 2], (float)(sox + 68), (float)(soy + 3), 2);
                 }
-                ox = TYPE_GUEST_INFO;
-                oy = TYPE_CLERK_JOBOFFER;
+                ox = 24;
+                oy = 78;
                 for (int i8 = 0; i8 < data.Menu.subwin_disp[0].Size(); i8 = i8 + 1)
                 {
                     int ty = i8 - this.scrollValue_;
@@ -707,7 +707,7 @@ namespace form
                     int clerk_temp_id = ((java.lang.JInteger)data.Menu.subwin_disp[0].ElementAt(i8)).IntValue();
                     data.ClerkData temp_clerk = this.apdat_.clerkData_[clerk_temp_id];
                     g.ClipRect(ox + 3, row_y, 16f, 16f, true);
-                    game.HumanManager.Draw_clerk(g, tempDisp_human, ox + 11, row_y + TYPE_CLERK_INFO_FROM_MAIN, temp_clerk.id_, 13, 1, temp_clerk.jobInfo_, false, temp_clerk.job_);
+                    game.HumanManager.Draw_clerk(g, tempDisp_human, ox + 11, row_y + 27, temp_clerk.id_, 13, 1, temp_clerk.jobInfo_, false, temp_clerk.job_);
                     g.PopClip();
                     g.SetColor(SC_WINDOW_BLACK);
                     if (MyFormBase.Jp())
@@ -727,11 +727,11 @@ namespace form
                 g.SetColor(Graphics.GetColorOfRGB(234, 207, 188));
                 g.DrawLine(123f, 75f, 123f, 177f, 1f);
                 g.DrawLine(165f, 75f, 165f, 177f, 1f);
-                ox = TYPE_GUEST_INFO;
-                oy = TYPE_CLERK_JOBOFFER;
+                ox = 24;
+                oy = 78;
                 this.apdat_.DrawVerticalScroll2(g, ox + 198, oy - 3, 4, 105, this.scrollValue_, data.Menu.subwin_disp[0].Size() - 1, 6);
                 ox = 120;
-                oy = TYPE_MENU_DEVELOP_FINISH;
+                oy = 37;
                 int upArrowHei = 192;
                 if (this.udArrowCnt == 0)
                 {
@@ -754,7 +754,7 @@ namespace form
                 this.apdat_.DrawBox(g, 9, 55, 231, 174);
                 this.apdat_.DrawBox(g, 9, 176, 231, 217);
                 int base_x;
-                int base_y = TYPE_TVNEWS;
+                int base_y = 51;
                 if (data.Menu.menuSet_index == MENUSET_TOPINDEX)
                 {
                     g.SetColor(SC_WINDOW_SELECT);
@@ -785,14 +785,14 @@ namespace form
                     MyFormBase.BackFontSize(g);
                 }
                 base_x = 20;
-                base_y = TYPE_NEW_DISH;
+                base_y = 69;
                 int num = this.p_data.now_store[data.Menu.menuSet_storeIndex].menu_set.Length;
                 int[] menu_set = this.p_data.now_store[data.Menu.menuSet_storeIndex].menu_set;
                 int i9 = 0;
                 while (i9 < num)
                 {
-                    cell_x = base_x + TYPE_JOB_MASTER * (i9 % 3);
-                    cell_y = base_y + TYPE_CLERK_MANAGER * (i9 / 3);
+                    cell_x = base_x + 68 * (i9 % 3);
+                    cell_y = base_y + 29 * (i9 / 3);
                     g.SetColor(Graphics.GetColorOfRGB(236, 211, 206));
                     g.DrawRect(cell_x, cell_y, 65f, 27f);
                     if (this.page_ == 0)
@@ -824,7 +824,7 @@ namespace form
                             g.FillRect(cell_x, cell_y, 66f, 28f);
                         }
                         g.DrawImage(this.apdat_.resCom_.img[112], (float)(cell_x + 7), (float)(cell_y + 1), menu.icon_ % 15 * 16, menu.icon_ / 15 * 16, 16, 16);
-                        this.Draw_star(g, cell_x + TYPE_CLERK_INFO_FROM_MAIN, cell_y + 3, menu.rank_, 6);
+                        this.Draw_star(g, cell_x + 27, cell_y + 3, menu.rank_, 6);
                         if (MyFormBase.Jp())
                         {
                             this.apdat_.DrawNumImageComma(g, 14, menu.GetMenuPrice(), cell_x + 54, cell_y + 17, 0, 0, 4);
@@ -845,15 +845,15 @@ namespace form
                 {
                     if (data.Menu.menuSet_index == MENUSET_TOPINDEX)
                     {
-                        cell_x = base_x + TYPE_NEW_DISH_INFO;
+                        cell_x = base_x + 70;
                         cell_y = base_y - 21;
-                        this.apdat_.resCom_.seb[30].Draw(g, (float)(cell_x + TYPE_JOB_CHANGE + TYPE_CLERK_INFO_FROM_ALL), (float)(cell_y + 11), this.apdat_.resCom_.img, -1);
+                        this.apdat_.resCom_.seb[30].Draw(g, (float)(cell_x + 66 + 28), (float)(cell_y + 11), this.apdat_.resCom_.img, -1);
                     }
                     else
                     {
-                        cell_x = base_x + TYPE_JOB_MASTER * (data.Menu.menuSet_index % 3);
-                        cell_y = base_y + TYPE_CLERK_MANAGER * (data.Menu.menuSet_index / 3);
-                        this.apdat_.resCom_.seb[30].Draw(g, (float)(cell_x + TYPE_JOB_CHANGE), (float)(cell_y + 11), this.apdat_.resCom_.img, -1);
+                        cell_x = base_x + 68 * (data.Menu.menuSet_index % 3);
+                        cell_y = base_y + 29 * (data.Menu.menuSet_index / 3);
+                        this.apdat_.resCom_.seb[30].Draw(g, (float)(cell_x + 66), (float)(cell_y + 11), this.apdat_.resCom_.img, -1);
                     }
                 }
                 if (data.Menu.menuSet_index != MENUSET_TOPINDEX)
@@ -862,7 +862,7 @@ namespace form
                     if (cur_set[data.Menu.menuSet_index] != MENUSET_TOPINDEX)
                     {
                         data.Menu menu = this.apdat_.menu_[cur_set[data.Menu.menuSet_index]];
-                        base_x = TYPE_CLERK_INFO;
+                        base_x = 26;
                         base_y = 193;
                         g.DrawImage(this.apdat_.resCom_.img[112], (float)base_x, (float)base_y, menu.icon_ % 15 * 16, menu.icon_ / 15 * 16, 16, 16);
                         g.SetColor(SC_WINDOW_BLACK);
@@ -889,10 +889,10 @@ namespace form
                 }
                 if (this.page_ == 1)
                 {
-                    int posx = 17 + TYPE_JOB_MASTER * (data.Menu.menuSet_index % 3);
-                    int posy = 98 + TYPE_CLERK_MANAGER * (data.Menu.menuSet_index / 3);
-                    int h = TYPE_STORE_EXTEND;
-                    int plus = TYPE_CLERK_INFO;
+                    int posx = 17 + 68 * (data.Menu.menuSet_index % 3);
+                    int posy = 98 + 29 * (data.Menu.menuSet_index / 3);
+                    int h = 75;
+                    int plus = 26;
                     int ex = g.GetOriginY() + posy + plus * 3 - (GameForm.VIEW_Y + GameForm.VIEW_H);
                     if (ex > 0)
                     {
@@ -923,8 +923,8 @@ namespace form
                             g.SetColor(Graphics.GetColorOfRGB(127, 56, 46));
                         }
                         g.FillRect(o_x + 2, st_y + 2, h - 3, plus - 2);
-                        int stepnowarea = TYPE_PUMPKIN;
-                        int stepv2 = TYPE_MDEV_CLERK_SELECT;
+                        int stepnowarea = 80;
+                        int stepv2 = 40;
                         surface.GameView.AddTouch(g, 27, o_x + 2 - stepnowarea / 2, st_y + 2 - stepv2 / 2, h - 3 + stepnowarea, plus - 2 + stepv2, 131072 | i10);
                         g.SetColor(SC_WINDOW_WHITE);
                         g.DrawString(str[i10], (float)(o_x + (h / 2 + 1)), (float)(st_y + (plus - 12) / 2 + 1), 2);
@@ -944,7 +944,7 @@ namespace form
                 g.SetColor(SC_WINDOW_BLACK);
                 g.DrawString("経営計画を指示", 120f, 53f, 2);
                 int ofsx = 20;
-                int ofsy = TYPE_REFORM;
+                int ofsy = 72;
                 for (int i11 = 0; i11 < this.p_data.now_store.Length; i11++)
                 {
                     data.Store st = this.p_data.now_store[i11];
@@ -958,7 +958,7 @@ namespace form
                         m2 = this.apdat_.mplan_[st.acting_leaderInstructId_];
                     }
                     int px = ofsx;
-                    int py = ofsy + TYPE_TVNEWS * i11;
+                    int py = ofsy + 51 * i11;
                     if (m2 != null)
                     {
                         g.DrawImage(this.apdat_.resCom_.img[79], (float)(px + 14), (float)(py + 14), m2.icon_ % 6 * 20, m2.icon_ / 6 * 20, 20, 20);
@@ -1011,11 +1011,11 @@ namespace form
                     return;
                 }
                 int tmp_space;
-                int tmp_y = TYPE_AREA_INFO;
+                int tmp_y = 52;
                 g.SetColor(SC_WINDOW_BLACK);
                 g.DrawString("内容", 48f, (float)tmp_y);
                 tmp_space = 13;
-                tmp_y = TYPE_STORE_NEWOPEN;
+                tmp_y = 73;
                 int i12 = this.scrollValue_;
                 for (; i12 < this.ary1.Size(); i12++)
                 {
@@ -1109,15 +1109,15 @@ namespace form
                 }
                 else
                 {
-                    this.textLay_.SetAnchor(TYPE_MENU_INFO);
+                    this.textLay_.SetAnchor(34);
                     this.textLay_.Draw(g, 9f, 190f);
                 }
             }
             else if (this.type_ == TYPE_TABLE_INFO)
             {
                 this.apdat_.DrawWindow(g, 216, 160, 0, "テーブル情報");
-                int ox = TYPE_LEADER_STUDY2;
-                int oy = TYPE_STORE_MOVE;
+                int ox = 46;
+                int oy = 74;
                 this.apdat_.DrawBox(g, 19, oy, 116, 157);
                 this.apdat_.DrawBox(g, 19, 158, 221, 181);
                 this.apdat_.DrawBox(g, 119, oy, 221, 157);
@@ -1127,13 +1127,13 @@ namespace form
                 {
                     return;
                 }
-                oy = TYPE_STORE_NEWOPEN;
+                oy = 73;
                 g.SetColor(SC_WINDOW_BLACK);
                 g.DrawString(fs.name_, 120f, (float)oy, 2);
                 oy = 196;
                 g.SetColor(SC_WINDOW_BLUE);
                 g.DrawString("タッチで入れ替えができます", 120f, (float)oy, 2);
-                ox = TYPE_MEDAL_GET;
+                ox = 77;
                 oy = 101;
                 g.ClipRect(22f, 89f, 91f, 62f, true);
                 if (fs.setSize_ == 1)
@@ -1152,7 +1152,7 @@ namespace form
                 }
                 this.Draw_furnitureSet(g, ox, oy, fs, s);
                 g.PopClip();
-                ox = TYPE_GUEST_INFO_FROM_G;
+                ox = 25;
                 oy = 153;
                 g.SetColor(SC_WINDOW_BLACK);
                 if (MyFormBase.Jp())
@@ -1169,7 +1169,7 @@ namespace form
                     MyFormBase.BackFontSize(g);
                 }
                 ox = 159;
-                oy = TYPE_FOOD_EXPLAIN;
+                oy = 93;
                 g.SetColor(SC_WINDOW_BLUE);
                 if (MyFormBase.Jp())
                 {

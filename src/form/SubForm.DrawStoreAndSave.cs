@@ -80,7 +80,7 @@ public partial class SubForm : MyFormBase{
 
             //選択メニュー
 
-            xx = TYPE_CLERK_JOBSELECT;
+            xx = 31;
             y = 109;
             for (int i = 0; i < 3; i++)
             {
@@ -290,19 +290,19 @@ public partial class SubForm : MyFormBase{
             if (Jp())
             {
                 game.HumanManager.Draw_clerk(
-                    g, tempDisp_human, TYPE_MENU_SELECT, y + TYPE_CLERK_INFO, clerk.id_, 13, 1, clerk.jobInfo_, false, clerk.job_);
+                    g, tempDisp_human, 42, y + 26, clerk.id_, 13, 1, clerk.jobInfo_, false, clerk.job_);
 
                 game.HumanManager.Draw_clerk(
-                    g, tempDisp_human, 198, y + TYPE_CLERK_INFO, clerk2.id_, 13, 2, clerk2.jobInfo_, false, clerk2.job_);
+                    g, tempDisp_human, 198, y + 26, clerk2.id_, 13, 2, clerk2.jobInfo_, false, clerk2.job_);
 
             }
             else
             {
             game.HumanManager.Draw_clerk(
-                g, tempDisp_human, TYPE_MENU_DEVELOP, y + TYPE_CLERK_INFO, clerk.id_, 13, 1, clerk.jobInfo_, false, clerk.job_);
+                g, tempDisp_human, 36, y + 26, clerk.id_, 13, 1, clerk.jobInfo_, false, clerk.job_);
 
             game.HumanManager.Draw_clerk(
-                g, tempDisp_human, 204, y + TYPE_CLERK_INFO, clerk2.id_, 13, 2, clerk2.jobInfo_, false, clerk2.job_);
+                g, tempDisp_human, 204, y + 26, clerk2.id_, 13, 2, clerk2.jobInfo_, false, clerk2.job_);
             
             }
             g.PopClip();
@@ -524,7 +524,7 @@ public partial class SubForm : MyFormBase{
             }
 
             //基本データ
-            xx = TYPE_GUEST_INFO;
+            xx = 24;
             y = 85;
             for (int i = scrollValue_; i < p_data.clerks.Size(); i++)
             {
@@ -545,7 +545,7 @@ public partial class SubForm : MyFormBase{
                 ClerkData clerk = apdat_.clerkData_[((JInteger)p_data.clerks.ElementAt(i)).IntValue()];
                 g.ClipRect(xx + 3, yy, 16, 16, true);
                 game.HumanManager.Draw_clerk(
-                    g, tempDisp_human, xx + 11, yy + TYPE_CLERK_INFO_FROM_MAIN + 2, clerk.id_, 13, 1, clerk.jobInfo_, false, clerk.job_);
+                    g, tempDisp_human, xx + 11, yy + 27 + 2, clerk.id_, 13, 1, clerk.jobInfo_, false, clerk.job_);
                 g.PopClip();
               
               
@@ -785,7 +785,7 @@ public partial class SubForm : MyFormBase{
                 g.SetColor(SC_WINDOW_SELECT);
                 g.FillRect(120 - (str_width + 16) / 2, yy, str_width + 16, 16);
             }
-            int ex_x = TYPE_MDEV_CLERK_SELECT;
+            int ex_x = 40;
             int ex_y = 30;
             surface.GameView.AddTouch(
                       g, 11, 120 - (str_width + 16) / 2 + 6 - ex_x / 2, yy - 3 - ex_y / 2, str_width + 16 + ex_x, 16 + ex_y, 131074);
@@ -825,7 +825,7 @@ public partial class SubForm : MyFormBase{
             //店員顔
             g.DrawImage(apdat_.resCom_.img[130], 30, y);
             game.HumanManager.Draw_clerk(
-                g, tempDisp_human, 120, y + TYPE_CLERK_LIST, clerk.id_, 13, 2, clerk.jobInfo_, false, clerk.job_);
+                g, tempDisp_human, 120, y + 71, clerk.id_, 13, 2, clerk.jobInfo_, false, clerk.job_);
 
             //料理
             int dish_x = 120; y = y + 71;
@@ -867,15 +867,15 @@ public partial class SubForm : MyFormBase{
             {
                 
             }
-            else if (frame_ < TYPE_AREA_START)
+            else if (frame_ < 50)
             {
                 int tempA_frame = frame_ - 10;
                 y = GameUtil.RateConvert(tempA_frame, 0, 30, 93, 135, true);
                 g.DrawImage(apdat_.resCom_.img[112], 112, y - 16, menu.icon_ % 15*16, menu.icon_ / 15*16, 16, 16);
             }
-            else if (frame_ < TYPE_SETLAYOUT)
+            else if (frame_ < 62)
             {
-                int tempA_frame = frame_ - TYPE_AREA_START;
+                int tempA_frame = frame_ - 50;
                 int temp_num = tempA_frame % 12 / 4 ;
                 apdat_.DrawSeb(g, 120, 127, apdat_.resCom_.seb[66],
                    apdat_.resCom_.img[84], temp_num);
@@ -974,10 +974,10 @@ public partial class SubForm : MyFormBase{
 
             g.ClipRect(0, y - 5, 240, 23, true);
             game.HumanManager.Draw_clerk(
-                g, tempDisp_human, TYPE_MENU_DEVELOP, y + TYPE_CLERK_INFO, clerk.id_, 13, 1, clerk.jobInfo_, false, clerk.job_);
+                g, tempDisp_human, 36, y + 26, clerk.id_, 13, 1, clerk.jobInfo_, false, clerk.job_);
 
             game.HumanManager.Draw_clerk(
-                g, tempDisp_human, 204, y + TYPE_CLERK_INFO, clerk2.id_, 13, 2, clerk2.jobInfo_, false, clerk2.job_);
+                g, tempDisp_human, 204, y + 26, clerk2.id_, 13, 2, clerk2.jobInfo_, false, clerk2.job_);
             g.PopClip();
 
             x = ENEXPLAIN_POS[0];

@@ -16,7 +16,7 @@ namespace form {
 			int ui, anc, ys;
 			Store s = p_data.now_store [nowStore_index];
 
-			anc = TYPE_GET_GUEST;
+			anc = 64;
 			g.SetColor ( SC_WINDOW_BLACK );
 			if ( Jp () ) {
 				g.DrawString ( LT ( "<0>号店 <1>", nowStore_index + 1 + "\t" + s.name_ ), ui = 120, anc, 2 );
@@ -66,7 +66,7 @@ namespace form {
 					g.DrawString ( Generation.NAME [ i ], ui, ys + 2 );
 					BackFontSize ( g );
 				}
-				ui = ui + TYPE_MENU_SET;
+				ui = ui + 41;
 				// ﾊｰﾄｱｲｺﾝ(地域人口)
 				Draw_heart ( g, ui, ys + 1, 2, true );
 
@@ -109,7 +109,7 @@ namespace form {
 
 			//地域人口と店舗人気
 			if ( Jp () ) {
-				ui = TYPE_CLERK_ALL;
+				ui = 33;
 				ys = 202;
 				g.SetColor ( Graphics.GetColorOfRGB ( 242, 221, 225 ) );
 				g.DrawRect ( ui, ys, 109 - 35, 16 - 1 );
@@ -500,11 +500,11 @@ namespace form {
 			int setValRight = ret [ WNDRET_BOX_RIGHT ] - 15;
 
 			//1行の高さ
-			int gyo_height = TYPE_GUEST_INFO;
+			int gyo_height = 24;
 			for ( int i = 0 ; i < CONFIG_NAMES.Length ; i++ ) {
-				int metori = TYPE_MENU_DEVELOP;
+				int metori = 36;
 				if ( i == CONFIG_BGM || i == CONFIG_SE ) {
-					metori = TYPE_PAYSALARY;
+					metori = 54;
 				} else if ( i == CONFIG_ORIENTATION ) {
 					metori = 48;
 				} else if ( i == CONFIG_REPORT ) {

@@ -49,7 +49,7 @@ bool Update3() {
         if (apdat_.save_.lngs[0] < price) {
           return Push(MakeDialog("資金が足りません"));
         }
-        if (food.haveNum_ >= MENUSET_TOPINDEX) {
+        if (food.haveNum_ >= 99) {
           return Push(MakeDialog("それ以上所持できません"));
         }
         apdat_.ExecEvent(71, null, null);
@@ -292,14 +292,14 @@ bool Update3() {
     }
   } else if (type_ == TYPE_MENUPROVIDE_MAIN) {
     frame_++;
-    if (frame_ == TYPE_AREA_START) {
+    if (frame_ == 50) {
       apdat_.PlaySe(13);
     }
     if (canvas_.CheckKeyPulse(MyCanvasBase.KEY_SELECT) ||
       (bririlin.common.cfg.Config.DEBUG_CMD &&
       canvas_.CheckKeyState(MyCanvasBase.KEY_DEBUG_F1))) {
       if (frame_ < anime_menuProvide[anime_menuProvide.Length - 1]) {
-        if (frame_ <= TYPE_AREA_START) {
+        if (frame_ <= 50) {
           apdat_.PlaySe(13);
         }
         frame_ = anime_menuProvide[anime_menuProvide.Length - 1];
@@ -1023,7 +1023,7 @@ void AddMenu(int menuId, int state) {
         int widthExtra = 0;
         if (!Jp())
         {
-            widthExtra = TYPE_MDEV_CLERK_SELECT;
+            widthExtra = 40;
         }
         textLay_ = new TextLayout();
         textLay_.SetSize(150f + widthExtra, 112f);
@@ -1107,7 +1107,7 @@ void AddMenu(int menuId, int state) {
         int y = ret[WNDRET_BOX_TOP] + 10;
         int setValLeft = x + 75;
         int setValRight = ret[WNDRET_BOX_RIGHT] - 10;
-        int gyo_height = TYPE_CLERK_INFO_FROM_ALL;
+        int gyo_height = 28;
         for (int i = 0; i < CONFIG_EN_NAMES.Length; i++)
         {
             if (select_ == i)
