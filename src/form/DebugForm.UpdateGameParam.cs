@@ -412,8 +412,7 @@ namespace form
 						return formMan_.Pop();
 					}
 				}
-				// The constant PAGEOFF_ANIME is used here as the row number.
-				if (select_ == PAGEOFF_ANIME)
+				if (select_ == 14)
 				{
 					// Switches GameForm.FLG_PROCESSTIME between 0 and 1.
 					if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_LEFT)) { GameForm.FLG_PROCESSTIME = (GameForm.FLG_PROCESSTIME - 1 + 2) % 2; }
@@ -433,9 +432,8 @@ namespace form
 			}
 			else if (state_ == 1)
 			{
-				// On this page, PAGEOFF_ANIME gives the number of rows that the cursor wraps over.
-				if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_UP)) { select_ = (select_ - 1 + PAGEOFF_ANIME) % PAGEOFF_ANIME; }
-				if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_DOWN)) { select_ = (select_ + 1 + PAGEOFF_ANIME) % PAGEOFF_ANIME; }
+				if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_UP)) { select_ = (select_ - 1 + 14) % 14; }
+				if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_DOWN)) { select_ = (select_ + 1 + 14) % 14; }
 				if (select_ == 0)
 				{
 					if (canvas_.CheckKeyRepeat(MyCanvasBase.KEY_LEFT)) { state_ = (state_ - 1 + state_max) % state_max; }

@@ -195,8 +195,7 @@ public partial class DebugForm : MyFormBase {
 					apdat_.ExecuteScript(guest.execsScript_[guest_script_index], true, funcname, null, 0, guest.id_);
 				}
 			}
-			// PAGEOFF_ANIME is used here as a row number next to the literal row numbers.
-			if(PAGEOFF_ANIME == select_) {
+			if(14 == select_) {
 				if(canvas_.CheckKeyPulse(1048576)) {
 					// Code 1048576 first runs event 76 through ExecEvent and then sets
 					// mplan_[2].state_ to 2, in that order. mplan_ must have at least three
@@ -412,7 +411,7 @@ public partial class DebugForm : MyFormBase {
 					CH_ID_CLERK_STRENGTH = 1;
 				}
 			}
-			if(PAGEOFF_ANIME == select_) {
+			if(14 == select_) {
 				if(canvas_.CheckKeyPulse(1048576) || canvas_.CheckKeyRepeat(262144)) {
 					// Sets the three appearance statics first and then rebuilds appear data for
 					// indices 0 to 2, so each rebuild uses the new values. Page 23 row 1 repeats
@@ -780,7 +779,7 @@ public partial class DebugForm : MyFormBase {
 			}
 			if(13 == select_) {
 				if(canvas_.CheckKeyRepeat(65536)) {
-					// Rows 13, PAGEOFF_ANIME and 15 step W_ALPHA1, W_ALPHA2 and W_ALPHA3 with 0
+					// Rows 13, 14 and 15 step W_ALPHA1, W_ALPHA2 and W_ALPHA3 with 0
 					// and 255 as the bound arguments.
 					GameForm.W_ALPHA1 = main.AppData.ClampMin(GameForm.W_ALPHA1 - 1, 0);
 				}
@@ -788,7 +787,7 @@ public partial class DebugForm : MyFormBase {
 					GameForm.W_ALPHA1 = main.AppData.ClampMax(GameForm.W_ALPHA1 + 1, 255);
 				}
 			}
-			if(PAGEOFF_ANIME == select_) {
+			if(14 == select_) {
 				if(canvas_.CheckKeyRepeat(65536)) {
 					GameForm.W_ALPHA2 = main.AppData.ClampMin(GameForm.W_ALPHA2 - 1, 0);
 				}
@@ -810,10 +809,10 @@ public partial class DebugForm : MyFormBase {
 		}
 		else if(5 == state_) {
 			if(canvas_.CheckKeyRepeat(131072)) {
-				select_ = ((select_ - 1) + (PAGEOFF_ANIME)) % (PAGEOFF_ANIME);
+				select_ = ((select_ - 1) + (14)) % (14);
 			}
 			if(canvas_.CheckKeyRepeat(524288)) {
-				select_ = ((select_ + 1) + (PAGEOFF_ANIME)) % (PAGEOFF_ANIME);
+				select_ = ((select_ + 1) + (14)) % (14);
 			}
 			if(0 == select_) {
 				if(canvas_.CheckKeyRepeat(65536)) {
@@ -1795,7 +1794,7 @@ public partial class DebugForm : MyFormBase {
 			int[] tray = null;
 			{
 				// Only offset rows 0 and 9 have a tray table. For every other motion, tray stays
-				// null and rows 13 and PAGEOFF_ANIME do nothing.
+				// null and rows 13 and 14 do nothing.
 				if(0 == seb_hm) {
 					tray = game.Human.CLERK_TRAY[CH_ID_MOTION_C];
 				}
@@ -1938,7 +1937,7 @@ public partial class DebugForm : MyFormBase {
 				}
 			}
 			if(13 == select_) {
-				// The tray offsets on rows 13 and PAGEOFF_ANIME range between -100 and 100, and
+				// The tray offsets on rows 13 and 14 range between -100 and 100, and
 				// only when a tray row exists for the current motion.
 				if(null != tray) {
 					if(canvas_.CheckKeyRepeat(65536)) {
@@ -1949,7 +1948,7 @@ public partial class DebugForm : MyFormBase {
 					}
 				}
 			}
-			if(PAGEOFF_ANIME == select_) {
+			if(14 == select_) {
 				if(null != tray) {
 					if(canvas_.CheckKeyRepeat(65536)) {
 						tray[1] = main.AppData.ClampMin(tray[1] - 1, -100);
@@ -2026,10 +2025,10 @@ public partial class DebugForm : MyFormBase {
 		}
 		else if(18 == state_) {
 			if(canvas_.CheckKeyRepeat(131072)) {
-				select_ = ((select_ - 1) + (PAGEOFF_ANIME)) % (PAGEOFF_ANIME);
+				select_ = ((select_ - 1) + (14)) % (14);
 			}
 			if(canvas_.CheckKeyRepeat(524288)) {
-				select_ = ((select_ + 1) + (PAGEOFF_ANIME)) % (PAGEOFF_ANIME);
+				select_ = ((select_ + 1) + (14)) % (14);
 			}
 			// GetSebClerkKitchen maps CH_ID_MOTION_CK to an offset table row. It is read before
 			// the row handling, so a motion change applies next frame.
@@ -2383,10 +2382,10 @@ public partial class DebugForm : MyFormBase {
 		}
 		else if(23 == state_) {
 			if(canvas_.CheckKeyRepeat(131072)) {
-				select_ = ((select_ - 1) + (PAGEOFF_ANIME)) % (PAGEOFF_ANIME);
+				select_ = ((select_ - 1) + (14)) % (14);
 			}
 			if(canvas_.CheckKeyRepeat(524288)) {
-				select_ = ((select_ + 1) + (PAGEOFF_ANIME)) % (PAGEOFF_ANIME);
+				select_ = ((select_ + 1) + (14)) % (14);
 			}
 			if(0 == select_) {
 				if(canvas_.CheckKeyRepeat(65536)) {
@@ -2411,7 +2410,7 @@ public partial class DebugForm : MyFormBase {
 				if(old != flg_loadCheck) {
 					// The order matters: elements are turned on first, then store 3 is added and
 					// extended twice with 1, store 4 is added and extended twice with 2, and the
-					// clerk table is filled. The appearance preset from page 1 row PAGEOFF_ANIME
+					// clerk table is filled. The appearance preset from page 1 row 14
 					// is applied last.
 					CommandGameElementOn();
 					AddNewStore(3);

@@ -126,7 +126,7 @@ namespace form
 					SubForm subform13 = new SubForm(60);
 					return Push(subform13);
 				}
-				if (select_ == PAGEOFF_ANIME && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 14 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
 					SubForm subform14 = new SubForm(61);
@@ -380,7 +380,7 @@ namespace form
 					SubForm subform11 = new SubForm(66);
 					return Push(subform11);
 				}
-				if (select_ == PAGEOFF_ANIME && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 14 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
 					SubForm subform12 = new SubForm(80);
