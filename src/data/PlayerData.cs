@@ -2528,7 +2528,7 @@ namespace data{
 				}else if(mplan.task_ == 4){
 					windowName = "移転" ;
 				}
-				apdat_.DrawWindow(g,216,AREA_CAMERA_MOVE_V,0,windowName);
+				apdat_.DrawWindow(g,216,200,0,windowName);
 				apdat_.DrawBox(g, 18, 123, 218, 123+76);
 			}else if (form.type_ == 53 ){
 				apdat_.DrawWindow(g,216,185,0,"周辺地域");

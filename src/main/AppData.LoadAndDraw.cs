@@ -565,14 +565,14 @@ namespace main
 			OY += form.GameForm.VIEW_Y / 2;
 			//窓描画
 			g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(255, 235, 207));
-			g.FillRect(RESCOM_IMG_DEVEL_PAN - (GWidth / 2), OY + (GHeight_org / 2) - (GHeight / 2) + GTop, GWidth, (GHeight));
+			g.FillRect(120 - (GWidth / 2), OY + (GHeight_org / 2) - (GHeight / 2) + GTop, GWidth, (GHeight));
 			//周りの枠
 			g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(199, 146, 105));
 			g.DrawRect((GWidth_org / 2) - (GWidth / 2) - 1, OY + (GHeight_org / 2) - (GHeight / 2) - 1 + GTop - 1, GWidth + 1, GHeight + 2);
 			g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(239, 239, 221));
 			g.DrawRect((GWidth_org / 2) - (GWidth / 2), OY + (GHeight_org / 2) - (GHeight / 2) - 1 + GTop, GWidth - 1, (GHeight));
 			//windowTopUI
-			g.DrawImage(resCom_.img[30], RESCOM_IMG_DEVEL_PAN - (GWidth / 2) + 1, OY + (GHeight_org / 2) - (GHeight / 2) + (GTop), RESCOM_IMG_DEVEL_PAN - (GWidth / 2) + 1, 0, GWidth - 2, 17);
+			g.DrawImage(resCom_.img[30], 120 - (GWidth / 2) + 1, OY + (GHeight_org / 2) - (GHeight / 2) + (GTop), 120 - (GWidth / 2) + 1, 0, GWidth - 2, 17);
 			g.SetColor(form.SubForm.SC_WINDOW_TITLE);
 			/** 名前テキスト描画 */
 			if (T_S == null)
@@ -580,7 +580,7 @@ namespace main
 				//null時は背景のみ
 				return;
 			}
-			g.DrawString(T_S, RESCOM_IMG_DEVEL_PAN - font_org.StringWidth(T_S) / 2, (OY + (GHeight_org / 2) - (GHeight / 2) - 1 + (GTop) + 3));
+			g.DrawString(T_S, 120 - font_org.StringWidth(T_S) / 2, (OY + (GHeight_org / 2) - (GHeight / 2) - 1 + (GTop) + 3));
 		}
 
 		public void DrawBox(bririlin.unity.ui.Graphics g, int BoxX1, int BoxY1, int BoxX2, int BoxY2)

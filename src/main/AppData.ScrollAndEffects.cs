@@ -265,11 +265,11 @@ namespace main
 			{
 				effX = 72000;
 			}
-			effX += ((GameForm.VIEW_X + GameForm.VIEW_W) / 2 - RESCOM_IMG_DEVEL_PAN) * EVA_MAX;
+			effX += ((GameForm.VIEW_X + GameForm.VIEW_W) / 2 - 120) * EVA_MAX;
 			int effY = (GameForm.VIEW_Y + GameForm.VIEW_H - 14) * EVA_MAX;
 			if (isSoftLabelSpaceShort())
 			{
-				effX += -(((GameForm.VIEW_X + GameForm.VIEW_W) / 2 - RESCOM_IMG_DEVEL_PAN) * EVA_MAX);
+				effX += -(((GameForm.VIEW_X + GameForm.VIEW_W) / 2 - 120) * EVA_MAX);
 				effY = (int) (226000f / getSoftLabelSpaceScaleRate());
 			}
 			DIS *= EVA_MAX;
@@ -633,7 +633,7 @@ namespace main
 					{
 						// LabB2吹き出し
 						Human human = data.PlayerData.kitchen_clerk;
-						int relativeX = (GameForm.VIEW_X + GameForm.VIEW_W) / 2 - RESCOM_IMG_DEVEL_PAN;
+						int relativeX = (GameForm.VIEW_X + GameForm.VIEW_W) / 2 - 120;
 						int x = (int) human.pos.x_ / EVA_MAX + relativeX;
 						int y = GameForm.VIEW_Y + GameForm.VIEW_H - 3 - EFF_HUMANFUKIDASHI_INIY - 18 + 8;
 						if (isSoftLabelSpaceShort())

@@ -732,7 +732,7 @@ namespace main
 				g.FillRect(0, 0, 240, 240);
 				g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
 				str = "決定キーを押すと送信を開始します。";
-				g.DrawString(str, RESCOM_IMG_DEVEL_PAN - font.StringWidth(str) / 2, 100);
+				g.DrawString(str, 120 - font.StringWidth(str) / 2, 100);
 				cv.EndPaint();
 				if (cv.CheckKeyPulse(1048576))
 				{
@@ -747,9 +747,9 @@ namespace main
 				g.FillRect(0, 0, 240, 240);
 				g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
 				str = "セーブデータの送信中...";
-				g.DrawString(str, RESCOM_IMG_DEVEL_PAN - font.StringWidth(str) / 2, 100);
+				g.DrawString(str, 120 - font.StringWidth(str) / 2, 100);
 				str = "電源キーを押さないでください。";
-				g.DrawString(str, RESCOM_IMG_DEVEL_PAN - font.StringWidth(str) / 2, 100 + 16);
+				g.DrawString(str, 120 - font.StringWidth(str) / 2, 100 + 16);
 				cv.EndPaint();
 			}
 		}
