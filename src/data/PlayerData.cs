@@ -2517,10 +2517,10 @@ namespace data{
 
 		public void Area_draw(Graphics g , SubForm form){
 			int appendY = 0 ;
-			if(form.type_ == 53){
+			if(form.type_ == SubForm.TYPE_AREA_INFO_FROM_M){
 				appendY = 8 ;
 			}
-			if(form.type_ == 52){
+			if(form.type_ == SubForm.TYPE_AREA_INFO){
 				string windowName = "新規出店" ;
 				ManagePlan mplan = apdat_.mplan_[form.mplan_index];
 				if(mplan.task_ == 12){
@@ -2530,7 +2530,7 @@ namespace data{
 				}
 				apdat_.DrawWindow(g,216,200,0,windowName);
 				apdat_.DrawBox(g, 18, 123, 218, 123+76);
-			}else if (form.type_ == 53 ){
+			}else if (form.type_ == SubForm.TYPE_AREA_INFO_FROM_M ){
 				apdat_.DrawWindow(g,216,185,0,"周辺地域");
 				apdat_.DrawBox(g, 18, 123+appendY, 218, 123+appendY+76);
 			}
@@ -2619,7 +2619,7 @@ namespace data{
 			Store tempStore = apdat_.store_[form.page_] ;
 			if(form.select_ == 0){
 				//出店選択時詳細情報ボックス
-				if(form.type_ == 52){
+				if(form.type_ == SubForm.TYPE_AREA_INFO){
 					oy = 140 + appendY ;
 					int temp_y = oy ;
 					g.SetColor(SubForm.SC_WINDOW_BLACK);
@@ -2643,7 +2643,7 @@ namespace data{
 					temp_y += 19;
 					g.SetColor(SubForm.SC_WINDOW_GRAY);
 					g.DrawString(tempStore.explain_ , 120, temp_y , 2);
-				}else if (form.type_ == 53 ){
+				}else if (form.type_ == SubForm.TYPE_AREA_INFO_FROM_M ){
 					oy = 140 + appendY ;
 					int temp_y = oy ;
 					g.SetColor(SubForm.SC_WINDOW_BLACK);
@@ -2702,7 +2702,7 @@ namespace data{
 				g.DrawLine(81, oy+14, 81, oy+14+50, 1);
 				g.DrawLine(175, oy+14, 175, oy+14+50, 1);
 			}
-			if(form.type_ == 52){
+			if(form.type_ == SubForm.TYPE_AREA_INFO){
 				oy = 215 ;
 				g.SetColor(SubForm.SC_WINDOW_BLUE);
 				g.DrawString("タッチで出店場所を決定" ,120 , oy , 2);

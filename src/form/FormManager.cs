@@ -58,13 +58,13 @@ namespace form
 			    // if the this form is the same as the last one
 			    // the character may be different 
 			    // now we should add an wait time to give a chance to draw the sub form
-			    if ((topForm.GetId() == lastTopFormId_) && (subForm.type_ == 0) && (subForm.type_ == lastTopFormType_) && (subForm.humanCharaIndex_ != lastTopFormChara_))
+			    if ((topForm.GetId() == lastTopFormId_) && (subForm.type_ == SubForm.TYPE_TALK) && (subForm.type_ == lastTopFormType_) && (subForm.humanCharaIndex_ != lastTopFormChara_))
 			    {
 				    subForm.wait_ = 5;
 			    }
 			
 			    // check for touch event delay in MainForm
-			    if ((lastTopFormId_ == 2) && (subForm.type_ == 0))
+			    if ((lastTopFormId_ == 2) && (subForm.type_ == SubForm.TYPE_TALK))
 			    {
 				    subForm.touchInvalidTime_ = java.lang.JSystem.CurrentTimeMillis();
 			    }

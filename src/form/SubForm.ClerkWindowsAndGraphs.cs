@@ -98,12 +98,12 @@ namespace form
             }
             else
             {
-                if (type_ == 30)
+                if (type_ == TYPE_CLERK_SELECT)
                 {
                     if (p_data.clerks_stock.Size() == 0)
                     {
                         formMan_.Pop();
-                        apdat_.ExecEvent(TYPE_LEADER_STUDY, null, null);
+                        apdat_.ExecEvent(AppData.EVENT_NONE_CLERKSTOCK, null, null);
                     }
                     else
                     {

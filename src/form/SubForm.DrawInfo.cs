@@ -22,7 +22,7 @@ namespace form
             }
             bool skipWindowShown = false;
             FormBase topForm = formMan_.GetTopForm();
-            if ((topForm.GetId() == 4) && ((((SubForm)topForm).type_ == 21) && IsSkipWindow()))
+            if ((topForm.GetId() == 4) && ((((SubForm)topForm).type_ == TYPE_DIALOG_SYSTEM) && IsSkipWindow()))
             {
                 skipWindowShown = true;
             }
@@ -37,7 +37,7 @@ namespace form
                 }
             }
             bririlin.unity.ui.Font currentFont = g.GetFont(null);
-            if((type_ == 1) || (type_ == 14) || (type_ == 19))
+            if((type_ == TYPE_DIALOG) || (type_ == TYPE_SAVE) || (type_ == TYPE_NO_MYMENU))
             {
                 err_line = 205;
                 apdat_.DrawWindow(g, 210, 110, 0, "メッセージ", -12);
@@ -47,7 +47,7 @@ namespace form
                     bririlin.unity.ui.TextLayout.Draw(g, text_, 26f, 105f, 187f, 32f,SC_WINDOW_BLACK, 6, 34);
                 }
                 err_line = 206;
-                if((type_ != 14) || ((saveState_ == 2) && (selectButtons_ != null) && (currentFont != null)))
+                if((type_ != TYPE_SAVE) || ((saveState_ == 2) && (selectButtons_ != null) && (currentFont != null)))
                 {
                     float maxWidth = 0f;
                     err_line = 2061;
@@ -87,9 +87,9 @@ namespace form
                 err_line = 207;
             }
             else{
-                if(type_ == 2){
+                if(type_ == TYPE_DIALOG_CHARA){
                     return;
-                }else if(type_ == 3){
+                }else if(type_ == TYPE_MAIN_MENU){
                     DrawMenu(g, 0);
                     surface.GameView.AddTouch(4, 0x16, bririlin.unity.surface.TouchOption.Create(2));
                     if(GameDefines.isshowbutton){
@@ -100,31 +100,31 @@ namespace form
                         g.DrawImage(deleteMemo, (float)sideButtonX, 130f);
                         surface.GameView.AddTouch(g, 4, sideButtonX, 130, 43, 43, 0x170000);
                     }
-                }else if(type_ == 6){
+                }else if(type_ == TYPE_SETTING_MENU){
                     DrawMenu(g, 1);
                     surface.GameView.AddTouch(4, 0x16, bririlin.unity.surface.TouchOption.Create(2));
-                }else if(type_ == 4){
+                }else if(type_ == TYPE_MENU_MENU){
                     DrawMenu(g, 1);
                     surface.GameView.AddTouch(4, 0x16, bririlin.unity.surface.TouchOption.Create(2));
-                }else if(type_ == 5){
+                }else if(type_ == TYPE_CLERK_MENU){
                     DrawMenu(g, 2);
                     surface.GameView.AddTouch(4, 0x16, bririlin.unity.surface.TouchOption.Create(2));
-                }else if(type_ == 7){
+                }else if(type_ == TYPE_ACTION_MENU){
                     DrawMenu(g, 1);
                     surface.GameView.AddTouch(4, 0x16, bririlin.unity.surface.TouchOption.Create(2));
-                }else if(type_ == 8){
+                }else if(type_ == TYPE_LIST_MENU){
                     DrawMenu(g, 1);
                     surface.GameView.AddTouch(4, 0x16, bririlin.unity.surface.TouchOption.Create(2));
-                }else if(type_ == 9){
+                }else if(type_ == TYPE_INFO_MENU){
                     DrawMenu(g, 1);
                     surface.GameView.AddTouch(4, 0x16, bririlin.unity.surface.TouchOption.Create(2));
-                }else if(type_ == 10){
+                }else if(type_ == TYPE_SYSTEM_MENU){
                     DrawMenu(g, 1);
                     surface.GameView.AddTouch(4, 0x16, bririlin.unity.surface.TouchOption.Create(2));
-                }else if(type_ == 20){
+                }else if(type_ == TYPE_SAVE_MENU){
                     DrawMenu(g, 1);
                     surface.GameView.AddTouch(4, 0x16, bririlin.unity.surface.TouchOption.Create(2));
-                }else if(type_ == 0){
+                }else if(type_ == TYPE_TALK){
                     apdat_.DrawWindow(g, 0xca, 122, 0, "会話ウィンドウ", -12);
                     apdat_.DrawBox(g, 27, 82, 0xd6, 0x9f, -12);
                     g.DrawImage(apdat_.resCom_.img[41], 174f, 157f);
@@ -156,7 +156,7 @@ namespace form
                         MyFormBase.BackFontSize(g);
                     }
                     surface.GameView.AddTouch(2);
-                }else if(type_ == 0xb){
+                }else if(type_ == TYPE_EVENT){
                     int eventId = eventIds_[page_];
                     apdat_.DrawWindow(g, 0xde, 170, 0, "イベント");
                     apdat_.DrawBox(g, 15, 0x8b, 0xe0, 0xca);
@@ -210,7 +210,7 @@ namespace form
                     }
                     surface.GameView.AddTouch(2);
                     g.PopClip();
-                }else if(type_ == 0xc){
+                }else if(type_ == TYPE_CONFIG){
                     if(MyFormBase.Jp())
                     {
                         DrawConfig_jp(g);
@@ -223,7 +223,7 @@ namespace form
                     {
                         DrawConfig_lang(g);
                     }
-                }else if(type_ == 13){
+                }else if(type_ == TYPE_MANUAL){
                     int widthExtra = 0;
                     if(!Jp())
                     {
@@ -260,7 +260,7 @@ namespace form
                         textLay_.Draw(g, (float)(48 - (widthExtra/2)), 80f);
                     }
                     surface.GameView.AddTouch(2, bririlin.unity.surface.TouchOption.Create(2));
-                }else if(type_ == 15){
+                }else if(type_ == TYPE_NEWS){
                     if(MyFormBase.Jp())
                     {
                         apdat_.DrawWindow(g, 194, 186, 0, "まんぷく新聞 " + (this.page_ + 1) + "/" + this.pagesNum_);
@@ -279,12 +279,12 @@ namespace form
                     apdat_.DrawBox(g, 31, 82, 210, 0xd1);
                     textLay_.Draw(g, 41f, 106f, (page_ * 18) * 6);
                     surface.GameView.AddTouch(2, bririlin.unity.surface.TouchOption.Create(2));
-                }else if((type_ == 0x10) || (type_ == 0x12)){
+                }else if((type_ == TYPE_WAIT) || (type_ == TYPE_ENDING)){
                     return;
-                }else if(type_ == 0x11){
+                }else if(type_ == TYPE_CLEARPOINT){
                     Draw_clearPoint(g);
                     surface.GameView.AddTouch(2, bririlin.unity.surface.TouchOption.Create(2));
-                }else if(type_ == 0x15){
+                }else if(type_ == TYPE_DIALOG_SYSTEM){
                     int boxX = 4;
                     int top = 108;
                     int boxWidth = game.GameUtil.RateConvert(frame_, 1, 3, 6, 0xe8, true);
@@ -316,7 +316,7 @@ namespace form
                         }
                     }
                     surface.GameView.AddTouch(2, bririlin.unity.surface.TouchOption.Create(2));
-                }else if(type_ == 0x16){
+                }else if(type_ == TYPE_TEST_BUILD){
                     return;
                 }else if(type_ == TYPE_MAPCHANGE){
                     int left = 0 - g.GetOriginX();
@@ -482,7 +482,7 @@ namespace form
                         g.DrawString("タッチすると追跡します", 120f, (float)infoY, 2);
                     }
                     surface.GameView.AddTouch(2);
-                }else if((type_ == TYPE_CLERK_INFO) || (type_ == TYPE_CLERK_INFO_FROM_MAIN) || (type_ == TYPE_CLERK_INFO_FROM_ALL) || (type_ == 30) || (type_ == TYPE_CLERK_JOBOFFER)){
+                }else if((type_ == TYPE_CLERK_INFO) || (type_ == TYPE_CLERK_INFO_FROM_MAIN) || (type_ == TYPE_CLERK_INFO_FROM_ALL) || (type_ == TYPE_CLERK_SELECT) || (type_ == TYPE_CLERK_JOBOFFER)){
                     page_ = scrollValue_;
                     data.ClerkData clerk = null;
                     if((type_ == TYPE_CLERK_INFO_FROM_MAIN) || (type_ == TYPE_CLERK_INFO_FROM_ALL)){
@@ -497,7 +497,7 @@ namespace form
                         }else{
                             apdat_.DrawWindow(g, 222, 159, 0, "店員情報");
                         }
-                    }else if(type_ == 30){
+                    }else if(type_ == TYPE_CLERK_SELECT){
                         int stockIndex = ((java.lang.JInteger)p_data.clerks_stock.ElementAt(page2_)).IntValue();
                         clerk = apdat_.clerkData_[stockIndex];
                         if(p_data.clerks_stock.Size() == 1){
@@ -589,7 +589,7 @@ namespace form
                             g.DrawString(MyFormBase.LT("日", (long)workDays), 103f, (float)(195 + lineOffset), 4);
                             MyFormBase.BackFontSize(g);
                         }
-                        if(type_ == 30)
+                        if(type_ == TYPE_CLERK_SELECT)
                         {
                             Draw_btmMsg(g, "配属する", 181, 191);
                             surface.GameView.AddTouch(g, 4, 145 + DLGSEL_TRECT[0][0], 191 + DLGSEL_TRECT[0][1], 73 + DLGSEL_TRECT[0][2], 17 + DLGSEL_TRECT[0][3], 20);

@@ -140,7 +140,7 @@ namespace form
 				if (ary1.Size() == 0)
 				{
 					formMan_.Pop();
-					apdat_.ExecEvent(SubForm.TYPE_GET_GUEST);
+					apdat_.ExecEvent(AppData.EVENT_PLAN0);
 					if (!apdat_.CheckAlreadyEvent(132))
 						apdat_.ExecEvent(132);
 					return true;
@@ -307,7 +307,7 @@ namespace form
 				if (ary1.Size() == 0)
 				{
 					formMan_.Pop();
-					apdat_.ExecEvent(SubForm.TYPE_STORE_START, "" + tableSize);
+					apdat_.ExecEvent(AppData.EVENT_NONE_TABLE, "" + tableSize);
 					return true;
 				}
 				if (ary1.Size() == 1)
@@ -316,7 +316,7 @@ namespace form
 					if (temp == -1)
 					{
 						formMan_.Pop();
-						apdat_.ExecEvent(SubForm.TYPE_STORE_START, "" + tableSize);
+						apdat_.ExecEvent(AppData.EVENT_NONE_TABLE, "" + tableSize);
 						return true;
 					}
 				}
@@ -457,7 +457,7 @@ namespace form
 			else if (type_ == SubForm.TYPE_MASKCLERK)
 			{
 			}
-			else if (type_ == 60)
+			else if (type_ == TYPE_STORE_INFO)
 			{
 				page_ = apdat_.GetNowStoreIndex();
 				Store.SetPopularEvaFromSubForm(page_);
@@ -606,11 +606,11 @@ namespace form
 				if (!finish)
 				{
 					formMan_.Pop();
-					apdat_.ExecEvent(SubForm.TYPE_STORE_NEWOPEN);
+					apdat_.ExecEvent(AppData.EVENT_PUMPKIN_ITEM0_2);
 				}
 				else
 				{
-					apdat_.ExecEvent(SubForm.TYPE_NEW_DISH_INFO);
+					apdat_.ExecEvent(AppData.EVENT_PUMPKIN_WELCOME);
 				}
 			}
 			else if (type_ == SubForm.TYPE_RECIPE_GET)
@@ -628,7 +628,7 @@ namespace form
 				if (ary1.Size() == 0)
 				{
 					formMan_.Pop();
-					apdat_.ExecEvent(SubForm.TYPE_STORE_MOVE);
+					apdat_.ExecEvent(AppData.EVENT_RECIPEDICTIONARY0);
 					return true;
 				}
 				

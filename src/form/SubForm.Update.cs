@@ -422,7 +422,7 @@ void AddMenu(int menuId, int state) {
             ary2.AddElement(apdat_.clerkData_[clerkData_index]);
             SetClerkWindowData(type_);
         }
-        else if (type_ == TYPE_CLERK_INFO || type_ == TYPE_CLERK_INFO_FROM_MAIN || type_ == TYPE_CLERK_INFO_FROM_ALL || type_ == 30)
+        else if (type_ == TYPE_CLERK_INFO || type_ == TYPE_CLERK_INFO_FROM_MAIN || type_ == TYPE_CLERK_INFO_FROM_ALL || type_ == TYPE_CLERK_SELECT)
         {
             SetClerkWindowData(type_);
         }
@@ -618,7 +618,7 @@ void AddMenu(int menuId, int state) {
         {
             return UpdateMapChange();
         }
-        else if (type_ == TYPE_CLERK_INFO || type_ == TYPE_CLERK_INFO_FROM_MAIN || type_ == TYPE_CLERK_INFO_FROM_ALL || type_ == 30 || type_ == TYPE_CLERK_JOBOFFER)
+        else if (type_ == TYPE_CLERK_INFO || type_ == TYPE_CLERK_INFO_FROM_MAIN || type_ == TYPE_CLERK_INFO_FROM_ALL || type_ == TYPE_CLERK_SELECT || type_ == TYPE_CLERK_JOBOFFER)
         {
             return UpdateClerkInfo();
         }
@@ -909,7 +909,7 @@ void AddMenu(int menuId, int state) {
     {
         frame_++;
         int clerkNum = 1;
-        if (type_ == 30)
+        if (type_ == TYPE_CLERK_SELECT)
         {
             clerkNum = p_data.clerks_stock.Size();
         }
@@ -951,7 +951,7 @@ void AddMenu(int menuId, int state) {
                 apdat_.ExecEvent(AppData.EVENT_CLERKGET);
                 return true;
             }
-            if (type_ == 30 && scrollValue_ == 0)
+            if (type_ == TYPE_CLERK_SELECT && scrollValue_ == 0)
             {
                 //控室から店へ配属
                 int index = ((JInteger)p_data.clerks_stock.ElementAt(page2_)).IntValue();
