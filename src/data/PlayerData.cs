@@ -868,7 +868,7 @@ namespace data{
 					hoge.jobInfo_ = 1;
 				}
 
-				if(!apdat_.CheckAlreadyEvent(170)){
+				if(!apdat_.CheckAlreadyEvent(AppData.EVENT_MISMATCH_JINFO)){
 					bool thinkMiddle = false;
 					if (hoge.jobInfo_ == 1) {
 						if (BitUtil.Check(hoge.job_.flag_, 4)) {
@@ -880,7 +880,7 @@ namespace data{
 						}
 					}
 					if(!thinkMiddle){
-						apdat_.ExecEvent(170, null, null);
+						apdat_.ExecEvent(AppData.EVENT_MISMATCH_JINFO, null, null);
 					}
 				}
 			}else{
@@ -1336,7 +1336,7 @@ namespace data{
 				SubForm tempForm = new SubForm(69);
 				apdat_.Push(tempForm);
 				apdat_.Push(new SubForm(70));
-				apdat_.ExecEvent(39, null , null);
+				apdat_.ExecEvent(AppData.EVENT_NEWRECIPE, null , null);
 				if(!apdat_.CheckAlreadyEvent(AppData.EVENT_FIRST_MSET)){
 					apdat_.ExecEvent(AppData.EVENT_FIRST_MSET);
 				}
@@ -1348,7 +1348,7 @@ namespace data{
 				}
 				temp_menu = apdat_.menu_[recipe_temp.new_menu_];
 			}else{
-				apdat_.ExecEvent(6 , menuDev_selectMenu.name_ , null);
+				apdat_.ExecEvent(AppData.EVENT_MDEV_FINISH , menuDev_selectMenu.name_ , null);
 				SubForm temp2_form = new SubForm(37) ;
 				apdat_.Push(temp2_form);
 				Menu.FindMenu(menuDev_selectMenu);
@@ -1485,15 +1485,15 @@ namespace data{
 
 									if(compatibility >= 6 && studyEvent_taste == study_pt_taste &&
 									   studyEvent_charm == study_pt_charm){
-										apdat_.ExecEvent(211 , null , null) ;
+										apdat_.ExecEvent(AppData.EVENT_MENUDEV_EFNONE , null , null) ;
 									}else if ( compatibility <= 1 ){
-										apdat_.ExecEvent(180 , null , null);
+										apdat_.ExecEvent(AppData.EVENT_MENUDEV_COMBI_NO1 , null , null);
 									}else if ( compatibility <= 2 ){
-										apdat_.ExecEvent(181 , null , null);
+										apdat_.ExecEvent(AppData.EVENT_MENUDEV_COMBI_NO2 , null , null);
 									}else if ( compatibility >= 7 ){
-										apdat_.ExecEvent(182 , null , null);
+										apdat_.ExecEvent(AppData.EVENT_MENUDEV_COMBI_YES1 , null , null);
 									}else if ( compatibility >= 6 ){
-										apdat_.ExecEvent(183 , null , null);
+										apdat_.ExecEvent(AppData.EVENT_MENUDEV_COMBI_YES2 , null , null);
 									}
 								}
 							}
@@ -1813,9 +1813,9 @@ namespace data{
 				fs.conquest[selectFs_conquestIndex][0] = 2 ;
 				apdat_.ExecuteScript(fs.getTresure_script_[selectFs_conquestIndex] , false, (string)null,
 				                     (int[])null, 0) ;
-				apdat_.ExecEvent(77 , null , null);
+				apdat_.ExecEvent(AppData.EVENT_GET_TRESURE , null , null);
 			}else{
-				apdat_.ExecEvent(11 , null , null);
+				apdat_.ExecEvent(AppData.EVENT_FS_RETURN , null , null);
 			}
 		}
 
@@ -2140,16 +2140,16 @@ namespace data{
 					GetInstance().ChangeGuestState(PlayerData.GUESTSTATE_FREE);
 					ManagePlan temp_mplan = appdat.mplan_[ human.managePlan_id_];
 					if( human.storeEva_guest >= 80){
-						SubForm temp_form = appdat.ExecEvent(66 , null , null);
+						SubForm temp_form = appdat.ExecEvent(AppData.EVENT_GUEST_SATISFY , null , null);
 						temp_form.humanCharaIndex_ = temp_mplan.taskOpt_obj_ ;
 						appdat.ExecuteScript(temp_mplan.execsScript_ , true , (string)null, (int[])null, 0);
 					}else{
-						SubForm temp_form = appdat.ExecEvent(67 , null , null);
+						SubForm temp_form = appdat.ExecEvent(AppData.EVENT_GUEST_SATISFY_NOT , null , null);
 						temp_form.humanCharaIndex_ = temp_mplan.taskOpt_obj_ ;
 						temp_mplan.ChangeState(temp_mplan.nextState_fail_) ;
 						Guest temp_guest = appdat.guest_[temp_mplan.taskOpt_obj_];
-						if(!appdat.CheckAlreadyEvent(184)){
-							appdat.ExecEvent(184 , temp_guest.name_ , null);
+						if(!appdat.CheckAlreadyEvent(AppData.EVENT_INIT_INVESTFAIL)){
+							appdat.ExecEvent(AppData.EVENT_INIT_INVESTFAIL , temp_guest.name_ , null);
 						}
 					}
 					appdat.PlayBgm( 1 );
@@ -2175,8 +2175,8 @@ namespace data{
 						}
 					}else{
 						//カンストしているとき台詞
-						if(!appdat.CheckAlreadyEvent(195)){
-							appdat.ExecEvent(195 , temp_guest.name_ , null);
+						if(!appdat.CheckAlreadyEvent(AppData.EVENT_INIT_GUESTEVA100)){
+							appdat.ExecEvent(AppData.EVENT_INIT_GUESTEVA100 , temp_guest.name_ , null);
 						}
 					}
 					//条件を満たすまで満足度評価ボーナスを与え続ける
@@ -2287,8 +2287,8 @@ namespace data{
 			}
 			temp_clerk.exp_storage_ = 0 ;
 			if(temp_clerk.job_exp_[temp_clerk.job_.id_] >= temp_clerk.job_.exp_lv_[appendY]){
-				if(!apdat_.CheckAlreadyEvent(205)){
-					apdat_.ExecEvent(205 , null,null);
+				if(!apdat_.CheckAlreadyEvent(AppData.EVENT_INIT_LVUP)){
+					apdat_.ExecEvent(AppData.EVENT_INIT_LVUP , null,null);
 				}
 				temp_clerk.job_exp_[temp_clerk.job_.id_] -= temp_clerk.job_.exp_lv_[appendY] ;
 				temp_clerk.LvUp(appendY);
@@ -3232,8 +3232,8 @@ namespace data{
 							clerks_stock.RemoveElement(new JInteger(clerk_data.id_));
 							apdat_.AddPopupMessage(3 , clerk_data.name_+"\t"+(i+1));
 							SetClerkBelongStoreId();
-							if(!apdat_.CheckAlreadyEvent(202)){
-								apdat_.ExecEvent(202 , Language.TranslateText("ﾎｰﾙ",true), null);
+							if(!apdat_.CheckAlreadyEvent(AppData.EVENT_INIT_JOBAUTO_MISS)){
+								apdat_.ExecEvent(AppData.EVENT_INIT_JOBAUTO_MISS , Language.TranslateText("ﾎｰﾙ",true), null);
 							}
 							return;
 						}
@@ -3266,8 +3266,8 @@ namespace data{
 							clerks_stock.RemoveElement(new JInteger(clerk_data.id_));
 							apdat_.AddPopupMessage(2 , clerk_data.name_+"\t"+(i+1));
 							SetClerkBelongStoreId();
-							if(!apdat_.CheckAlreadyEvent(202)){
-								apdat_.ExecEvent(202 , Language.TranslateText("ｷｯﾁﾝ" , true), null);
+							if(!apdat_.CheckAlreadyEvent(AppData.EVENT_INIT_JOBAUTO_MISS)){
+								apdat_.ExecEvent(AppData.EVENT_INIT_JOBAUTO_MISS , Language.TranslateText("ｷｯﾁﾝ" , true), null);
 							}
 							return;
 						}
@@ -3275,8 +3275,8 @@ namespace data{
 				}
 			}
 			apdat_.AddPopupMessage(4 , clerk_data.name_);
-			if(!apdat_.CheckAlreadyEvent(174)){
-				apdat_.ExecEvent(174 , null , null);
+			if(!apdat_.CheckAlreadyEvent(AppData.EVENT_INIT_RESTROOM)){
+				apdat_.ExecEvent(AppData.EVENT_INIT_RESTROOM , null , null);
 			}
 			SetClerkBelongStoreId();
 		}

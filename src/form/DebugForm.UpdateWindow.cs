@@ -317,12 +317,12 @@ namespace form
 				if (select_ == 4 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					apdat_.ExecEvent(17, null, null);
+					apdat_.ExecEvent(AppData.EVENT_TEST_EVENTMSG1, null, null);
 				}
 				if (select_ == 5 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					apdat_.ExecEvent(18, null, null);
+					apdat_.ExecEvent(AppData.EVENT_TEST_EVENTMSG2, null, null);
 				}
 				if (select_ == 6 && canvas_.CheckKeyPulse(1048576))
 				{

@@ -67,8 +67,8 @@ namespace form
 				
 				if (select_agreePlan)
 				{
-					if (!apdat_.CheckAlreadyEvent(210))
-						apdat_.ExecEvent(210);
+					if (!apdat_.CheckAlreadyEvent(AppData.EVENT_INIT_HOUSE_PLAN))
+						apdat_.ExecEvent(AppData.EVENT_INIT_HOUSE_PLAN);
 				}
 				
 				ary1 = new java.util.Vector();
@@ -141,8 +141,8 @@ namespace form
 				{
 					formMan_.Pop();
 					apdat_.ExecEvent(AppData.EVENT_PLAN0);
-					if (!apdat_.CheckAlreadyEvent(132))
-						apdat_.ExecEvent(132);
+					if (!apdat_.CheckAlreadyEvent(AppData.EVENT_FIRST_MPLAN))
+						apdat_.ExecEvent(AppData.EVENT_FIRST_MPLAN);
 					return true;
 				}
 				
@@ -263,10 +263,10 @@ namespace form
 					}
 				}
 				
-				if (!apdat_.CheckAlreadyEvent(132))
-					apdat_.ExecEvent(132);
-				else if (p_data.nowStoreNum == 2 && !apdat_.CheckAlreadyEvent(175))
-					apdat_.ExecEvent(175);
+				if (!apdat_.CheckAlreadyEvent(AppData.EVENT_FIRST_MPLAN))
+					apdat_.ExecEvent(AppData.EVENT_FIRST_MPLAN);
+				else if (p_data.nowStoreNum == 2 && !apdat_.CheckAlreadyEvent(AppData.EVENT_2STORES_MPLAN))
+					apdat_.ExecEvent(AppData.EVENT_2STORES_MPLAN);
 				
 				//テキストレイアウト
 				ManagePlan mplan2 = (ManagePlan)(ary1.ElementAt(0));
@@ -357,8 +357,8 @@ namespace form
 			{
 				if (type_ == SubForm.TYPE_AREA_INFO_FROM_M)
 				{
-					if (!apdat_.CheckAlreadyEvent(135))
-						apdat_.ExecEvent(135);
+					if (!apdat_.CheckAlreadyEvent(AppData.EVENT_FIRST_AREA))
+						apdat_.ExecEvent(AppData.EVENT_FIRST_AREA);
 				}
 				
 				Store ns = p_data.now_store[apdat_.GetNowStoreIndex()];
@@ -438,10 +438,10 @@ namespace form
 						gota_new = true;
 				}
 				
-				if (gota_new && !apdat_.CheckAlreadyEvent(178))
-					apdat_.ExecEvent(178);
+				if (gota_new && !apdat_.CheckAlreadyEvent(AppData.EVENT_NEW_FS))
+					apdat_.ExecEvent(AppData.EVENT_NEW_FS);
 				
-				apdat_.ExecEvent(9, apdat_.save_.strs[0]);
+				apdat_.ExecEvent(AppData.EVENT_FS_START, apdat_.save_.strs[0]);
 
 				p_data.Update_subWinTopClerkId();
 			}
@@ -464,8 +464,8 @@ namespace form
 			}
 			else if (type_ == SubForm.TYPE_GUEST_INFOALL)
 			{
-				if (!apdat_.CheckAlreadyEvent(137))
-					apdat_.ExecEvent(137);
+				if (!apdat_.CheckAlreadyEvent(AppData.EVENT_FIRST_GUESTINFO))
+					apdat_.ExecEvent(AppData.EVENT_FIRST_GUESTINFO);
 				
 				select_ = MENUSET_TOPINDEX;
 			}
@@ -634,16 +634,16 @@ namespace form
 				
 				p_data.subWindow_recipeSelect_ = main.AppData.Clamp(p_data.subWindow_recipeSelect_, 0, ary1.Size() - 1);
 				
-				if (!apdat_.CheckAlreadyEvent(136))
-					apdat_.ExecEvent(136);
+				if (!apdat_.CheckAlreadyEvent(AppData.EVENT_FIRST_RECIPE))
+					apdat_.ExecEvent(AppData.EVENT_FIRST_RECIPE);
 			}
 			else if (type_ == SubForm.TYPE_STORE_REPORT)
 			{
 			}
 			else if (type_ == SubForm.TYPE_STORE_INFO_TOP)
 			{
-				if (!apdat_.CheckAlreadyEvent(134))
-					apdat_.ExecEvent(134);
+				if (!apdat_.CheckAlreadyEvent(AppData.EVENT_FIRST_STOREINFO))
+					apdat_.ExecEvent(AppData.EVENT_FIRST_STOREINFO);
 				
 				p_data.Update_subWinTopClerkId();
 				
@@ -688,8 +688,8 @@ namespace form
 			}
 			else if (type_ == TYPE_CLERK_ALL)
 			{
-				if (!apdat_.CheckAlreadyEvent(138))
-					apdat_.ExecEvent(138);
+				if (!apdat_.CheckAlreadyEvent(AppData.EVENT_FIRST_CLERKALL))
+					apdat_.ExecEvent(AppData.EVENT_FIRST_CLERKALL);
 			}
 			else if (type_ == SubForm.TYPE_STORE_POPULAR)
 			{

@@ -286,7 +286,7 @@ namespace form {
 					formMan_.Pop ();
 					apdat_.PlayBgm ( 1 );
 
-					apdat_.ExecEvent ( 22, null, null );
+					apdat_.ExecEvent ( AppData.EVENT_ED_2, null, null );
 					if ( clearPoint_score > clearPoint_highScore ) {
 						if ( clearPoint_score >= 100000 ) {
 							apdat_.sysSave_.ints [ 10 ] = 4;
@@ -297,11 +297,11 @@ namespace form {
 						} else {
 							apdat_.sysSave_.ints [ 10 ] = 1;
 						}
-						apdat_.ExecEvent ( 20, AppData.CommaSeparate ( clearPoint_score ) + "\t" + LT ( TROPHY_NAME [ apdat_.sysSave_.ints [ 10 ] ] ), null );
+						apdat_.ExecEvent ( AppData.EVENT_ED_HIGHSCORE_1, AppData.CommaSeparate ( clearPoint_score ) + "\t" + LT ( TROPHY_NAME [ apdat_.sysSave_.ints [ 10 ] ] ), null );
 						apdat_.sysSave_.lngs [ 0 ] = clearPoint_score;
 						apdat_.sysSave_.strs [ 0 ] = apdat_.save_.strs [ 0 ];
 					} else {
-						apdat_.ExecEvent ( 21, AppData.CommaSeparate ( clearPoint_score ), null );
+						apdat_.ExecEvent ( AppData.EVENT_ED_HIGHSCORE_2, AppData.CommaSeparate ( clearPoint_score ), null );
 					}
 					clearPoint_cnt = 0;
 					clearPoint_mode = 7;
@@ -469,17 +469,17 @@ namespace form {
 					//Executerへの追加は順序が逆転するため、
 					//[利用する側からは]先に実行する側を後に追加
 					if ( older ) {
-						apdat_.ExecEvent ( 188, ( index + 1 ) + "\t" + Generation.NAME [ i ], null );
+						apdat_.ExecEvent ( AppData.EVENT_GENE_POPULAR_OVER50_1, ( index + 1 ) + "\t" + Generation.NAME [ i ], null );
 						SubForm sub = new SubForm ( TYPE_STORE_POPULAR );
 						sub.nowStore_index = apdat_.GetNowStoreIndex ();
 						apdat_.Push ( sub );
-						apdat_.ExecEvent ( 189, ( index + 1 ) + "\t" + LT ( Generation.NAME [ i ] ), null );
+						apdat_.ExecEvent ( AppData.EVENT_GENE_POPULAR_OVER50_2, ( index + 1 ) + "\t" + LT ( Generation.NAME [ i ] ), null );
 					} else {
-						apdat_.ExecEvent ( 189, ( index + 1 ) + "\t" + LT ( Generation.NAME [ i ] ), null );
+						apdat_.ExecEvent ( AppData.EVENT_GENE_POPULAR_OVER50_2, ( index + 1 ) + "\t" + LT ( Generation.NAME [ i ] ), null );
 						SubForm sub = new SubForm ( TYPE_STORE_POPULAR );
 						sub.nowStore_index = apdat_.GetNowStoreIndex ();
 						apdat_.Push ( sub );
-						apdat_.ExecEvent ( 188, ( index + 1 ) + "\t" + Generation.NAME [ i ], null );
+						apdat_.ExecEvent ( AppData.EVENT_GENE_POPULAR_OVER50_1, ( index + 1 ) + "\t" + Generation.NAME [ i ], null );
 					}
 					break;
 				}

@@ -21,7 +21,7 @@ bool Update3() {
     }
     if (!go_on) {             
       formMan.Pop();//売り場を抜けて、店の再建設処理
-      apdat_.ExecEvent(72, null, null);
+      apdat_.ExecEvent(AppData.EVENT_PUMPKIN_ITEM0, null, null);
       return true;
     }
     //
@@ -52,7 +52,7 @@ bool Update3() {
         if (food.haveNum_ >= 99) {
           return Push(MakeDialog("それ以上所持できません"));
         }
-        apdat_.ExecEvent(71, null, null);
+        apdat_.ExecEvent(AppData.EVENT_PUMPKIN_BUY, null, null);
         apdat_.SubMoney(price, 4);
         data.Food.FindFood(food);
         item[1] -= 1;
@@ -66,7 +66,7 @@ bool Update3() {
       for (int i = 0; i < apdat_.food_.Length; i++) {
         apdat_.food_[i].sellNew_ = false;
       }
-      apdat_.ExecEvent(173, null, null);
+      apdat_.ExecEvent(AppData.EVENT_RETURN_PUMPKI, null, null);
       for (int i = 0; i < apdat_.food_.Length; i++) {
         apdat_.food_[i].new_ = false;
       }

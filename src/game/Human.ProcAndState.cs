@@ -704,7 +704,7 @@ namespace game {
             else {
                 //店長管理計画  接客状況のため
                 if (managePlan_id_ != -1 && tmp_use_chair_show_state == 1) {
-                    apdat_.ExecEvent(207, null, null);
+                    apdat_.ExecEvent(AppData.EVENT_ONESEAT_NONE, null, null);
                 }
                 AddCommandChangeState(10);
             }

@@ -1051,7 +1051,7 @@ namespace game
 
 				if (my_procession_index >= 5 && procession_id != 1)
 				{
-					if (!apdat_.CheckAlreadyEvent(203))
+					if (!apdat_.CheckAlreadyEvent(AppData.EVENT_INIT_PROCESSION))
 					{
 						Store ns = p_data.now_store[map_id];
 						int value = 99;
@@ -1070,7 +1070,7 @@ namespace game
 						}
 						if (value != 99)
 						{
-							apdat_.ExecEvent(203, apdat_.menu_[value].name_, null);
+							apdat_.ExecEvent(AppData.EVENT_INIT_PROCESSION, apdat_.menu_[value].name_, null);
 						}
 					}
 				}
