@@ -161,41 +161,41 @@ namespace game
 			}
 			this.old_pos.Set(this.pos);
 			Map map = Human.apdat_.GetMaps()[this.map_id];
-			int num = map.ps_entrance.IndexOf(this.group.leader);
-			if (num != -1)
+			int queueIndex = map.ps_entrance.IndexOf(this.group.leader);
+			if (queueIndex != -1)
 			{
-				if (num == 0 && map.ChThroushEntrance(this.group.leader.id))
+				if (queueIndex == 0 && map.ChThroushEntrance(this.group.leader.id))
 				{
 					this.flag_ = BitUtil.On(this.flag_, 2);
 					this.MoveSub_storeIn();
 				}
 				else
 				{
-					int num2 = 0;
-					int num3 = num + this.group_older + 4;
+					int segment = 0;
+					int slot = queueIndex + this.group_older + 4;
 					for (int i = 0; i < map.ps_ent_param.Size() - 1; i++)
 					{
-						int[] array = (int[])map.ps_ent_param.ElementAt(i);
-						int num4 = array[0];
-						if (num3 > num4)
+						int[] segmentParam = (int[])map.ps_ent_param.ElementAt(i);
+						int segmentLength = segmentParam[0];
+						if (slot > segmentLength)
 						{
-							num2++;
-							num3 -= num4;
+							segment++;
+							slot -= segmentLength;
 						}
 						else
 						{
 							break;
 						}
 					}
-					Vector3D[] array2 = (Vector3D[])map.ps_ent_pos.ElementAt(num2);
-					this.goal_pos.x_ = array2[0].x_ + array2[2].x_ * (float)num3;
-					this.goal_pos.z_ = array2[0].z_ + array2[2].z_ * (float)num3;
+					Vector3D[] segmentPos = (Vector3D[])map.ps_ent_pos.ElementAt(segment);
+					this.goal_pos.x_ = segmentPos[0].x_ + segmentPos[2].x_ * slot;
+					this.goal_pos.z_ = segmentPos[0].z_ + segmentPos[2].z_ * slot;
 					this.flag_ = BitUtil.On(this.flag_, 2);
-					bool flag = this.Move_main(Human.HUMAN_V);
-					int[] array3 = (int[])map.ps_ent_param.ElementAt(num2);
-					if (flag)
+					bool arrived = this.Move_main(Human.HUMAN_V);
+					int[] goalSegmentParam = (int[])map.ps_ent_param.ElementAt(segment);
+					if (arrived)
 					{
-						Human.SetDirect(this, map.move_node[array3[1]].screen_pos, map.move_node[array3[2]].screen_pos);
+						Human.SetDirect(this, map.move_node[goalSegmentParam[1]].screen_pos, map.move_node[goalSegmentParam[2]].screen_pos);
 						this.flag_ = BitUtil.Off(this.flag_, 2);
 					}
 				}
@@ -263,34 +263,34 @@ namespace game
 			}
 			this.old_pos.Set(this.pos);
 			Map map = Human.apdat_.GetMaps()[this.map_id];
-			int num = map.ps_regi.IndexOf(this.group.leader);
-			if (num != -1)
+			int queueIndex = map.ps_regi.IndexOf(this.group.leader);
+			if (queueIndex != -1)
 			{
-				int num2 = 0;
-				int num3 = num + this.group_older;
+				int segment = 0;
+				int slot = queueIndex + this.group_older;
 				for (int i = 0; i < map.ps_regi_param.Size() - 1; i++)
 				{
-					int[] array = (int[])map.ps_regi_param.ElementAt(i);
-					int num4 = array[0];
-					if (num3 > num4)
+					int[] segmentParam = (int[])map.ps_regi_param.ElementAt(i);
+					int segmentLength = segmentParam[0];
+					if (slot > segmentLength)
 					{
-						num2++;
-						num3 -= num4;
+						segment++;
+						slot -= segmentLength;
 					}
 					else
 					{
 						break;
 					}
 				}
-				Vector3D[] array2 = (Vector3D[])map.ps_regi_pos.ElementAt(num2);
-				this.goal_pos.x_ = array2[0].x_ + array2[2].x_ * (float)num3;
-				this.goal_pos.z_ = array2[0].z_ + array2[2].z_ * (float)num3;
+				Vector3D[] segmentPos = (Vector3D[])map.ps_regi_pos.ElementAt(segment);
+				this.goal_pos.x_ = segmentPos[0].x_ + segmentPos[2].x_ * slot;
+				this.goal_pos.z_ = segmentPos[0].z_ + segmentPos[2].z_ * slot;
 				this.flag_ = BitUtil.On(this.flag_, 2);
-				bool flag = this.Move_main(Human.HUMAN_V);
-				int[] array3 = (int[])map.ps_regi_param.ElementAt(num2);
-				if (flag)
+				bool arrived = this.Move_main(Human.HUMAN_V);
+				int[] goalSegmentParam = (int[])map.ps_regi_param.ElementAt(segment);
+				if (arrived)
 				{
-					Human.SetDirect(this, map.move_node[array3[1]].screen_pos, map.move_node[array3[2]].screen_pos);
+					Human.SetDirect(this, map.move_node[goalSegmentParam[1]].screen_pos, map.move_node[goalSegmentParam[2]].screen_pos);
 					this.flag_ = BitUtil.Off(this.flag_, 2);
 				}
 				return;
