@@ -596,11 +596,17 @@ namespace main
 							saveData = new byte[94208];
 							byte[] temp = null;
 							RecordStore recordStore = RecordStore.OpenRecordStore(0);
-							temp = recordStore.ReadRecord(0);
-							JSystem.Arraycopy(temp, 0, saveData, 0, temp.Length);
-							temp = recordStore.ReadRecord(1);
-							JSystem.Arraycopy(temp, 0, saveData, RSSYS_SIZE_SYSSAME, temp.Length);
-							recordStore.CloseRecordStore();
+							try
+							{
+								temp = recordStore.ReadRecord(0);
+								JSystem.Arraycopy(temp, 0, saveData, 0, temp.Length);
+								temp = recordStore.ReadRecord(1);
+								JSystem.Arraycopy(temp, 0, saveData, RSSYS_SIZE_SYSSAME, temp.Length);
+							}
+							finally
+							{
+								recordStore.CloseRecordStore();
+							}
 						}
 						else if ( type==(2))
 						{
