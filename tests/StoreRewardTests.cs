@@ -230,15 +230,25 @@ namespace tests
 			Assert.Equal(invite.nextState_fail_, invite.state_);
 		}
 
+		/// <summary>招待して、お会計で評価されるまで（空いた席がなくて帰ったときは来店しなかったことになるので、もう一度招く）</summary>
 		private static void Visit(GameRun run, ManagePlan invite)
 		{
-			StorePlanTests.Play(run, () => run.Top is GameForm, 100, -1);
-			StartPlan(run, 4);
-			Assert.Equal(SubForm.MPLAN_STATE_ACTING, invite.state_);
-			invite.acting_cnt = 1;
-			GameScreenTests.Play(run, () => PlayerData.GetInstance().guest_state == PlayerData.GUESTSTATE_ACTING, 3000, "the invited guest");
-			Assert.Equal(invite.taskOpt_obj_, PlanGuest().data_index);
-			GameScreenTests.Play(run, () => PlayerData.GetInstance().guest_state == PlayerData.GUESTSTATE_FREE, 3000, "the guest's bill");
+			int scored = Scored(run);
+			for (int tries = 0; tries < 3 && Scored(run) == scored; tries++)
+			{
+				StorePlanTests.Play(run, () => run.Top is GameForm, 100, -1);
+				StartPlan(run, 4);
+				Assert.Equal(SubForm.MPLAN_STATE_ACTING, invite.state_);
+				invite.acting_cnt = 1;
+				GameScreenTests.Play(run, () => PlayerData.GetInstance().guest_state == PlayerData.GUESTSTATE_ACTING, 3000, "the invited guest");
+				Assert.Equal(invite.taskOpt_obj_, PlanGuest().data_index);
+				GameScreenTests.Play(run, () => PlayerData.GetInstance().guest_state == PlayerData.GUESTSTATE_FREE, 3000, "the guest's bill");
+			}
+		}
+
+		private static int Scored(GameRun run)
+		{
+			return run.Ap.eventNum_[main.AppData.EVENT_GUEST_SATISFY] + run.Ap.eventNum_[main.AppData.EVENT_GUEST_SATISFY_NOT];
 		}
 
 		private static Human PlanGuest()

@@ -55,10 +55,15 @@ namespace tests
 			System.Collections.Generic.HashSet<int> states = new System.Collections.Generic.HashSet<int>();
 			long paid = -1;
 			int income = 0;
+			int storeOuts = 0;
 			for (int f = 0; f < 4000 && Humans().IndexOf(guest) != -1; f++)
 			{
 				// 会計の間に増えたお金は、注文した料理の値段×数の合計
 				states.Add(guest.state);
+				if (guest.state == Human.STATE_REST_RETURN)
+				{
+					storeOuts = System.Math.Max(storeOuts, StoreOuts(guest));
+				}
 				long money = GameScreenTests.Money(run);
 				income = 0;
 				for (int i = 0; i < guest.older_menu.Size(); i++)
@@ -80,6 +85,45 @@ namespace tests
 			}
 			Assert.True(income > 0);
 			Assert.Equal(income, paid);
+			// 帰りは出口の一つへ一度だけ向かう
+			Assert.Equal(1, storeOuts);
+		}
+
+		/// <summary>スクリプトに積まれた退店（16）の数</summary>
+		private static int StoreOuts(Human h)
+		{
+			int n = 0;
+			for (int i = 0; i < h.script_.Size(); i++)
+			{
+				if (((int[])h.script_.ElementAt(i))[0] == 16)
+				{
+					n++;
+				}
+			}
+			return n;
+		}
+
+		[Fact]
+		public void TheFirstPartyOfTwoTakesTheTableWithTheMostSeats()
+		{
+			GameRun run = GameScreenTests.NewGame(0);
+			Human party = null;
+			GameScreenTests.Play(run, () => (party = SeatedParty()) != null, 6000, "a party of two at a table");
+			// 2人がけも空いているが、座席数の多い4人がけﾃｰﾌﾞﾙに案内される
+			Assert.Equal(4, party.use_tableSetMath.furniture_set.capacity_);
+		}
+
+		private static Human SeatedParty()
+		{
+			for (int i = 0; i < Humans().Size(); i++)
+			{
+				Human h = (Human)Humans().ElementAt(i);
+				if (h.job == 0 && h.group != null && h.group.leader == h && h.use_tableSetMath != null)
+				{
+					return h;
+				}
+			}
+			return null;
 		}
 
 		[Fact]

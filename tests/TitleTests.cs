@@ -82,8 +82,11 @@ namespace tests
 			run.Key("SOFT1");
 			run.Key("SELECT");
 			string saved = Snapshot(run);
+			int items = PlayerData.GetInstance().pumpkin_sellItem.Size();
 			run.Key("SELECT");
 			Assert.Contains("ｽﾛｯﾄ1にセーブしました", run.Screen());
+			// セーブのあと読み直しても、食材の売り物は増えない
+			Assert.Equal(items, PlayerData.GetInstance().pumpkin_sellItem.Size());
 			run.Key("SELECT");
 			run.Key("SOFT2");
 			run.Frames(200);

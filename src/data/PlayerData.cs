@@ -741,6 +741,7 @@ namespace data{
 			if(!BitUtil.Check(pumpkin_releaseFlg , 1)){
 				pumpkin_releaseFlg = BitUtil.On(pumpkin_releaseFlg , 1);
 			}
+			if(pumpkin_sellItem.Size() > 0){ pumpkin_sellItem.RemoveAllElements(); }
 			size = StreamUtil.ReadShort(stream);
 			for( int i = 0 ; i < size ; i++ ){
 				int[] iarray = new int[2];
@@ -861,26 +862,28 @@ namespace data{
 				}else if(s2_page2 == 2){
 					tempStore.clerk_hall[s2_aryIndex] = s1_clerkId;
 				}
-				ClerkData hoge = apdat_.clerkData_[s1_clerkId];
-				if(s2_page2 == 1){
-					hoge.jobInfo_ = 2;
-				}else if(s2_page2 == 2){
-					hoge.jobInfo_ = 1;
-				}
-
-				if(!apdat_.CheckAlreadyEvent(AppData.EVENT_MISMATCH_JINFO)){
-					bool thinkMiddle = false;
-					if (hoge.jobInfo_ == 1) {
-						if (BitUtil.Check(hoge.job_.flag_, 4)) {
-							thinkMiddle = true;
-						}
-					} else {
-						if (BitUtil.Check(hoge.job_.flag_, 2)) {
-							thinkMiddle = true;
-						}
+				if( s1_clerkId != ClerkData.CLERK_NONE ){
+					ClerkData hoge = apdat_.clerkData_[s1_clerkId];
+					if(s2_page2 == 1){
+						hoge.jobInfo_ = 2;
+					}else if(s2_page2 == 2){
+						hoge.jobInfo_ = 1;
 					}
-					if(!thinkMiddle){
-						apdat_.ExecEvent(AppData.EVENT_MISMATCH_JINFO, null, null);
+
+					if(!apdat_.CheckAlreadyEvent(AppData.EVENT_MISMATCH_JINFO)){
+						bool thinkMiddle = false;
+						if (hoge.jobInfo_ == 1) {
+							if (BitUtil.Check(hoge.job_.flag_, 4)) {
+								thinkMiddle = true;
+							}
+						} else {
+							if (BitUtil.Check(hoge.job_.flag_, 2)) {
+								thinkMiddle = true;
+							}
+						}
+						if(!thinkMiddle){
+							apdat_.ExecEvent(AppData.EVENT_MISMATCH_JINFO, null, null);
+						}
 					}
 				}
 			}else{

@@ -189,19 +189,21 @@ namespace form {
               if(page2_==3&&p_data.s1_page2==1&&i==p_data.s1_aryIndex) {
                 g.ClipRect(x_, y_-24, 20, 41, true);
                 HumanManager.Draw_clerk(g, tempDisp_human, x_+11, y_+27-4, clerkData.id_, 0, 1, 2, false, clerkData.job_);
+                g.PopClip();
               }
               else if(page2_==1&&i==select_) {}
               else if(clerk_index==p_data.s1_clerkId) {
                 if(frame_%20<10) {
                   g.ClipRect(x_, y_+1, 20, 16, true);
                   HumanManager.Draw_clerk(g, tempDisp_human, x_+11, y_+27, clerkData.id_, 0, 1, 2, false, clerkData.job_);
+                  g.PopClip();
                 }
               }
               else {
                 g.ClipRect(x_, y_+1, 20, 16, true);
                 HumanManager.Draw_clerk(g, tempDisp_human, x_+11, y_+27, clerkData.id_, 0, 1, 2, false, clerkData.job_);
+                g.PopClip();
               }
-              g.PopClip();
               apdat_.DrawNumImage(g, 7, clerkData.lvUp_num_, x_+10, y_+19, 1, 18);
 
 

@@ -365,10 +365,7 @@ public partial class SubForm : MyFormBase{
                     PushFontSize(g, 10); 
                 }
                 g.DrawString("食材発見", 24, y+1, 1);
-                if (bririlin.unity.util.Language.GetLanguageCode() == "en-US") 
-                { 
-                    BackFontSize(g); 
-                }
+                BackFontSize(g);
                 PushFontSize(g, 10);
                 g.DrawString("計画実行", 156 + diff_x, y, 1);
                 g.SetColor(SC_WINDOW_BLACK);

@@ -416,6 +416,7 @@ namespace game {
                 }
                 apdat_.hm.SetRouteEnd(map, this);
                 AddCommandStoreOut();
+                break;
             }
         }
         /** *  帰宅処理  */
@@ -447,11 +448,11 @@ namespace game {
             {
                 Log.Info("■Human.java proc_forceReturn() moveNode_p2==null");
             }
-            if (moveNode_p1.data[MoveNode.INFO_PROPERTY] == MoveNode.PROPERTY_LINENODE_APPEAR)
+            if (moveNode_p1 != null && moveNode_p1.data[MoveNode.INFO_PROPERTY] == MoveNode.PROPERTY_LINENODE_APPEAR)
             {
                 return_index = 1;
             }
-            else if (moveNode_p2.data[MoveNode.INFO_PROPERTY] == MoveNode.PROPERTY_LINENODE_APPEAR)
+            else if (moveNode_p2 != null && moveNode_p2.data[MoveNode.INFO_PROPERTY] == MoveNode.PROPERTY_LINENODE_APPEAR)
             {
                 return_index = 2;
             }
@@ -628,7 +629,7 @@ namespace game {
                     SetMath setMath1 = mn1.belong_setMath;
                     SetMath setMath2 = mn2.belong_setMath;
                     //現在の座席数と次の座席数を比較し小さい側が後に。。。
-                    if (setMath2.furniture_set.capacity_ < setMath1.furniture_set.capacity_) {
+                    if (setMath2.furniture_set.capacity_ > setMath1.furniture_set.capacity_) {
                         route.SetElementAt(mn2, i);
                         route.SetElementAt(mn1, j);
                     }
